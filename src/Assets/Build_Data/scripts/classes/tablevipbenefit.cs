@@ -1,0 +1,124 @@
+namespace Creatures
+{
+	using System;
+	using System.Collections.Generic;
+	using UnityEngine;
+	
+public class TableVipBenefitData
+{
+    protected int _no;
+    protected string _vipGrade;
+    protected int _vipRequirePoint;
+    protected float _vipAutoSpeedRate;
+    protected int _vipMarketEnable;
+    protected int _vipAttendDoubleBonus;
+    protected int _vipEventDungeon;
+    protected float _vipCostIncrease;
+    protected int _vipGemAttackChance;
+    protected float _vipCashbackRatio;
+    protected float _vipDungeonGoldBonus;
+    protected float _vipDungeonExpBonus;
+    protected float _vipCreatureDropBonus;
+    protected float _vipPvpVictoryBonus;
+    protected int _vipContinueCount;
+    protected int _vipFreeGachaCount;
+    protected int _vipSweepTicketConsumeMaxCount;
+    protected int _vipSweepTicketProvideAmount;
+    protected ItemType _vipAchieveRewardType;
+    protected int _vipAchieveRewardIndex;
+    protected int _vipLuckyRubyFestivalChallengeMaxCount;
+    protected List<string> _vipGradeBonusScriptList = new List<string>();
+    protected string _vipSpeedDisplay;
+    protected int _vipChTwCountAdd;
+    protected int _vipChTwCountRecharge;
+
+	public TableVipBenefitData(string[] splitData)
+    {
+        _no = Convert.ToInt32(splitData[0]);
+        _vipGrade = splitData[1];
+        _vipRequirePoint = Convert.ToInt32(splitData[2]);
+        _vipAutoSpeedRate = Convert.ToSingle(splitData[3]);
+        _vipMarketEnable = Convert.ToInt32(splitData[4]);
+        _vipAttendDoubleBonus = Convert.ToInt32(splitData[5]);
+        _vipEventDungeon = Convert.ToInt32(splitData[6]);
+        _vipCostIncrease = Convert.ToSingle(splitData[7]);
+        _vipGemAttackChance = Convert.ToInt32(splitData[8]);
+        _vipCashbackRatio = Convert.ToSingle(splitData[9]);
+        _vipDungeonGoldBonus = Convert.ToSingle(splitData[10]);
+        _vipDungeonExpBonus = Convert.ToSingle(splitData[11]);
+        _vipCreatureDropBonus = Convert.ToSingle(splitData[12]);
+        _vipPvpVictoryBonus = Convert.ToSingle(splitData[13]);
+        _vipContinueCount = Convert.ToInt32(splitData[14]);
+        _vipFreeGachaCount = Convert.ToInt32(splitData[15]);
+        _vipSweepTicketConsumeMaxCount = Convert.ToInt32(splitData[16]);
+        _vipSweepTicketProvideAmount = Convert.ToInt32(splitData[17]);
+        _vipAchieveRewardType = (ItemType)Convert.ToInt32(splitData[18]);
+        _vipAchieveRewardIndex = Convert.ToInt32(splitData[19]);
+        _vipLuckyRubyFestivalChallengeMaxCount = Convert.ToInt32(splitData[20]);
+        if(splitData[21] != "-1") _vipGradeBonusScriptList.Add(splitData[21]);
+        if(splitData[22] != "-1") _vipGradeBonusScriptList.Add(splitData[22]);
+        if(splitData[23] != "-1") _vipGradeBonusScriptList.Add(splitData[23]);
+        if(splitData[24] != "-1") _vipGradeBonusScriptList.Add(splitData[24]);
+        if(splitData[25] != "-1") _vipGradeBonusScriptList.Add(splitData[25]);
+        if(splitData[26] != "-1") _vipGradeBonusScriptList.Add(splitData[26]);
+        if(splitData[27] != "-1") _vipGradeBonusScriptList.Add(splitData[27]);
+        if(splitData[28] != "-1") _vipGradeBonusScriptList.Add(splitData[28]);
+        if(splitData[29] != "-1") _vipGradeBonusScriptList.Add(splitData[29]);
+        if(splitData[30] != "-1") _vipGradeBonusScriptList.Add(splitData[30]);
+        if(splitData[31] != "-1") _vipGradeBonusScriptList.Add(splitData[31]);
+        if(splitData[32] != "-1") _vipGradeBonusScriptList.Add(splitData[32]);
+        if(splitData[33] != "-1") _vipGradeBonusScriptList.Add(splitData[33]);
+        if(splitData[34] != "-1") _vipGradeBonusScriptList.Add(splitData[34]);
+        if(splitData[35] != "-1") _vipGradeBonusScriptList.Add(splitData[35]);
+        _vipSpeedDisplay = splitData[36];
+        _vipChTwCountAdd = Convert.ToInt32(splitData[37]);
+        _vipChTwCountRecharge = Convert.ToInt32(splitData[38]);
+    }
+
+    public int no { get { return _no; } }
+    public string vipGrade { get { return _vipGrade; } }
+    public int vipRequirePoint { get { return _vipRequirePoint; } }
+    public float vipAutoSpeedRate { get { return _vipAutoSpeedRate; } }
+    public int vipMarketEnable { get { return _vipMarketEnable; } }
+    public int vipAttendDoubleBonus { get { return _vipAttendDoubleBonus; } }
+    public int vipEventDungeon { get { return _vipEventDungeon; } }
+    public float vipCostIncrease { get { return _vipCostIncrease; } }
+    public int vipGemAttackChance { get { return _vipGemAttackChance; } }
+    public float vipCashbackRatio { get { return _vipCashbackRatio; } }
+    public float vipDungeonGoldBonus { get { return _vipDungeonGoldBonus; } }
+    public float vipDungeonExpBonus { get { return _vipDungeonExpBonus; } }
+    public float vipCreatureDropBonus { get { return _vipCreatureDropBonus; } }
+    public float vipPvpVictoryBonus { get { return _vipPvpVictoryBonus; } }
+    public int vipContinueCount { get { return _vipContinueCount; } }
+    public int vipFreeGachaCount { get { return _vipFreeGachaCount; } }
+    public int vipSweepTicketConsumeMaxCount { get { return _vipSweepTicketConsumeMaxCount; } }
+    public int vipSweepTicketProvideAmount { get { return _vipSweepTicketProvideAmount; } }
+    public ItemType vipAchieveRewardType { get { return _vipAchieveRewardType; } }
+    public int vipAchieveRewardIndex { get { return _vipAchieveRewardIndex; } }
+    public int vipLuckyRubyFestivalChallengeMaxCount { get { return _vipLuckyRubyFestivalChallengeMaxCount; } }
+    public List<string> vipGradeBonusScriptList { get { return _vipGradeBonusScriptList; } }
+    public string vipSpeedDisplay { get { return _vipSpeedDisplay; } }
+    public int vipChTwCountAdd { get { return _vipChTwCountAdd; } }
+    public int vipChTwCountRecharge { get { return _vipChTwCountRecharge; } }
+
+    public void ChangeLocalizeData(List<string> localizeString)
+    {
+        _vipGrade = localizeString[0];
+        _vipGradeBonusScriptList[0] = localizeString[1];
+        _vipGradeBonusScriptList[1] = localizeString[2];
+        _vipGradeBonusScriptList[2] = localizeString[3];
+        _vipGradeBonusScriptList[3] = localizeString[4];
+        _vipGradeBonusScriptList[4] = localizeString[5];
+        _vipGradeBonusScriptList[5] = localizeString[6];
+        _vipGradeBonusScriptList[6] = localizeString[7];
+        _vipGradeBonusScriptList[7] = localizeString[8];
+        _vipGradeBonusScriptList[8] = localizeString[9];
+        _vipGradeBonusScriptList[9] = localizeString[10];
+        _vipGradeBonusScriptList[10] = localizeString[11];
+        _vipGradeBonusScriptList[11] = localizeString[12];
+        _vipGradeBonusScriptList[12] = localizeString[13];
+        _vipGradeBonusScriptList[13] = localizeString[14];
+        _vipGradeBonusScriptList[14] = localizeString[15];
+    }
+}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Creatures
+{
+    public class RaidStoneUI : UIBaseObject
+    {
+    }
+}

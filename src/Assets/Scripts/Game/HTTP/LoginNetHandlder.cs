@@ -1,0 +1,9 @@
+namespace Creatures
+{
+    public class LoginNetHandlder : NetSingleton<LoginNetHandlder_Clone>
+    {
+        private LoginNetHandlder()
+        {
+        }
+    }
+}

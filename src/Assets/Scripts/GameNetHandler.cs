@@ -1,0 +1,7 @@
+namespace Creatures
+{
+	public class GameNetHandler : NetSingleton<GameNetHandler_Clone> 
+    {
+		private GameNetHandler() { }
+	}
+}

@@ -1,0 +1,155 @@
+namespace creatures
+{
+public partial class Request {
+    
+    public partial class BuyItemInfo {
+        
+        public static void Serialize(global::System.IO.Stream stream, Request.BuyItemInfo instance) {
+            using (new global::System.IO.MemoryStream(0)) {
+                stream.WriteByte((byte)8);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.shop_data_id);
+                if (instance.change_name != null) {
+                    stream.WriteByte((byte)18);
+                    global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, global::System.Text.Encoding.UTF8.GetBytes(instance.change_name));
+                }
+                stream.WriteByte((byte)24);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)(int)instance.store_code);
+                if (instance.receipt_code != null) {
+                    stream.WriteByte((byte)34);
+                    global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, global::System.Text.Encoding.UTF8.GetBytes(instance.receipt_code));
+                }
+                stream.WriteByte((byte)40);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.user_id);
+                stream.WriteByte((byte)48);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.vip_order_id);
+                stream.WriteByte((byte)56);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.popup_seq);
+                stream.WriteByte((byte)64);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.event_id);
+                stream.WriteByte((byte)72);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.base_creature_id);
+                stream.WriteByte((byte)80);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.feed_creature_id);
+                if (instance.signature_data != null) {
+                    stream.WriteByte((byte)98);
+                    global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, global::System.Text.Encoding.UTF8.GetBytes(instance.signature_data));
+                }
+                stream.WriteByte((byte)104);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.ability_slot_no);
+                stream.WriteByte((byte)112);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.raid_id);
+                if (instance.creature_list != null) {
+                    foreach (int creatureId in instance.creature_list) {
+                        stream.WriteByte((byte)120);
+                        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)creatureId);
+                    }
+                }
+                stream.Write(new byte[] { 128, 1 }, 0, 2);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.mix_recipe_id);
+                stream.Write(new byte[] { 136, 1 }, 0, 2);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.equip_creature_id);
+                stream.Write(new byte[] { 144, 1 }, 0, 2);
+                global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)(int)instance.equip_item_slot);
+            }
+        }
+        
+        public static byte[] SerializeToBytes(Request.BuyItemInfo instance) {
+            using (global::System.IO.MemoryStream memoryStream = new global::System.IO.MemoryStream()) {
+                Serialize(memoryStream, instance);
+                return memoryStream.ToArray();
+            }
+        }
+        
+        public static void SerializeLengthDelimited(global::System.IO.Stream stream, Request.BuyItemInfo instance) {
+            byte[] bytes = SerializeToBytes(instance);
+            global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)bytes.Length);
+            stream.Write(bytes, 0, bytes.Length);
+        }
+        
+        public int shop_data_id {
+            get;
+            set;
+        }
+        
+        public string change_name {
+            get;
+            set;
+        }
+        
+        public StoreCode store_code {
+            get;
+            set;
+        }
+        
+        public string receipt_code {
+            get;
+            set;
+        }
+        
+        public int user_id {
+            get;
+            set;
+        }
+        
+        public int vip_order_id {
+            get;
+            set;
+        }
+        
+        public int popup_seq {
+            get;
+            set;
+        }
+        
+        public int event_id {
+            get;
+            set;
+        }
+        
+        public int base_creature_id {
+            get;
+            set;
+        }
+        
+        public int feed_creature_id {
+            get;
+            set;
+        }
+        
+        public string signature_data {
+            get;
+            set;
+        }
+        
+        public int ability_slot_no {
+            get;
+            set;
+        }
+        
+        public long raid_id {
+            get;
+            set;
+        }
+        
+        public global::System.Collections.Generic.List<int> creature_list {
+            get;
+            set;
+        }
+        
+        public int mix_recipe_id {
+            get;
+            set;
+        }
+        
+        public int equip_creature_id {
+            get;
+            set;
+        }
+        
+        public ItemSlot equip_item_slot {
+            get;
+            set;
+        }
+    }
+}
+}

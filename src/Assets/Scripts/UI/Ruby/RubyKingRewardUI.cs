@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Creatures
+{
+	internal class RubyKingRewardUI : UIBaseObject
+	{
+		public RubyKingRewardUI() { }
+	}
+}

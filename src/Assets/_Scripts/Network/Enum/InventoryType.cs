@@ -1,0 +1,11 @@
+namespace Creatures
+{
+    public enum InventoryType
+    {
+        CreatureInv,
+        WeaponInv,
+        ProtectionInv,
+        AccessoryInv,
+        RuneInv,
+    }
+}

@@ -1,0 +1,13 @@
+namespace Creatures
+{
+    public enum ItemGachaType
+    {
+        None = 0,
+
+        Normal,
+        Premium,
+        High,
+
+        Count,
+    }
+}

@@ -1,0 +1,194 @@
+using UnityEngine;
+
+namespace Creatures
+{
+	public class SystemPopup : PopupBase
+	{
+		public enum Parts
+		{
+			Title = 1,
+			Message = 2,
+			DoneButton = 3,
+			Cancel = 99,			// Cancel button
+		}
+		
+		UILocalize	_title;
+		UILocalize	_message;
+        UILabel     _titleLabel;
+        UILabel     _messageLabel;
+
+		UIButton	_doneButton;
+		float		_doneOriginPosX;
+		EventDelegate.Callback _cancelFunc;
+
+        public EventDelegate.Callback cancelFunc
+        {
+            set { _cancelFunc = value; }
+            get { return _cancelFunc; }
+        }
+
+        public void EnableDoneButton(bool isEnable)
+        {
+            if (isEnable == false)
+            {
+                _doneButton.enabled = false;
+                _doneButton.SetState(UIButtonColor.State.Disabled, true);
+            }
+            else
+            {
+                _doneButton.enabled = true;   
+                _doneButton.SetState(UIButtonColor.State.Normal, true);
+            }
+        }
+
+        public void SetBtnLocalizingText(string btnDoneKey, string btnCancelKey)
+        {
+            UILabel tempLabel = null;
+            if (_doneButton != null)
+            {
+                tempLabel = UI.GetUIChildList<UILabel>(_doneButton.gameObject)[0];
+                if (tempLabel != null)
+                {
+                    tempLabel.text = Localization.Get(btnDoneKey);
+                }
+            }
+            if (_cancelButton != null)
+            {
+                Transform t = _cancelButton.transform.FindChild("Label");
+                if (t != null)
+                {
+                    tempLabel = t.GetComponent<UILabel>();
+                    if (tempLabel != null)
+                    {
+                        tempLabel.text = Localization.Get(btnCancelKey);
+                    }
+                }
+            }
+        }
+
+		public override void OnInitialize()
+		{
+			_title			= GetPart<UILocalize>(Parts.Title);
+			_message		= GetPart<UILocalize>(Parts.Message);
+            _titleLabel     = GetPart<UILabel>(Parts.Title);
+            _messageLabel   = GetPart<UILabel>(Parts.Message);
+
+			_doneButton		= GetPart<UIButton>(Parts.DoneButton);
+			if (_doneButton != null)
+				_doneOriginPosX = _doneButton.transform.localPosition.x;
+
+			SetConfirmationFunc(ClosePopup);
+		}
+
+		public override void OpenPopup(bool isIndependent = false)
+		{
+			base.OpenPopup(isIndependent);
+			
+			SetConfirmationFunc(ClosePopup);
+		}
+
+		public override void ClosePopup()
+		{
+			if (null == _doneButton)
+				return;
+			
+			var position				= _doneButton.transform.localPosition;
+			_doneButton.transform.localPosition = new Vector3(_doneOriginPosX, position.y, position.z);
+			
+			base.ClosePopup();
+		}
+		
+		public virtual void SetConfirmationFunc(EventDelegate.Callback func)
+		{
+			_doneButton.onClick.Clear();
+			
+			if (func != ClosePopup && func != null)
+				EventDelegate.Add(_doneButton.onClick, func);
+			
+			EventDelegate.Add(_doneButton.onClick, ClosePopup);
+		}
+		
+		public virtual void SetCancelFunc(EventDelegate.Callback func)
+		{
+			_cancelFunc = func;
+			_cancelButton.onClick.Clear();
+			
+			if (func != ClosePopup && func != null)
+				EventDelegate.Add(_cancelButton.onClick, func);
+			
+			EventDelegate.Add(_cancelButton.onClick, ClosePopup);
+		}
+		
+		public void SetPopup(string title, string message, bool isCancel = true)
+		{
+			if (!string.IsNullOrEmpty(title))
+			{
+				_title.value	= title;
+				_title.OnLocalize();
+			}
+			
+			if (!string.IsNullOrEmpty(message))
+			{
+                _message.value = message;
+				_message.OnLocalize();
+			}
+			
+			EnableCancelButton(isCancel);
+			UI.GetUIChildList<UILabel>(_doneButton.gameObject)[0].gameObject.SetActive(true);
+			if(null != _costValue)
+				_costValue.gameObject.SetActive(false);
+		}
+
+        public void SetPopupLabel(string title, string message, bool isCancel = true)
+        {
+            if (!string.IsNullOrEmpty(title))
+            {
+                _titleLabel.text = Localization.Get(title);
+            }
+
+            if (!string.IsNullOrEmpty(message))
+            {
+                _messageLabel.text = Localization.Get(message);
+            }
+
+            EnableCancelButton(isCancel);
+            UI.GetUIChildList<UILabel>(_doneButton.gameObject)[0].gameObject.SetActive(true);
+            if (null != _costValue)
+                _costValue.gameObject.SetActive(false);
+        }
+
+		public void SetCostValue(string value, ItemType itemType = ItemType.Gold)
+		{
+			if(null != _costValue)
+			{
+				UI.GetUIChildList<UILabel>(_doneButton.gameObject)[0].gameObject.SetActive(false);
+				_costValue.gameObject.SetActive(true);
+				
+				_costValue.text = value;
+				UI.GetUIChildList<UISprite>(_costValue.gameObject)[0].spriteName = Util.GameContents.GetItemTypeSpriteName(itemType);
+			}
+		}
+
+		public void EnableCancelButton(bool isCancel)
+		{
+			if (_cancelButton != null)
+				_cancelButton.gameObject.SetActive(isCancel);
+			
+			if (!isCancel)
+			{
+				var position			= _doneButton.transform.localPosition;
+                _doneButton.transform.localPosition = new Vector3(0.0f, position.y, position.z);
+			}
+			else
+			{
+				var position				= _doneButton.transform.localPosition;
+				_doneButton.transform.localPosition = new Vector3(_doneOriginPosX, position.y, position.z);
+			}
+		}
+
+		public UIButton GetDoneButton()
+		{
+			return _doneButton;
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Creatures
+{
+    public class PvPSeasonRewardData : DataStructBase
+    {
+        public int _tableIndex = -1;
+
+        public PvPSeasonRewardData(int leagueTableId)
+        {
+            _tableIndex = leagueTableId;
+        }
+    }
+}

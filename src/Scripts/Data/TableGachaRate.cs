@@ -1,0 +1,727 @@
+#define ENABLE_LOG
+
+using System.Collections.Generic;
+namespace Creatures
+{
+    public class TableGachaRateData
+    {
+        protected int _no;
+        protected int _seedRarity;
+        protected int _seedGachaType;
+        protected int _creatureLvMax;
+        protected List<int> _getCreatureRarityList = new List<int>();
+        protected List<int> _getCreatureTypeRateList = new List<int>();
+        protected List<int> _getCreatureNoList = new List<int>();
+        protected List<int> _getCreatureFrequencyList = new List<int>();
+
+        public int no { get { return _no; } }
+        public int seedRarity { get { return _seedRarity; } }
+        public int seedGachaType { get { return _seedGachaType; } }
+        public int creatureLvMax { get { return _creatureLvMax; } }
+        public List<int> getCreatureRarityList { get { return _getCreatureRarityList; } }
+        public List<int> getCreatureTypeRateList { get { return _getCreatureTypeRateList; } }
+        public List<int> getCreatureNoList { get { return _getCreatureNoList; } }
+        public List<int> getCreatureFrequencyList { get { return _getCreatureFrequencyList; } }
+
+        public TableGachaRateData(string[] splitData)
+        {
+            _no = System.Convert.ToInt32(splitData[0]);
+            _seedRarity = System.Convert.ToInt32(splitData[1]);
+            _seedGachaType = System.Convert.ToInt32(splitData[2]);
+            _creatureLvMax = System.Convert.ToInt32(splitData[3]);
+
+            // 생물 등급 부분 리스트 값 대입
+            if(splitData[4] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[4]));
+            }
+
+            if(splitData[5] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[5]));
+            }
+
+            if (splitData[6] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[6]));
+            }
+
+            if (splitData[7] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[7]));
+            }
+
+            if (splitData[8] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[8]));
+            }
+
+            if (splitData[9] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[9]));
+            }
+
+            if (splitData[10] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[10]));
+            }
+
+            if (splitData[11] != "-1")
+            {
+                _getCreatureRarityList.Add(System.Convert.ToInt32(splitData[11]));
+            }
+
+            // 생물 타입 비율 부분 리스트 값 대입
+            if (splitData[12] != "-1")
+            {
+                _getCreatureTypeRateList.Add(System.Convert.ToInt32(splitData[12]));
+            }
+
+            if (splitData[13] != "-1")
+            {
+                _getCreatureTypeRateList.Add(System.Convert.ToInt32(splitData[13]));
+            }
+
+            if (splitData[14] != "-1")
+            {
+                _getCreatureTypeRateList.Add(System.Convert.ToInt32(splitData[14]));
+            }
+
+            if (splitData[15] != "-1")
+            {
+                _getCreatureTypeRateList.Add(System.Convert.ToInt32(splitData[15]));
+            }
+
+            if (splitData[16] != "-1")
+            {
+                _getCreatureTypeRateList.Add(System.Convert.ToInt32(splitData[16]));
+            }
+
+            // 생물 No 번호 부분 리스트 값 대입
+            if (splitData[17] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[17]));
+            }
+            if (splitData[18] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[18]));
+            }
+
+            if (splitData[19] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[19]));
+            }
+            if (splitData[20] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[20]));
+            }
+
+            if (splitData[21] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[21]));
+            }
+            if (splitData[22] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[22]));
+            }
+
+            if (splitData[23] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[23]));
+            }
+            if (splitData[24] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[24]));
+            }
+
+            if (splitData[25] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[25]));
+            }
+            if (splitData[26] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[26]));
+            }
+
+            if (splitData[27] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[27]));
+            }
+            if (splitData[28] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[28]));
+            }
+
+            if (splitData[29] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[29]));
+            }
+            if (splitData[30] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[30]));
+            }
+
+            if (splitData[31] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[31]));
+            }
+            if (splitData[32] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[32]));
+            }
+
+            if (splitData[33] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[33]));
+            }
+            if (splitData[34] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[34]));
+            }
+
+            if (splitData[35] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[35]));
+            }
+            if (splitData[36] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[36]));
+            }
+
+            if (splitData[37] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[37]));
+            }
+            if (splitData[38] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[38]));
+            }
+
+            if (splitData[39] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[39]));
+            }
+            if (splitData[40] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[40]));
+            }
+
+            if (splitData[41] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[41]));
+            }
+            if (splitData[42] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[42]));
+            }
+
+            if (splitData[43] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[43]));
+            }
+            if (splitData[44] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[44]));
+            }
+
+            if (splitData[45] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[45]));
+            }
+            if (splitData[46] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[46]));
+            }
+
+            if (splitData[47] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[47]));
+            }
+            if (splitData[48] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[48]));
+            }
+
+            if (splitData[49] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[49]));
+            }
+            if (splitData[50] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[50]));
+            }
+
+            if (splitData[51] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[51]));
+            }
+            if (splitData[52] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[52]));
+            }
+
+            if (splitData[53] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[53]));
+            }
+            if (splitData[54] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[54]));
+            }
+
+            if (splitData[55] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[55]));
+            }
+            if (splitData[56] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[56]));
+            }
+
+            if (splitData[57] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[57]));
+            }
+            if (splitData[58] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[58]));
+            }
+
+            if (splitData[59] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[59]));
+            }
+            if (splitData[60] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[60]));
+            }
+
+            if (splitData[61] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[61]));
+            }
+            if (splitData[62] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[62]));
+            }
+
+            if (splitData[63] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[63]));
+            }
+            if (splitData[64] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[64]));
+            }
+
+            if (splitData[65] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[65]));
+            }
+            if (splitData[66] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[66]));
+            }
+
+            if (splitData[67] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[67]));
+            }
+            if (splitData[68] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[68]));
+            }
+
+            if (splitData[69] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[69]));
+            }
+            if (splitData[70] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[70]));
+            }
+
+            if (splitData[71] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[71]));
+            }
+            if (splitData[72] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[72]));
+            }
+
+            if (splitData[73] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[73]));
+            }
+            if (splitData[74] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[74]));
+            }
+
+            if (splitData[75] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[75]));
+            }
+            if (splitData[76] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[76]));
+            }
+
+            if (splitData[77] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[77]));
+            }
+            if (splitData[78] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[78]));
+            }
+
+            if (splitData[79] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[79]));
+            }
+            if (splitData[80] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[80]));
+            }
+
+            if (splitData[81] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[81]));
+            }
+            if (splitData[82] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[82]));
+            }
+
+            if (splitData[83] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[83]));
+            }
+            if (splitData[84] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[84]));
+            }
+
+            if (splitData[85] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[85]));
+            }
+            if (splitData[86] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[86]));
+            }
+
+            if (splitData[87] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[87]));
+            }
+            if (splitData[88] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[88]));
+            }
+
+            if (splitData[89] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[89]));
+            }
+            if (splitData[90] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[90]));
+            }
+
+            if (splitData[91] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[91]));
+            }
+            if (splitData[92] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[92]));
+            }
+
+            if (splitData[93] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[93]));
+            }
+            if (splitData[94] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[94]));
+            }
+
+            if (splitData[95] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[95]));
+            }
+            if (splitData[96] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[96]));
+            }
+
+            if (splitData[97] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[97]));
+            }
+            if (splitData[98] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[98]));
+            }
+
+            if (splitData[99] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[99]));
+            }
+            if (splitData[100] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[100]));
+            }
+
+            if (splitData[101] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[101]));
+            }
+            if (splitData[102] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[102]));
+            }
+
+            if (splitData[103] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[103]));
+            }
+            if (splitData[104] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[104]));
+            }
+
+            if (splitData[105] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[105]));
+            }
+            if (splitData[106] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[106]));
+            }
+
+            if (splitData[107] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[107]));
+            }
+            if (splitData[108] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[108]));
+            }
+
+            if (splitData[109] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[109]));
+            }
+            if (splitData[110] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[110]));
+            }
+
+            if (splitData[111] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[111]));
+            }
+            if (splitData[112] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[112]));
+            }
+
+            if (splitData[113] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[113]));
+            }
+            if (splitData[114] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[114]));
+            }
+
+            if (splitData[115] != "-1")
+            {
+                _getCreatureNoList.Add(System.Convert.ToInt32(splitData[115]));
+            }
+            if (splitData[116] != "-1")
+            {
+                _getCreatureFrequencyList.Add(System.Convert.ToInt32(splitData[116]));
+            }
+        }
+    }
+
+    class TableGachaRate : GSingleton<TableGachaRate>
+    {
+        private Language _localize;
+
+        private Dictionary<int, TableGachaRateData> _sheet = new Dictionary<int, TableGachaRateData>();
+
+
+        public Language localize { get { return _localize; } }
+
+        public TableGachaRate()
+        {
+            UnityEngine.TextAsset textAsset = ResourceLoader.LoadResource("TableData/503_GachaRate", typeof(UnityEngine.TextAsset)) as UnityEngine.TextAsset;
+
+            string[] contents = textAsset.text.Split('\n');
+
+            for (int i = 1; i < contents.Length; ++i)
+            {
+                string[] data = contents[i].Split('\r');
+                string[] splitData = data[0].Split('\t');
+
+                // 남는 Data 제거
+                if (splitData.Length <= 1)
+                    continue;
+
+                TableGachaRateData value = new TableGachaRateData(splitData);
+                _sheet.Add(value.no, value);
+            }
+        }
+
+        // Size
+        public static int GetTableCount() { return instance._sheet.Count; }
+
+        // Data
+        public static TableGachaRateData GetData(int tableNo) { return instance._sheet[tableNo]; }
+
+        // Sheet
+        public static Dictionary<int, TableGachaRateData> GetSheet() { return instance._sheet; }
+
+        // No
+        public static int GetNo(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].no;
+        }
+
+        // Seed Rarity
+        public static int GetSeedRarity(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].seedRarity;
+        }
+
+        // Seed Gacha Type
+        public static int GetSeedGachaType(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].seedGachaType;
+        }
+
+        // Creature Lv Max
+        public static int GetCreatureLvMax(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].creatureLvMax;
+        }
+
+        ///<summary>
+        ////////////////////////  생물 등급 부분 데이터  ////////////////////////
+        ///</summary>
+        // 생물 등급 부분 리스트 값 반환
+        public static List<int> GetGetCreatureRarityList(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureRarityList;
+        }
+
+        // 생물 등급 부분 리스트 값 특정 인덱스 호출
+        public static int GetGetCreatureRarityByOrder(int tableNo, int order)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureRarityList[order];
+        }
+        /////////////////////////////////////////////////////////////////////
+
+        ///<summary>
+        ////////////////////////  생물 타입 비율 부분 데이터  ////////////////////////
+        ///</summary>
+        // 생물 타입 부분 리스트 값 반환
+        public static List<int> GetGetCreatureTypeRateList(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureTypeRateList;
+        }
+
+        // 생물 타입 부분 리스트 값 특정 인덱스 호출
+        public static int GetGetCreatureTypeRateByOrder(int tableNo, int order)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureTypeRateList[order];
+        }
+        /////////////////////////////////////////////////////////////////////
+
+        ///<summary>
+        ////////////////////////  생물 No. 부분 데이터  ////////////////////////
+        ///</summary>
+        // 생물 No 부분 리스트 값 반환
+        public static List<int> GetGetCreatureNoList(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureNoList;
+        }
+
+        // 생물 No 부분 리스트 값 특정 인덱스 호출
+        public static int GetGetCreatureNoByOrder(int tableNo, int order)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureNoList[order];
+        }
+        /////////////////////////////////////////////////////////////////////
+
+        ///<summary>
+        ////////////////////////  생물 확률 부분 데이터  ////////////////////////
+        ///</summary>
+        // 생물 확률 부분 리스트 값 반환
+        public static List<int> GetGetCreatureFrequencyList(int tableNo)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureFrequencyList;
+        }
+
+        // 생물 확률 부분 리스트 값 특정 인덱스 호출
+        public static int GetGetCreatureFrequencyByOrder(int tableNo, int order)
+        {
+            if (instance._sheet.ContainsKey(tableNo) == false)
+            {
+                Debug.LogError("The key is not valid : " + tableNo);
+            }
+            return instance._sheet[tableNo].getCreatureFrequencyList[order];
+        }
+        /////////////////////////////////////////////////////////////////////
+    }
+}

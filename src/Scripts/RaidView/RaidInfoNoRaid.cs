@@ -1,0 +1,6 @@
+namespace Creatures
+{
+	public class RaidInfoNoRaid : UIBaseObject
+	{
+	}
+}

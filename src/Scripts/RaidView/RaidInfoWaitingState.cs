@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace Creatures
+{
+	public class RaidInfoWaitingState : UIBaseObject
+	{
+		
+
+	}
+}

@@ -1,0 +1,9 @@
+namespace Creatures
+{
+	public class StorageShop : GSingleton<StorageShop>
+	{
+		public StorageShop()
+		{
+		}
+	}
+}

@@ -1,0 +1,492 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace creatures
+{
+	[Serializable]
+	public class Response
+	{
+		[Serializable]
+		public class MyInfo
+		{
+			public bool empty { get; set; }
+			public string nickname { get; set; }
+			public int rank { get; set; }
+			public int exp { get; set; }
+			public int gold { get; set; }
+			public int gem { get; set; }
+			public int selected_deck_id { get; set; }
+			public int dungeon_progress_index { get; set; }
+			public bool new_dungeon { get; set; }
+			public int action_point { get; set; }
+			public int action_point_time { get; set; }
+			public int battle_point { get; set; }
+			public int battle_point_time { get; set; }
+			public int creature_point { get; set; }
+			public int inventory_size { get; set; }
+			public int item_inventory_size_weapon { get; set; }
+			public int item_inventory_size_protection { get; set; }
+			public int item_inventory_size_accessory { get; set; }
+			public int item_inventory_size_rune { get; set; }
+			public int guild_id { get; set; }
+			public int guild_point { get; set; }
+			public int requested_creature_id { get; set; }
+			public int requested_creature_time { get; set; }
+			public int raid_point { get; set; }
+			public bool free_season { get; set; }
+			public long season_start_time { get; set; }
+			public long season_remain_time { get; set; }
+			public int successive_victories_count { get; set; }
+			public int battle_field_no { get; set; }
+			public int league { get; set; }
+			public int ladder_score { get; set; }
+			public int win { get; set; }
+			public int lose { get; set; }
+			public bool is_pvp { get; set; }
+			public int rental_reward { get; set; }
+			public List<Creature> creature_list { get; set; }
+			public List<Response.Deck> decks { get; set; }
+			public bool has_achievement_reward { get; set; }
+			public List<bool> clear_tutorial { get; set; }
+			public int vip_grade { get; set; }
+			public int vip_point { get; set; }
+			public int free_cp_gacha_count { get; set; }
+			public int monthly_item_remain_days { get; set; }
+			public Response.Reward received_monthly_item_reward { get; set; }
+			public int comeback_item_days { get; set; }
+			public Response.Reward received_comeback_item_reward { get; set; }
+			public int attendance_days { get; set; }
+			public List<uint> creature_max_level { get; set; }
+			public List<uint> item_max_level { get; set; }
+			public bool today_first_login { get; set; }
+			public int attendance_data_id { get; set; }
+			public List<int> region_reward { get; set; }
+			public int start_item_days { get; set; }
+			public Response.Reward received_start_item_reward { get; set; }
+			public bool daily_roulette { get; set; }
+			public int sweep_ticket { get; set; }
+			public bool has_quest_reward { get; set; }
+			public bool has_event_quest_reward { get; set; }
+			public List<Response.Achievement> star_progress { get; set; }
+			public List<int> star_dungeon_ids { get; set; }
+			public List<int> star_count { get; set; }
+			public int hard_progress_index { get; set; }
+			public int token { get; set; }
+			public bool new_hard_dungeon { get; set; }
+			public int recommended_count { get; set; }
+			public bool is_recommended { get; set; }
+			public bool has_guild_quest_reward { get; set; }
+			public int hell_progress_index { get; set; }
+			public int crystal { get; set; }
+			public bool new_hell_dungeon { get; set; }
+			public int advent_point { get; set; }
+			public List<int> ruin_region_index { get; set; }
+			public List<int> ruin_progress_index { get; set; }
+			
+			public static Response.MyInfo DeserializeLengthDelimited(Stream stream, Response.MyInfo instance)
+			{
+				if (instance.creature_list == null)
+					instance.creature_list = new List<Creature>();
+				if (instance.decks == null)
+					instance.decks = new List<Response.Deck>();
+				if (instance.clear_tutorial == null)
+					instance.clear_tutorial = new List<bool>();
+				if (instance.creature_max_level == null)
+					instance.creature_max_level = new List<uint>();
+				if (instance.item_max_level == null)
+					instance.item_max_level = new List<uint>();
+				if (instance.region_reward == null)
+					instance.region_reward = new List<int>();
+				if (instance.star_progress == null)
+					instance.star_progress = new List<Response.Achievement>();
+				if (instance.star_dungeon_ids == null)
+					instance.star_dungeon_ids = new List<int>();
+				if (instance.star_count == null)
+					instance.star_count = new List<int>();
+				instance.recommended_count = 0;
+				instance.is_recommended = false;
+				if (instance.ruin_region_index == null)
+					instance.ruin_region_index = new List<int>();
+				if (instance.ruin_progress_index == null)
+					instance.ruin_progress_index = new List<int>();
+				
+				long limit = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+				limit += stream.Position;
+				while (true)
+				{
+					if (stream.Position >= limit)
+					{
+						if (stream.Position == limit)
+							break;
+						else
+							throw new InvalidOperationException("Read past max limit");
+					}
+					int keyByte = stream.ReadByte();
+					if (keyByte == -1)
+						throw new System.IO.EndOfStreamException();
+					switch (keyByte)
+					{
+						case 8:
+							instance.empty = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+							continue;
+						case 18:
+							instance.nickname = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+							continue;
+						case 24:
+							instance.rank = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 32:
+							instance.exp = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 40:
+							instance.gold = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 48:
+							instance.gem = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 56:
+							instance.selected_deck_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 64:
+							instance.dungeon_progress_index = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 72:
+							instance.new_dungeon = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+							continue;
+						case 80:
+							instance.action_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 88:
+							instance.action_point_time = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 96:
+							instance.battle_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 104:
+							instance.battle_point_time = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 112:
+							instance.creature_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						case 120:
+							instance.inventory_size = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+							continue;
+						default:
+							global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
+							switch (key.Field)
+							{
+								case 0:
+									throw new System.IO.InvalidDataException("Invalid field id: 0, something went wrong in the stream");
+								case 16:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.item_inventory_size_weapon = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 17:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.item_inventory_size_protection = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 18:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.item_inventory_size_accessory = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 19:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.item_inventory_size_rune = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 20:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.guild_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 21:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.guild_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 22:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.requested_creature_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 23:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.requested_creature_time = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 24:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.raid_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 25:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.free_season = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 26:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.season_start_time = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 27:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.season_remain_time = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 28:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.successive_victories_count = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 29:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.battle_field_no = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 30:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.league = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 31:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.ladder_score = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 32:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.win = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 33:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.lose = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 34:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.is_pvp = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 35:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.rental_reward = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 40:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.LengthDelimited)
+										break;
+									instance.creature_list.Add(Creature.DeserializeLengthDelimited(stream));
+									continue;
+								case 41:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.LengthDelimited)
+										break;
+									instance.decks.Add(Response.Deck.DeserializeLengthDelimited(stream));
+									continue;
+								case 44:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.has_achievement_reward = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 45:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.clear_tutorial.Add(global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream));
+									continue;
+								case 46:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.vip_grade = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 47:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.vip_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 48:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.free_cp_gacha_count = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 50:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.monthly_item_remain_days = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 51:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.LengthDelimited)
+										break;
+									if (instance.received_monthly_item_reward == null)
+										instance.received_monthly_item_reward = Response.Reward.DeserializeLengthDelimited(stream);
+									else
+										Response.Reward.DeserializeLengthDelimited(stream, instance.received_monthly_item_reward);
+									continue;
+								case 52:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.comeback_item_days = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 53:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.LengthDelimited)
+										break;
+									if (instance.received_comeback_item_reward == null)
+										instance.received_comeback_item_reward = Response.Reward.DeserializeLengthDelimited(stream);
+									else
+										Response.Reward.DeserializeLengthDelimited(stream, instance.received_comeback_item_reward);
+									continue;
+								case 55:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.attendance_days = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 56:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.creature_max_level.Add(global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream));
+									continue;
+								case 57:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.item_max_level.Add(global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream));
+									continue;
+								case 58:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.today_first_login = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 59:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.attendance_data_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 60:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.region_reward.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
+									continue;
+								case 61:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.start_item_days = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 62:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.LengthDelimited)
+										break;
+									if (instance.received_start_item_reward == null)
+										instance.received_start_item_reward = Response.Reward.DeserializeLengthDelimited(stream);
+									else
+										Response.Reward.DeserializeLengthDelimited(stream, instance.received_start_item_reward);
+									continue;
+								case 66:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.daily_roulette = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 67:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.sweep_ticket = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 70:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.has_quest_reward = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 71:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.has_event_quest_reward = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 73:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.LengthDelimited)
+										break;
+									instance.star_progress.Add(Response.Achievement.DeserializeLengthDelimited(stream));
+									continue;
+								case 74:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.star_dungeon_ids.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
+									continue;
+								case 75:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.star_count.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
+									continue;
+								case 76:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.hard_progress_index = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 77:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.token = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 78:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.new_hard_dungeon = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 80:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.recommended_count = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 81:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.is_recommended = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 82:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.has_guild_quest_reward = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 90:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.hell_progress_index = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 91:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.crystal = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 92:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.new_hell_dungeon = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBool(stream);
+									continue;
+								case 93:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.advent_point = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+									continue;
+								case 100:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.ruin_region_index.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
+									continue;
+								case 101:
+									if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+										break;
+									instance.ruin_progress_index.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
+									continue;
+								default:
+									global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
+									break;
+							}
+							continue;
+					}
+				}
+				
+				return instance;
+			}
+		}
+	}
+}

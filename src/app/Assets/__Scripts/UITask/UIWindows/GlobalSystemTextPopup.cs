@@ -1,0 +1,148 @@
+using UnityEngine;
+
+
+namespace Creatures
+{
+
+	public class GlobalSystemTextPopup : MonoSingleton<GlobalSystemTextPopup>
+	{
+		public static SystemTextPopup popup;
+
+
+		public void Awake()
+		{
+			popup = ResourceLoader.CreatePrefab("UI/Popup/", "GlobalSystemTextPopup.prefab", transform).GetComponent<SystemTextPopup>();
+
+			// parent 연결
+			if (null != FindObjectOfType<UIRoot>())
+			{
+				transform.parent = FindObjectOfType<UIRoot>().transform;
+			}
+
+			transform.localPosition = Vector3.zero;
+			transform.localScale = Vector3.one;
+			popup.OpenPopup();
+		}
+
+		static int _id = 0;
+
+
+
+
+
+
+
+		public static void SetOneButtonLayout(bool isTrue)
+		{
+			if (isTrue)
+			{
+				popup.HideCancelButton(true);
+			}
+			else
+			{
+				popup.HideCancelButton(false);
+			}
+		}
+
+
+		public static void OpenPopup()
+		{
+			MonoSingleton<GlobalSystemTextPopup>.instance.gameObject.SetActive(true);
+			popup.gameObject.SetActive(true);
+			popup.OpenPopup(true);
+		}
+
+		public static void ClosePopup()
+		{
+			_id = 0;
+
+			if (null != popup)
+			{
+				popup.ClosePopup();
+			}
+		}
+
+
+		public static void ClosePopup(int closeKey)
+		{
+			if (!popup.isOpen)
+				return;
+
+
+			if (null != popup)
+			{
+				popup.ClosePopup();
+			}
+		}
+
+		public static void SetPopup(string title, string message, bool isCancel = true)
+		{
+			if (popup == null)
+			{
+				Debug.LogError(" Err> GlobalSystemTextPopup : popup is null");
+				return;
+			}
+
+			popup.SetPopup(title, message, isCancel);
+		}
+
+		public static void SetConfirmationFunc(EventDelegate.Callback func)
+		{
+			if (popup == null)
+			{
+				Debug.LogError(" Err> GlobalSystemTextPopup : popup is null");
+				return;
+			}
+
+			popup.SetConfirmationFunc(func);
+		}
+
+
+		public static void SetCancelFunc(EventDelegate.Callback func)
+		{
+			if (popup == null)
+			{
+				Debug.LogError(" Err> GlobalSystemTextPopup : popup is null");
+				return;
+			}
+
+			popup.SetCancelFunc(func);
+		}
+		
+
+		public static void SetCloseAfterFunc(EventDelegate.Callback func)
+		{
+			if (popup == null)
+			{
+				Debug.LogError(" Err> GlobalSystemTextPopup : popup is null");
+				return;
+			}
+
+			popup.SetCloseAfterFunc(func);
+		}
+
+
+		public static void SetDepth(int depth)
+		{
+			if (popup == null)
+			{
+				Debug.LogError(" Err> GlobalSystemTextPopup : popup is null");
+				return;
+			}
+
+			popup.GetComponent<UIPanel>().depth = depth;
+		}
+
+
+		public static void SetPopupId(int popupId)
+		{
+			_id = popupId;
+		}
+
+		public static int GetPopupId()
+		{
+			return _id;
+		}
+	}
+
+}
