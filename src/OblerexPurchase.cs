@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using creatures;
 using Creatures;
 using NorreNor;
+using ErrorCode = creatures.ErrorCode;
 using UnityEngine;
 
 public class OblerexPurchase : IPurchase {

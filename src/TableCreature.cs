@@ -897,7 +897,7 @@ internal class TableCreature : GSingleton<TableCreature>
 		return Mathf.FloorToInt(hp);
 	}
 
-	public static int GetCreatureHP(int tableIndex, int level, int reinforceLevel)
+	public static int GetCreatureHP(int tableIndex, int level, int reinforceLevel = 0)
 	{
 		float hp = 0;
 

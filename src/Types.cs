@@ -4,85 +4,11 @@ using System.IO;
 
 namespace creatures
 {
-	[Serializable]
-	public class Response
+	public partial class Response
 	{
 		[Serializable]
-		public class MyInfo
+		public partial class MyInfo
 		{
-			public bool empty { get; set; }
-			public string nickname { get; set; }
-			public int rank { get; set; }
-			public int exp { get; set; }
-			public int gold { get; set; }
-			public int gem { get; set; }
-			public int selected_deck_id { get; set; }
-			public int dungeon_progress_index { get; set; }
-			public bool new_dungeon { get; set; }
-			public int action_point { get; set; }
-			public int action_point_time { get; set; }
-			public int battle_point { get; set; }
-			public int battle_point_time { get; set; }
-			public int creature_point { get; set; }
-			public int inventory_size { get; set; }
-			public int item_inventory_size_weapon { get; set; }
-			public int item_inventory_size_protection { get; set; }
-			public int item_inventory_size_accessory { get; set; }
-			public int item_inventory_size_rune { get; set; }
-			public int guild_id { get; set; }
-			public int guild_point { get; set; }
-			public int requested_creature_id { get; set; }
-			public int requested_creature_time { get; set; }
-			public int raid_point { get; set; }
-			public bool free_season { get; set; }
-			public long season_start_time { get; set; }
-			public long season_remain_time { get; set; }
-			public int successive_victories_count { get; set; }
-			public int battle_field_no { get; set; }
-			public int league { get; set; }
-			public int ladder_score { get; set; }
-			public int win { get; set; }
-			public int lose { get; set; }
-			public bool is_pvp { get; set; }
-			public int rental_reward { get; set; }
-			public List<Creature> creature_list { get; set; }
-			public List<Response.Deck> decks { get; set; }
-			public bool has_achievement_reward { get; set; }
-			public List<bool> clear_tutorial { get; set; }
-			public int vip_grade { get; set; }
-			public int vip_point { get; set; }
-			public int free_cp_gacha_count { get; set; }
-			public int monthly_item_remain_days { get; set; }
-			public Response.Reward received_monthly_item_reward { get; set; }
-			public int comeback_item_days { get; set; }
-			public Response.Reward received_comeback_item_reward { get; set; }
-			public int attendance_days { get; set; }
-			public List<uint> creature_max_level { get; set; }
-			public List<uint> item_max_level { get; set; }
-			public bool today_first_login { get; set; }
-			public int attendance_data_id { get; set; }
-			public List<int> region_reward { get; set; }
-			public int start_item_days { get; set; }
-			public Response.Reward received_start_item_reward { get; set; }
-			public bool daily_roulette { get; set; }
-			public int sweep_ticket { get; set; }
-			public bool has_quest_reward { get; set; }
-			public bool has_event_quest_reward { get; set; }
-			public List<Response.Achievement> star_progress { get; set; }
-			public List<int> star_dungeon_ids { get; set; }
-			public List<int> star_count { get; set; }
-			public int hard_progress_index { get; set; }
-			public int token { get; set; }
-			public bool new_hard_dungeon { get; set; }
-			public int recommended_count { get; set; }
-			public bool is_recommended { get; set; }
-			public bool has_guild_quest_reward { get; set; }
-			public int hell_progress_index { get; set; }
-			public int crystal { get; set; }
-			public bool new_hell_dungeon { get; set; }
-			public int advent_point { get; set; }
-			public List<int> ruin_region_index { get; set; }
-			public List<int> ruin_progress_index { get; set; }
 			
 			public static Response.MyInfo DeserializeLengthDelimited(Stream stream, Response.MyInfo instance)
 			{
@@ -485,6 +411,14 @@ namespace creatures
 					}
 				}
 				
+				return instance;
+			}
+
+			// the one-argument reader the Response readers call
+			public static MyInfo DeserializeLengthDelimited(System.IO.Stream stream)
+			{
+				var instance = new MyInfo();
+				DeserializeLengthDelimited(stream, instance);
 				return instance;
 			}
 		}

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using SA.Android.Utilities;
-using SA.Common.Models;
 using creatures;
 using Creatures;
 using NorreNor;
-using InAppPurchase;
-using SA.Common.Pattern;
+using ErrorCode = creatures.ErrorCode;
 
 public class UMGooglePurchase : IPurchase {
 
@@ -235,7 +232,7 @@ public class UMGooglePurchase : IPurchase {
 
 	//-----------------------------------------------------
 	public int GetPriceAmount (int tierId) {
-		float price = TableTierPrice.GetCurrencyKRW(tierId);
+		float price = GSingleton<PurchaseManager>.instance.GetMarketCurrencyPrice(tierId);
 		return System.Convert.ToInt32(price);
 	}
 }

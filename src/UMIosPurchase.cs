@@ -2,13 +2,12 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Beebyte.Obfuscator;
-using SA.Common.Pattern;
 using SA.Common.Models;
 
 using Creatures;
 using creatures;
 using NorreNor;
+using ErrorCode = creatures.ErrorCode;
 
 
 public class UMIosPurchase : UMGooglePurchase {

@@ -877,7 +877,7 @@ namespace Creatures
 				tempRequest.special_feed_id = _my_creature_material_data.creatureId;
 			}
 
-			SendGameServer<Request>(C2S_Command.UPGRADE_PLUS_CREATURE, tempRequest, ResponseReinforceCreature, false);
+			SendGameServer(C2S_Command.UPGRADE_PLUS_CREATURE, tempRequest, ResponseReinforceCreature, false);
 		}
 
 		public void ReMixCreature(CreatureData _data)

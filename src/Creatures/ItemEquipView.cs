@@ -135,7 +135,7 @@ namespace Creatures
                 if (TableCreatureItem.GetItemRestrictType(_selectItemData.tableIndex) != CreatureStatType.All)
                 {
                     for (CreatureStatType para_loop = CreatureStatType.Attacker;
-                        para_loop <= CreatureStatType.Supporter;
+                        para_loop <= CreatureStatType.Mage;
                         ++para_loop)
                     {
                         if (TableCreatureItem.GetItemRestrictType(_selectItemData.tableIndex) == para_loop)
@@ -143,7 +143,7 @@ namespace Creatures
                             continue;
                         }
 
-                        hideList.Add(InvenHideType.JobAttacker + ((int)para_loop - 1));
+                        hideList.Add(InvenHideType.AttackerType + ((int)para_loop - 1));
                     }
                 }
 
@@ -159,7 +159,7 @@ namespace Creatures
                 hideList.Add(InvenHideType.Equipped);
 
                 for (CreatureStatType para_loop = CreatureStatType.Attacker;
-                    para_loop <= CreatureStatType.Supporter;
+                    para_loop <= CreatureStatType.Mage;
                     ++para_loop)
                 {
                     if (GSingleton<StorageUser>.instance.GetCreatureDataAsNo(_selectedCreatureId).jobType == para_loop)
@@ -167,7 +167,7 @@ namespace Creatures
                         continue;
                     }
 
-                    hideList.Add(InvenHideType.JobAttacker + ((int)para_loop - 1));
+                    hideList.Add(InvenHideType.AttackerType + ((int)para_loop - 1));
                 }
             }
             else

@@ -133,9 +133,10 @@ namespace Creatures
         
         public void ChangeLocalizeData(List<string> localizeString)
         {
-            _creatureItemOptionToolTipList[0] = localizeString[0];
-            _creatureItemOptionToolTipList[1] = localizeString[1];
-            _creatureItemOptionToolTipList[2] = localizeString[2];
+            // 메인 시트처럼 "-1" 칸은 빼고 다시 채운다
+            _creatureItemOptionToolTipList.Clear();
+            for (int i = 0; i < 3; ++i)
+                if (localizeString[i] != "-1") _creatureItemOptionToolTipList.Add(localizeString[i]);
         }
     }
 }

@@ -284,7 +284,7 @@ namespace Creatures
 
         #region 튜토리얼 스크립트 파싱
 
-        public void RunTutorial(TutorialNo tutorialno, string fileName, bool isEnableBackCollider)
+        public void RunTutorial(TutorialNo tutorialno, string fileName, bool isEnableBackCollider = true)
         {
             //듀토리얼을 완료해뒀다면 강제로 실행시키지 않는다.
             if (!fileName.Contains("TutorialCombatBigboss") && StorageUser.instance.isPassTutorial)
@@ -1242,7 +1242,7 @@ namespace Creatures
         /// <summary>
         /// 화살표 위치 표시
         /// </summary>
-        public void ShowTutorialArrow(Vector3 arrowPos, float gapX, float gapY, bool isShowDirect)
+        public void ShowTutorialArrow(Vector3 arrowPos, float gapX, float gapY, bool isShowDirect = true)
         {
             _tutorialArrowBG.transform.localPosition = arrowPos;
             arrowPos.x += gapX;
@@ -2927,7 +2927,7 @@ namespace Creatures
             var indexCreature = (Formation)(int)parameters[1];
             var subPlayerTableNo = (int)parameters[2];
 
-            GameHandler.creature.CreatePlayerByTutorial(createTileIndex, indexCreature, subPlayerTableNo);
+            GameHandler.creature.CreatePlayerByTutorial(subPlayerTableNo, indexCreature, createTileIndex);
         }
 
         void CreateIntputListPlayers(params object[] parameters)

@@ -192,7 +192,7 @@ namespace Creatures
 				return;
 			}
 		
-			if(PortraitBase.current.state >= Portrait.State.Dead)	// 죽은 캐릭터는 재료로 사용할 수 없게함
+			if(PortraitBase.current.state >= PortraitBase.SelectState.BLOCK)	// 죽은 캐릭터는 재료로 사용할 수 없게함
 				return;
 		
 			if(_inventory.selectedIds.Contains(PortraitBase.current.creatureId) == true)

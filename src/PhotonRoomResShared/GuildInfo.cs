@@ -31,6 +31,11 @@ namespace creatures{
             public List<int> ability_slot {get; set;}
             public List<long> last_ability_time {get; set;}
             public List<int> ability_index {get; set;}
+            public List<int> ability_level {get; set;}
+            public long donation_gold {get; set;}
+            public List<bool> master_shop_enabled {get; set;}
+            public List<int> master_shop_ids {get; set;}
+            public List<int> master_shop_remain_count {get; set;}
             public static creatures.Response.GuildInfo Deserialize(System.IO.Stream stream, creatures.Response.GuildInfo instance)
             {
                 if (instance.chat_list==null)

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 namespace creatures
 {
-    [Serializable]
     public partial class Response
     {
         [Serializable]
@@ -132,6 +131,14 @@ namespace creatures
                 byte[] data = SerializeToBytes(instance);
                 SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
                 stream.Write(data, 0, data.Length);
+            }
+
+            // the one-argument reader the Response readers call
+            public static MyCardAuthInfo DeserializeLengthDelimited(System.IO.Stream stream)
+            {
+                var instance = new MyCardAuthInfo();
+                DeserializeLengthDelimited(stream, instance);
+                return instance;
             }
         }
 

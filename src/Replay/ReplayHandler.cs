@@ -86,7 +86,7 @@ namespace Creatures
                 _currentReplay = new ReplayData(GameDataType.Replay);
             }
 
-            string fileFullPath = string.Format("{0}/{1}_{2}.replay", Application.persistentDataPath, StorageUser.instance.userId, duelId);
+            string fileFullPath = string.Format("{0}/{1}", Application.persistentDataPath, replayName);
 
             _currentReplay.Reset();
             _currentReplay.LoadFile(fileFullPath);

@@ -175,29 +175,6 @@ namespace creatures
         SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
         stream.Write(data, 0, data.Length);
       }
-      public int gain_gold { get; set; }
-
-      public int gain_exp { get; set; }
-
-      public int gain_creature_exp { get; set; }
-
-      public int gain_token { get; set; }
-
-      public int rank { get; set; }
-
-      public int exp { get; set; }
-
-      public global::System.Collections.Generic.List<uint> creature_max_level { get; set; }
-
-      public bool has_achievement_reward { get; set; }
-
-      public bool has_quest_reward { get; set; }
-
-      public bool has_event_quest_reward { get; set; }
-
-      public bool has_guild_quest_reward { get; set; }
-
-      public int gain_crystal { get; set; }
     }
 
     [global::System.Serializable]

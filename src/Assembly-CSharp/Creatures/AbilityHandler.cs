@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using EnumUtil = Util.EnumUtil;
 
 namespace Creatures
 {
@@ -482,7 +481,7 @@ namespace Creatures
 			return true;           //	어비리리 사용했음
 		}
 
-		public bool ProduceAbility(CreatureActivatior attacker, CreatureActivatior target, AbilityType type, int inputValue)
+		public bool ProduceAbility(CreatureActivatior attacker, CreatureActivatior target, AbilityType type, int inputValue = 0)
 		{
 			switch(type)
 			{

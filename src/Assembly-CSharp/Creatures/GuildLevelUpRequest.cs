@@ -150,7 +150,7 @@ namespace Creatures
                                                            });
             if (GSingleton<NewMarkInfo>.instance.IsShowNewMark(NM_CATEGORY.RAID_BATTLE_OPEN) == true)
             {
-                ContentsViewBase._contentsFrame.ShowNewIcon((int)GUILD_TAB.TAB_RAID);
+                ContentsViewBase._contentsFrame.ShowNewIcon((int)WildTab.Tab_Raid);
             }
 
             SetViewState(GSingleton<StorageUser>.instance.requestedCreatureId);

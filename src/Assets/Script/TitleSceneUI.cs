@@ -2,7 +2,6 @@ using creatures;
 using Creatures;
 using UnityEngine;
 using System.Collections;
-using SproutUI;
 
 namespace Creatures
 {

@@ -73,7 +73,7 @@ namespace Creatures
             }
         }
 
-        public void RefreshPortrait(int portraitCount, bool isBackgroundSizeSetting = false)
+        public void RefreshPortrait(int portraitCount = 1, bool isBackgroundSizeSetting = false)
         {
             if (isBackgroundSizeSetting && null != _background)
                 _background.height = 360 + (80 * (portraitCount / 5));
@@ -129,7 +129,7 @@ namespace Creatures
             }
         }
 
-        public void SetSlotFromSprite(ItemType itemtype, int value, int slotNumber, bool isBackgroundSizeSetting = false)
+        public void SetSlotFromSprite(ItemType itemtype, int value, int slotNumber = 0, bool isBackgroundSizeSetting = false)
         {
             _parentPortraits[slotNumber]._parent.SetActive(true);
 
@@ -149,7 +149,7 @@ namespace Creatures
             RefreshPortrait(slotNumber, isBackgroundSizeSetting);
         }
 
-        public void SetPortraitFromMyCreature(int creatureNo, int slotNumber)
+        public void SetPortraitFromMyCreature(int creatureNo, int slotNumber = 0)
         {
             _parentPortraits[slotNumber]._parent.SetActive(true);
 
@@ -158,7 +158,7 @@ namespace Creatures
             RefreshPortrait(slotNumber);
         }
 
-        public void SetPortraitFromTable(int creatureTableIndex, int slotNumber, bool isBackgroundSizeSetting = false)
+        public void SetPortraitFromTable(int creatureTableIndex, int slotNumber = 0, bool isBackgroundSizeSetting = false)
         {
             _parentPortraits[slotNumber]._parent.SetActive(true);
 
@@ -176,7 +176,7 @@ namespace Creatures
             RefreshPortrait(slotNumber);
         }
 
-        public void SetPortraitFromTableItem(int itemTableIndex, int slotNumber, bool isBackgroundSizeSetting = false)
+        public void SetPortraitFromTableItem(int itemTableIndex, int slotNumber = 0, bool isBackgroundSizeSetting = false)
         {
             _parentPortraits[slotNumber]._parent.SetActive(true);
 

@@ -181,7 +181,7 @@ namespace Creatures
                     _donationLabel.text = string.Empty;
                     _receivedLabel.text = string.Empty;
                 }
-                _portrait.SetPortraitFromTableIndex();
+                _portrait.SetPortraitFromTableIndex(-1);
                 _userNameLabel.text = string.Empty;
                 _lastLogoutTime.text = string.Empty;
             }

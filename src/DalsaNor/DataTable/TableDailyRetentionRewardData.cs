@@ -122,8 +122,10 @@ namespace Creatures
 		
 		public void ChangeLocalizeData(List<string> localizeString)
 		{
-			 _descriptionList[0] = localizeString[0];
-			 _descriptionList[1] = localizeString[1];
+			// 메인 시트처럼 "-1" 칸은 빼고 다시 채운다
+			_descriptionList.Clear();
+			for (int i = 0; i < 2; ++i)
+				if (localizeString[i] != "-1") _descriptionList.Add(localizeString[i]);
 		}
 	}
 }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 
 using NorreNor;
-using Util;
+using static Util;
 
 using UnityEngine;
 
@@ -843,7 +843,7 @@ namespace Creatures
 
 		public int maxDeckCost
 		{
-			get { return Util.TableUserRank.GetMaxCost(rank) + (int)Util.TableVipBenefit.GetVipCostIncrease(_vipLevel); }
+			get { return TableUserRank.GetMaxCost(rank) + (int)TableVipBenefit.GetVipCostIncrease(_vipLevel); }
 		}
 		
 		public int achievementCount
@@ -2057,10 +2057,10 @@ namespace Creatures
 				}
 			}
 
-			_chargeApTime = Util.TableInitData.GetApChargeTime(1);
+			_chargeApTime = TableInitData.GetApChargeTime(1);
 			_actionPoint = myinfo.action_point;
 			_endAPTime.sec = myinfo.action_point_time + DFTime.GetCurrentTime().sec;
-			_chargeBpTime = Util.TableInitData.GetBpChargeTime(1);
+			_chargeBpTime = TableInitData.GetBpChargeTime(1);
 			_battlePoint = myinfo.battle_point;
 			_endBPTime.sec = myinfo.battle_point_time + DFTime.GetCurrentTime().sec;
 
@@ -4235,7 +4235,7 @@ namespace Creatures
 			private GuildMemberLevel _memberGrade = GuildMemberLevel.Normal;
 			private int _memberCount = 0;
 			private bool _hasApplicants;
-			private Time _createDate = new Time();
+			private DFTime _createDate = new DFTime();
 			
 			private string _notice = string.Empty;
 			private bool _isPublic = true;
@@ -4399,14 +4399,14 @@ namespace Creatures
 				set { _isTodayAttendance = value; }
 			}
 			
-			public Time createDate
+			public DFTime createDate
 			{
 				get { return _createDate; }
 			}
 
 			public int memberCountLimit
 			{
-				get { return Util.TableInitData.GetGuildMaxMember(1); }
+				get { return TableInitData.GetGuildMaxMember(1); }
 			}
 
 			public int guildLevel

@@ -527,6 +527,24 @@ namespace Creatures
             UIDirectionHandler.ChattingOpenDirection(_chattingParent.gameObject);
         }
 
+        /// <summary>
+        /// 채팅 목록을 다시 그리고 그 채팅으로 바꾼다.
+        /// </summary>
+        public void RefreshChat(ChattingViewType type)
+        {
+            ChatType chatType = (type == ChattingViewType.AllChat) ? ChatType.AllChat : ChatType.GuildChat;
+            UpdateChatInfoPosition(chatType);
+
+            if (_isOpen)
+            {
+                ToggleChatMode(chatType);
+            }
+            else
+            {
+                _curChatType = chatType;
+            }
+        }
+
         public void CloseChat()
         {
             _isOpen = false;

@@ -223,7 +223,7 @@ namespace Creatures
 			
 			_guildData = StorageUser.instance.guildData;
 			
-			_contentsFrame.OpenTabFrame((int)ContentsFrame.TabType.GUILD, new string[]{"Tab_Guild", "Tab_GuildAbility", "Tab_Raid", "Tab_MEMBER", "Tab_Request"});
+			_contentsFrame.OpenTabFrame((int)WildTab.Tab_GuildAbility, new string[]{"Tab_Guild", "Tab_GuildAbility", "Tab_Raid", "Tab_MEMBER", "Tab_Request"});
 			_contentsFrame.SetTabdelegate(new EventDelegate.Callback[]{
 				GetView(ViewNo.GuildMain).OpenView,
 				null,
@@ -242,7 +242,7 @@ namespace Creatures
 			
 			if(NewMarkInfo.instance.IsShowNewMark(NM_CATEGORY.RAID_BATTLE_OPEN))
 			{
-				_contentsFrame.ShowNewIcon((int)ContentsFrame.GuildSubPos.RAID);
+				_contentsFrame.ShowNewIcon((int)WildTab.Tab_Raid);
 			}
 
 			SelectAbility(0, _attackAbilityList[0]);

@@ -1,4 +1,3 @@
-using ServerDataDefine;
 namespace Creatures
 {
     public static class FontColor

@@ -10,7 +10,7 @@ namespace Creatures
     public class AbilityData
     {
         AbilityType         _abilityType = AbilityType.AtkValue;
-        AbilityStatusType   _abilityStatusType = AbilityStatusType.Normal;
+        AbilityStatusType   _abilityStatusType = AbilityStatusType.None;
         RaceType            _raceType   = RaceType.Phantom;
         GradeType           _gradeType  = GradeType.D;
 

@@ -3,7 +3,6 @@ using UnityEngine;
 using System.IO;
 using creatures;
 using Request = creatures.Request;
-using pb = global::Google.ProtocolBuffers;
 
 namespace Creatures
 {
@@ -74,6 +73,7 @@ namespace Creatures
             if( !string.IsNullOrEmpty( _deviceUniqueId ) )
                 return _deviceUniqueId;
 
+            _deviceUniqueId = SystemInfo.deviceUniqueIdentifier;
             return _deviceUniqueId;
         }
 

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using ClientCommon;
 using creatures;
-using pb = global::Google.ProtocolBuffers;
 
 namespace Creatures
 {
@@ -38,7 +36,7 @@ namespace Creatures
 
         // 몬스터 생성자
         public CreatureData( int creatureId, int tableIndex, 
-                            int level, int skillLevel, int exp,
+                            int level = 1, int skillLevel = 1, int exp = 0,
                             int plusLevel = 0, int plusBonusRate = 0, bool isLock = false,
                             int transcendenceLevel = 0, int transcendenceExp = 0,
                             int skillUpgradeLevel = 0, int itemEquipDedicated = 0,

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Text;
 using System.Collections.Generic;
-using Logic;
 using creatures;
 
 
@@ -393,7 +392,7 @@ namespace Creatures
                     BuffSkill buffSkill = GameHandler.skill.AddBuffSkillValue(null, creature, saveData._buffSkillSaveDataList[j]._skillId, saveData._buffSkillSaveDataList[j]._skillLevel, saveData._buffSkillSaveDataList[j]._skillUpgradeLevel, saveData._buffSkillSaveDataList[j]._skillDamageIncreaseMulti);
                     buffSkill.durationCount = saveData._buffSkillSaveDataList[j]._durationCount;
 
-                    SkillSecondaryType type = SkillSecondaryType.None;
+                    SkillSecondaryType type = TableCreatureSkill.GetSecondaryType(saveData._buffSkillSaveDataList[j]._skillId);
 
                     if (type == SkillSecondaryType.BarrierValue || type == SkillSecondaryType.BarrierRatio || type == SkillSecondaryType.HealRatioAndBarrierValueByTarget)
                     {
@@ -442,7 +441,7 @@ namespace Creatures
                     BuffSkill buffSkill = GameHandler.skill.AddBuffSkillValue(null, creature, saveData._buffSkillSaveDataList[j]._skillId, saveData._buffSkillSaveDataList[j]._skillLevel, saveData._buffSkillSaveDataList[j]._skillUpgradeLevel, saveData._buffSkillSaveDataList[j]._skillDamageIncreaseMulti);
                     buffSkill.durationCount = saveData._buffSkillSaveDataList[j]._durationCount;
 
-                    SkillSecondaryType type = SkillSecondaryType.None;
+                    SkillSecondaryType type = TableCreatureSkill.GetSecondaryType(saveData._buffSkillSaveDataList[j]._skillId);
 
                     if (type == SkillSecondaryType.BarrierValue || type == SkillSecondaryType.BarrierRatio || type == SkillSecondaryType.HealRatioAndBarrierValueByTarget)
                     {
@@ -1196,12 +1195,7 @@ namespace Creatures
 
             for (int i = 0; i < currentCreatureList.Count; i++)
             {
-                if (true == currentCreatureList[i].IsMoveableSituation())
-                {
-                    return false;
-                }
-
-                if (currentCreatureList[i].FindMoveableTiles() <= 0)
+                if (true == currentCreatureList[i].IsMoveableSituation() && currentCreatureList[i].FindMoveableTiles() > 0)
                 {
                     return false;
                 }

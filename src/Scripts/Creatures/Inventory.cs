@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
-using GameTable;
-using DataEnum;
-using Tutorial;
+using static Util;
 
 namespace Creatures
 {

@@ -1,6 +1,7 @@
 #define ENABLE_LOG
 
 using System.Collections.Generic;
+using Debug = UnityEngine.Debug;
 namespace Creatures
 {
     public class TableGameContentsViewSettingData

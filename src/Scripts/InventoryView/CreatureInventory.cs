@@ -1,10 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 using UnityEngine;
 using creatures;
-using Ixrira;
 
 namespace Creatures
 {
@@ -973,7 +971,7 @@ namespace Creatures
 
         private void RequestInventoryExpansion(creatures.Response msg)
         {
-            if (msg.error_code != Error.None)
+            if (msg.error_code != (int)ErrorCode.kOk)
             {
                 GlobalSystemPopup.OpenPopup(true);
                 GlobalSystemPopup.SetPopup("Title_Caution", msg.error_code.ToString(), false);

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -72,7 +72,7 @@ namespace Creatures
 
 		public string creatureName
 		{
-			get { return GameContents.GetCreatureGradeColorName(_creatureTableID); }
+			get { return Util.GameContents.GetCreatureGradeColorName(_creatureTableID); }
 		}
 
 		public int donatedCount

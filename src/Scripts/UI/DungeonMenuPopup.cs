@@ -1,6 +1,4 @@
 using UnityEngine;
-using Fox.UI;
-using Fox;
 
 namespace Creatures
 {

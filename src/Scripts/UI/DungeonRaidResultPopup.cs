@@ -1,7 +1,4 @@
 using UnityEngine;
-using Fox.UI;
-using Fox.Message;
-using Fox.CreatureData;
 using System.Collections.Generic;
 
 namespace Creatures

@@ -1,8 +1,6 @@
 namespace Creatures
 {
 	using UnityEngine;
-	using Fox;
-	using Fox.UI;
 
 	public class DungeonReplayResultPopup : PopupBase
 	{

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using Util;
+using static Util;
 
 namespace Creatures
 {

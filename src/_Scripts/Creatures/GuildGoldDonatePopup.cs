@@ -1,8 +1,6 @@
 using UnityEngine;
 using creatures;
 using System.Collections.Generic;
-using Ntreev.Library.Psd;
-using ExitGames.Client.Photon;
 
 namespace Creatures
 {

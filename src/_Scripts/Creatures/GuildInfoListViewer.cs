@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ntreev.Library.Psd;
 using UnityEngine;
 using creatures;
 

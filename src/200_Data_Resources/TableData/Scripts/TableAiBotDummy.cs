@@ -5,7 +5,7 @@ namespace Creatures
 {
 	class TableAiBotDummy : GSingleton<TableAiBotDummy> 
 	{
-		protected Language _localize = null;
+		protected Language _localize = Language.None;
 		Dictionary<int, TableAiBotDummyData> _sheet = new Dictionary<int, TableAiBotDummyData>();
 
 		public TableAiBotDummy()

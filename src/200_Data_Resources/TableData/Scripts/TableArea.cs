@@ -5,7 +5,7 @@ namespace Creatures
 {
 	class TableArea : GSingleton<TableArea> 
 	{
-		protected Language _localize = null;
+		protected Language _localize = Language.None;
 		Dictionary<int, TableAreaData> _sheet = new Dictionary<int, TableAreaData>();
 
 		public TableArea()

@@ -1023,7 +1023,7 @@ namespace Creatures {
 			yield return new WaitForSeconds(creatureValue._stoneAppearDelay - creatureValue._appearTime);
 			Object.Destroy(appearEffect);
 		}
-		public void ProduceHealing(CreatureActivatior target, int resultHeal, DirectionHandler.OnCompleteHeal onCompleteHealFunc) {
+		public void ProduceHealing(CreatureActivatior target, int resultHeal, DirectionHandler.OnCompleteHeal onCompleteHealFunc = null) {
 			GameHandler.damage.PrintHealing(target.transform.position, resultHeal);
 			GameHandler.abilityhandler.UseAbility(target, null, AbilityType.RecoveryIncrease, resultHeal);
 			if (onCompleteHealFunc != null) {
@@ -1033,7 +1033,7 @@ namespace Creatures {
 		public void ProduceSkillEnergy(CreatureActivatior target, int resultSkillEnergy) {
 			GameHandler.damage.PrintSkillChargedValue(target.transform.position, resultSkillEnergy, null);
 		}
-		public void ProduceReviveCreature(CreatureActivatior creatureAct, string effectName, EffectType effectType, bool isResetPos) {
+		public void ProduceReviveCreature(CreatureActivatior creatureAct, string effectName, EffectType effectType, bool isResetPos = false) {
 			if (isResetPos) {
 				int tileId = StorageDungeon.GetTileIndexByFormation(creatureAct.GetCreatureGameData().formation, creatureAct.GetCreatureGameData().teamSide);
 				creatureAct.Move(tileId, false);
@@ -1684,7 +1684,7 @@ namespace Creatures {
 				tileData.Value.EnableTargetMark(false);
 			}
 		}
-		public void ShowCurrentTileMark(int tileId, bool isActive) {
+		public void ShowCurrentTileMark(int tileId, bool isActive = true) {
 			Tile tile = GameHandler.data.GetTileInfo(tileId);
 			this.ShowCurrentTileMark(tile, isActive);
 		}

@@ -707,7 +707,7 @@ namespace Creatures {
 #if UNITY_EDITOR
                     NetSingleton<GameNetHandler_Clone>.instance.ReStartGame();
 #elif UNITY_ANDROID
-                    NetSingleton<AndroidNetHandler_Clone>.instance.ReStartGame();
+                    NetSingleton<GameNetHandler_Clone>.instance.ReStartGame();
 #else
                     NetSingleton<GameNetHandler_Clone>.instance.ReStartGame();
 #endif
@@ -737,7 +737,7 @@ namespace Creatures {
                         rairity = TableCreature.GetRarity(_responseRewardList[i].creature.creature_data_id);
                         dropTableIndex = _responseRewardList[i].creature.creature_data_id;
                     }
-                    else if ( _responseRewardList[ i ].type == ( int ) ItemType.ItemCreature) {
+                    else if ( _responseRewardList[ i ].type == ( int ) ItemType.CreatureItem) {
                         _rewardBoxList[ i ].RenewStoneIcon( ( ItemType )_responseRewardList[ i ].type, _responseRewardList[ i ].item.item_data_id);
                         rairity = TableCreatureItem.GetItemRarity( _responseRewardList[ i ].item.item_data_id );
                         dropTableIndex = _responseRewardList[ i ].item.item_data_id;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CommandBattle.Core;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using System;

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Creatures;
-using Achievements;
-using SimpleInfoBaseHelper;
-using Coffee.UIExtensions;
 
 namespace Creatures
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Creatures;
-using SimpleInfoBaseHelper;
 
 namespace Creatures
 {

@@ -1,8 +1,5 @@
 using UnityEngine;
 using Creatures;
-using Popup;
-using NewChallengeArena;
-using SimpleInfoBaseHelper;
 
 namespace Creatures
 {

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Commerce;
 using Creatures;
 using System.Text;
-using SproutUI;
 
 namespace Creatures
 {
@@ -129,14 +127,14 @@ namespace Creatures
 
 			for(int i = 0; i < msg.rewards.Count; i++)
 			{
-				if (msg.rewards[i].type == (int)ItemType.TICKET)
+				if (msg.rewards[i].type == (int)ItemType.AchievePackageItem)
 					continue;
-				if (msg.rewards[i].type == (int)ItemType.CREATURE)
+				if (msg.rewards[i].type == (int)ItemType.Creature)
 				{
 					portraitPopup.SetPortraitFromTable(msg.rewards[i].creature.creature_data_id, i);
 
 				}
-				else if (( msg.rewards[i].type == (int)ItemType.ITEM  ))
+				else if (( msg.rewards[i].type == (int)ItemType.CreatureItem  ))
 				{
 					portraitPopup.SetPortraitFromTableItem(msg.rewards[i].item.item_data_id, i);
 				}
@@ -145,7 +143,7 @@ namespace Creatures
 					portraitPopup.SetSlotFromSprite((ItemType)msg.rewards[i].type, msg.rewards[i].value, i);
 				}
 
-                if ((msg.rewards[i].type == (int)ItemType.GACHA_TICKET) || (msg.rewards[i].type == (int)ItemType.ADVENT_GACHA_TICKET))
+                if ((msg.rewards[i].type == (int)ItemType.GachaTicket) || (msg.rewards[i].type == (int)ItemType.ItemGachaTicket))
 				{
 					_gachaDirectionList.Add(msg.rewards[i]);
 				}

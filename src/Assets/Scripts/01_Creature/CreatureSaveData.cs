@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic ;
 using System ;
 using System.IO ;
-using Info ;	
 using creatures;
 
 namespace Creatures {
@@ -88,7 +87,7 @@ namespace Creatures {
 			_tableIndex = binReader.ReadInt32() ;
 		}
 		
-		public static void ReadIndexDataForPreLoad ( BinaryReader binReader, ref int tableIndex ) {
+		public static void ReadIndexDataForPreLoad ( BinaryReader binReader, out int tableIndex ) {
 			binReader.ReadInt32() ; // creatureId ;
 			tableIndex = binReader.ReadInt32() ; // tableIndex ;
 		}
@@ -244,7 +243,7 @@ namespace Creatures {
 			}
 		}
 		
-		public static void ReadFriendCreatureForPreLoad ( BinaryReader binReader, ref int friendTableIndex ) {
+		public static void ReadFriendCreatureForPreLoad ( BinaryReader binReader, out int friendTableIndex ) {
 			int isValid = binReader.ReadInt32() ;
 			if ( isValid == 1 ) {
 				friendTableIndex = binReader.ReadInt32() ;

@@ -29,7 +29,7 @@ namespace Creatures
 		public ItemData()
 		{
 		}
-		public ItemData(int itemId, int tableIndex, int level, int exp, int abilityIndex, int plusLevel, int plusBonusRate, bool isLock = false)
+		public ItemData(int itemId, int tableIndex, int level = 1, int exp = 0, int abilityIndex = 0, int plusLevel = 0, int plusBonusRate = 0, bool isLock = false)
 		{
 			InitializeItem(itemId, tableIndex, level, exp, abilityIndex, plusLevel, plusBonusRate, isLock);
 		}

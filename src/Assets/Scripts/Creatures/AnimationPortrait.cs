@@ -183,7 +183,7 @@ namespace Creatures
 		
 		void UpdateAttackDirection( int attackDirTableIndex, bool isFlip, GameObject myObject ){
 
-			for( creatures.AttackDir dirCounter = AttackDir.TopLeft; dirCounter < AttackDir.COUNT; dirCounter ++ ) {
+			for( AttackDir dirCounter = AttackDir.TopLeft; dirCounter < AttackDir.Count; dirCounter ++ ) {
 
 				if (isFlip == true) {
 					dirCounter = TableDirection.GetFlipDirection (dirCounter);

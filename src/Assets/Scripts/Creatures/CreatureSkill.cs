@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Overlord.Packets;
 using System.Diagnostics;
-using Skill;
-using Utility;
 using creatures;
 
 namespace Creatures
@@ -1536,7 +1533,7 @@ namespace Creatures
 		#endregion
 
 		#region USE_CHARGED_SKILL
-		public float RunChargedSkill(bool isDuelSkill)
+		public float RunChargedSkill(bool isDuelSkill = false)
 		{
 			if (false == this._isCharged)
 			{
@@ -1721,7 +1718,7 @@ namespace Creatures
 			this._skillEnergyPrev = this._skillEnergy;
 		}
 
-		public void ChargingEnergyByAttack(int attackCount, int comboCount, bool isCritical)
+		public void ChargingEnergyByAttack(int attackCount, int comboCount = 0, bool isCritical = false)
 		{
 			if (false == GameHandler.rule._isEnableAttackEnergy) 
 			{

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Text;
 
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -93,9 +93,9 @@ namespace Creatures
 			// Display Skill Description
 			StringBuilder sb = new StringBuilder();
 			sb.AppendFormat(TableCreatureSkill.GetDescription(skillId),
-				GameContents.GetSkillValue(skillId, skillLevel, skillUpgradeLevel),
-				GameContents.GetSkillMulti(skillId, skillLevel, skillUpgradeLevel),
-				GameContents.GetSkillRatio(skillId, skillLevel, skillUpgradeLevel)
+				Util.GameContents.GetSkillValue(skillId, skillLevel, skillUpgradeLevel),
+				Util.GameContents.GetSkillMulti(skillId, skillLevel, skillUpgradeLevel),
+				Util.GameContents.GetSkillRatio(skillId, skillLevel, skillUpgradeLevel)
 			);
 			
 			int chainedSkillNo = TableCreatureSkill.GetChainedSkillNo(skillId);
@@ -103,9 +103,9 @@ namespace Creatures
 			{
 				sb.Append("\n");
 				sb.AppendFormat(TableCreatureSkill.GetDescription(chainedSkillNo),
-					GameContents.GetSkillValue(chainedSkillNo, skillLevel, skillUpgradeLevel),
-					GameContents.GetSkillMulti(chainedSkillNo, skillLevel, skillUpgradeLevel),
-					GameContents.GetSkillRatio(chainedSkillNo, skillLevel, skillUpgradeLevel)
+					Util.GameContents.GetSkillValue(chainedSkillNo, skillLevel, skillUpgradeLevel),
+					Util.GameContents.GetSkillMulti(chainedSkillNo, skillLevel, skillUpgradeLevel),
+					Util.GameContents.GetSkillRatio(chainedSkillNo, skillLevel, skillUpgradeLevel)
 				);
 			}
 			

@@ -317,12 +317,11 @@ namespace NorreNor
         {
             if (socket_ == null)
                 return ;
-            if(socket_.Connected){
-                socket_.Close();//블럭된 read에 에러가 발생한다. 
-                socket_ = null;
+            socket_.Close();//블럭된 read에 에러가 발생한다. 
+            socket_ = null;
+            if (heartbeat_timer_ != null)
                 heartbeat_timer_.Enabled = false;
-                connection_state_ = ConnectionState.kDisconnected;
-            }
+            connection_state_ = ConnectionState.kDisconnected;
             return;
         }
 
@@ -375,7 +374,15 @@ namespace NorreNor
                         socket_.BeginReceive(received.buffer, 0, stream_size,
                             SocketFlags.None, new AsyncCallback(HandleReadBody), received);
                     }
+                    else
+                    {
+                        //본문이 없는 메시지
+                        received_msgs_.Enqueue(new ReceivedMessage(header_.rmi_id, 0));
+                        StartReadHeaer();
+                    }
                 }
+                else
+                    Disconnect(new Exception("closed by the server"));
             }
             catch (Exception e)
             {
@@ -423,6 +430,8 @@ namespace NorreNor
                         socket_.BeginReceive(received.buffer, received.received_size, received.buffer_size - received.received_size, SocketFlags.None, new AsyncCallback(HandleReadBody), received);
                     }
                 }
+                else
+                    Disconnect(new Exception("closed by the server"));
             }
             catch (Exception e)
             {
@@ -456,7 +465,7 @@ namespace NorreNor
             using (var ms = new System.IO.MemoryStream())
             {
                 Internal.HeartBeat ping = new Internal.HeartBeat();
-                ping.Serial = (uint)0;
+                ping.Serial = 0;
                 Internal.HeartBeat.Serialize(ms, ping);
                 Send(1,101,  EncryptionMode.kNone, ms);
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Util;
+using static Util;
 
 namespace Creatures
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mission;
 
 namespace Creatures
 {

@@ -150,6 +150,124 @@ public partial class Request {
             get;
             set;
         }
+
+        // the reader of the buy message
+        public static BuyItemInfo Deserialize(System.IO.Stream stream, BuyItemInfo instance)
+        {
+            if (instance.creature_list == null)
+                instance.creature_list = new System.Collections.Generic.List<int>();
+            while (true)
+            {
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
+                    break;
+                ReadField(stream, keyByte, instance);
+            }
+            return instance;
+        }
+
+        public static BuyItemInfo DeserializeLengthDelimited(System.IO.Stream stream, BuyItemInfo instance)
+        {
+            int length = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+            return DeserializeLength(stream, length, instance);
+        }
+
+        public static BuyItemInfo DeserializeLength(System.IO.Stream stream, int length, BuyItemInfo instance)
+        {
+            if (instance.creature_list == null)
+                instance.creature_list = new System.Collections.Generic.List<int>();
+            long limit = stream.Position + length;
+            while (stream.Position < limit)
+            {
+                int keyByte = stream.ReadByte();
+                if (keyByte == -1)
+                    throw new System.IO.EndOfStreamException();
+                ReadField(stream, keyByte, instance);
+            }
+            if (stream.Position != limit)
+                throw new System.InvalidOperationException("Read past max limit");
+            return instance;
+        }
+
+        static void ReadField(System.IO.Stream stream, int keyByte, BuyItemInfo instance)
+        {
+            switch (keyByte)
+            {
+                case 8:
+                    instance.shop_data_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 18:
+                    instance.change_name = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+                    return;
+                case 24:
+                    instance.store_code = (StoreCode)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 34:
+                    instance.receipt_code = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+                    return;
+                case 40:
+                    instance.user_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 48:
+                    instance.vip_order_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 56:
+                    instance.popup_seq = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 64:
+                    instance.event_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 72:
+                    instance.base_creature_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 80:
+                    instance.feed_creature_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 98:
+                    instance.signature_data = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+                    return;
+                case 104:
+                    instance.ability_slot_no = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 112:
+                    instance.raid_id = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 120:
+                    instance.creature_list.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
+                    return;
+            }
+            global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
+            switch (key.Field)
+            {
+                case 0:
+                    throw new System.IO.InvalidDataException("Invalid field id: 0, something went wrong in the stream");
+                case 16:
+                    if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+                        break;
+                    instance.mix_recipe_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 17:
+                    if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+                        break;
+                    instance.equip_creature_id = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+                case 18:
+                    if (key.WireType != global::SilentOrbit.ProtocolBuffers.Wire.Varint)
+                        break;
+                    instance.equip_item_slot = (ItemSlot)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+                    return;
+            }
+            global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
+        }
+
+
+        // the one-argument reader the Request reader calls
+        public static BuyItemInfo DeserializeLengthDelimited(System.IO.Stream stream)
+        {
+            var instance = new BuyItemInfo();
+            DeserializeLengthDelimited(stream, instance);
+            return instance;
+        }
     }
 }
 }

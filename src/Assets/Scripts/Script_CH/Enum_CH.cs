@@ -1,5 +1,4 @@
 using UnityEngine;
-using ServerDataDefine;
 using Creatures;
 
 namespace AnimationOrTween
@@ -183,7 +182,8 @@ namespace Creatures
         DrawPvP,
         NextWave,
         Blitz,
-        Count
+        Count,
+        AllMaxSize = Count,
     }
 
     public enum AreaType
@@ -234,6 +234,8 @@ namespace Creatures
         Bottom = 6,
         BottomRight = 7,
         Count = 8,
+        Max = 8,
+        End = 8,
     }
 
     public enum AttackState

@@ -126,7 +126,7 @@ namespace Creatures
 			{
 				creatureData = GameHandler.data.blueTeamCreatures[i].GetCreatureGameData().creaturedata;
 				creatures.Request.ReadData readData = new creatures.Request.ReadData();
-				Util.GameContents.SetHackingCheckData(creatureData, readData);
+				Util.GameContents.SetHackingCheckData(creatureData, readData, false);
 				request.read_data.Add(readData);
 			}
 			SendGameServer(creatures.C2S_Command.CLEAR_CHALLENGE_TOWER, request, ResponseClear);

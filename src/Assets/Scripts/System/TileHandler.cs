@@ -1410,7 +1410,7 @@ namespace Creatures
 		/// <returns>The attack dir.</returns>
 		/// <param name="attacker">Attacker.</param>
 		/// <param name="target">Target.</param>
-		public static AttackDir GetAttackDirection(CreatureActivatior attacker, CreatureActivatior target, bool isCheckArrow)
+		public static AttackDir GetAttackDirection(CreatureActivatior attacker, CreatureActivatior target, bool isCheckArrow = true)
 		{
 			if(null == attacker)
 			{

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System;
 using creatures;
-using creatures.Response;
+using static creatures.Response;
 using System.Collections.Generic;
 
 namespace Creatures

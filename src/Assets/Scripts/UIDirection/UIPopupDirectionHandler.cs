@@ -578,7 +578,7 @@ namespace Creatures
         public void RankUpDirection()
         {
             //One-User-Set로 새로 생긴 컨텐츠들을 메뉴창에 표시하기 위한 갱신
-            if (TableUserRank.GetUnlockContents(_flagInstance.chanagedRank) != ViewNo.None)
+            if (TableUserRank.GetUnlockContents(_flagInstance.chanagedRank) != GameContents.None)
             {
                 ContentsViewBase._tabView.MenuIconRefresh();
             }

@@ -1,6 +1,5 @@
 using NorreNor;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 namespace Creatures
 {   
@@ -12,7 +11,7 @@ namespace Creatures
         {
 			NetSingleton<LoginNetHandlder_Clone>.instance.Send(rmi, rq, callBack, true, NorreNor.EncryptionMode.kNone);
 		}
-        protected void SendGameServer( creatures.C2S_Command rmi, creatures.Request rq, ResponseDelegate callBack, bool isCollider = false )
+        protected void SendGameServer( creatures.C2S_Command rmi, creatures.Request rq, ResponseDelegate callBack = null, bool isCollider = false )
         {
 			NetSingleton<GameNetHandler_Clone>.instance.Send(rmi, rq, callBack, true, NorreNor.EncryptionMode.kNone);
 		}

@@ -87,7 +87,7 @@ namespace Creatures
             _chatting_serverInfo = chatInfo;
         }
 
-        public void ConnectServer(ResponseDelegate serverLoginResponse)
+        public void ConnectServer(ResponseDelegate serverLoginResponse = null)
         {
             _serverLoginResponse = serverLoginResponse;
             Initialize();
@@ -219,7 +219,7 @@ namespace Creatures
             Send(rmiId, request, callBack, true, encryption);
         }
 
-        public void Send(creatures.C2S_Command rmiId, creatures.Request request, ResponseDelegate callBack, bool isOpenWaitBox = true, EncryptionMode encryption = EncryptionMode.kNone)
+        public void Send(creatures.C2S_Command rmiId, creatures.Request request, ResponseDelegate callBack = null, bool isOpenWaitBox = true, EncryptionMode encryption = EncryptionMode.kNone)
         {
             if (_netHandlerType == NetHandlerType.Arena && netClient.IsConnecting() == false)
             {

@@ -164,6 +164,14 @@ namespace creatures {
         stream.Write(buffer, 0, buffer.Length);
       }
 
+
+      // the one-argument reader the Request reader calls
+      public static Dungeon DeserializeLengthDelimited(System.IO.Stream stream)
+      {
+        var instance = new Dungeon();
+        DeserializeLengthDelimited(stream, instance);
+        return instance;
+      }
     }
 
 
@@ -707,6 +715,120 @@ namespace creatures {
         return instance;
       }
 
+
+      // the fields, reader and writer of the replay message
+      public long duel_id { get; set; }
+      public string ment { get; set; }
+      public string nickname { get; set; }
+      public int ladder_score { get; set; }
+      public int reward_ladder_score { get; set; }
+      public byte[] snapshot { get; set; }
+
+      public static ReplayInfo Deserialize(System.IO.Stream stream, ReplayInfo instance)
+      {
+        while (true)
+        {
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
+            break;
+          ReadField(stream, keyByte, instance);
+        }
+        return instance;
+      }
+
+      public static ReplayInfo DeserializeLengthDelimited(System.IO.Stream stream, ReplayInfo instance)
+      {
+        int length = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+        return DeserializeLength(stream, length, instance);
+      }
+
+      public static ReplayInfo DeserializeLength(System.IO.Stream stream, int length, ReplayInfo instance)
+      {
+        long limit = stream.Position + length;
+        while (stream.Position < limit)
+        {
+          int keyByte = stream.ReadByte();
+          if (keyByte == -1)
+            throw new System.IO.EndOfStreamException();
+          ReadField(stream, keyByte, instance);
+        }
+        if (stream.Position != limit)
+          throw new System.InvalidOperationException("Read past max limit");
+        return instance;
+      }
+
+      static void ReadField(System.IO.Stream stream, int keyByte, ReplayInfo instance)
+      {
+        switch (keyByte)
+        {
+          case 8:
+            instance.duel_id = (long)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+            return;
+          case 18:
+            instance.ment = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+            return;
+          case 26:
+            instance.nickname = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+            return;
+          case 32:
+            instance.ladder_score = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+            return;
+          case 40:
+            instance.reward_ladder_score = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+            return;
+          case 50:
+            instance.snapshot = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadBytes(stream);
+            return;
+        }
+        global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
+        switch (key.Field)
+        {
+          case 0:
+            throw new System.IO.InvalidDataException("Invalid field id: 0, something went wrong in the stream");
+        }
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
+      }
+
+      public static void Serialize(System.IO.Stream stream, ReplayInfo instance)
+      {
+        stream.WriteByte(8);
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.duel_id);
+        if (instance.ment != null)
+        {
+          stream.WriteByte(18);
+          global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.ment));
+        }
+        if (instance.nickname != null)
+        {
+          stream.WriteByte(26);
+          global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.nickname));
+        }
+        stream.WriteByte(32);
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.ladder_score);
+        stream.WriteByte(40);
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.reward_ladder_score);
+        if (instance.snapshot != null)
+        {
+          stream.WriteByte(50);
+          global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, instance.snapshot);
+        }
+      }
+
+      public static byte[] SerializeToBytes(ReplayInfo instance)
+      {
+        using (var ms = new System.IO.MemoryStream())
+        {
+          Serialize(ms, instance);
+          return ms.ToArray();
+        }
+      }
+
+      public static void SerializeLengthDelimited(System.IO.Stream stream, ReplayInfo instance)
+      {
+        byte[] data = SerializeToBytes(instance);
+        global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
+        stream.Write(data, 0, data.Length);
+      }
     }
 
   }

@@ -249,6 +249,14 @@ namespace creatures
 				set { _item_value = value; }
 			}
 		
+
+			// the one-argument reader the Response readers call
+			public static Mail DeserializeLengthDelimited(System.IO.Stream stream)
+			{
+				var instance = new Mail();
+				DeserializeLengthDelimited(stream, instance);
+				return instance;
+			}
 		}
                     
 
@@ -827,6 +835,82 @@ namespace creatures
 			return instance;
 		}
 		
+
+			// the fields and the writer of the shop item message
+			public int shop_data_id { get; set; }
+			public long end_time { get; set; }
+			public bool sold_out { get; set; }
+			public bool enabled { get; set; }
+			public int price { get; set; }
+			public string url { get; set; }
+			public int shop_type { get; set; }
+			public int event_id { get; set; }
+			public System.Collections.Generic.List<EventReward> reward_list { get; set; }
+			public long sell_start_time { get; set; }
+			public long sell_end_time { get; set; }
+			public string product_name { get; set; }
+
+			public static void Serialize(System.IO.Stream stream, ShopItem instance)
+			{
+				using (var msField = new System.IO.MemoryStream())
+				{
+					stream.WriteByte(8);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.shop_data_id);
+					stream.WriteByte(16);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.end_time);
+					stream.WriteByte(24);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBool(stream, instance.sold_out);
+					stream.WriteByte(32);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBool(stream, instance.enabled);
+					stream.WriteByte(40);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.price);
+					if (instance.url != null)
+					{
+						stream.WriteByte(50);
+						global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.url));
+					}
+					stream.WriteByte(56);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.shop_type);
+					stream.WriteByte(64);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.event_id);
+					if (instance.reward_list != null)
+					{
+						foreach (var item in instance.reward_list)
+						{
+							stream.WriteByte(74);
+							msField.SetLength(0);
+							EventReward.Serialize(msField, item);
+							global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)msField.Length);
+							msField.WriteTo(stream);
+						}
+					}
+					stream.WriteByte(80);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.sell_start_time);
+					stream.WriteByte(88);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.sell_end_time);
+					if (instance.product_name != null)
+					{
+						stream.WriteByte(98);
+						global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.product_name));
+					}
+				}
+			}
+
+			public static byte[] SerializeToBytes(ShopItem instance)
+			{
+				using (var ms = new System.IO.MemoryStream())
+				{
+					Serialize(ms, instance);
+					return ms.ToArray();
+				}
+			}
+
+			public static void SerializeLengthDelimited(System.IO.Stream stream, ShopItem instance)
+			{
+				byte[] data = SerializeToBytes(instance);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
+				stream.Write(data, 0, data.Length);
+			}
 		}
                     
 	}

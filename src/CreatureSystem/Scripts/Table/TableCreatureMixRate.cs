@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using XLS_DATA;
 using Creatures;
 
 namespace Creatures
@@ -110,7 +109,7 @@ namespace Creatures
 
 	internal class TableCreatureMixRate : GSingleton<TableCreatureMixRate>
 	{
-		private XLS_DATA.Language _localize;
+		private Language _localize;
 		private Dictionary<int, TableCreatureMixRateData> _sheet = new Dictionary<int, TableCreatureMixRateData>(); 
 		
 		public TableCreatureMixRate()

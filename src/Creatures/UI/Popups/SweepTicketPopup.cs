@@ -112,7 +112,7 @@ namespace Creatures
 				long tempCurrentRank = GSingleton<StorageUser>.instance.rank;
 				while (true)
 				{
-					long tempRequiredExp = creatures.TableUserRank.GetNextExp((int)tempCurrentRank);
+					long tempRequiredExp = TableUserRank.GetNextExp((int)tempCurrentRank);
 
 					if (tempRequiredExp == 0)
 					{
@@ -358,7 +358,7 @@ namespace Creatures
 
 			_ccquireRankExpLabel.text = "+" + msg.sweep_dungeon_result.gain_exp;
 
-			switch (creatures.TableRegion.GetType(GSingleton<StorageDungeon>.instance.currentRegionNo))
+			switch (TableRegion.GetType(GSingleton<StorageDungeon>.instance.currentRegionNo))
 			{
 				case RegionType.Hard:
 				{
@@ -419,7 +419,7 @@ namespace Creatures
 
 			_rankLabel.text = _currentRank.ToString();
 
-			long tempNeedRankExp = creatures.TableUserRank.GetNextExp(_currentRank);
+			long tempNeedRankExp = TableUserRank.GetNextExp(_currentRank);
 			if (tempNeedRankExp == 0)
 			{
 				_rankGague.fillAmount = 0f;
@@ -622,11 +622,11 @@ namespace Creatures
 
 		private IEnumerator ProcessRankUpDirection()		//유저 랭크업
 		{
-			if (creatures.TableUserRank.GetNextExp(_currentRank) == 0)
+			if (TableUserRank.GetNextExp(_currentRank) == 0)
 			{
 				_rankGague.fillAmount = 1f;
 				_rankLabel.text = _currentRank.ToString();
-				_nextRankExpLabel.text = creatures.TableUserRank.GetNextExp(_currentRank).ToString();
+				_nextRankExpLabel.text = TableUserRank.GetNextExp(_currentRank).ToString();
 				_isCompleteExpDirection = true;
 
 				yield return new WaitForSeconds(0.5f);
@@ -657,7 +657,7 @@ namespace Creatures
 
 				float expRate = 0f;
 
-				if (creatures.TableUserRank.GetNextExp(tempCurrentRank) == 0)
+				if (TableUserRank.GetNextExp(tempCurrentRank) == 0)
 				{
 					expRate = 1f;
 					isLoop = false;
@@ -666,9 +666,9 @@ namespace Creatures
 				{
 					tempCurrentRankExp = _currentRankExp + tempAcquireRankExp;
 
-					if (tempCurrentRankExp > creatures.TableUserRank.GetNextExp(tempCurrentRank))
+					if (tempCurrentRankExp > TableUserRank.GetNextExp(tempCurrentRank))
 					{
-						_currentRankExp = tempCurrentRankExp - creatures.TableUserRank.GetNextExp(tempCurrentRank);
+						_currentRankExp = tempCurrentRankExp - TableUserRank.GetNextExp(tempCurrentRank);
 
 						tempUsedAcquireRankExp += tempAcquireRankExp;
 						tempAcquireRankExp = 0;
@@ -679,7 +679,7 @@ namespace Creatures
 						GSingleton<DirectionFlags>.instance.ChageRankDirectionInfo((int)tempCurrentRank);
 					}
 
-					expRate = (float)((double)tempCurrentRankExp / (double)creatures.TableUserRank.GetNextExp(tempCurrentRank));
+					expRate = (float)((double)tempCurrentRankExp / (double)TableUserRank.GetNextExp(tempCurrentRank));
 
 					if (expRate >= 1f)
 					{
@@ -689,7 +689,7 @@ namespace Creatures
 
 				_rankGague.fillAmount = expRate;
 				_rankLabel.text = tempCurrentRank.ToString();
-				_nextRankExpLabel.text = creatures.TableUserRank.GetNextExp(tempCurrentRank).ToString();
+				_nextRankExpLabel.text = TableUserRank.GetNextExp(tempCurrentRank).ToString();
 
 				yield return null;
 

@@ -1,11 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using AttachUI;
-using Data;
 using creatures;
 using NorreNor;
-using Mext;
 
 namespace Creatures
 {
@@ -291,6 +288,7 @@ namespace Creatures
             {
                 GlobalSystemPopup.OpenPopup(true);
                 GlobalSystemPopup.SetPopup("Title_DetectHackWarning", "Cont_EnterChallengeArenaHack", false);
+                EventDelegate.Add(_startButton.onClick, StartGame);
                 return;
             }
 

@@ -1,10 +1,7 @@
 using UnityEngine;
-using Data;
 using Creatures;
-using AttachUI;
 using creatures;
 using NorreNor;
-using Mext;
 
 namespace Creatures
 {

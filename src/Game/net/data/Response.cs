@@ -333,6 +333,58 @@ namespace creatures
 				ProtocolParser.SkipKey(stream, fieldKey);
 			}
 		}
+
+			// the fields, the length reader and the writer of the deck message
+			public int deck_id { get; set; }
+			public int creature1_id { get; set; }
+			public int creature2_id { get; set; }
+			public int creature3_id { get; set; }
+			public int creature4_id { get; set; }
+
+			public static Deck DeserializeLength(System.IO.Stream stream, int length, Deck instance)
+			{
+				long limit = stream.Position + length;
+				while (stream.Position < limit)
+				{
+					int keyByte = stream.ReadByte();
+					if (keyByte == -1)
+						throw new System.IO.EndOfStreamException();
+					ReadField(stream, keyByte, instance);
+				}
+				if (stream.Position != limit)
+					throw new System.InvalidOperationException("Read past max limit");
+				return instance;
+			}
+
+			public static void Serialize(System.IO.Stream stream, Deck instance)
+			{
+				stream.WriteByte(8);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.deck_id);
+				stream.WriteByte(16);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.creature1_id);
+				stream.WriteByte(24);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.creature2_id);
+				stream.WriteByte(32);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.creature3_id);
+				stream.WriteByte(40);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.creature4_id);
+			}
+
+			public static byte[] SerializeToBytes(Deck instance)
+			{
+				using (var ms = new System.IO.MemoryStream())
+				{
+					Serialize(ms, instance);
+					return ms.ToArray();
+				}
+			}
+
+			public static void SerializeLengthDelimited(System.IO.Stream stream, Deck instance)
+			{
+				byte[] data = SerializeToBytes(instance);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
+				stream.Write(data, 0, data.Length);
+			}
 		}
 }
 }

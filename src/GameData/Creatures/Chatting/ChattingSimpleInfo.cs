@@ -2,9 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Text;
-using Util;
+using static Util;
 
-using creatures.string_index;
 using creatures;
 
 namespace Creatures
@@ -769,8 +768,8 @@ namespace Creatures
 					_guildMessage.gameObject.SetActive(false);
 
 					GuildMemberLevel memberLevel = GSingleton<StorageUser>.instance.guildData.memberType;
-					if( GuildMemberLevel.NONE != memberLevel 
-						&& GuildMemberLevel.ATTENDANT >= memberLevel)
+					if( GuildMemberLevel.None != memberLevel 
+						&& GuildMemberLevel.Officer >= memberLevel)
 					{
 						_guildOkButton.isEnabled = true;
 						_guildCancelButton.isEnabled = true;
@@ -904,15 +903,15 @@ namespace Creatures
 			{
 				bool isLeaderOrAttendant = false;
 				if( false == isLeaderOrAttendant
-					&& GuildMemberLevel.NONE != GSingleton<StorageUser>.instance.guildData.memberType
-					&& GuildMemberLevel.ATTENDANT >= GSingleton<StorageUser>.instance.guildData.memberType)
+					&& GuildMemberLevel.None != GSingleton<StorageUser>.instance.guildData.memberType
+					&& GuildMemberLevel.Officer >= GSingleton<StorageUser>.instance.guildData.memberType)
 				{
 					isLeaderOrAttendant = true;
 				}
 				
 				bool isGuildVisitMemberLeaderOrAttendant = false;
-				if( GuildMemberLevel.NONE != visitUserData._memberLevel
-				   && GuildMemberLevel.ATTENDANT >= visitUserData._memberLevel)
+				if( GuildMemberLevel.None != visitUserData._memberLevel
+				   && GuildMemberLevel.Officer >= visitUserData._memberLevel)
 				{
 					isGuildVisitMemberLeaderOrAttendant = true;
 				}

@@ -3,7 +3,7 @@ using System.Collections;
 using System;
 using System.Text;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System;
 using creatures;
 using UnityEngine;
-using Util;
+using static Util;
 
 //던젼에 대해서 처리한다.
 namespace Creatures
@@ -451,7 +451,7 @@ namespace Creatures
             return GameHandler.data.gameProcessData.fieldSkillSet.UseFieldSkillSet(isChainSkill);
         }
 
-        public float UseDungeonReverseElementalSkill(int tileId)
+        public float UseDungeonReverseElementalSkill(int tileId = -1)
         {
             int skillEffectNo = TableDungeon.GetDungeonSkillForMove(GameHandler.data._currentDungeonNo);
             if (skillEffectNo == -1)
@@ -681,7 +681,7 @@ namespace Creatures
 
             foreach (TileObject _dungeonObject in GameHandler.data.dungeonObjectList)
             {
-                if (GameHandler.data.currentTeam == Define.TeamType.Blue)
+                if (GameHandler.data.currentTeam == TeamEnum.BlueTeam)
                 {
                     delayTime = _dungeonObject.UpdateObjectSkillByTurn(GameHandler.data.blueTeamCreatures, isChainSkill);
                 }

@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 namespace Creatures
 {
-    using FENDATEC.RAIDRAID;
 
     public class GameHandler : MonoSingleton<GameHandler>
     {

@@ -372,6 +372,8 @@ namespace Creatures
 	#endregion TableClass
 
 	#region TableData
+	// TableRaidListData 의 짧은 사본 (42 열): 빌드에서 빼고, PlatformResource/nonassets/Scripts/Table.Creatures/TableRaidList.cs (48 열) 를 쓴다.
+#if false
 	public class TableRaidListData
 	{
 		protected int _no;
@@ -506,5 +508,6 @@ namespace Creatures
 			_raidName = localizeString[ 0 ];
 		}
 	}
+#endif
 	#endregion TableData
 }

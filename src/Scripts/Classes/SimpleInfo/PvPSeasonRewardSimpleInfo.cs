@@ -39,7 +39,7 @@ namespace Creatures
 				ItemType itemType = TableLeague.GetSeasonCloseRewardTypeByOrder(tableId, i);
 
 				// Noting!!
-				if (itemType == ItemType.Nothing)	continue;
+				if (itemType == ItemType.None)	continue;
 
 				int itemNo = TableLeague.GetSeasonCloseRewardNoByOrder(tableId, i);
 				int itemCount = TableLeague.GetSeasonCloseRewardAmountByOrder(tableId, i);

@@ -125,7 +125,7 @@ namespace Creatures
 
 			_infoType = info.contentsViewType;
 
-			if (_infoType == ContentsType.kNONE)
+			if (_infoType == ContentsType.None)
 				_infoButton.gameObject.SetActive(false);
 			else
 				_infoButton.gameObject.SetActive(true);
@@ -133,7 +133,7 @@ namespace Creatures
 
 		private void OnContentsView()
 		{
-			if (_infoType == ContentsType.kNONE)
+			if (_infoType == ContentsType.None)
 			{
 				return;
 			}

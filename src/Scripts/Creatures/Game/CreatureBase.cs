@@ -1,7 +1,7 @@
 using UnityEngine;
 
 using creatures;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -175,7 +175,7 @@ namespace Creatures
         {
             for(int i=0; i<GetEffectRoot().childCount; i++)
             {
-                Object.Destroy(GetEffectRoot().GetChild(i).gameObject);
+                UnityEngine.Object.Destroy(GetEffectRoot().GetChild(i).gameObject);
             }
         }
 
@@ -183,7 +183,7 @@ namespace Creatures
         {
             for (int i = 0; i < GetEffectRootRevive().childCount; i++)
             {
-                Object.Destroy(GetEffectRootRevive().GetChild(i).gameObject);
+                UnityEngine.Object.Destroy(GetEffectRootRevive().GetChild(i).gameObject);
             }
         }
 

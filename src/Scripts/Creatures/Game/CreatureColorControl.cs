@@ -1,10 +1,9 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Util;
+using static Util;
 
 using creatures;
-using GameOption;
 
 
 namespace Creatures

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using creatures;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -274,9 +274,9 @@ namespace Creatures
         {
             get {
                 int attack = 0;
-                if (_buffDataLeader._attack < 0 && _buffDataLeader._attack > halfBaseAttack)
+                if (_buffDataLeader._attack < 0 && -_buffDataLeader._attack > halfBaseAttack)
                 {
-                    attack = baseAttack + _buffDataLeader._attack + _buffDataGuild._attack + halfBaseAttack;
+                    attack = baseAttack - halfBaseAttack + _buffDataGuild._attack + _buffData._attack;
                 }
                 else
                 {

@@ -1,4 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -79,7 +78,7 @@ namespace Creatures
             return instance._sheet[tableNo].creatureList[order];
         }
 
-        public static List<int> GetSelectCreatureNoList(int tableNo)
+        public static List<int> GetSelectCreatureNoList(int tableNo = 1)
         {
             if(instance._sheet.ContainsKey(tableNo) == false){
                  Debug.LogError("The key is not valid : " + tableNo);
@@ -95,7 +94,7 @@ namespace Creatures
             return instance._sheet[tableNo].selectCreatureNoList[order];
         }
 
-        public static List<int> GetEnforceCreatureNoList(int tableNo)
+        public static List<int> GetEnforceCreatureNoList(int tableNo = 1)
         {
             if(instance._sheet.ContainsKey(tableNo) == false){
                  Debug.LogError("The key is not valid : " + tableNo);

@@ -132,8 +132,8 @@ namespace Creatures
 				return;
 			
 			if(PortraitBase.current.state == PortraitState.Equipped || 
-				PortraitBase.current.state <= PortraitState.Select ||
-				PortraitBase.current.state >= PortraitState.UnUsable)
+				PortraitBase.current.state <= PortraitState.Unknown ||
+				PortraitBase.current.state >= PortraitState.Upgrade)
 			{
 				return;
 			}
@@ -269,7 +269,7 @@ namespace Creatures
 
 		private void ReponseSettingDeck(creatures.Response msg)
 		{
-			if( msg.error_code != (int)ErrorCode.None )
+			if( msg.error_code != (int)creatures.ErrorCode.None )
 			{
 				GlobalSystemPopup.OpenPopup(true);
 				GlobalSystemPopup.SetPopup("Title_Caution", msg.error_code.ToString(), false);

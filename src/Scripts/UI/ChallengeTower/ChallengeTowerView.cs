@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using creatures;
-using Global;
 
 namespace Creatures
 {
@@ -221,7 +220,7 @@ namespace Creatures
             }
 
          
-            if(ChallengeRank.no != info.challenge_tower_clear_grade)
+            if(ChallengeTowerClearGradeType.NONE != info.challenge_tower_clear_grade)
             {
                 _rankBgList[(int)info.challenge_tower_clear_grade-1].SetActive(true);
             }

@@ -4,7 +4,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -578,14 +578,14 @@ namespace Creatures
                     List<int> curInfo = new List<int>();
                     for (int i = 0; i < _curInfo.Length; ++i)
                     {
-                        curInfo.Add(_curInfo[i].ToInt());
+                        curInfo.Add(UI.ToInt(_curInfo[i]));
                     }
 
                     _curInfo = CreaturesConfig._appVersion.Split('.');
                     List<int> mineInfo = new List<int>();
                     for (int i = 0; i < _curInfo.Length; ++i)
                     {
-                        mineInfo.Add(_curInfo[i].ToInt());
+                        mineInfo.Add(UI.ToInt(_curInfo[i]));
                     }
 
                     if (curInfo.Count != mineInfo.Count)

@@ -1,11 +1,5 @@
 using UnityEngine;
-using Network;
-using Network.Worker;
-using Network.Worker.PacketSet;
-using Localize.Translate;
-using Symenia.Markup;
-using Util;
-using Data;
+using static Util;
 
 namespace Creatures //Credit Button
 {

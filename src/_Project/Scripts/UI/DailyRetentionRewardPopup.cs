@@ -1,13 +1,7 @@
 #define OBFUSCATE
 using UnityEngine;
 using System;
-using Network;
-using Network.Worker;
-using Network.Worker.PacketSet;
-using Localize.Translate;
-using Symenia.Markup;
-using Util;
-using Data;
+using static Util;
 using System.Collections.Generic;
 
 namespace Creatures //DailyRetentionReward

@@ -1,12 +1,6 @@
 #define OBFUSCATE
 using UnityEngine;
-using Network;
-using Network.Worker;
-using Network.Worker.PacketSet;
-using Localize.Translate;
-using Symenia.Markup;
-using Util;
-using Data;
+using static Util;
 using System.Collections.Generic;
 
 namespace Creatures //DailyRewardPopup

@@ -76,7 +76,7 @@ class TableTutorialReward : GSingleton<TableTutorialReward>
         if(!instance._sheet.ContainsKey(tableNo)) { Debug.LogError("The key is not valid : " + tableNo); }
         return instance._sheet[tableNo].rewardTypeList;
     }
-    public static ItemType GetRewardTypeByOrder(int tableNo, int order)
+    public static ItemType GetRewardTypeByOrder(int tableNo, int order = 0)
     {
         if(!instance._sheet.ContainsKey(tableNo)) { Debug.LogError("The key is not valid : " + tableNo); }
         return instance._sheet[tableNo].rewardTypeList[order];

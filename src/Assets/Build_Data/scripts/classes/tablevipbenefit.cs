@@ -104,21 +104,10 @@ public class TableVipBenefitData
     public void ChangeLocalizeData(List<string> localizeString)
     {
         _vipGrade = localizeString[0];
-        _vipGradeBonusScriptList[0] = localizeString[1];
-        _vipGradeBonusScriptList[1] = localizeString[2];
-        _vipGradeBonusScriptList[2] = localizeString[3];
-        _vipGradeBonusScriptList[3] = localizeString[4];
-        _vipGradeBonusScriptList[4] = localizeString[5];
-        _vipGradeBonusScriptList[5] = localizeString[6];
-        _vipGradeBonusScriptList[6] = localizeString[7];
-        _vipGradeBonusScriptList[7] = localizeString[8];
-        _vipGradeBonusScriptList[8] = localizeString[9];
-        _vipGradeBonusScriptList[9] = localizeString[10];
-        _vipGradeBonusScriptList[10] = localizeString[11];
-        _vipGradeBonusScriptList[11] = localizeString[12];
-        _vipGradeBonusScriptList[12] = localizeString[13];
-        _vipGradeBonusScriptList[13] = localizeString[14];
-        _vipGradeBonusScriptList[14] = localizeString[15];
+        // 메인 시트처럼 "-1" 칸은 빼고 다시 채운다
+        _vipGradeBonusScriptList.Clear();
+        for (int i = 1; i <= 15; ++i)
+            if (localizeString[i] != "-1") _vipGradeBonusScriptList.Add(localizeString[i]);
     }
 }
 }

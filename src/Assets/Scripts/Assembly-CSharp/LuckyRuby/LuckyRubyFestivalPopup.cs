@@ -1,8 +1,7 @@
-using cgthreelib;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -182,7 +181,7 @@ namespace Creatures
 
 		private void ResponseBuyLuckyRuby(creatures.Response msg)
 		{
-			if (msg.rewards[0].type == (int)RewardTable.Type.GEM)
+			if (msg.rewards[0].type == (int)ItemType.Gem)
 			{
 				ContentsViewBase._backController.isNotBackKey = true;
 				_doneButton.isEnabled = false;

@@ -1,8 +1,7 @@
-using cgthreelib;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -160,7 +159,7 @@ namespace Creatures
 		{
 			_requestData = data;
 			_requestUserName.text = data._userName;
-			if (data._guildMemberLevel > CG_Guild_UserClass.MEMBER)
+			if (data._guildMemberLevel > GuildMemberLevel.None)
 			{
 				_guildMemberLevelIcon.spriteName = "icon_guild_member_class_" + data._guildMemberLevel.ToString().ToLower();
 			}
@@ -232,7 +231,7 @@ namespace Creatures
 		{
 			if (!(PortraitBase.current == null))
 			{
-				if (PortraitBase.current.state >= PortraitStateType.Wear)
+				if (PortraitBase.current.state >= PortraitState.Equipped)
 				{
 					return;
 				}

@@ -114,7 +114,7 @@ namespace Creatures
 					{
 						fieldSkilldelay += GameHandler.skill.UseChainSkill(
 																/*creature*/null, 
-																skillId, 
+																chainedSkillId, 
 																_tileId, 
 																null,
 																false);
@@ -148,7 +148,7 @@ namespace Creatures
 					{
 						fieldSkilldelay = GameHandler.skill.UseChainSkill(
 																/*creature*/null, 
-																skillId, 
+																chainedSkillId, 
 																-1, 
 																_randomTileIndexes,
 																false);

@@ -71,7 +71,7 @@ namespace Creatures
 			float skillDelay = 0;
 			if (isChainSkill)
 			{
-				skillDelay = GameHandler.skill.UseChainSkill(/*creatureActivator*/null, _skillId, _baseTileId, null, false);
+				skillDelay = GameHandler.skill.UseChainSkill(/*creatureActivator*/null, TableCreatureSkill.GetChainedSkillNo(_skillId), _baseTileId, null, false);
 			}
 			else
 			{
@@ -103,7 +103,7 @@ namespace Creatures
 
 				if (isChainSkill)
 				{
-					GameHandler.skill.UseChainSkill(/*creatureActivator*/null, _skillId, _baseTileId, null, false);
+					GameHandler.skill.UseChainSkill(/*creatureActivator*/null, TableCreatureSkill.GetChainedSkillNo(_skillId), _baseTileId, null, false);
 				}
 				else
 				{

@@ -58,7 +58,7 @@ namespace Creatures
 
            for (int i = 0; i < _inventory.selectedIds.Count; ++i)
            {
-               if (type == InventoryType.Creature)
+               if (type == InventoryType.CreatureInv)
                { 
                    CreatureData crtData = GSingleton<StorageUser>.instance.invenCreatures[_inventory.selectedIds[i]];
                    float creatureGold = TableCreature.GetSellGoldWithLevel(crtData.tableIndex, crtData.level);
@@ -97,7 +97,7 @@ namespace Creatures
 			_labelGold.text =  ""+_totalGold; 
 
 
-			if(type == InventoryType.Creature)
+			if(type == InventoryType.CreatureInv)
 			{ 
 				_labelTitle.text = Localization.Get("Title_CreatureSell");
 			}
@@ -109,7 +109,7 @@ namespace Creatures
 
 			if(_useSpecialItem == true)
 			{
-				if(type == InventoryType.Creature)
+				if(type == InventoryType.CreatureInv)
 				{ 
 					_labelDesc01.text = Localization.Get("Cont_CreatureSellWarning3");
 				}
@@ -124,7 +124,7 @@ namespace Creatures
 				_labelDesc01.gameObject.SetActive(false);
 			}
 
-			if(type == InventoryType.Creature)
+			if(type == InventoryType.CreatureInv)
 			{ 
            		_labelDesc02.text = Util.Localize.GetLocalizeText("Cont_CreatureSellWarning4",_inventory.selectedIds.Count);
 			}
@@ -142,7 +142,7 @@ namespace Creatures
 			
             for (int i = 0; i < _inventory.selectedIds.Count; ++i)
             {
-                if (type == InventoryType.Creature)
+                if (type == InventoryType.CreatureInv)
                 {
                     CreatureData crtData = GSingleton<StorageUser>.instance.invenCreatures[_inventory.selectedIds[i]];
                     getGoldTotal += TableCreature.GetSellGoldWithLevel(crtData.tableIndex, crtData.level);
@@ -163,7 +163,7 @@ namespace Creatures
 			{
 				GlobalSystemPopup.OpenPopup(true);
 				
-				if(type == InventoryType.Creature)
+				if(type == InventoryType.CreatureInv)
 				{
 					GlobalSystemPopup.SetPopup("Title_CannotSellProduct", "Cont_CannotSellCreature", false);
 				}
@@ -202,7 +202,7 @@ namespace Creatures
                 _senddatalist.Add((int)_inventory.selectedIds[i]);
             }
             
-            if(type == InventoryType.Creature)
+            if(type == InventoryType.CreatureInv)
             {
                 request.creature_list = _senddatalist;
                 SendGameServer(C2S_Command.SELL_CREATURE, request, ResponseSellCreature, false);
@@ -218,7 +218,7 @@ namespace Creatures
         {
             for (int i = 0; i < _inventory.selectedIds.Count; ++i)
             {
-                if (type == InventoryType.Creature)
+                if (type == InventoryType.CreatureInv)
                 {
                     CreatureData cd = GSingleton<StorageUser>.instance.GetCreatureDataAsNo(_inventory.selectedIds[i]);
                     GSingleton<StorageUser>.instance.creatureSort.Remove(cd);

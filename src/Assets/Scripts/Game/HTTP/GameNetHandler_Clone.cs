@@ -162,7 +162,7 @@ namespace Creatures
                         }
                         else
                         {
-                            GlobalSystemPopup.SetConfirmationFunc(ArenaNetHandler_Clone.instance.ReStartGame);
+                            GlobalSystemPopup.SetConfirmationFunc(NetSingleton<ArenaNetHandler_Clone>.instance.ReStartGame);
                         }
                         return true;
                     }
@@ -335,14 +335,14 @@ namespace Creatures
                         }
 
                         // 길드 탈퇴
-                        if (msg.chat_msg.parsing_type == (int)CreaturesConst.PARSING_TYPE.GUILD_EXIT)
+                        if (msg.chat_msg.parsing_type == (int)MessageParsingType.LeaveGuild)
                         {
                             string exitMessage = TableMessageParser.GetParsingMessage(msg.chat_msg.parsing_type, msg.chat_msg.parsing_string);
                             InstancePopup.OpenAndSetPopup(exitMessage);
                         }
                     }
 
-                    ChatNetHandler_Clone.instance.newChatCount++;
+                    NetSingleton<ChatNetHandler_Clone>.instance.newChatCount++;
                     return true;
 
                 case (int)S2C_Command.NOTIFY_MODIFY_GUILD_MESSAGE:
@@ -372,7 +372,7 @@ namespace Creatures
                     StorageUser.instance.guildData.memberType = (GuildMemberLevel)msg.changed_level;
 
                     // 길드 탈퇴 당함
-                    if (msg.changed_level == (int)GuildMemberLevel.OutGuild)
+                    if (msg.changed_level == (int)GuildMemberLevel.Kickout)
                     {
                         if (_gotoMainUIView != null)
                         {
@@ -480,10 +480,18 @@ namespace Creatures
         public void ReconnectLoginServer()
         {
             DisconnectServer();
-            ChatNetHandler_Clone.instance.DisconnectServer();
-            LoginNetHandlder_Clone.instance.DisconnectServer();
-            LoginNetHandlder_Clone.instance.ConnectServer(ResponseReconnectLoginServerLogin);
+            NetSingleton<ChatNetHandler_Clone>.instance.DisconnectServer();
+            NetSingleton<LoginNetHandlder_Clone>.instance.DisconnectServer();
+            NetSingleton<LoginNetHandlder_Clone>.instance.ConnectServer(ResponseReconnectLoginServerLogin);
         }
+
+        /// <summary> 첫 로그인 (LoginManager): 재접속과 같은 LOGIN 응답 처리, SERVER_LOGIN 후 GET_MY_INFO 대신 loginCompleteCallback </summary>
+        public void LoginGameServer(Response loginServerMsg, ResponseDelegate loginCompleteCallback)
+        {
+            _loginCompleteCallback = loginCompleteCallback;
+            ResponseReconnectLoginServerLogin(loginServerMsg);
+        }
+        ResponseDelegate _loginCompleteCallback;
 
         void ResponseReconnectLoginServerLogin(Response msg)
         {
@@ -496,9 +504,10 @@ namespace Creatures
             NetSingleton<GameNetHandler_Clone>.instance.SetServerInfo(msg.server_info);
             NetSingleton<ChatNetHandler_Clone>.instance.SetChatServerInfo(msg.chatting_server_info);
 
-            LoginNetHandlder_Clone.instance.DisconnectServer();
+            NetSingleton<LoginNetHandlder_Clone>.instance.DisconnectServer();
 
             UserSaveGameData.instance.Load();
+            StorageGameOption.instance.Load();
             WebViewPopupList.LoadOneDayUrlList();
 
             // 공지사항 보기.
@@ -644,6 +653,14 @@ namespace Creatures
                 }
             }
 
+            if (_loginCompleteCallback != null)
+            {
+                ResponseDelegate loginCompleteCallback = _loginCompleteCallback;
+                _loginCompleteCallback = null;
+                loginCompleteCallback(msg);
+                return;
+            }
+
             Request Request = new Request();
             Request.serial = 1;
 
@@ -703,7 +720,7 @@ namespace Creatures
                 }
 
                 // 채팅서버 재접속
-                ChatNetHandler_Clone.instance.ConnectServer(null);
+                NetSingleton<ChatNetHandler_Clone>.instance.ConnectServer(null);
             }
 
             if (isGuildMember)
@@ -789,7 +806,7 @@ namespace Creatures
         {
             DisconnectServer();
             yield return new WaitForSeconds(0.5f);
-            LoginNetHandlder_Clone.instance.ConnectServer(ReconnectServerAndGuildJoin);
+            NetSingleton<LoginNetHandlder_Clone>.instance.ConnectServer(ReconnectServerAndGuildJoin);
         }
 
 
@@ -803,7 +820,7 @@ namespace Creatures
 
         IEnumerator ReconnectServerAndGuildJoinCoroutine()
         {
-            LoginNetHandlder_Clone.instance.DisconnectServer();
+            NetSingleton<LoginNetHandlder_Clone>.instance.DisconnectServer();
             yield return new WaitForSeconds(0.5f);
             ConnectServer(RefreshGuildInfo);
         }

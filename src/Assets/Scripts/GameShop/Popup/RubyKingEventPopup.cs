@@ -103,7 +103,7 @@ namespace Creatures
 			SetSimpleInfoGap(80, 1);
 		}
 
-		public void OpenPopup( bool isUnCheckedRubyKingRank )
+		public override void OpenPopup( bool isUnCheckedRubyKingRank )
 		{
 			base.OpenPopup ( true );
 			

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -129,7 +129,7 @@ namespace Creatures
 
 			UILabel c_name = successinfo_01.transform.GetChild (1).transform.GetComponent<UILabel> ();
 
-			string creature_name = GameContents.GetCreatureGradeColorName (_rewardCreatureData.tableIndex);
+			string creature_name = Util.GameContents.GetCreatureGradeColorName (_rewardCreatureData.tableIndex);
 
 			GameObject failedinfo_01 = reinui.transform.GetChild (2).gameObject;
 

@@ -2,7 +2,6 @@ using UnityEngine;
 
 
 
-using DataTable;
 using NorreNor;
 using creatures;
 

@@ -3,13 +3,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Define;
-using Game;
-using Table;
-using Util;
-using Storage;
-using Asset;
-using GameTable;
+using static Util;
 
 #endregion
 
@@ -46,7 +40,7 @@ namespace Creatures
 		}
 
 		//체인형 스킬을 사용합니다.
-		public float UseChainSkill(CreatureActivatior attacker, int skillid, int tileId, List<int> targetTileIds, bool isShowCutIn)
+		public float UseChainSkill(CreatureActivatior attacker, int skillid, int tileId, List<int> targetTileIds = null, bool isShowCutIn = false)
 		{
 			return RunSkill(attacker, tileId, skillid, targetTileIds, isShowCutIn);
 		}

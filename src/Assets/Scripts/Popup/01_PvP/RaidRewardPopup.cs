@@ -1,6 +1,5 @@
 using UnityEngine;
 using creatures;
-using UnityEngine.UI;
 
 namespace Creatures
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -132,7 +132,7 @@ namespace Creatures
                 _rairitySelectBtnList[j].Reset();
             }
 
-            if (selltype == SelectType.Creature)
+            if (selltype == SelectType.SellCreature)
             {
                 _labelTitle.text = Localization.Get("Title_CreatureSell");
 
@@ -152,7 +152,7 @@ namespace Creatures
         {
             MuiltipleSellView sellView = ContentsViewBase.GetView<MuiltipleSellView>(ViewNo.MultipleSell);
 
-            if (_sellType == SelectType.Creature)
+            if (_sellType == SelectType.SellCreature)
             {
                 sellView.RarityCheck(_creatureGradeSelectBtnList, _rairitySelectBtnList);
             }

@@ -92,7 +92,7 @@ namespace Creatures
             request.serial = 1;
             request.recommend_nickname = _inputUI.value;
 
-            GameNetHandler_Clone.instance.Send(creatures.C2S_Command.RECOMMEND_USER, request, ResponseRecommend, true, NorreNor.EncryptionMode.kNone);
+            NetSingleton<GameNetHandler_Clone>.instance.Send(creatures.C2S_Command.RECOMMEND_USER, request, ResponseRecommend, true, NorreNor.EncryptionMode.kNone);
         }
         #endregion
 

@@ -2,6 +2,7 @@ namespace Creatures
 {
 	using System.Collections.Generic;
 	using System;
+	using Debug = UnityEngine.Debug;
 	
 	class TableSound : GSingleton<TableSound>
 	{

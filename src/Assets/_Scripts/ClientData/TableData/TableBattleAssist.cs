@@ -298,7 +298,7 @@ namespace Creatures
         /// </summary>
         public static string GetElementalColorStringForLabel(ElementalType elemental)
         {
-            if (elemental == ElementalType.NONE)
+            if (elemental == ElementalType.None)
                 return string.Empty;
                 
             StringBuilder sb = new StringBuilder();

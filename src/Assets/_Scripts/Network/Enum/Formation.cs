@@ -14,5 +14,8 @@ namespace Creatures
         Third,  // 3
 
         Count,
+        Max = Count,        // 4
+        MaxCount = Count,   // 4
+        FRONT = Leader,     // 선두(리더)
     }
 }

@@ -14,8 +14,14 @@ namespace Creatures
         Thai,
         Vietnamese,
         Japanese,
+        Turkish,
 
         Count,
+
+        // "언어 없음" 의 다른 표기 (테이블들이 이 이름으로 씀)
+        NONE = None, none = None, Unknown = None, UNKNOWN = None, Undefined = None,
+        Invalid = None, __NULL = None, ALL = None, kor = None, fr = None,
+        Max_Count = Count,
     }
     public struct LanguageData
     {

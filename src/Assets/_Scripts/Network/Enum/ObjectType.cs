@@ -7,6 +7,7 @@ namespace Creatures
     public enum ObjectType
     {
         None = 0,           //< 없음
+        Min = None,         //< 빈 오브젝트 (ResetObjectInfo 후의 값)
         ActiveAndDestroy,   //< 트리거 작동하면 활성화되고 10턴 뒤에는 파괴된다.
         ActiveAndRemain,    //< 트리거 작동하면 활성화된다.
         Block,              //< 오브젝트와 같은 좌표로 이동할 수 없다.

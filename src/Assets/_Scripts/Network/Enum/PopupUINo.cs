@@ -1,4 +1,3 @@
-using vp_SimpleJSON;
 
 namespace Creatures
 {

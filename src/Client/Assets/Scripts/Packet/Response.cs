@@ -50,21 +50,6 @@ namespace creatures
 					stream.Write(buffer, 0, buffer.Length);
 				}
 			
-			
-				/// <summary>
-				/// 報酬が受け取れる最大順位
-				/// </summary>
-				public int rank_limit { get; set; }
-				
-				/// <summary>
-				/// 交換で手に入るルビーの倍率
-				/// </summary>
-				public int ruby_return_rate { get; set; }
-				
-				/// <summary>
-				/// ランキング報酬リスト
-				/// </summary>
-				public System.Collections.Generic.List<EventReward> reward_list { get; set; }
 				
 			}
 		#endregion

@@ -4,7 +4,6 @@ using SilentOrbit.ProtocolBuffers;
 
 namespace creatures
 {
-	[System.Serializable]
 	public partial class Response
 	{
 		public static void Serialize(System.IO.Stream stream, creatures.Response instance)

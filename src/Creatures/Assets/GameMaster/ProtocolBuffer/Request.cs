@@ -558,6 +558,141 @@ namespace creatures
 				DeserializeLength(stream, length, instance);
 				return instance;
 			}
+
+			// the fields, reader and writer of the account message
+			public string email { get; set; }
+			public StoreCode store_code { get; set; }
+			public string phone_number { get; set; }
+			public string device_model { get; set; }
+			public string push_token { get; set; }
+			public string sns_id { get; set; }
+			public SnsType sns_type { get; set; }
+			public string sdk_token { get; set; }
+
+			public static Account Deserialize(System.IO.Stream stream, Account instance)
+			{
+				while (true)
+				{
+					int keyByte = stream.ReadByte();
+					if (keyByte == -1)
+						break;
+					ReadField(stream, keyByte, instance);
+				}
+				return instance;
+			}
+
+			public static Account DeserializeLengthDelimited(System.IO.Stream stream, Account instance)
+			{
+				int length = (int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+				return DeserializeLength(stream, length, instance);
+			}
+
+			public static Account DeserializeLength(System.IO.Stream stream, int length, Account instance)
+			{
+				long limit = stream.Position + length;
+				while (stream.Position < limit)
+				{
+					int keyByte = stream.ReadByte();
+					if (keyByte == -1)
+						throw new System.IO.EndOfStreamException();
+					ReadField(stream, keyByte, instance);
+				}
+				if (stream.Position != limit)
+					throw new System.InvalidOperationException("Read past max limit");
+				return instance;
+			}
+
+			static void ReadField(System.IO.Stream stream, int keyByte, Account instance)
+			{
+				switch (keyByte)
+				{
+					case 10:
+						instance.email = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 24:
+						instance.store_code = (StoreCode)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+						return;
+					case 34:
+						instance.phone_number = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 42:
+						instance.device_model = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 50:
+						instance.push_token = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 58:
+						instance.sns_id = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 64:
+						instance.sns_type = (SnsType)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream);
+						return;
+					case 74:
+						instance.sdk_token = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+				}
+				global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
+				switch (key.Field)
+				{
+					case 0:
+						throw new System.IO.InvalidDataException("Invalid field id: 0, something went wrong in the stream");
+				}
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
+			}
+
+			public static void Serialize(System.IO.Stream stream, Account instance)
+			{
+				if (instance.email != null)
+				{
+					stream.WriteByte(10);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.email));
+				}
+				stream.WriteByte(24);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.store_code);
+				if (instance.phone_number != null)
+				{
+					stream.WriteByte(34);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.phone_number));
+				}
+				if (instance.device_model != null)
+				{
+					stream.WriteByte(42);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.device_model));
+				}
+				if (instance.push_token != null)
+				{
+					stream.WriteByte(50);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.push_token));
+				}
+				if (instance.sns_id != null)
+				{
+					stream.WriteByte(58);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.sns_id));
+				}
+				stream.WriteByte(64);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt64(stream, (ulong)instance.sns_type);
+				if (instance.sdk_token != null)
+				{
+					stream.WriteByte(74);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.sdk_token));
+				}
+			}
+
+			public static byte[] SerializeToBytes(Account instance)
+			{
+				using (var ms = new System.IO.MemoryStream())
+				{
+					Serialize(ms, instance);
+					return ms.ToArray();
+				}
+			}
+
+			public static void SerializeLengthDelimited(System.IO.Stream stream, Account instance)
+			{
+				byte[] data = SerializeToBytes(instance);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
+				stream.Write(data, 0, data.Length);
+			}
 		}
 	}
 }

@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using creatures;
 using NorreNor;
+using ErrorCode = creatures.ErrorCode;
 
 using Creatures;
 

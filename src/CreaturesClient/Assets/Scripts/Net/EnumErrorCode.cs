@@ -3,6 +3,9 @@ namespace creatures
     public enum ErrorCode
     {
         kOk                             = 0,
+        kSuccessful                     = kOk,  // 구매 처리 (UM*/OblerexPurchase)
+        OK                              = kOk,  // MJPurchase
+        None                            = kOk,  // ChallengeArenaDeckPopup
         kHostTagIsNull                  = 100,
         kNoResponse                     = 101,
         kInvalidIndex                   = 102,
@@ -248,5 +251,7 @@ namespace creatures
         kAlreadyPurchaseGuildMasterShop = 660,
         kCompletedCreatureSupport       = 670,
         kReadData                       = 700,
+        TooFast                         = 710,  // 매칭 요청이 너무 빠름 (SearchPopup)
+        MatchingCanceled                = 711,  // 매칭이 취소됨 (SearchPopup)
     };
 }

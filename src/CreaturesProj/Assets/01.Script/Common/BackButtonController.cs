@@ -1,6 +1,5 @@
 namespace Creatures
 {
-	using AI;
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;

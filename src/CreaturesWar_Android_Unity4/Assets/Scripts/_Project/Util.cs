@@ -496,7 +496,7 @@ public static class Util
 	
 	public static class SOUND
 	{
-		public static void PlaySound(AudioSource audioSource, AudioClip audioClip, bool isOneShot)
+		public static void PlaySound(AudioSource audioSource, AudioClip audioClip, bool isOneShot = true)
 		{
 			if(null == audioSource) return;
 			if(null == audioClip) return;
@@ -1068,7 +1068,7 @@ public static class Util
 	        }
 	    }
 
-		public static float GetSkillValue(int skillId, int skillLevel, int skillUpgradeLevel)
+		public static float GetSkillValue(int skillId, int skillLevel, int skillUpgradeLevel = 0)
 		{
 			float result = 0.0f;
 			
@@ -1079,7 +1079,7 @@ public static class Util
 			return result;
 		}
 		
-		public static float GetSkillMulti(int skillId, int skillLevel, int skillUpgradeLevel)
+		public static float GetSkillMulti(int skillId, int skillLevel, int skillUpgradeLevel = 0)
 		{
 			float result = 0.0f;
 			
@@ -1090,7 +1090,7 @@ public static class Util
 			return result;
 		}
 
-		public static float GetSkillRatio(int skillId, int skillLevel, int skillUpgradeLevel)
+		public static float GetSkillRatio(int skillId, int skillLevel, int skillUpgradeLevel = 0)
 		{
 			float result = 0.0f;
 			

@@ -274,7 +274,7 @@ internal class TableInitCost : GSingleton<TableInitCost>
 		}
 		return instance._sheet[tableNo].sweepInfiniteTowerControlGoldChest;
 	}
-	public static int GetLuckyRubyFestivalItemFirstIndex(int tableNo) {
+	public static int GetLuckyRubyFestivalItemFirstIndex(int tableNo = 1) {
 		if (instance._sheet.ContainsKey(tableNo) == false) {
 			Debug.LogError("The key is not valid : " + tableNo);
 		}

@@ -10,7 +10,7 @@ namespace Creatures
 		#region Constructor
 		public FormationDeck(List<Creature> creatureList)
 		{
-			for(Formation i= Formation.Leader; (int)i < (int)Formation.None; i++)
+			for(Formation i= Formation.Leader; (int)i < (int)Formation.Count; i++)
 			{
 				if(creatureList[(int)i].creature_data_id > 0)
 				{	
@@ -34,7 +34,7 @@ namespace Creatures
 		
 		#region Variable		
 		private int _index = -1;
-		private CreatureData[] _creaturesInDeck = new CreatureData[(int)Formation.None];
+		private CreatureData[] _creaturesInDeck = new CreatureData[(int)Formation.Count];
 		#endregion // Variable
 		
 		#region Property
@@ -91,7 +91,7 @@ namespace Creatures
 		/// </summary>
 		 public Formation GetCreatureFormationById(int creatureId)
 		 {
-		 	for(int i=0; i<(int)Formation.None; ++i)
+		 	for(int i=0; i<(int)Formation.Count; ++i)
 			{
 				if(_creaturesInDeck[i] == null)
 				{
@@ -124,7 +124,7 @@ namespace Creatures
 		 /// <param name="formation">Formation.</param>
 		 public CreatureData GetCreatureData(Formation formation)
 		 {
-		 	if((int)formation >= (int)Formation.None || (int)formation < (int)Formation.Leader)
+		 	if((int)formation >= (int)Formation.Count || (int)formation < (int)Formation.Leader)
 			{
 				return null; // Exception formation out of range;
 			}
@@ -136,7 +136,7 @@ namespace Creatures
 		/// </summary>
 		public bool IsInDeck(int creatureId)
 		{
-			for(int i=0; i<(int)Formation.None; ++i)
+			for(int i=0; i<(int)Formation.Count; ++i)
 			{
 				if(_creaturesInDeck[i] == null)
 				{
@@ -154,7 +154,7 @@ namespace Creatures
         /// <summary> 현재 덱의 중복 부활 검사 </summary>
         public bool IsDuplicationCheck(int tableIndex)
         {
-            for (int i = 0; i < (int)Formation.None; ++i)
+            for (int i = 0; i < (int)Formation.Count; ++i)
             {
                 if (_creaturesInDeck[i] == null)
                 {
@@ -179,7 +179,7 @@ namespace Creatures
             foreach (KeyValuePair<int , FormationDeck> pair in GSingleton<StorageUser>.instance.formationDeckList)           
             {
                 baseDeck = pair.Value; //전체 덱에서
-                for (int k = 0; k < (int)Formation.None; ++k) //기존 크리쳐 덱 인원 수 만큼
+                for (int k = 0; k < (int)Formation.Count; ++k) //기존 크리쳐 덱 인원 수 만큼
                 {
                     if (baseDeck.creaturesInDeck[k] == null)
                     {
@@ -188,7 +188,7 @@ namespace Creatures
 
                     if (baseCreature.creatureId == baseDeck.creaturesInDeck[k].creatureId)
                     {
-                        for (int i = 0; i < (int)Formation.None; ++i) // 새로운 크리쳐 덱 인원 수 만큼
+                        for (int i = 0; i < (int)Formation.Count; ++i) // 새로운 크리쳐 덱 인원 수 만큼
                         {
                             if (baseDeck.creaturesInDeck[i] == null)
                             {
@@ -225,7 +225,7 @@ namespace Creatures
             foreach (KeyValuePair<int, FormationDeck> pair in GSingleton<StorageUser>.instance.formationDeckList)
             {
                 FormationDeck baseDeck = pair.Value;
-                for (int i = 0; i < (int)Formation.None; ++i)
+                for (int i = 0; i < (int)Formation.Count; ++i)
                 {
                     if (baseDeck.creaturesInDeck[i] == null)
                     {
@@ -251,13 +251,13 @@ namespace Creatures
 		/// </summary>
 		public bool IsDuplicationCheckForGameStart()
 		{
-			for(int i=0; i<(int)Formation.None; ++i)
+			for(int i=0; i<(int)Formation.Count; ++i)
 			{
 				if(_creaturesInDeck[i] == null)
 				{
 					continue;
 				}
-				for(int q=0; q<(int)Formation.None; ++q)
+				for(int q=0; q<(int)Formation.Count; ++q)
 				{
 					if(_creaturesInDeck[q] == null)
 					{
@@ -281,14 +281,14 @@ namespace Creatures
             foreach (KeyValuePair<int, FormationDeck> pair in GSingleton<StorageUser>.instance.formationDeckList)
             {
                 FormationDeck baseDeck = pair.Value;
-                for (int i = 0; i < (int)Formation.None; ++i)
+                for (int i = 0; i < (int)Formation.Count; ++i)
                 {
                     if (baseDeck.creaturesInDeck[i] == null)
                     {
                         continue;
                     }                    
 
-                    for (int k = 0; k < (int)Formation.None; ++k)
+                    for (int k = 0; k < (int)Formation.Count; ++k)
                     {
                         if (baseDeck.creaturesInDeck[k] == null)
                         {
@@ -313,7 +313,7 @@ namespace Creatures
 		/// </summary>
 		public bool UnEquipFromCreatureId(int uniqueID)
 		{
-			for(Formation i= Formation.Leader; (int)i < (int)Formation.None; i++)
+			for(Formation i= Formation.Leader; (int)i < (int)Formation.Count; i++)
 			{
 				if(_creaturesInDeck[(int)i] == null)
 				{
@@ -345,7 +345,7 @@ namespace Creatures
 		public int GetDeckTotalCost()
 		{
 			int totalCost = 0;
-			for(int i=0; i<(int)Formation.None; ++i)
+			for(int i=0; i<(int)Formation.Count; ++i)
 			{
                 if (_creaturesInDeck[i] == null)
                 {
@@ -465,7 +465,7 @@ namespace Creatures
 			return IsInMyDecks(targetData, isCustomDeck);
 		}
 		
-		public static bool IsInMyDecks(CreatureData creatureData, bool isCustomDeck)
+		public static bool IsInMyDecks(CreatureData creatureData, bool isCustomDeck = false)
 		{
 			bool isFind = false;
 			
@@ -475,7 +475,7 @@ namespace Creatures
 				foreach(KeyValuePair<int, FormationDeck> pair in GSingleton<StorageUser>.instance.formationDeckList)
 				{
 					FormationDeck baseDeck = pair.Value;
-					for(int i=0; i<(int)Formation.None; ++i)
+					for(int i=0; i<(int)Formation.Count; ++i)
 					{
 						if(baseDeck.creaturesInDeck[i] == null)
 						{
@@ -497,7 +497,7 @@ namespace Creatures
 			}
 			else // 현재 설정한 커스텀 덱 체크
 			{
-				for(int i=0; i<(int)Formation.None; ++i)
+				for(int i=0; i<(int)Formation.Count; ++i)
 				{
 					if(GSingleton<StorageUser>.instance.customFormationDeck.creaturesInDeck[i] == null)
 					{
@@ -523,7 +523,7 @@ namespace Creatures
 
             bool isFind = false;
 
-            for (int i = 0; i < (int)Formation.None; ++i)
+            for (int i = 0; i < (int)Formation.Count; ++i)
             {
                 if (current.creaturesInDeck[i] == null)
                 {
@@ -565,7 +565,7 @@ namespace Creatures
 			foreach(KeyValuePair<int, FormationDeck> pair in GSingleton<StorageUser>.instance.formationDeckList)
 			{
 				FormationDeck baseDeck = pair.Value;
-				for(int i=0; i<(int)Formation.None; ++i)
+				for(int i=0; i<(int)Formation.Count; ++i)
 				{
 					if(baseDeck.creaturesInDeck[i] == null)
 					{

@@ -367,7 +367,7 @@ namespace Creatures
 			_skillCount = _maxSkillCount;
 		}
 		
-		public void LifeState(bool isDie, bool isIniit)
+		public void LifeState(bool isDie, bool isIniit = false)
 		{
 			_isDead = isDie;
 

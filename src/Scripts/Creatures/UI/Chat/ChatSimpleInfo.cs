@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 using System.Text;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -505,7 +505,7 @@ namespace Creatures
 
                         GuildMemberLevel selfLevel = GSingleton<StorageUser>.instance.guildData.memberType;
 
-                        if (selfLevel == GuildMemberLevel.Master || selfLevel == GuildMemberLevel.Manager)
+                        if (selfLevel == GuildMemberLevel.Master || selfLevel == GuildMemberLevel.Officer)
                         {
                             _joinAccept.gameObject.SetActive(true);
                             _joinDenied.gameObject.SetActive(true);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using Misc;
-using Mod;
 
 namespace Creatures
 {
@@ -133,7 +131,7 @@ namespace Creatures
 			if (_creatureData == null)
 				return;
 			
-			if (_portrait.state == Portrait.LoadState.NONE)
+			if (null == _portrait)
 				return;
 			
 			_portrait.SetPortraitFromCreatureData(_creatureData, true, CreaturePopupStyle.LAYOUT_INFO);

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using Misc;
-using Mod;
 
 namespace Creatures
 {
@@ -136,7 +134,7 @@ namespace Creatures
 			if (_creatureData == null)
 				return;
 			
-			if (_portrait.state == Portrait.LoadState.NONE)
+			if (null == _portrait)
 				return;
 			
 			for (int index = 0; index < _backList.Count; index++)

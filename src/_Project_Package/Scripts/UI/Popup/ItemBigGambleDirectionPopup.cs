@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using Creatures;
-using Guild;
-using UserInfo;
 
 namespace Creatures
 {

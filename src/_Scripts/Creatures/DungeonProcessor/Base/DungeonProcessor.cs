@@ -2341,7 +2341,7 @@ namespace Creatures
 					break;
 
 				case CombatState.PrepareTurn:
-					StartCoroutine(PrepareTurnCoroutine());
+					StartCoroutine("PrepareTurnCoroutine");
 					break;
 
 				case CombatState.Result:

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using XLS_DATA;
 using Creatures;
 
 namespace Creatures
 {
 	internal class TableCreatureItemUpgradeFormula : GSingleton<TableCreatureItemUpgradeFormula>
 	{
-		private XLS_DATA.Language _localize;
+		private Language _localize;
 		private Dictionary<int, TableCreatureItemUpgradeFormulaData> _sheet = new Dictionary<int, TableCreatureItemUpgradeFormulaData>(); 
 		
 		public TableCreatureItemUpgradeFormula()

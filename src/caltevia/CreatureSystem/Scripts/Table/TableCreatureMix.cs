@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using XLS_DATA;
 using Creatures;
 
 namespace Creatures
@@ -87,7 +86,7 @@ namespace Creatures
 
 	internal class TableCreatureMix : GSingleton<TableCreatureMix>
 	{
-		private XLS_DATA.Language _localize;
+		private Language _localize;
 		private Dictionary<int, TableCreatureMixData> _sheet = new Dictionary<int, TableCreatureMixData>(); 
 		
 		public TableCreatureMix()

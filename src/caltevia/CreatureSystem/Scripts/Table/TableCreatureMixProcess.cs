@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using XLS_DATA;
 using Creatures;
 
 namespace Creatures
@@ -93,7 +92,7 @@ namespace Creatures
 
 	internal class TableCreatureMixProcess : GSingleton<TableCreatureMixProcess>
 	{
-		private XLS_DATA.Language _localize;
+		private Language _localize;
 		private Dictionary<int, TableCreatureMixProcessData> _sheet = new Dictionary<int, TableCreatureMixProcessData>(); 
 		
 		public TableCreatureMixProcess()

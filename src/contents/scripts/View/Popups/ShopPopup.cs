@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using creatures;
-using UIDefine;
 
 namespace Creatures
 {
@@ -2147,7 +2146,7 @@ namespace Creatures
                     StorageUser.instance.gold = msg.server_gold;
                     break;
                 case ItemType.SweepTicket:
-                    StorageUser.instance.creaturePoint = msg.server_sweep_ticket;
+                    StorageUser.instance.sweep_ticket = msg.server_sweep_ticket;
                     break;
                 case ItemType.Token:
                     StorageUser.instance.token = msg.server_token;

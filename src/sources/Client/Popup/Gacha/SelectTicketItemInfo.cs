@@ -179,7 +179,7 @@ namespace Creatures
 				if (loop < (_itemGradeLabelList.Count))
 				{
 					GradeType gradeType = TableItemAbilityRate.GetCreatureItemOptionGradeByOrder(intAbilityNum, loop);
-					if (gradeType != GradeType.NONE)
+					if (gradeType != GradeType.None)
 					{
 						_itemGradeLabelList[loop].enabled = true;
 						_itemGradeLabelList[loop].text = gradeType.ToString();

@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using creatures;
 using NorreNor;
-using jsonDF;
-using GameStatics;
 
 namespace Creatures
 {
@@ -599,7 +597,7 @@ public class DungeonProcessorPvP : DungeonProcessor
 				{
 					_isNeedToSendSimpleSnapShot = false;
 					InstancePopup.OpenAndSetPopup("ReconnectArena_03", true, 3f);
-					StopCoroutine(PrepareTurnCoroutine());
+					StopCoroutine("PrepareTurnCoroutine");
 				}
 
 				if(GameHandler.data.combatState == CombatState.SelectTileEnemy || 
@@ -640,8 +638,8 @@ public class DungeonProcessorPvP : DungeonProcessor
 					{
 						_isNeedToSendSimpleSnapShot = false;
 						
-						StopCoroutine(PrepareTurnCoroutine());
-						StartCoroutine(PrepareTurnCoroutine());
+						StopCoroutine("PrepareTurnCoroutine");
+						StartCoroutine("PrepareTurnCoroutine");
 					}
 				}
 

@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using creatures.Response;
 using RaidState = creatures.Response.RaidInfo.RaidState;
-using Util;
+using static Util;
 
 namespace Creatures
 {

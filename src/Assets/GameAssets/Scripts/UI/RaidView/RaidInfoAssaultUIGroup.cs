@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
-using creatures.Response;
 using RaidState = creatures.Response.RaidInfo.RaidState;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -73,7 +72,7 @@ namespace Creatures
                             if (i >= 4)
                                 break;
 
-                            if (bossMoveSlotList[i] == BossMove.NotBossMove01 || bossMoveSlotList[i] == BossMove.NotBossMove03 || bossMoveSlotList[i] == BossMove.NotBossMove07)
+                            if (bossMoveSlotList[i] == BossMove.NotBossMove03 || bossMoveSlotList[i] == BossMove.NotBossMove07)
                             {
                                 _sprBossMoveList[i].enabled = false;
                             }

@@ -1,7 +1,6 @@
 using UnityEngine;
-using creatures.Response;
 using RaidState = creatures.Response.RaidInfo.RaidState;
-using Util;
+using static Util;
 
 namespace Creatures
 {

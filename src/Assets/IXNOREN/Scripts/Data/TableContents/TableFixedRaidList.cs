@@ -2,8 +2,8 @@ namespace Creatures
 {
 	using System.Collections.Generic;
 	using System;
+	using Debug = UnityEngine.Debug;
 
-	using Data;
 	
 	public class TableFixedRaidListData
 	{

@@ -7,7 +7,7 @@ namespace Creatures
 	using System.Collections.Generic;
 	using System.Runtime.Serialization;
 	using System.Runtime.Serialization.Formatters.Binary;
-	using creatures.Response;
+	using static creatures.Response;
 
 	public class ChatData : DataStructBase
 	{
@@ -18,6 +18,12 @@ namespace Creatures
 		public long typeChatId = (long)-1;
 		public static long guildChatLastOrder;
 		public static long allChatLastOrder;
+
+		static ChatData()
+		{
+			// BinaryFormatter 는 이 스위치가 켜져야 쓸 수 있다 (System.Runtime.Serialization.Formatters 패키지)
+			AppContext.SetSwitch("System.Runtime.Serialization.EnableUnsafeBinaryFormatterSerialization", true);
+		}
 		
 		private ChatMessage  _originData;
 		private string _parsedString;
@@ -83,18 +89,11 @@ namespace Creatures
 				allChatLastOrder++;
 				this._originData.chat_id = allChatLastOrder;
 			}
-			if(origin.parsing_type > (int)MessageParsingType.NORMAL)
+			if(origin.parsing_type > (int)MessageParsingType.Normal)
 			{
 				this._parsingTypeOrder = TableMessageParser.GetValueList(origin.parsing_type);
 				string messageBase = string.Empty;
-				if(origin.parsing_type == (int)MessageParsingType.CHANGE_NICKNAME)
-				{
-					messageBase = TableMessageParser.GetParsingMessage(origin.parsing_type, _originData.writer_name);
-				}
-				else
-				{
-					messageBase = TableMessageParser.GetParsingMessage(origin.parsing_type, this._parsedString);	
-				}
+				messageBase = TableMessageParser.GetParsingMessage(origin.parsing_type, this._parsedString);	
 				
 				if(!string.IsNullOrEmpty(messageBase))
 				{
@@ -116,7 +115,7 @@ namespace Creatures
 				return;
 			}
 			this._originData = modifyChat;
-			if(this._originData.parsing_type == (int)MessageParsingType.UPGRADE_BEST_ONLY || this._originData.parsing_type == (int)MessageParsingType.ALL_UPGRADE)
+			if(this._originData.parsing_type == (int)MessageParsingType.HighUpgradeSuccess || this._originData.parsing_type == (int)MessageParsingType.HighItemUpgradeSuccess)
 			{
 				this._parsedString = TableMessageParser.GetParsingMessage(this._originData.parsing_type, this._originData.parsing_string);
 			}

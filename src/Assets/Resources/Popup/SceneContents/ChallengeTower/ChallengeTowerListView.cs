@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using creatures;
-using Util;
+using static Util;
 
 namespace Creatures
 {

@@ -2,7 +2,6 @@
 
 using System.IO;
 using System.Collections.Generic;
-using hive;
 using creatures;
 
 namespace Creatures
@@ -94,7 +93,7 @@ namespace Creatures
             SetCreatureData(TeamEnum.BlueTeam, duelSnapShot.dueler[0].troop, duelSnapShot.dueler[0].troop_equip_item);
             SetCreatureData(TeamEnum.RedTeam, duelSnapShot.dueler[1].troop, duelSnapShot.dueler[1].troop_equip_item);
 
-            Debug.Log("_fieldSkills.Count = " + _fieldSkills.Count);
+            UnityEngine.Debug.Log("_fieldSkills.Count = " + _fieldSkills.Count);
         }
 
         //COMMANDS DATA

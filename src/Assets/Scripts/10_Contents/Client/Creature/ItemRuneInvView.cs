@@ -37,7 +37,7 @@ namespace Creatures
 
             _inventory = AddAttachUI<ItemInventory>(AttachUINo.ItemRuneInventory, GetPart<Transform>(Parts.InventoryPos));
             _inventory.inventoryType = InventoryType.RuneInv;
-            _inventory.SetInvenType(isUpgradeType: false, invenHideType: _inventory.GetHideIds(InvenHideType.Equipped).ToArray());
+            _inventory.SetInvenType(false, _inventory.GetHideIds(InvenHideType.Equipped).ToArray());
             _inventory.RefreshAllDeckWithCheckState();
             _inventory.SetSellButton();
             SetDeckSettingMode(false);

@@ -438,7 +438,7 @@ namespace Creatures
             if (_needCost > GSingleton<StorageUser>.instance.gold)
             {
                 GlobalSystemPopup.OpenPopup(true);
-                GlobalSystemPopup.SetPopup("Title_Caution", "Cont_NotEnoughGold", isBtnTwo: true);
+                GlobalSystemPopup.SetPopup("Title_Caution", "Cont_NotEnoughGold", isCancel: true);
                 GlobalSystemPopup.SetConfirmationFunc(EnterChargeShop);
                 return;
             }
@@ -446,7 +446,7 @@ namespace Creatures
             PortraitPopup popup = PopupBase.GetPopup<PortraitPopup>(PopupUINo.PortraitLargePopup);
             popup.OpenPopup();
             popup.SetConfirmationFunc(DecideUpgrade);
-            popup.SetPopupLabel("Title_LevelupFeedSelect", "Cont_LevelupFeedSelect", isBtnTwo: true);
+            popup.SetPopupLabel("Title_LevelupFeedSelect", "Cont_LevelupFeedSelect", isCancel: true);
             popup.SetCostValue(_needCost, ItemType.Gold);
 
             int targetNum = 0;

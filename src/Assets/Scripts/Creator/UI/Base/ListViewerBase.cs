@@ -368,8 +368,8 @@ namespace Creatures
                 bool isGuildAdmin = _isAdmin;
                 if (isGuildAdmin == false)
                 {
-                    if (GSingleton<StorageUser>.instance.guildData.memberType != GuildData.MemberType.Member &&
-                        GSingleton<StorageUser>.instance.guildData.memberType <= GuildData.MemberType.Admin)
+                    if (GSingleton<StorageUser>.instance.guildData.memberType != GuildMemberLevel.None &&
+                        GSingleton<StorageUser>.instance.guildData.memberType <= GuildMemberLevel.Officer)
                     {
                         isGuildAdmin = true;
                     }
@@ -378,7 +378,7 @@ namespace Creatures
                 bool isTarget_Admin = false;
                 GuildMemberSimpleInfo info = (GuildMemberSimpleInfo)SimpleInfoBase.current;
                 UserData ud = (UserData)info.infoData;
-                if (ud._memberLevel != GuildData.MemberType.Member && ud._memberLevel <= GuildData.MemberType.Admin)
+                if (ud._memberLevel != GuildMemberLevel.None && ud._memberLevel <= GuildMemberLevel.Officer)
                 {
                     isTarget_Admin = true;
                 }

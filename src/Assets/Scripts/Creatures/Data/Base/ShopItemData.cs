@@ -1,6 +1,6 @@
 namespace Creatures
 {
-    using creatures.Response;
+    using static creatures.Response;
     using System;
     using System.Collections.Generic;
 
@@ -78,7 +78,7 @@ namespace Creatures
             this._rewardList.AddRange(rewardList);
         }
 
-        public ShopItemData(int tableNo, bool isSoldOut, long leftTime, int shopType, bool isVip)
+        public ShopItemData(int tableNo, bool isSoldOut, long leftTime, int shopType, bool isVip = false)
         {
             this._tableNo = tableNo;
             this._isSoldOut = isSoldOut;

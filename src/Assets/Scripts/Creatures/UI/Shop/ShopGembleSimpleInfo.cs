@@ -1,6 +1,5 @@
 namespace Creatures
 {
-    using Creatures.UI.Webviews;
     using System;
     using System.Collections.Generic;
     using UnityEngine;

@@ -10,7 +10,7 @@ namespace Creatures
         protected int _no = 0;
         protected string _description = "";
         protected int _buyPoint = 0;
-        protected ItemType _rewardItem = ItemType.NULL;
+        protected ItemType _rewardItem = ItemType.None;
         protected int _rewardItemNo = 0;
         protected int _rewardItemAmount = 0;
         protected List<ItemType> _rouletteItemTypeList = new List<ItemType>();

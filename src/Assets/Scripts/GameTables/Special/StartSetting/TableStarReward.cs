@@ -11,7 +11,7 @@ namespace Creatures
         protected int _tier = 0;
         protected StarRewardFunction _questFunction = StarRewardFunction.NULL;
         protected int _functionValue = 0;
-        protected ItemType _rewardType = ItemType.NULL;
+        protected ItemType _rewardType = ItemType.None;
         protected int _rewardNo = 0;
         protected int _rewardAmount = 0;
         protected int _linkedRewardNo = 0;

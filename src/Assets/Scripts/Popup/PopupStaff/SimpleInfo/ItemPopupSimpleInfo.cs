@@ -262,7 +262,7 @@ namespace Creatures
 					if(i < _weaponRandOptGradeLabelList.Count)
 					{
 						GradeType etype = TableItemAbilityRate.GetCreatureItemOptionGradeByOrder(nRandomItemAbilityIdx, i);
-						if(etype != GradeType.NONE)
+						if(etype != GradeType.None)
 						{
 							_weaponRandOptGradeLabelList[i].enabled = true;
 							_weaponRandOptGradeLabelList[i].text = etype.ToString();

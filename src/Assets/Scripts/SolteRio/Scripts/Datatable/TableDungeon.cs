@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Soldiers;
 namespace Creatures{
 	internal class TableDungeon : GSingleton<TableDungeon>{
 		Language _localize = Language.NONE;

@@ -96,7 +96,7 @@ namespace Creatures
 				else
 				{
 					// 그레이 스케일 oo
-					Util.ATLAS.ChangeAtlasGrayscale(_enterAdventButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/");
+					Util.ATLAS.ChangeAtlasGrayscale(_enterAdventButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/", true);
 					// 잠금 oo
 					_adventLock.SetActive(true);
 					_newAdventIcon.SetActive(false);
@@ -106,7 +106,7 @@ namespace Creatures
 			else
 			{
 				// 그레이 스케일 oo
-				Util.ATLAS.ChangeAtlasGrayscale(_enterAdventButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/");
+				Util.ATLAS.ChangeAtlasGrayscale(_enterAdventButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/", true);
 				// 잠금 xx
 				_adventComingSoon.SetActive(true);
 				
@@ -131,7 +131,7 @@ namespace Creatures
 				else
 				{
 					// 그레이 스케일 oo
-					Util.ATLAS.ChangeAtlasGrayscale(_enterRuinsButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/");
+					Util.ATLAS.ChangeAtlasGrayscale(_enterRuinsButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/", true);
 					// 잠금 oo
 					_ruinsLock.SetActive(true);
 				}
@@ -140,7 +140,7 @@ namespace Creatures
 			else
 			{
 				// 그레이 스케일 oo
-				Util.ATLAS.ChangeAtlasGrayscale(_enterRuinsButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/");
+				Util.ATLAS.ChangeAtlasGrayscale(_enterRuinsButton.GetComponent<UISprite>(), "UI/UIGrayscaleAtlas/", true);
 				// 잠금 xx
 				_ruinsComingSoon.SetActive(true);
 			}

@@ -108,7 +108,6 @@ namespace Creatures
 			{
 				GameHandler.skill.ReleaseBuffSkillValueForHP(this._target, this._skillId, 1, 0);
 			}		
-			this._skillId = -1;
 		}
 		
 		public void ReleaseForHPGauge()

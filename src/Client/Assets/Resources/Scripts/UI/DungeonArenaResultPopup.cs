@@ -2,9 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using ClientCommon;
-using Creatures_UserInfo;
-using CreaturesUserBattleManagerProtocol;
 namespace Creatures
 {
 public class DungeonArenaResultPopup : PopupBase

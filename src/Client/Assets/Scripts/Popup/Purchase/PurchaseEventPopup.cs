@@ -1,9 +1,8 @@
 using UnityEngine;
 using System;
-using Util;
+using static Util;
 using System.Collections.Generic;
 using creatures;
-using Dev.Popup;
 using NorreNor;
 
 namespace Creatures

@@ -932,6 +932,138 @@ namespace creatures
 					throw new System.InvalidOperationException("Read past max limit");
 				return instance;
 			}
+
+			// the fields, the length reader and the writer of the banner message
+			public string purchase_event_banner { get; set; }
+			public string use_event_banner { get; set; }
+			public string user_rank_achieve { get; set; }
+			public string attendance_event { get; set; }
+			public string event_gacha_achieve { get; set; }
+			public string daily_purchase_event_banner { get; set; }
+			public string daily_use_event_banner { get; set; }
+			public string gem_payback_event_banner { get; set; }
+			public string special_achieve_event_banner { get; set; }
+
+			public static PurchaseEventBanner DeserializeLength(System.IO.Stream stream, int length, PurchaseEventBanner instance)
+			{
+				long limit = stream.Position + length;
+				while (stream.Position < limit)
+				{
+					int keyByte = stream.ReadByte();
+					if (keyByte == -1)
+						throw new System.IO.EndOfStreamException();
+					ReadField(stream, keyByte, instance);
+				}
+				if (stream.Position != limit)
+					throw new System.InvalidOperationException("Read past max limit");
+				return instance;
+			}
+
+			static void ReadField(System.IO.Stream stream, int keyByte, PurchaseEventBanner instance)
+			{
+				switch (keyByte)
+				{
+					case 10:
+						instance.purchase_event_banner = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 18:
+						instance.use_event_banner = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 26:
+						instance.user_rank_achieve = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 34:
+						instance.attendance_event = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 42:
+						instance.event_gacha_achieve = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 50:
+						instance.daily_purchase_event_banner = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 58:
+						instance.daily_use_event_banner = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 66:
+						instance.gem_payback_event_banner = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+					case 74:
+						instance.special_achieve_event_banner = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadString(stream);
+						return;
+				}
+				global::SilentOrbit.ProtocolBuffers.Key key = global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadKey((byte)keyByte, stream);
+				switch (key.Field)
+				{
+					case 0:
+						throw new System.IO.InvalidDataException("Invalid field id: 0, something went wrong in the stream");
+				}
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
+			}
+
+			public static void Serialize(System.IO.Stream stream, PurchaseEventBanner instance)
+			{
+				if (instance.purchase_event_banner != null)
+				{
+					stream.WriteByte(10);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.purchase_event_banner));
+				}
+				if (instance.use_event_banner != null)
+				{
+					stream.WriteByte(18);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.use_event_banner));
+				}
+				if (instance.user_rank_achieve != null)
+				{
+					stream.WriteByte(26);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.user_rank_achieve));
+				}
+				if (instance.attendance_event != null)
+				{
+					stream.WriteByte(34);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.attendance_event));
+				}
+				if (instance.event_gacha_achieve != null)
+				{
+					stream.WriteByte(42);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.event_gacha_achieve));
+				}
+				if (instance.daily_purchase_event_banner != null)
+				{
+					stream.WriteByte(50);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.daily_purchase_event_banner));
+				}
+				if (instance.daily_use_event_banner != null)
+				{
+					stream.WriteByte(58);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.daily_use_event_banner));
+				}
+				if (instance.gem_payback_event_banner != null)
+				{
+					stream.WriteByte(66);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.gem_payback_event_banner));
+				}
+				if (instance.special_achieve_event_banner != null)
+				{
+					stream.WriteByte(74);
+					global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteBytes(stream, System.Text.Encoding.UTF8.GetBytes(instance.special_achieve_event_banner));
+				}
+			}
+
+			public static byte[] SerializeToBytes(PurchaseEventBanner instance)
+			{
+				using (var ms = new System.IO.MemoryStream())
+				{
+					Serialize(ms, instance);
+					return ms.ToArray();
+				}
+			}
+
+			public static void SerializeLengthDelimited(System.IO.Stream stream, PurchaseEventBanner instance)
+			{
+				byte[] data = SerializeToBytes(instance);
+				global::SilentOrbit.ProtocolBuffers.ProtocolParser.WriteUInt32(stream, (uint)data.Length);
+				stream.Write(data, 0, data.Length);
+			}
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -108,7 +108,7 @@ namespace Creatures
 					List<int> _bossCreatureNo = TableArea.GetCreatureNoList (_LastAreaNo);
 					ATLAS.ChangeAtlasWithSprite (_bossPortrait, TableCreature.GetIngamePotraitAtlasName (_bossCreatureNo [0]), TableCreature.GetInGamePortraitName (_bossCreatureNo [0]));
 
-					_bossName.text = GameContents.GetCreatureGradeColorName (_bossCreatureNo [0]);
+					_bossName.text = Util.GameContents.GetCreatureGradeColorName (_bossCreatureNo [0]);
 
 					if (_temp.state == DungeonState.Lock || _temp.state == DungeonState.NotEnter) {
 						_bossBackground.color = Color.gray;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -178,7 +178,7 @@ namespace Creatures
 			} 
 			else
 			{
-				_rewardIcon.spriteName = GameContents.GetItemTypeSpriteName(_rewardItemType,-1);
+				_rewardIcon.spriteName = Util.GameContents.GetItemTypeSpriteName(_rewardItemType,-1);
 				_completeLabel.gameObject.SetActive(false);
 			}
 
@@ -243,7 +243,7 @@ namespace Creatures
 			}
 
 			_infoType = _data.contentsViewType;
-			if(ContentsType.NONE == _infoType)
+			if(ContentsType.None == _infoType)
 			{
 				_infoButton.gameObject.SetActive(false);
 			}
@@ -256,7 +256,7 @@ namespace Creatures
 
 		void OnContentsView()
 		{
-			if(ContentsType.NONE == _infoType)
+			if(ContentsType.None == _infoType)
 			{
 				return;
 			}

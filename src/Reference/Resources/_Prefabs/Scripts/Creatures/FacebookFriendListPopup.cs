@@ -1,7 +1,6 @@
 namespace Creatures
 {
     using System.Collections.Generic;
-    using DataContainer;
     using UnityEngine;
 
     public class FacebookFriendListPopup : ListPopupBase

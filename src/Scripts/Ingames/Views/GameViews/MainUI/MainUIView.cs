@@ -1,5 +1,4 @@
 using creatures;
-using BribeZa;
 using System;
 using System.Collections;
 using System.Collections.Generic;

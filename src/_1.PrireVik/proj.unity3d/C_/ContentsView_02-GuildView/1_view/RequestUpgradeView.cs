@@ -1,9 +1,8 @@
-using Comparision;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {
@@ -450,11 +449,11 @@ namespace Creatures
             ResetSimpleInfo();
             _inventory.RefreshInventory();
 
-            RequestUpgradeView view = ContentsViewBase.GetView(ViewNo.GuildRequestUpgradeView) as RequestUpgradeView;
+            GuildLevelUpRequest view = ContentsViewBase.GetView(ViewNo.GuildRequestUpgradeView) as GuildLevelUpRequest;
             view.OpenView();
 
             CreatureData creatureData = GSingleton<StorageUser>.instance.GetCreatureDataAsNo(GSingleton<StorageUser>.instance.requestedCreatureId);
-            view.SetViewState(RequestUpgradeViewState.ReceivedList, null);
+            view.SetViewState((CreatureData)null);
         }
 
         private void ResponseRequestCreatureUpgrage(creatures.Response msg)

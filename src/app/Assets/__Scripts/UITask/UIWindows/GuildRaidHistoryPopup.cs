@@ -1,6 +1,5 @@
 using UnityEngine;
 using creatures;
-using Network;
 using System.Collections.Generic;
 
 namespace Creatures

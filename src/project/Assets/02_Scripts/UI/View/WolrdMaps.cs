@@ -581,7 +581,7 @@ namespace Creatures
                     }
                 }
 
-                for (int i = (int)ElementalType.Ground; i < (int)ElementalType.Max; i++)
+                for (int i = (int)ElementalType.Fire; i < (int)ElementalType.Count; i++)
                 {
                     if (string.Equals(((ElementalType)i).ToString(), ElementalString, StringComparison.OrdinalIgnoreCase))
                     {

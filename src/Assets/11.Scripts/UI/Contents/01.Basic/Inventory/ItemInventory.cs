@@ -504,7 +504,7 @@ namespace Creatures
                 }
                 else
                 {
-                    Transform trs = ResourceLoader.CreatePrefab("UI", "ItemPortrait", _bagGrid.transform);
+                    Transform trs = ResourceLoader.CreatePrefab("UI", "ItemPortrait", _bagGrid.transform).transform;
                     var icon = trs.GetComponent<ItemPortrait>();
                     Util.Layer.ChangeLayersRecursively(icon.transform, "UI");
 

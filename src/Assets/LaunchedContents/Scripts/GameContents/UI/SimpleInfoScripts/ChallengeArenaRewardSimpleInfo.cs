@@ -41,26 +41,26 @@ namespace Creatures
 			{
 				if(arenaReward.rank <= 3)
 				{
-					this._ranking.text = Launched.Util.Localize.GetLocalizeText( "RankNumber", arenaReward.rank );
+					this._ranking.text = Util.Localize.GetLocalizeText( "RankNumber", arenaReward.rank );
 				}
 				else
 				{
-					this._ranking.text = Launched.Util.Text.StringFormat( new string[] { Launched.Util.Localize.GetLocalizeText( "RankNumber", arenaReward.rank ), " ", "Over" } );
+					this._ranking.text = Util.Text.StringFormat( new string[] { Util.Localize.GetLocalizeText( "RankNumber", arenaReward.rank ), " ", "Over" } );
 				}
 			}
 			else if(arenaReward.type == RakingType.Cumulate)
 			{
-				this._ranking.text = Launched.Util.Localize.GetLocalizeText( "RankPercentage", arenaReward.rank * 0.01f );
+				this._ranking.text = Util.Localize.GetLocalizeText( "RankPercentage", arenaReward.rank * 0.01f );
 			}
 			else if(arenaReward.simpleInfoType == ArenaRewardData.SimpleInfoRewardType.GuildAttendeanceReward)
 			{
 				if(TableGuildAttendance.GetAttendanceCount(TableGuildAttendance.GetTableCount()) == arenaReward.rank)
 				{
-					this._ranking.text = Launched.Util.Localize.GetLocalizeText( "RecommendCount", arenaReward.rank );
+					this._ranking.text = Util.Localize.GetLocalizeText( "RecommendCount", arenaReward.rank );
 				}
 				else
 				{
-					this._ranking.text = Launched.Util.Localize.GetLocalizeText( "GuildAttendancePeople", arenaReward.rank );
+					this._ranking.text = Util.Localize.GetLocalizeText( "GuildAttendancePeople", arenaReward.rank );
 				}
 			}
 			else
@@ -74,7 +74,7 @@ namespace Creatures
 				this._rewardUIList[i].RemovePortrait();
 
 				// 보상이 없을 경우.
-				if(arenaReward.rewardType[i] == ItemType.NONE)
+				if(arenaReward.rewardType[i] == ItemType.None)
 				{
 					continue;
 				}

@@ -2,7 +2,7 @@ namespace Creatures
 {
 	using UnityEngine;
 	using System.Collections.Generic;
-	using creatures.Response;
+	using static creatures.Response;
 
 	public class ChallengeTowerSimpleInfo : SimpleInfoBase
     {
@@ -123,7 +123,7 @@ namespace Creatures
 			// 만약 이 버튼이 하나의 배너인 경우 ( 이 그룹이 1 혹은 2 혹은 3 이런 Group이냐 )
 			if( this._data.dungeonData.linkedDungeonNo != -1 )
 			{
-				this._floorInt = Util.ToInt( this._data.dungeonData.dungeonName );
+				this._floorInt = UI.ToInt( this._data.dungeonData.dungeonName );
 				this._banner.SetActive( true );
 
 				this._backgroundImg.spriteName = this._data.dungeonData.dungeonBannerBoardName;
@@ -133,12 +133,12 @@ namespace Creatures
 				{
 					rank.SetActive( false );
 				}
-				if(challengeTowerInfo.challenge_tower_clear_grade != ChallengeTowerClearGrade.challenge_tower_grade_none)
+				if(challengeTowerInfo.challenge_tower_clear_grade != creatures.ChallengeTowerClearGradeType.NONE)
 				{
 					this._rankBgList[(int)challengeTowerInfo.challenge_tower_clear_grade-1].SetActive( true );
 				}
 
-				this._floorNumber.text			= Localize.GetLocalizeText( "ChallengeTowerFloor", this._data.dungeonData.dungeonName );
+				this._floorNumber.text			= Util.Localize.GetLocalizeText( "ChallengeTowerFloor", this._data.dungeonData.dungeonName );
 
 				this._goldCountGold.text		= this._data.dungeonData.goldGradeGold.ToString();
 				this._goldCountSliver.text		= this._data.dungeonData.silverGradeGold.ToString();
@@ -158,9 +158,9 @@ namespace Creatures
 					this._dungeonState.gameObject.SetActive( false );
 
 					Util.ATLAS.ChangeAtlasWithSprite( this._bossPortrait, TableCreature.GetIngamePotraitAtlasName( creatureNoList[ 0 ] ) + "_Grayscale", TableCreature.GetInGamePortraitName( creatureNoList[ 0 ] ) );
-					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, Util.ATLAS.GRAYSCALE_ATLAS_PATH, true );
-					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, Util.ATLAS.GRAYSCALE_ATLAS_PATH, true );
-					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, Util.ATLAS.GRAYSCALE_ATLAS_PATH, true );
+					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, "UI/UIGrayscaleAtlas/", true );
+					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, "UI/UIGrayscaleAtlas/", true );
+					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, "UI/UIGrayscaleAtlas/", true );
 					this._floorNumber.color	= Color.gray;
 				}
 				else
@@ -169,9 +169,9 @@ namespace Creatures
 					this._dungeonState.gameObject.SetActive( true );
 					
 					Util.ATLAS.ChangeAtlasWithSprite( this._bossPortrait, TableCreature.GetIngamePotraitAtlasName( creatureNoList[ 0 ] ), TableCreature.GetInGamePortraitName( creatureNoList[ 0 ] ) );
-					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, Util.ATLAS.GRAYSCALE_ATLAS_PATH, false );
-					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, Util.ATLAS.GRAYSCALE_ATLAS_PATH, false );
-					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, Util.ATLAS.GRAYSCALE_ATLAS_PATH, false );
+					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, "UI/UIGrayscaleAtlas/", false );
+					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, "UI/UIGrayscaleAtlas/", false );
+					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, "UI/UIGrayscaleAtlas/", false );
 					this._floorNumber.color	= Color.white;
 				}
 
@@ -185,7 +185,7 @@ namespace Creatures
 				}
 
 				this._bossBackground.spriteName		= this._data.dungeonData.dungeonBossPotraitBoardName;
-				this._bossName.text					= Launched.Util.GameContents.GetCreatureGradeColorName( creatureNoList[ 0 ] );
+				this._bossName.text					= Util.GameContents.GetCreatureGradeColorName( creatureNoList[ 0 ] );
 
 				bannerSpriteName = this._data.dungeonData.dungeonBannerAddName;
 				this._spriteTower.transform.localPosition = new Vector3(this._spriteTower.transform.localPosition.x, 60f, this._spriteTower.transform.localPosition.z);

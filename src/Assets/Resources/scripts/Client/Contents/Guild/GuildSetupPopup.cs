@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using creatures;
-using StorageData;
 
 namespace Creatures
 {
@@ -267,6 +266,7 @@ namespace Creatures
             }
 
             // 기존 선택된것중에서 8이상 21 미만 에서 1~8로 바꿈 
+            SetEmblemPage((_settingData.guild_mark - 1) / _emblemCountOfPage);
             int order = (_settingData.guild_mark - 1) % _emblemCountOfPage + 1;
             _settingData.guild_mark = order;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using StorageData;
 using System.Linq;
 
 
@@ -38,7 +37,7 @@ namespace Creatures
                  new EventDelegate.Callback(ContentsViewBase.GetView(ViewNo.RuneInventory).OpenView));
 
 
-            StorageData.GSingleton<StorageData.StorageUser>.instance.itemAccessorySort.Sort(new SortItem(GSingleton<StorageUser>.instance.lastItemSortType, GSingleton<StorageUser>.instance.lastItemSortOrder));
+            GSingleton<StorageUser>.instance.itemAccessorySort.Sort(new SortItem(GSingleton<StorageUser>.instance.lastItemSortType, GSingleton<StorageUser>.instance.lastItemSortOrder));
             _inventory = (ItemInventory)AddAttachUI(AttachUINo.ItemAccessoryInventory, GetPart<Transform>(Parts.InventoryPos));
             _inventory.inventoryType = InventoryType.AccessoryInv;
             _inventory.SetInvenType(false, _inventory.GetHideIds(InvenHideType.Equipped).ToArray());

@@ -186,6 +186,7 @@ namespace Creatures
 				FontManager.ChangeUIFont(CreaturesConfig._language);
 
 				// 한국어일 경우에는 약관 검사
+				GSingleton<AccountInfo>.instance.LoadUserAccount();
 				if (CreaturesConfig.serviceNation == ServiceNations.KOR && !GSingleton<AccountInfo>.instance.isTermsPopupAgree)
 				{
 					if (_termsPopup == null)
@@ -209,8 +210,6 @@ namespace Creatures
 				}
 				else
 				{
-					GSingleton<AccountInfo>.instance.LoadUserAccount();
-
 					EnablePatchDownloadController();
 				}
 
@@ -271,6 +270,7 @@ namespace Creatures
 
 			if (SceneChanger.nextScene == SceneList.Title)
 			{
+				GSingleton<AccountInfo>.instance.LoadUserAccount();
 				if (CreaturesConfig.serviceNation == ServiceNations.KOR && !GSingleton<AccountInfo>.instance.isTermsPopupAgree)
 				{
 					if (_termsPopup == null)
@@ -294,8 +294,6 @@ namespace Creatures
 				}
 				else
 				{
-					GSingleton<AccountInfo>.instance.LoadUserAccount();
-
 					EnablePatchDownloadController();
 				}
 			}

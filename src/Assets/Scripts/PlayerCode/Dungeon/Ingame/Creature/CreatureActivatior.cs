@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
-using Ingame.Dungeon.Store.Skill;
 //> 2018-02-08
 using System.Collections;
 
@@ -83,7 +82,7 @@ namespace Creatures {
 		}
 		public List<NormalDamage> pierceDamageDataList {
 			get {
-				return _attackDamageDataList;
+				return _pierceDamageDataList;
 			}
 		}
 
@@ -460,7 +459,7 @@ namespace Creatures {
 		/// </summary>
 		/// <param name="target"></param>
 		/// <param name="attackDir"></param>
-		public void ComposeAttackDamage(CreatureActivatior target, AttackDir attackDir, bool isEvasion, bool isTest) {
+		public void ComposeAttackDamage(CreatureActivatior target, AttackDir attackDir, bool isEvasion, bool isTest = false) {
 			NormalDamage nd 
 				= new NormalDamage(this
 				, target
@@ -472,7 +471,7 @@ namespace Creatures {
 			_attackDamageDataList.Add(nd);
 		}
 
-		public void ComposePierceDamage(CreatureActivatior target, AttackDir attackdir, bool isApplyGaugeHP) {
+		public void ComposePierceDamage(CreatureActivatior target, AttackDir attackdir, bool isApplyGaugeHP = false) {
 			if (!GetCreatureGameData().creaturedata.ability.HasAndEnableAbility(AbilityType.Pierce)) {
 				return;
 			}
@@ -532,7 +531,7 @@ namespace Creatures {
 			}
 		}
 
-		public List<NormalDamage> GetCloneDamageList(CreatureActivatior target, bool isPierceDamage) {
+		public List<NormalDamage> GetCloneDamageList(CreatureActivatior target, bool isPierceDamage = false) {
 			List<NormalDamage> cloneDamageList = null;
 			if (isPierceDamage) {
 				if (_pierceDamageContainer.ContainsKey(target)) {
@@ -1007,7 +1006,7 @@ namespace Creatures {
 		/// </summary>
 		/// <returns></returns>
 		public bool IsMoveableSituation() {
-			if (_situation == Situation.None) {
+			if (_situation == Situation.Bind) {
 				return false;
 			}
 			if (_situation == Situation.Stun) {
@@ -1043,7 +1042,7 @@ namespace Creatures {
 		/// 공격 가능한 크리쳐
 		/// </summary>
 		/// <returns></returns>
-		public bool IsAttackableCreature(bool isApplyGaugeHP) {
+		public bool IsAttackableCreature(bool isApplyGaugeHP = false) {
 			if (_situation == Situation.Disarmament) {
 				return false;
 			}
@@ -1778,7 +1777,7 @@ namespace Creatures {
 		/// 현재 팀의 크리쳐가 이동을 할 경우 이전 좌표와 현재 좌표의 공격대상을 다시 찾아준다.
 		/// </summary>
 		/// <param name="exceptCreature"></param>
-		public static void GetAllCreatureTargetListCurrentTeam(CreatureActivatior exceptCreature, bool isApplyGaugeHP) {
+		public static void GetAllCreatureTargetListCurrentTeam(CreatureActivatior exceptCreature = null, bool isApplyGaugeHP = false) {
 			if ( GameHandler.data.currentTeam == TeamEnum.BlueTeam ) {
 				for (int i = 0; i < GameHandler.data.blueTeamCreatures.Count; ++i) {
 					if ( exceptCreature != null ) {
@@ -1927,7 +1926,7 @@ namespace Creatures {
 		/// </summary>
 		/// <param name="target"></param>
 		/// <returns></returns>
-		public bool IsAttackableTarget(CreatureActivatior target, bool isApplyGaugeHP) {
+		public bool IsAttackableTarget(CreatureActivatior target, bool isApplyGaugeHP = false) {
 			if ( IsAttackableCreature( isApplyGaugeHP ) == false ) {
 				return false;
 			}
@@ -1954,7 +1953,7 @@ namespace Creatures {
 		/// </summary>
 		/// <param name="target"></param>
 		/// <returns></returns>
-		public bool IsCountAttackableTarget(CreatureActivatior target, bool isApplyGauge) {
+		public bool IsCountAttackableTarget(CreatureActivatior target, bool isApplyGauge = false) {
 			if (!GetCreatureGameData().creaturedata.ability.HasAndEnableAbility(AbilityType.Counter)) {
 				return false;
 			}
@@ -2005,8 +2004,8 @@ namespace Creatures {
 					, attackDir
 					, true
 					, nd.damageID );
-				nd.ApplyCounterDamageWeakPoint(false);
-				_weakPointCounterDamageDic.Add(nd.damageID, nd);
+				ndWeakPoint.ApplyCounterDamageWeakPoint(false);
+				_weakPointCounterDamageDic.Add(nd.damageID, ndWeakPoint);
 			}
 		}
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using creatures;
-using Mission;
-using FrameWork.Contents.Tutorial;
 
 namespace Creatures
 {

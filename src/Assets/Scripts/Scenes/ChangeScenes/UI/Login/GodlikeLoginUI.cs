@@ -3,7 +3,6 @@ using UnityEngine;
 using System.Collections;
 using LitJson;
 
-using Util = Creatures.Util;
 
 namespace Creatures
 {

@@ -9,7 +9,14 @@ namespace Creatures
 	 * **/
 	internal class TableInitData : GSingleton<TableInitData>
 	{
-		private Language _localize = null;
+		private Language _localize = Language.None;
+
+		// 행 번호 (한 줄짜리 테이블)
+		public static class TableType
+		{
+			public const int JUNCTION = 1;
+		}
+
 		private Dictionary<int, TableInitDataData> _sheet = new Dictionary<int, TableInitDataData>();
 		public TableInitData()
 		{
@@ -266,7 +273,7 @@ namespace Creatures
 			return instance._sheet[tableNo].matchBotStandbyTime;
 		}
 
-		public static int GetPvpDefaultRegionNo (int tableNo)
+		public static int GetPvpDefaultRegionNo (int tableNo = 1)
 		{
 			if (!instance._sheet.ContainsKey(tableNo))
 			{
@@ -401,7 +408,7 @@ namespace Creatures
 			return instance._sheet[tableNo].guildShareCooldown;
 		}
 
-		public static int GetGuildEnforceSupportMaxCount (int tableNo)
+		public static int GetGuildEnforceSupportMaxCount (int tableNo = 1)
 		{
 			if (!instance._sheet.ContainsKey(tableNo))
 			{
@@ -419,7 +426,7 @@ namespace Creatures
 			return instance._sheet[tableNo].guildEnforceRequestMinCount;
 		}
 
-		public static int GetGuildEnforceRequestMaxCount (int tableNo)
+		public static int GetGuildEnforceRequestMaxCount (int tableNo = 1)
 		{
 			if (!instance._sheet.ContainsKey(tableNo))
 			{

@@ -271,6 +271,7 @@ namespace Creatures
 
 		bool _isReconnectArena = false;
 		bool _isJoinGuild = false;
+		bool _isCompleteProcess = false;	// 마지막 응답과 다음 씬 결정까지 끝났는지
 
 		public Queue<RequestGameInfo> requestGameInfoQueue
 		{
@@ -296,7 +297,7 @@ namespace Creatures
 
 		public bool isCompleteProcess
 		{
-			get { return _requestGameInfoQueue.Count == 0 ? true : false; }
+			get { return _isCompleteProcess; }
 		}
 
 		public void StartProcess(EventDelegate.Callback updateLoadingProgressFunc)
@@ -361,6 +362,7 @@ namespace Creatures
 			}
 
 			UserSaveGameData.instance.Save();
+			_isCompleteProcess = true;
 		}
 
 		public void CheckExitCondition(C2S_Command currnetcommand)

@@ -1,6 +1,6 @@
 using SnsType = creatures.Request.SnsType;
 using UnityEngine;
-using Util;
+using static Util;
 
 namespace Creatures
 {

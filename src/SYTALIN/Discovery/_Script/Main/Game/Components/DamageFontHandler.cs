@@ -155,7 +155,7 @@ namespace Creatures
 		/// </summary>
 		/// <param name="text"></param>
 		/// <param name="playTime"></param>
-		public GameObject PrintNormalText(Vector3 position, string text, string colorString, float playTime, bool isContinue)
+		public GameObject PrintNormalText(Vector3 position, string text, string colorString, float playTime = 0f, bool isContinue = false)
 		{
 			GameObject fontTextObject     = ResourceLoader.CreatePrefab("EffectNGUI/Common/", "ui_font_basic");
 			DamageFontBasic damageFontBasic = fontTextObject.AddComponent<DamageFontBasic>();
@@ -522,7 +522,7 @@ namespace Creatures
 			return totalDelayValue;
 		}
 
-		public float ShowPureAddDamage(Vector3 position, float damageValue, float speed)
+		public float ShowPureAddDamage(Vector3 position, float damageValue, float speed = 0.75f)
 		{
 			StartCoroutine(ShowMultiHitSkill(position, ElementalType.None, damageValue, speed, 1));
 

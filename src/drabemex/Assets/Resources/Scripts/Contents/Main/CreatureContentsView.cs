@@ -179,7 +179,7 @@ namespace Creatures
                         _selectedFormationPortrait.creatureTableIndex != _selectCreatureTableId)
                     {
                         // 한 덱 중복 장착
-                        GlobalSystemPopup.OpenPopup(isPopup : true);
+                        GlobalSystemPopup.OpenPopup(true);
                         GlobalSystemPopup.SetPopup("Title_Caution",
                             "Cont_CautionCantEquipSameCreature",
                             false);

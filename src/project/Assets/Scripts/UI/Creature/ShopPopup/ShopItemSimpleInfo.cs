@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Creatures;
-using creatures.Response;
 using UnityEngine;
 
 namespace Creatures

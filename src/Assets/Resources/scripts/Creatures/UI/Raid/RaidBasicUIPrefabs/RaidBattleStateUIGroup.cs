@@ -1,6 +1,6 @@
 using UnityEngine;
 using creatures;
-using creatures.Response.RaidInfo;
+using static creatures.Response.RaidInfo;
 
 namespace Creatures
 {

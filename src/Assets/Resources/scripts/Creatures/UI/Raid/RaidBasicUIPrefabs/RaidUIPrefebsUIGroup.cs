@@ -1,5 +1,5 @@
 using UnityEngine;
-using creatures.Response.RaidInfo;
+using static creatures.Response.RaidInfo;
 
 namespace Creatures
 {

@@ -751,7 +751,7 @@ namespace Creatures
         private void OpenBuffPopup()
         {
             BuffHelpPopup popup = (BuffHelpPopup)PopupBase.GetPopup(PopupUINo.BuffHelpPopup);
-                popup.OpenPopup(dimm : true);
+                popup.OpenPopup(true);
                 popup.SetPopup( GSingleton<StorageDungeon>.instance.currentDungeonNo );
         }
 
@@ -769,7 +769,7 @@ namespace Creatures
         {
 
             HelpPopup popup = (HelpPopup)PopupBase.GetPopup(PopupUINo.HelpPopup);
-                popup.OpenPopup(dimm : false);
+                popup.OpenPopup(false);
                 popup.SetPopup("Title_SweepTicketInfo", "Cont_SweepTicketInfo");
         }
 

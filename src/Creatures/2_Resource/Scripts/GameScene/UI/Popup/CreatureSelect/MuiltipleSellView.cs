@@ -16,7 +16,7 @@ namespace Creatures
 		
 		
 		#region InspectorVariables
-		private InventoryType _type = InventoryType.Creature;
+		private InventoryType _type = InventoryType.CreatureInv;
 		
 		#endregion
 
@@ -67,7 +67,7 @@ namespace Creatures
 		{
 			base.OpenView();
 			
-			if( type == InventoryType.Creature )
+			if( type == InventoryType.CreatureInv )
 			{
 				_inventory = (CreatureInventory)AddAttachUI(AttachUINo.CreatureInventory, GetPart<Transform>(Parts.InventoryPos));
 			}
@@ -116,7 +116,7 @@ namespace Creatures
 		
 		protected void SelectFeeder()
 		{
-			if( type == InventoryType.Creature )
+			if( type == InventoryType.CreatureInv )
 			{
 				if( null == PortraitBase.current ) return;
 				if( PortraitBase.current.state >= PortraitBase.State.System ) return;
@@ -162,7 +162,7 @@ namespace Creatures
 		public void BtnAutoSelectFunc()
 		{
 			RaritySelectPopup popup = (RaritySelectPopup)PopupBase.GetPopup(PopupUINo.RaritySelectPopup);
-			if(type == InventoryType.Creature)
+			if(type == InventoryType.CreatureInv)
 			{
 				popup.OpenRairitySelectPopup(false, SelectType.SellCreature);
 			}
@@ -192,7 +192,7 @@ namespace Creatures
 			{
 				GlobalSystemPopup.OpenPopup(true);
 
-				if( type == InventoryType.Creature )
+				if( type == InventoryType.CreatureInv )
 				{
 					GlobalSystemPopup.SetPopup("Title_Caution", "Cont_CreatureNoSelect", false);
 				}
@@ -215,13 +215,13 @@ namespace Creatures
 			ids.Add(InvenHideType.Lock);
 			bool crystalSelect = false;
 
-			if(type == InventoryType.Creature)
+			if(type == InventoryType.CreatureInv)
 			{
 				for(int i = 0 ; i < gradeSelectBtnList.Count; i++)
 				{
 					if(gradeSelectBtnList[i]._isCheck)
 					{
-						if(gradeSelectBtnList[i].selectGrade == SelectGrade.Crystal)
+						if(gradeSelectBtnList[i].selectGrade == SELECT_GRADE.MATERIAL)
 						{
 							crystalSelect = true;
 						}

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Util;
+using static Util;
 using creatures;
 
 namespace Creatures

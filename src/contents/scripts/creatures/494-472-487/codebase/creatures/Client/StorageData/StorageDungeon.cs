@@ -1,4 +1,3 @@
-using Creatures.GameData.Field;
 using System;
 using System.Collections.Generic;
 

@@ -143,7 +143,7 @@ namespace Creatures
 		public bool								isLeftMenu				{ get { return GameOptionState.ON == _gameOptionData._stateLeftMenu ? true : false; } }
 		public bool								isLowEnd				{ get { return GameOptionState.ON == _gameOptionData._stateLowEnd ? true : false; } }
 
-		public bool								isAutoButtonOn			{ get { return AutoButtonStep.Auto_None != _gameOptionData._autoStateStory ? true : false; } }
+		public bool								isAutoButtonOn			{ get { return AutoButtonStep.OFF != _gameOptionData._autoStateStory ? true : false; } }
 
 		public bool								isOnOffOptionAccount	{ get { return _isOnOffOptionAccount; } set { _isOnOffOptionAccount = value; } }
 		public bool								isOnOffOptionInfo		{ get { return _isOnOffOptionInfo; } set { _isOnOffOptionInfo = value; } }
@@ -159,6 +159,7 @@ namespace Creatures
 
 		public void Load()
 		{
+			_gameOptionData._fileFullPath = string.Empty;	// 로그인한 유저의 파일로
 			// 로드 에러시 삭제
 			if ( _gameOptionData.LoadFile() != GameDataError.LoadSuccess )
 				_gameOptionData.DeleteFile();

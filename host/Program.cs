@@ -1,0 +1,219 @@
+// The start of the Creatures client outside Unity: the engine's part and nothing else. It names the persistent data
+// folder, loads scene 0 (Logo) through the engine stand-in, runs frames, and reads typed commands on standard input:
+//   click <path>          a touch on that object (NGUI's OnClick message: UIButton, UIToggle, the script's OnClick)
+//   type <path> <text>    text into that UIInput
+//   wait <seconds>        run frames for that much game time
+//   show [path]           the active objects under path (whole scene by default) with what they display
+//   quit
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+namespace Creatures.Host
+{
+	public static class Program
+	{
+		// the scenes in build order (index 0 is loaded first)
+		public static readonly string[] BuildScenes = { "Logo", "Title", "Prologue", "Create", "Contents", "Dungeon" };
+
+		public static int Main(string[] args)
+		{
+			string dataPath = Environment.GetEnvironmentVariable("CREATURES_DATA_PATH");
+			for (int i = 0; i < args.Length - 1; i++)
+			{
+				if (args[i] == "--data")
+				{
+					dataPath = args[i + 1];
+				}
+			}
+			Start(string.IsNullOrEmpty(dataPath) ? "savedata" : dataPath);
+
+			bool echo = Console.IsInputRedirected;
+			string line;
+			while (!EngineLoop.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				line = line.Trim();
+				if (line.Length == 0 || line.StartsWith("#"))
+				{
+					continue;
+				}
+				if (echo)
+				{
+					Console.WriteLine("> " + line);
+				}
+				if (!Execute(line, Console.Out))
+				{
+					break;
+				}
+			}
+			return 0;
+		}
+
+		// the data folder, scene 0 and its first frame
+		public static void Start(string dataPath)
+		{
+			Directory.CreateDirectory(dataPath);
+			Application.persistentDataPath = Path.GetFullPath(dataPath);
+			EngineLoop.BuildScenes = BuildScenes;
+			EngineLoop.LoadFirstScene();
+			EngineLoop.Frame();
+		}
+
+		// one typed command; false when the program should end
+		public static bool Execute(string line, TextWriter output)
+		{
+			string command = line;
+			string rest = "";
+			int space = line.IndexOf(' ');
+			if (space > 0)
+			{
+				command = line.Substring(0, space);
+				rest = line.Substring(space + 1).Trim();
+			}
+			switch (command)
+			{
+				case "click":
+					Click(rest, output);
+					Wait(EngineLoop.FrameTime);
+					break;
+				case "type":
+					Type(rest, output);
+					Wait(EngineLoop.FrameTime);
+					break;
+				case "wait":
+					float seconds;
+					if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
+					{
+						output.WriteLine("wait: seconds expected");
+						break;
+					}
+					Wait(seconds);
+					break;
+				case "show":
+					Show(rest, output);
+					break;
+				case "quit":
+					return false;
+				default:
+					output.WriteLine("unknown command: " + command + " (click, type, wait, show, quit)");
+					break;
+			}
+			return !EngineLoop.QuitRequested;
+		}
+
+		// frames for that much game time; each frame leaves the socket threads a moment, as a real frame would
+		public static void Wait(float seconds)
+		{
+			int frames = Math.Max(1, (int)Math.Ceiling(seconds / EngineLoop.FrameTime - 0.001));
+			for (int i = 0; i < frames && !EngineLoop.QuitRequested; i++)
+			{
+				EngineLoop.Frame();
+				Thread.Sleep(1);
+			}
+		}
+
+		static void Click(string path, TextWriter output)
+		{
+			GameObject go = Find(path);
+			if (go == null)
+			{
+				output.WriteLine("click: no active object " + path);
+				return;
+			}
+			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+
+		// the path is the longest prefix that names an active object with a UIInput; the rest is the text
+		static void Type(string rest, TextWriter output)
+		{
+			string[] words = rest.Split(' ');
+			for (int n = words.Length - 1; n >= 1; n--)
+			{
+				GameObject go = Find(string.Join(" ", words, 0, n));
+				UIInput input = go != null ? go.GetComponent<UIInput>() : null;
+				if (input != null)
+				{
+					input.value = string.Join(" ", words, n, words.Length - n);
+					return;
+				}
+			}
+			output.WriteLine("type: no active UIInput in " + rest);
+		}
+
+		// an active object by name or path from a root
+		public static GameObject Find(string path)
+		{
+			return string.IsNullOrEmpty(path) ? null : GameObject.Find(path);
+		}
+
+		public static void Show(string path, TextWriter output)
+		{
+			if (path.Length > 0)
+			{
+				GameObject go = Find(path);
+				if (go == null)
+				{
+					output.WriteLine("show: no active object " + path);
+					return;
+				}
+				Print(go.transform, 0, output);
+				return;
+			}
+			foreach (GameObject root in EngineLoop.RootObjects)
+			{
+				if (root.activeSelf)
+				{
+					Print(root.transform, 0, output);
+				}
+			}
+		}
+
+		static void Print(Transform t, int depth, TextWriter output)
+		{
+			StringBuilder sb = new StringBuilder();
+			sb.Append(' ', depth * 2).Append(t.name);
+			UILabel label = t.GetComponent<UILabel>();
+			if (label != null && label.enabled)
+			{
+				sb.Append(" \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
+			}
+			UISprite sprite = t.GetComponent<UISprite>();
+			if (sprite != null && sprite.enabled && !string.IsNullOrEmpty(sprite.spriteName))
+			{
+				sb.Append(" [").Append(sprite.spriteName).Append(']');
+			}
+			UIInput input = t.GetComponent<UIInput>();
+			if (input != null)
+			{
+				sb.Append(" input=\"").Append(input.value).Append('"');
+			}
+			UIToggle toggle = t.GetComponent<UIToggle>();
+			if (toggle != null)
+			{
+				sb.Append(toggle.value ? " (on)" : " (off)");
+			}
+			UIProgressBar bar = t.GetComponent<UIProgressBar>();
+			if (bar != null)
+			{
+				sb.Append(" value=").Append(bar.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			}
+			UIButton button = t.GetComponent<UIButton>();
+			if (button != null && (!button.enabled || !button.isEnabled))
+			{
+				sb.Append(" (disabled)");
+			}
+			output.WriteLine(sb.ToString());
+			for (int i = 0; i < t.childCount; i++)
+			{
+				Transform child = t.GetChild(i);
+				if (child.gameObject.activeSelf)
+				{
+					Print(child, depth + 1, output);
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Creatures
+{
+    /// <summary>
+    /// 퀘스트 조건 (코드에서 쓰는 멤버 없음) (테이블 열 값)
+    /// </summary>
+    public enum QuestFunction
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Creatures
+{
+	/// <summary>
+	/// 사운드 분류
+	/// </summary>
+	public enum SoundCategory
+	{
+		None = 0,
+		BgmDungeon,
+	}
+}

@@ -1,0 +1,106 @@
+using System;
+
+namespace Creatures
+{
+	/// <summary>
+	/// 패키지 상점(ShopPopup)의 상품 한 줄 : 이름, 설명, 그림, 가격(현금 상품은 마켓 통화), 품절, 남은 판매 기간.
+	/// 부품 번호는 ShopItemSimpleInfo 와 같다 (설명만 더한다).
+	/// </summary>
+	public class ShopPackageSimpleInfo : SimpleInfoBase
+	{
+		enum Parts
+		{
+			Background = 0,
+			FirstTitle = 1,
+			Price = 2,
+			Currency = 3,
+			ExchangeIcon = 4,
+			ItemIcon = 5,
+			ToolTip = 6,
+			SoldOut = 11,
+			LeftTime = 12,
+		}
+
+		UISprite _backgroundImg;
+		UILabel _firstTitle;
+		UILabel _price;
+		UILabel _currency;
+		UISprite _exchangeIcon;
+		UISprite _itemIcon;
+		UILabel _toolTip;
+		UISprite _soldout;
+		UILabel _leftTime;
+
+		protected override void OnInitialize()
+		{
+			_backgroundImg = GetPart<UISprite>(Parts.Background);
+			_firstTitle = GetPart<UILabel>(Parts.FirstTitle);
+			_price = GetPart<UILabel>(Parts.Price);
+			_currency = GetPart<UILabel>(Parts.Currency);
+			_exchangeIcon = GetPart<UISprite>(Parts.ExchangeIcon);
+			_itemIcon = GetPart<UISprite>(Parts.ItemIcon);
+			_toolTip = GetPart<UILabel>(Parts.ToolTip);
+			_soldout = GetPart<UISprite>(Parts.SoldOut);
+			_leftTime = GetPart<UILabel>(Parts.LeftTime);
+		}
+
+		protected override void OnSetSimpleInfo(DataStructBase data)
+		{
+			ShopItemData shopItemData = (ShopItemData)data;
+			TableShopData tableShopData = TableShop.GetData(shopItemData._tableNo);
+
+			_backgroundImg.spriteName = tableShopData.productBackGround;
+			_firstTitle.text = tableShopData.productName;
+			_toolTip.text = tableShopData.productToolTip;
+			_itemIcon.spriteName = tableShopData.productImage;
+
+			_currency.text = string.Empty;
+			if (tableShopData.buyCostType == ItemType.Cash)
+			{
+				_exchangeIcon.gameObject.SetActive(false);
+				SetMarketPrice(tableShopData.buyCostAmount);
+			}
+			else
+			{
+				_exchangeIcon.gameObject.SetActive(true);
+				_exchangeIcon.spriteName = Util.GameContents.GetItemTypeSpriteName(tableShopData.buyCostType, -1);
+				int price = shopItemData._eventPrice > 0 ? shopItemData._eventPrice : tableShopData.buyCostAmount;
+				_price.text = UI.AddThousandComma(price);
+			}
+
+			_soldout.gameObject.SetActive(shopItemData._isSoldOut);
+
+			_leftTime.gameObject.SetActive(shopItemData._isTimeLimitItem);
+			if (shopItemData._isTimeLimitItem)
+			{
+				TimeSpan span = shopItemData._time - DateTime.Now;
+				if (span.Days >= 1)
+				{
+					_leftTime.text = Util.Localize.GetLocalizeText("DaysLeft", new object[] { span.Days });
+				}
+				else if (span.Hours >= 1)
+				{
+					_leftTime.text = Util.Localize.GetLocalizeText("HoursLeft", new object[] { span.Hours });
+				}
+				else
+				{
+					_leftTime.text = Util.Localize.GetLocalizeText("MinsLeft", new object[] { span.Minutes });
+				}
+			}
+		}
+
+		// 현금 상품 : 가격대(TableStoreInfo)의 마켓 통화 가격
+		void SetMarketPrice(int storeTableId)
+		{
+			string[] tier = TableStoreInfo.GetPriceTier(storeTableId).Split(new string[] { "Tier" }, StringSplitOptions.RemoveEmptyEntries);
+			if (tier.Length == 0)
+			{
+				return;
+			}
+
+			float price = GSingleton<PurchaseManager>.instance.GetMarketCurrencyPrice(Convert.ToInt32(tier[0]));
+			_price.text = price < 1 ? price.ToString() : GSingleton<PurchaseManager>.instance.GetNumberWithQ(price);
+			_currency.text = GSingleton<PurchaseManager>.instance.GetMarketCurrencyText();
+		}
+	}
+}

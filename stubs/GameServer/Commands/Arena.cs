@@ -1,0 +1,48 @@
+// Stand-in servers, commands of the arena's start: the match asked on the game server (SearchPopup) is answered with
+// the arena server and a duel id, the client logs into the arena server with them (ArenaNetHandler_Clone).
+// The duel itself (opponent, loading, turns) belongs to the PvP area.
+namespace GameServer
+{
+	using creatures;
+
+	static class ArenaCommands
+	{
+		[Command(ServerKind.Game, C2S_Command.REQUEST_MATCH)]
+		static void RequestMatch(Call call)
+		{
+			Account account = call.Account;
+			int duelId = account.Get("last_duel_id", 0) + 1;
+			account.Set("last_duel_id", duelId);
+			account.Set("matching_duel_id", duelId);
+
+			call.Response.arena_server_info = LoginCommands.ServerInfo(call, ServerKind.Arena);
+			call.Response.arena_server_info.duel_id = duelId;
+		}
+
+		[Command(ServerKind.Game, C2S_Command.CANCEL_MATCHING)]
+		static void CancelMatching(Call call)
+		{
+			call.Account.Set("matching_duel_id", 0);
+			call.AnswerNow();
+			call.Session.Send((int)S2C_Command.NOTIFY_CANCEL_MATCHING, new Response());
+		}
+
+		[Command(ServerKind.Arena, C2S_Command.ARENA_LOGIN)]
+		static void ArenaLogin(Call call)
+		{
+			Request.ArenaLoginInfo login = call.Request.arena_login_info;
+			if (login == null || login.user_id != call.Account.UserId)
+			{
+				call.Fail(ErrorCode.kWrongAuthInfo);
+				return;
+			}
+			if (login.duel_id != call.Account.Get("matching_duel_id", 0))
+			{
+				call.Fail(ErrorCode.kInvalidDuelID);
+				return;
+			}
+			call.Session.IsLoggedIn = true;
+			call.Session.DuelId = login.duel_id;
+		}
+	}
+}
