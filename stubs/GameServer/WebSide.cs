@@ -252,7 +252,11 @@ namespace GameServer
 
 		HttpAnswer LoginPage(HttpRequest request)
 		{
-			JObject web = _server.Account.Get<JObject>("starfall", new JObject());
+			JObject web;
+			lock (_server.Account)
+			{
+				web = _server.Account.Get<JObject>("starfall", new JObject());
+			}
 			string username;
 			string password;
 			if (request.Query.TryGetValue("username", out username) && request.Query.TryGetValue("password", out password))
