@@ -146,6 +146,30 @@ namespace Creatures.Host
 		// an active object by name or path from a root
 		public static GameObject Find(string path)
 		{
+			// "<parent path>/<name>#n[/<rest>]": the n-th (from 1) active child of that name, for rows and slots of one name
+			int hash = string.IsNullOrEmpty(path) ? -1 : path.LastIndexOf('#');
+			int slash = (hash > 0) ? path.LastIndexOf('/', hash) : -1;
+			int end = (hash > 0) ? path.IndexOf('/', hash) : -1;
+			int n;
+			if (slash > 0 && int.TryParse(end < 0 ? path.Substring(hash + 1) : path.Substring(hash + 1, end - hash - 1), out n))
+			{
+				GameObject parent = Find(path.Substring(0, slash));
+				string name = path.Substring(slash + 1, hash - slash - 1);
+				for (int i = 0; parent != null && i < parent.transform.childCount; i++)
+				{
+					GameObject child = parent.transform.GetChild(i).gameObject;
+					if (child.activeSelf && child.name == name && --n == 0)
+					{
+						if (end < 0)
+						{
+							return child;
+						}
+						Transform rest = child.transform.Find(path.Substring(end + 1));
+						return (rest != null && rest.gameObject.activeInHierarchy) ? rest.gameObject : null;
+					}
+				}
+				return null;
+			}
 			return string.IsNullOrEmpty(path) ? null : GameObject.Find(path);
 		}
 

@@ -91,28 +91,28 @@ namespace Creatures
                     {
                         SetNowInfo(CreatureItemType.Weapon, _selectedCreatureId);
 
-                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.ItemWeaponInventory + (int)viewType,
+                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.CreatureInventory + (int)viewType,
                                                                 GetPart<Transform>(Parts.InventoryPos));
                     } break;
                 case InventoryType.ProtectionInv:
                     {
                         SetNowInfo(CreatureItemType.Protection, _selectedCreatureId);
 
-                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.ItemWeaponInventory + (int)viewType,
+                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.CreatureInventory + (int)viewType,
                                                                 GetPart<Transform>(Parts.InventoryPos));
                     } break;
                 case InventoryType.AccessoryInv:
                     {
                         SetNowInfo(CreatureItemType.Accessory, _selectedCreatureId);
 
-                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.ItemWeaponInventory + (int)viewType,
+                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.CreatureInventory + (int)viewType,
                                                                 GetPart<Transform>(Parts.InventoryPos));
                     } break;
                 case InventoryType.RuneInv:
                     {
                         SetNowInfo(CreatureItemType.Rune, _selectedCreatureId);
 
-                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.ItemWeaponInventory + (int)viewType,
+                        _inventory = (ItemInventory)AddAttachUI(AttachUINo.CreatureInventory + (int)viewType,
                                                                 GetPart<Transform>(Parts.InventoryPos));
                     } break;
 

@@ -2998,7 +2998,7 @@ namespace Creatures
             if (formation == -1)
                 return;//팀에 서브 포지션으로 참여한적이 한번도 없었을 경우 ?
 
-            if (formation >= GameHandler.data.blueTeamCreatures.Count)
+            if (formation >= (teamType == 0 ? GameHandler.data.blueTeamCreatures : GameHandler.data.redTeamCreatures).Count)
                 return;
 
             if (teamType == 0)

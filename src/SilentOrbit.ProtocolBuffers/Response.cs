@@ -121,7 +121,7 @@ namespace creatures
                     {
                         foreach (var creature in instance.creature_list)
                         {
-                            stream.WriteByte(162);
+                            stream.WriteByte(194);
                             stream.WriteByte(2);
                             msField.SetLength(0);
                             Creature.Serialize(msField, creature);

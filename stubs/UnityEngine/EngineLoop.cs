@@ -232,7 +232,9 @@ namespace UnityEngine
 			if (mb != null && go._inScene)
 			{
 				Register(mb);
-				if (runMessages && go._msgActive)
+				// an object active in the hierarchy whose own turn to wake has not come yet (a scene still waking up)
+				// wakes the new component at once, as Unity does; OnEnable waits for the object's turn
+				if (runMessages && (go._msgActive || LiveActive(go)))
 				{
 					Activate(mb);
 				}

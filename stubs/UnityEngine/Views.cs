@@ -13,6 +13,8 @@
 //   #path (the GameObject, Transform or Component of the member's type at that path from the view's root; #. the root),
 //   %path (Resources.Load(path) of the member's type), "x, y[, z[, w]]" for Vector2/3/4, Color, Quaternion,
 //   or a comma-separated list of these for arrays and List<T>. Members are set before Awake runs.
+//   For a member of a type made from a script and a method name (NGUI's EventDelegate, e.g. @UIButton.onClick):
+//   "#path Comp.Method", that script's method as an inspector binds it.
 // A .prefab has one root; a .scene may have several.
 using System;
 using System.Collections;
@@ -443,6 +445,31 @@ namespace UnityEngine
 			if (raw == "null" && !type.IsValueType)
 			{
 				return null;
+			}
+			if (raw.StartsWith("#", StringComparison.Ordinal) && raw.LastIndexOf(' ') > 0
+				&& type.GetConstructor(new Type[] { typeof(MonoBehaviour), typeof(string) }) != null)
+			{
+				// "#path Comp.Method": a call kept as an inspector does it (NGUI's EventDelegate: a script and a method name)
+				int space = raw.LastIndexOf(' ');
+				string call = raw.Substring(space + 1).Trim();
+				int dot = call.LastIndexOf('.');
+				GameObject owner = FindPath(raw.Substring(1, space - 1).Trim(), ctx);
+				MonoBehaviour script = null;
+				foreach (Component c in owner != null ? owner._components : new List<Component>())
+				{
+					for (Type t = c.GetType(); t != null && script == null; t = t.BaseType)
+					{
+						if (t.Name == call.Substring(0, Math.Max(dot, 0)))
+						{
+							script = c as MonoBehaviour;
+						}
+					}
+				}
+				if (script == null)
+				{
+					throw new ArgumentException("no script for '" + raw + "'");
+				}
+				return Activator.CreateInstance(type, script, call.Substring(dot + 1));
 			}
 			if (raw.StartsWith("#", StringComparison.Ordinal))
 			{

@@ -9,6 +9,7 @@ namespace Creatures
 	/// 팝업은 PopupUIInitializer 아래에 "<PopupUINo>_<이름>" 으로 놓이고 그 번호로 등록된다.
 	/// 씬에 없는 번호는 처음 찾을 때 프리팹 "UI/Popup/<PopupUINo>_<이름>" 에서 만든다.
 	/// 열린 팝업은 연 순서대로 쌓이고 마지막 것이 current 이다.
+	/// 팝업은 꺼진 채 기다리다가 처음 열릴 때 부품을 모으고 OnInitialize 한다. (길드 설정처럼 열 때의 데이터가 있어야 하는 것이 있다)
 	/// </summary>
 	public class PopupBase : NetBehaviour
 	{
@@ -94,8 +95,6 @@ namespace Creatures
 					return null;
 				}
 			}
-
-			popup.Initialize();
 			return popup;
 		}
 

@@ -103,7 +103,7 @@ namespace creatures
 			{
 				if(instance.tier_list == null)
 					instance.tier_list = new System.Collections.Generic.List<SpecialAchieveEventInfo.TierInfo>();
-				long limit = stream.Position + SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+				long limit = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream); limit += stream.Position;
 				while (true)
 				{
 					if (stream.Position >= limit)
@@ -398,7 +398,7 @@ namespace creatures
 						instance.achieve_count = new System.Collections.Generic.List<int>();
 					if(instance.reward_list == null)
 						instance.reward_list = new System.Collections.Generic.List<EventReward>();
-					long limit = stream.Position + SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream);
+					long limit = SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt32(stream); limit += stream.Position;
 					while (true)
 					{
 						if (stream.Position >= limit)

@@ -213,7 +213,7 @@ namespace Creatures
 				_simpleInfoList.Add(abilityInfo);
 			}
 			
-			_baseCost = TableShop.GetBuyCostAmount(TableInitCost.GetChangeAbilityCooltimeRubyValue(1));
+			_baseCost = TableInitCost.GetChangeAbilityCooltimeRubyValue(1);
 			_baseHours = TableInitCost.GetChangeAbilityCooltime(1)/3600;
 		}
 		

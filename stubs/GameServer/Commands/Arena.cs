@@ -1,6 +1,6 @@
 // Stand-in servers, commands of the arena's start: the match asked on the game server (SearchPopup) is answered with
 // the arena server and a duel id, the client logs into the arena server with them (ArenaNetHandler_Clone).
-// The duel itself (opponent, loading, turns) belongs to the PvP area.
+// The duel itself (opponent, loading, turns) is in PvP.cs: the login hands the opponent over (NOTIFY_OPPONENT_INFO).
 namespace GameServer
 {
 	using creatures;
@@ -43,6 +43,7 @@ namespace GameServer
 			}
 			call.Session.IsLoggedIn = true;
 			call.Session.DuelId = login.duel_id;
+			PvPCommands.StartDuel(call);
 		}
 	}
 }

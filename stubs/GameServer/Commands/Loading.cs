@@ -77,6 +77,7 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.GET_MAIN_QUEST_PROGRESS)]
 		static void GetMainQuestProgress(Call call)
 		{
+			SocialCommands.SeeGuideDialog(call);
 			Response state = call.Account.State;
 			Response r = call.Response;
 			r.main_quest_state = state.main_quest_state;
@@ -105,12 +106,14 @@ namespace GameServer
 		static void GetCreatureBook(Call call)
 		{
 			call.Response.creature_book = call.Account.State.creature_book;
+			CreatureCommands.PutBookPoints(call);
 		}
 
 		[Command(ServerKind.Game, C2S_Command.GET_ITEM_BOOK)]
 		static void GetItemBook(Call call)
 		{
 			call.Response.item_book = call.Account.State.item_book;
+			CreatureCommands.PutBookPoints(call);
 		}
 
 		[Command(ServerKind.Game, C2S_Command.GET_ACHIEVE_PACKAGE)]
@@ -132,6 +135,7 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.GET_MY_GUILD_INFO)]
 		static void GetMyGuildInfo(Call call)
 		{
+			Guilds.NameMaster(call.Account);
 			call.Response.my_guild_info = call.Account.State.my_guild_info;
 		}
 	}

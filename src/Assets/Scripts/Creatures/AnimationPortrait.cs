@@ -30,6 +30,10 @@ namespace Creatures
 
 		CreatureParticleController _creatureParticleController;
 
+		public AnimationPortrait()
+		{
+		}
+
 		public AnimationPortrait(CreatureData data)
 		{
 			SetPortrait(data);

@@ -34,7 +34,7 @@ namespace NorreNor
         /// 받으면 바로 처리하지 않고 큐에 넣어두고 
         /// update에서 프레임이 끝나기 전에 처리한다. 
         /// </summary>
-        Queue<ReceivedMessage> received_msgs_ = new Queue<ReceivedMessage>();
+        System.Collections.Concurrent.ConcurrentQueue<ReceivedMessage> received_msgs_ = new System.Collections.Concurrent.ConcurrentQueue<ReceivedMessage>();
 
         /// <summary>
         /// 패킷의 헤더 크기 캐시
@@ -45,6 +45,11 @@ namespace NorreNor
         /// 패킷 헤더를 읽기 위한 버퍼
         /// </summary>
         byte[] header_buffer_;
+
+        /// <summary>
+        /// 헤더 버퍼에 받은 크기 (헤더가 나뉘어 올 때)
+        /// </summary>
+        int header_received_;
 
         /// <summary>
         /// 받은 메시지로부터 헤더부분을 읽어오기 위한 구조체
@@ -202,7 +207,7 @@ namespace NorreNor
                 WriteInt32(data, 1);                    //receiver 
                 stream.WriteTo(data);                   //buffer
                 var b = data.ToArray();
-                socket_.BeginSend(b, 0, b.Length, SocketFlags.None, new AsyncCallback(HandleSend), null);
+                socket_.BeginSend(b, 0, b.Length, SocketFlags.None, new AsyncCallback(HandleSend), socket_);
             }
             return true;
         }
@@ -264,8 +269,8 @@ namespace NorreNor
                     socket_ = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
                 }
 
+                connection_state_ = ConnectionState.kConnecting;//HandleConnect 가 먼저 끝나 kConnected 로 바꿀 수 있으니 시작 전에
                 IAsyncResult result = socket_.BeginConnect(iPHostEntry.AddressList[0].ToString(), port, new AsyncCallback(HandleConnect), protocol_version);
-                connection_state_ = ConnectionState.kConnecting;
 
             }
             catch (Exception e)
@@ -317,8 +322,9 @@ namespace NorreNor
         {
             if (socket_ == null)
                 return ;
-            socket_.Close();//블럭된 read에 에러가 발생한다. 
-            socket_ = null;
+            Socket socket = socket_;
+            socket_ = null;//읽기 콜백이 일부러 닫은 소켓인 것을 알도록 먼저 비운다
+            socket.Close();//블럭된 read에 에러가 발생한다. 
             if (heartbeat_timer_ != null)
                 heartbeat_timer_.Enabled = false;
             connection_state_ = ConnectionState.kDisconnected;
@@ -340,7 +346,8 @@ namespace NorreNor
         {
             try
             {
-                socket_.BeginReceive(header_buffer_, 0, kHeaderPacketSize, SocketFlags.None, HandleReadHeader, null);
+                header_received_ = 0;
+                socket_.BeginReceive(header_buffer_, 0, kHeaderPacketSize, SocketFlags.None, HandleReadHeader, socket_);
             }
             catch (Exception e)
             {
@@ -361,6 +368,12 @@ namespace NorreNor
                 int received_size = socket_.EndReceive(ar);
                 if (received_size > 0)
                 {
+                    header_received_ += received_size;
+                    if (header_received_ < kHeaderPacketSize)//헤더 덜 받음
+                    {
+                        socket_.BeginReceive(header_buffer_, header_received_, kHeaderPacketSize - header_received_, SocketFlags.None, HandleReadHeader, socket_);
+                        return;
+                    }
                     header_.size = System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(header_buffer_, 0));
                     header_.encryption = System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(header_buffer_, 4));
                     header_.rmi_id = System.Net.IPAddress.NetworkToHostOrder(System.BitConverter.ToInt32(header_buffer_, 8));
@@ -386,7 +399,8 @@ namespace NorreNor
             }
             catch (Exception e)
             {
-                Disconnect(e);
+                if (socket_ == ar.AsyncState) //Disconnect()로 일부러 닫은 소켓의 읽기는 연결 끊김이 아니다
+                    Disconnect(e);
 
             }
         }
@@ -435,7 +449,8 @@ namespace NorreNor
             }
             catch (Exception e)
             {
-                Disconnect(e);
+                if (socket_ != null) //Disconnect()로 일부러 닫은 소켓의 읽기는 연결 끊김이 아니다
+                    Disconnect(e);
 
             }
         }
@@ -451,7 +466,8 @@ namespace NorreNor
             }
             catch (Exception e)
             {
-                Disconnect(e);
+                if (socket_ == ar.AsyncState) //Disconnect()로 일부러 닫은 소켓의 보내기
+                    Disconnect(e);
             }
 
         }
@@ -481,7 +497,7 @@ namespace NorreNor
 
             while (received_msgs_.Count != 0)
             {
-                ReceivedMessage msg=received_msgs_.Peek(); received_msgs_.Dequeue();
+                ReceivedMessage msg; if (received_msgs_.TryDequeue(out msg) == false) break;
                 var it = stubs_.GetEnumerator();
                 bool processed = false;
                 while (it.MoveNext())

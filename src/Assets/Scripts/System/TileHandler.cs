@@ -324,29 +324,17 @@ namespace Creatures
 			{
 				isMoveable = false;
 			}
-			else
-			{
-				isMoveable = true;
-			}
 			
 			tile = GameHandler.data.GetTileInfo(targetTileId + GameHandler.data.tileXCount);
 			if(tile._attribute == TileAttr.KnockBackTarget)
 			{
 				isMoveable = false;
 			}
-			else
-			{
-				isMoveable = true;
-			}
 			
 			tile = GameHandler.data.GetTileInfo(targetTileId + 1 + GameHandler.data.tileXCount);
 			if(tile._attribute == TileAttr.KnockBackTarget)
 			{
 				isMoveable = false;
-			}
-			else
-			{
-				isMoveable = true;
 			}
 			
 			//이동가능한 오브젝트가 놓여있는지 체크

@@ -144,6 +144,7 @@ namespace Creatures
         {
             netClient.Disconnect();
             _isConnecting = false;
+            _isServerLogin = false;
             OnDisconnectServer();
         }
 

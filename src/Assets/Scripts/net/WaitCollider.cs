@@ -9,6 +9,12 @@ namespace Creatures
     /// </summary>
     public class WaitCollider : MonoSingleton<WaitCollider>
     {
+        // 처음 만들어질 때는 기다리는 중이 아니다 (Open 이 켠다)
+        void Awake()
+        {
+            gameObject.SetActive(false);
+        }
+
         public static void Open()
         {
             MonoSingleton<WaitCollider>.instance.gameObject.SetActive(true);

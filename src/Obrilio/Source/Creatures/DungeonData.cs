@@ -315,6 +315,9 @@ namespace Creatures
 			}
 
 			_resultState = ResultState.None;
+			//리플레이 : 기록된 결과 (대결 결과는 서버가 정했으므로 재생이 끝나면 이 결과로 연출한다)
+			if (processorType == DungeonProcessorType.ReplayDungeon)
+				_resultState = (ResultState)GameHandler.replay.currentReplay._resultState;
 			_combatState = CombatState.None;
 			_combatStatePrev = CombatState.None;
 			_waveCount = 1;

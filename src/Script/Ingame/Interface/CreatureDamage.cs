@@ -138,7 +138,7 @@ namespace Creatures {
 			damage *= _comboRate;
 
 			//방어력 반영
-			TableAbilityData data = _target.GetCreatureGameData().creaturedata.ability.GetOverlappedAbilityData( AbilityType.Pierce, RaceType.None );
+			TableAbilityData data = _attacker.GetCreatureGameData().creaturedata.ability.GetOverlappedAbilityData( AbilityType.Pierce, RaceType.None );
 			if(null != data) {
 				damage -= _target.GetCreatureGameData().defense * (1f - data.baseRatio);
 			} else {

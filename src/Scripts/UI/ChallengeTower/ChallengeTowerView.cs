@@ -446,6 +446,7 @@ namespace Creatures
             {
                 GlobalSystemPopup.OpenPopup(true);
                 GlobalSystemPopup.SetPopup("Title_DetectHackWarning", "Cont_EnterChallengeTowerHack", false);
+                EventDelegate.Add(_startButton.onClick, StartGame);
                 return;
             }
 

@@ -382,6 +382,10 @@ namespace Creatures
                 yield return null;
             }
 
+            // 받다가 오류로 멈췄으면 (Update 의 CheckErrorState 가 먼저 보았을 때) 캐시 단계로 가지 않는다
+            if (_patchState == PatchState.PatchError)
+                yield break;
+
             StartCoroutine(LoadFromCacheOrDownloadAll());
         }
 

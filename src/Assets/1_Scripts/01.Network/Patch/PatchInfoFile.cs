@@ -157,6 +157,9 @@ namespace Creatures
                     break;
             }
 
+            if (!string.IsNullOrEmpty(CreaturesConfig._cdnURL))
+                _connectionInfoURL = CreaturesConfig._cdnURL;
+
             StringBuilder builder = new StringBuilder();
             builder.Append(_connectionInfoURL);
             builder.Append(_connectinfoFolderName);
@@ -229,6 +232,9 @@ namespace Creatures
                     }
                     break;
             }
+            if (!string.IsNullOrEmpty(CreaturesConfig._cdnURL))
+                _baseURL = CreaturesConfig._cdnURL;
+
             StringBuilder builder = new StringBuilder();
             builder.Append(_baseURL);
             builder.Append(_patchFolderName);

@@ -248,7 +248,9 @@ namespace Creatures
             string parsedString = patchVersionDir.ToString();
             parsedString = parsedString.Replace("/", "\\");
 
-            System.Diagnostics.Process.Start("explorer.exe", "/select," + parsedString);
+            // 탐색기는 윈도우에만 있다
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                System.Diagnostics.Process.Start("explorer.exe", "/select," + parsedString);
         }
 
         public static void AddText(FileStream fs, string value)

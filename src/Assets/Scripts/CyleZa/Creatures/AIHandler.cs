@@ -125,7 +125,7 @@ namespace Creatures
 
 				// 최대값이랑 비교
 				List<TileInfoDamage> sameDamageTileList = new List<TileInfoDamage>();
-				for (int i = 1; i < _tileInfoListForDamage.Count; i++)
+				for (int i = 0; i < _tileInfoListForDamage.Count; i++)
 				{
 					if (_tileInfoListForDamage[i]._damage == _tileInfoListForDamage[0]._damage)
 					{
@@ -135,7 +135,7 @@ namespace Creatures
 
 				// 가장 큰 값만 있으면 바로 결과값 리턴
 				TileInfoDamage tileInfoBestDamage;
-				if (sameDamageTileList.Count == 0)
+				if (sameDamageTileList.Count <= 1)
 				{
 					tileInfoBestDamage = _tileInfoListForDamage[0];
 				}
@@ -390,7 +390,7 @@ namespace Creatures
 				// 최대값이랑 비교
 				List<TileInfoDamage> sameDamageTileList = new List<TileInfoDamage>();
 
-				for (int i = 1; i < _tileInfoListForDamageTemp.Count; i++)
+				for (int i = 0; i < _tileInfoListForDamageTemp.Count; i++)
 				{
 					if (_tileInfoListForDamageTemp[i]._damage == _tileInfoListForDamageTemp[0]._damage)
 					{
@@ -399,7 +399,7 @@ namespace Creatures
 				}
 
 				// 가장 큰 값만 있으면 바로 결과값 리턴
-				if (sameDamageTileList.Count == 0)
+				if (sameDamageTileList.Count <= 1)
 				{
 					tileInfoDamage = _tileInfoListForDamageTemp[0];
 				}
@@ -453,7 +453,7 @@ namespace Creatures
 				// 최대값이랑 비교
 				List<TileInfoDamage> sameDamageTileList = new List<TileInfoDamage>();
 
-				for (int i = 1; i < _tileInfoListForDamageTemp.Count; i++)
+				for (int i = 0; i < _tileInfoListForDamageTemp.Count; i++)
 				{
 					if (_tileInfoListForDamageTemp[i]._damage == _tileInfoListForDamageTemp[0]._damage)
 					{
@@ -462,7 +462,7 @@ namespace Creatures
 				}
 
 				// 가장 큰 값만 있으면 바로 결과값 리턴
-				if (sameDamageTileList.Count == 0)
+				if (sameDamageTileList.Count <= 1)
 				{
 					tileInfoDamage = _tileInfoListForDamageTemp[0];
 				}

@@ -74,11 +74,11 @@ namespace Creatures
 					int current = origins[o];
 					for (int step = 0; step < pair.Value; step++)
 					{
-						Tile next = TileHandler.FindTileByAttackDir(current, pair.Key);
-						if (null == next)
+						int next = GetNextTileId(current, pair.Key);
+						if (next == -1)
 							break;
 
-						current = next._tileId;
+						current = next;
 						if (!origins.Contains(current))
 							lastTile = current;
 					}
@@ -104,11 +104,10 @@ namespace Creatures
 				int current = tileId;
 				for (int step = 0; step < pair.Value; step++)
 				{
-					Tile next = TileHandler.FindTileByAttackDir(current, pair.Key);
-					if (null == next)
+					current = GetNextTileId(current, pair.Key);
+					if (current == -1)
 						break;
 
-					current = next._tileId;
 					if (current == targetTileId)
 						return pair.Key;
 				}
@@ -129,7 +128,7 @@ namespace Creatures
 			if (dir <= AttackDir.Start || dir >= AttackDir.End)
 				return tileIndex;
 
-			Tile next = TileHandler.FindTileByAttackDir(tileIndex, dir);
+			Tile next = GameHandler.data.GetTileInfo(GetNextTileId(tileIndex, dir));
 			if (null == next)
 				return tileIndex;
 
@@ -408,11 +407,10 @@ namespace Creatures
 					int current = origins[o];
 					for (int step = 0; step < pair.Value; step++)
 					{
-						Tile next = TileHandler.FindTileByAttackDir(current, pair.Key);
-						if (null == next)
+						current = GetNextTileId(current, pair.Key);
+						if (current == -1)
 							break;
 
-						current = next._tileId;
 						if (!tileIds.Contains(current))
 							tileIds.Add(current);
 					}
@@ -445,6 +443,34 @@ namespace Creatures
 			}
 
 			return origins;
+		}
+
+		/// <summary>
+		/// 방향의 다음 칸 (비어 있어도), 보드 밖이면 -1 (TileHandler.FindTileByAttackDir 는 빈 칸이면 null 이다)
+		/// </summary>
+		private static int GetNextTileId(int tileId, AttackDir dir)
+		{
+			int xCount = GameHandler.data.tileXCount;
+			int x = tileId % xCount;
+			int y = tileId / xCount;
+
+			switch (dir)
+			{
+				case AttackDir.TopLeft:		x--; y--;	break;
+				case AttackDir.Top:			y--;		break;
+				case AttackDir.TopRight:	x++; y--;	break;
+				case AttackDir.Left:		x--;		break;
+				case AttackDir.Right:		x++;		break;
+				case AttackDir.BottomLeft:	x--; y++;	break;
+				case AttackDir.Bottom:		y++;		break;
+				case AttackDir.BottomRight:	x++; y++;	break;
+				default:					return -1;
+			}
+
+			if (tileId < 0 || x < 0 || x >= xCount || y < 0 || y >= GameHandler.data.tileYCount)
+				return -1;
+
+			return y * xCount + x;
 		}
 
 		private void SetRangeLength(Dictionary<AttackDir, int> range, AttackDir dir, int length, bool isFlip)

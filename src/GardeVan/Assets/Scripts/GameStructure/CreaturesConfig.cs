@@ -57,6 +57,18 @@ namespace Creatures
 		public static string _marketURL = string.Empty;
         #endregion
 
+		#region WebServer
+		/// <summary>
+		/// 패치 CDN 주소. 비어 있지 않으면 서비스 국가의 CDN 대신 쓴다 (LogoSceneUI 의 설정).
+		/// </summary>
+		public static string _cdnURL = string.Empty;
+
+		/// <summary>
+		/// Godlike 웹 로그인 주소 (sg/login_api.php, sg/token.php 가 그 아래).
+		/// </summary>
+		public static string _godlikeLoginURL = "https://login.starfall.example/";
+		#endregion
+
 		#region Market Currency Code
 		private static string _marketCurrencyCode = "USD";
 		#endregion

@@ -228,8 +228,8 @@ namespace Creatures
 			public override Type BindToType(string assemblyName, string typeName)
 			{
 				if(typeName == typeof(DateTime).FullName
-					|| typeName.StartsWith("creatures.Response.")
-					|| typeName.StartsWith("System.Collections.Generic.List`1[[creatures.Response.")
+					|| typeName.StartsWith("creatures.Response+")
+					|| typeName.StartsWith("System.Collections.Generic.List`1[[creatures.Response+")
 					|| typeName.StartsWith("System.Collections.Generic.List`1[[System."))
 				{
 					return Type.GetType(typeName + ", " + assemblyName);

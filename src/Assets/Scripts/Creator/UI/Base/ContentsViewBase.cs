@@ -53,7 +53,7 @@ namespace Creatures
 
         #region static method
         /// <summary>
-        /// 로비의 뷰를 모두 등록하고 초기화한 뒤 메인 뷰를 연다.
+        /// 로비의 뷰를 모두 등록하고 초기화한다. 메인 뷰는 켜 둔 채로 두고 Start 에서 연다.
         /// </summary>
         public static void InitializeViewBase(LayoutRoot root)
         {
@@ -83,16 +83,11 @@ namespace Creatures
                 _viewDic[(ViewNo)item.Key] = item.Value;
             }
 
+            // 메인 뷰만 켜 둔다: 로비의 다른 부품(크리처 진열대 등)이 모두 깨어난 뒤 Start 에서 열린다
             foreach (ContentsViewBase view in _viewDic.Values)
             {
                 view.Initialize();
-                view.gameObject.SetActive(false);
-            }
-
-            ContentsViewBase mainView = GetView(ViewNo.MainUIView);
-            if (null != mainView)
-            {
-                mainView.OpenView();
+                view.gameObject.SetActive(view._viewNo == ViewNo.MainUIView);
             }
         }
 
@@ -200,6 +195,24 @@ namespace Creatures
 
         public virtual void OnInitialize()
         {
+        }
+
+        // 로비가 시작될 때 아무 뷰도 열리지 않았으면 메인 뷰가 열린다 (PvP 매칭으로 다른 뷰가 먼저 열렸으면 숨는다)
+        void Start()
+        {
+            if (_viewNo != ViewNo.MainUIView || _currentView == this)
+            {
+                return;
+            }
+
+            if (null == _currentView)
+            {
+                OpenView();
+            }
+            else
+            {
+                gameObject.SetActive(false);
+            }
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace Creatures
         // state 와 비교하는 값
         public static class State
         {
-            public const PortraitState NONE = PortraitState.Empty;           // 아무것도 없음
+            public const PortraitState NONE = PortraitState.Unknown;         // 모름 (SimpleInfo 가 그리지 않는 칸)
             public const PortraitState System = PortraitState.Equipped;      // 이 이상이면 고를 수 없다
         }
 

@@ -62,7 +62,7 @@ public class GodlikeLoginUI : MonoBehaviour
         _isProcessing = false;
         _resultAction = resultAction;
 
-        _webViewPopup.OpenWebPage("STARFALL", "https://login.starfall.example/sg/login_api.php", 480, 800, WebViewType.GodlikePopup, () =>
+        _webViewPopup.OpenWebPage("STARFALL", CreaturesConfig._godlikeLoginURL + "sg/login_api.php", 480, 800, WebViewType.GodlikePopup, () =>
         {
             if (_isProcessing == false && _resultAction != null)
             {
@@ -114,7 +114,7 @@ public class GodlikeLoginUI : MonoBehaviour
     {
         _isProcessing = true;
 
-        string url = string.Format("https://login.starfall.example/sg/token.php?token={0}&username={1}", loginInfo.Token, loginInfo.Username);
+        string url = string.Format(CreaturesConfig._godlikeLoginURL + "sg/token.php?token={0}&username={1}", loginInfo.Token, loginInfo.Username);
         Debug.Log("StarfallTokenVerifyUser: " + loginInfo.Username);
         using (WWW www = new WWW(url))
         {
