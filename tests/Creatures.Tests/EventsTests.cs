@@ -4,26 +4,26 @@ using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
+using Program = Creatures.Host.Program;
 using Response = creatures.Response;
 
 namespace Creatures.Tests
 {
-	// E3-E7: the event popups, the gamble directions, the roulette and the attendance rewards, from the lobby as a player reaches them
+	// E3-E7 (and C6's result): the event banners and their rewards, the packages, the roulette, the attendance rewards,
+	// the big and CP gamble directions, the selection ticket and the ticket direction, from the lobby as a player reaches them
 	public class EventsTests
 	{
 		const string Popups = "UI Root/PopupUIInitializer/";
-		const string Main = "UI Root/LayoutRoot/3_ContentView/1_MainUIView/";
+		const string Views = "UI Root/LayoutRoot/3_ContentView/";
+		const string Main = Views + "1_MainUIView/";
 		const string Left = Main + "21_LeftBtns/";
 		const string SystemPopup = "UI Root/GlobalSystemPopup/00_SystemSmallPopup(Clone)";
 		const string Reward = Popups + "20_PortraitSmallPopup";
-
-		readonly ITestOutputHelper _output;
-
-		public EventsTests(ITestOutputHelper output)
-		{
-			_output = output;
-		}
+		const string EventPopup = Popups + "403_PurchaseEventPopup";
+		const string EventRows = EventPopup + "/999_SimpleInfoParent/PurchaseEventRewardSimpleInfo(Clone)";
+		const string Shop = Popups + "61_ShopPopup";
+		const string ShopRows = Shop + "/999_SimpleInfoParent";
+		const string Roulette = Popups + "300_BonusRoulettePopup";
 
 		// a fresh guest in the lobby, every tutorial done, the account first changed by the test
 		static Game ToLobby(Action<Account> change = null)
@@ -54,88 +54,490 @@ namespace Creatures.Tests
 
 		static string Label(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = Program.Find(path);
 			Assert.True(go != null, "no active " + path);
 			return go.GetComponent<UILabel>().text;
 		}
 
-		[Fact]
-		public void Explore()
+		static string Sprite(string path)
 		{
-			List<string> errors = new List<string>();
-			Application.LogCallback record = (condition, stack, type) =>
+			GameObject go = Program.Find(path);
+			Assert.True(go != null, "no active " + path);
+			return go.GetComponent<UISprite>().spriteName;
+		}
+
+		static bool Enabled(string path)
+		{
+			return Program.Find(path).GetComponent<UIButton>().isEnabled;
+		}
+
+		// how many children of the object at path are active
+		static int ActiveChildren(string path)
+		{
+			Transform parent = Program.Find(path).transform;
+			int count = 0;
+			for (int i = 0; i < parent.childCount; i++)
 			{
-				if (type == LogType.Error || type == LogType.Exception)
-				{
-					errors.Add(condition + "\n" + stack);
-				}
-			};
-			Application.logMessageReceived += record;
-			try
-			{
-				using (Game game = ToLobby(a => { a.MyInfo.gem = 10000; a.MyInfo.creature_point = 2000; }))
-				{
-					const string Shop = Popups + "61_ShopPopup";
-					const string Rows = Shop + "/999_SimpleInfoParent";
-					game.Do("click UI Root/LayoutRoot/2_TabView/83_Shop");
-					game.WaitFor("UI Root/LayoutRoot/3_ContentView/83_ShopItemView");
-					game.Do("click UI Root/LayoutRoot/3_ContentView/83_ShopItemView/2_GambleShopButton");
-					game.WaitFor(Rows + "/521100002");
-					game.Do("click " + Rows + "/521100002");
-					game.Do("click " + SystemPopup + "/3_DoneButton");
-					game.Do("wait 3");
-					_output.WriteLine(game.Show(Popups + "104_BigGambleDirectionPopup"));
-					game.Do("click " + Popups + "104_BigGambleDirectionPopup/5_SkipButton");
-					game.Do("wait 8");
-					_output.WriteLine(game.Show(Popups + "104_BigGambleDirectionPopup"));
-					game.Do("click " + Popups + "104_BigGambleDirectionPopup/4_Done");
-					game.Do("wait 2");
-					foreach (string tab in new[] { "2_Tab", "3_Tab" })
-					{
-						game.Do("click " + Shop + "/6_Tab3List/" + tab);
-						game.Do("wait 1");
-						_output.WriteLine(game.Show(Rows));
-					}
-					game.Do("click " + Rows + "/521100004");
-					_output.WriteLine(game.Show(Popups + "611_CpGachaSelectPopup"));
-					game.Do("click " + Popups + "611_CpGachaSelectPopup/4_TenButton");
-					_output.WriteLine(game.Show("UI Root/GlobalSystemPopup"));
-					game.Do("click " + SystemPopup + "/3_DoneButton");
-					game.Do("wait 3");
-					game.Do("click " + Popups + "108_BigCpGambleDirectionPopup/5_SkipButton");
-					game.Do("wait 5");
-					_output.WriteLine(game.Show(Popups + "108_BigCpGambleDirectionPopup"));
-					game.Do("click " + Popups + "108_BigCpGambleDirectionPopup/4_Done");
-					game.Do("wait 2");
-					game.Do("click " + Rows + "/521100004");
-					game.Do("click " + Popups + "611_CpGachaSelectPopup/3_OneButton");
-					game.Do("click " + SystemPopup + "/3_DoneButton");
-					game.Do("wait 3");
-					game.Do("click " + Popups + "105_CpGambleDirectionPopup/5_SkipButton");
-					game.Do("wait 5");
-					_output.WriteLine(game.Show(Popups + "105_CpGambleDirectionPopup"));
-					game.Do("click " + Popups + "105_CpGambleDirectionPopup/4_Done");
-					game.Do("wait 2");
-					game.Do("click " + Shop + "/6_Tab3List/2_Tab");
-					game.Do("wait 1");
-					game.Do("click " + Rows + "/521100018");
-					game.Do("click " + SystemPopup + "/3_DoneButton");
-					game.Do("wait 3");
-					game.Do("click " + Popups + "154_ItemBigGambleDirectionPopup/5_SkipButton");
-					game.Do("wait 8");
-					_output.WriteLine(game.Show(Popups + "154_ItemBigGambleDirectionPopup"));
-					game.Do("click " + Popups + "154_ItemBigGambleDirectionPopup/4_Done");
-					game.Do("wait 2");
-					_output.WriteLine(game.Show(Popups.TrimEnd('/')));
-				}
+				count += parent.GetChild(i).gameObject.activeSelf ? 1 : 0;
 			}
-			finally
+			return count;
+		}
+
+		// E4: the event list of the lobby's event button: the rank rewards first, then a banner for each event on now; the
+		// accumulated-purchase event refuses its 1000-ruby step (not reached) and gives its 500-ruby step once; the event
+		// attendance opens from its own lobby button once its banner is loaded
+		[Fact]
+		public void E4_EventBannersOpenTheirEventsAndAReachedStepIsReceivedOnce()
+		{
+			using (Game game = ToLobby())
 			{
-				Application.logMessageReceived -= record;
-				foreach (string e in errors.Distinct())
+				Response.MyInfo info = game.Server.Account.MyInfo;
+				int gem = info.gem;
+				int ap = info.action_point;
+				game.Do("click " + Main + "13_BtnEvent");
+				string list = Views + "82_PurchaseEventListViewer/999_SimpleInfoParent";
+				Assert.True(game.WaitFor(list + "/PurchaseEventSimpleInfo(Clone)"));
+				Assert.True(Program.Find(list + "/PurchaseEventSimpleInfo(Clone)#1/3_RankAchievement") != null);
+				Assert.True(game.WaitUntil(() => Program.Find(list + "/PurchaseEventSimpleInfo(Clone)#2/2_Texture_ItemBg").GetComponent<UITexture>().mainTexture != null));
+
+				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#2");
+				Assert.True(game.WaitFor(EventRows));
+				Assert.Equal("Title_PurchaseEventChargeRuby", Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal("650 / 1000", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
+				string step500 = EventRows + "#1";
+				string step1000 = EventRows + "#2";
+				string step100 = EventRows + "#3";
+				Assert.Equal("500", Label(step500 + "/1_StandardGemCount"));
+				Assert.Equal("GetRewardComplete", Label(step100 + "/6_Button_Receive/0_Label"));
+
+				// the mistake: the 1000-ruby step is not reached; its button takes no click
+				Assert.False(Enabled(step1000 + "/6_Button_Receive"));
+				game.Do("click " + step1000 + "/6_Button_Receive");
+				game.Do("wait 1");
+				Assert.Null(GameObject.Find(Reward));
+
+				game.Do("click " + step500 + "/6_Button_Receive");
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/1_Slot"));
+				Assert.Equal("50", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				Assert.Equal("icon_ap", Sprite(Reward + "/3_Portrait/1_Slot/SlotSprite(Clone)/1_Icon"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitUntil(() => Label(EventRows + "#1/6_Button_Receive/0_Label") == "GetRewardComplete"));
+				Assert.Equal("500", Label(EventRows + "#1/1_StandardGemCount"));
+				Assert.False(Enabled(EventRows + "#1/6_Button_Receive"));
+				Assert.Equal(gem + 50, info.gem);
+				Assert.Equal(ap + 30, info.action_point);
+				Assert.Equal(gem + 50, StorageUser.instance.gem);
+
+				// opened again, the step received is listed after those to receive, and stays received
+				game.Do("click " + EventPopup + "/99_Cancel");
+				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#2");
+				Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Label(EventRows + "#1/1_StandardGemCount") == "1000"));
+				Assert.Equal("500", Label(EventRows + "#3/1_StandardGemCount"));
+				Assert.Equal("GetRewardComplete", Label(EventRows + "#3/6_Button_Receive/0_Label"));
+				game.Do("click " + EventPopup + "/99_Cancel");
+
+				game.Do("click UI Root/LayoutRoot/2_TabView/1_Home");
+				Assert.True(game.WaitFor(Left + "14_BtnEventDayReward"));
+				game.Do("click " + Left + "14_BtnEventDayReward");
+				Assert.True(game.WaitFor(EventRows), game.Show(Main.TrimEnd('/')));
+				Assert.Equal("Title_AchieveEventAttendance", Label(EventPopup + "/1_Label_Title"));
+				Assert.NotNull(GameObject.Find(EventPopup + "/2_SimpleInfo/2_Texture_ItemBg"));
+				Assert.Equal("3 / 5", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
+			}
+		}
+
+		// the rank achievement rewards (198_AchieveRank) follow the player's rank: a rank 15 player may take the rank 10
+		// reward, once, and not the rank 20 and 30 ones
+		[Fact]
+		public void RankAchievementRewardsFollowThePlayersRankAndAreTakenOnce()
+		{
+			using (Game game = ToLobby())
+			{
+				Assert.Equal(15, StorageUser.instance.rank);
+				int gem = game.Server.Account.MyInfo.gem;
+				game.Do("click " + Left + "7_BtnAcheiveRank");
+				Assert.True(game.WaitFor(EventRows));
+				Assert.Equal("Title_AchieveRank", Label(EventPopup + "/1_Label_Title"));
+				string[] rows = Enumerable.Range(1, 3).Select(n => EventRows + "#" + n).ToArray();
+				Assert.Equal(new[] { "1단계 보상", "2단계 보상", "3단계 보상" }, rows.Select(r => Label(r + "/1_StandardGemCount")));
+				Assert.Equal(new[] { true, false, false }, rows.Select(r => Enabled(r + "/6_Button_Receive")));
+
+				game.Do("click " + rows[0] + "/6_Button_Receive");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton"));
+				Assert.Equal("30", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitUntil(() => Label(rows[0] + "/6_Button_Receive/0_Label") == "GetRewardComplete"));
+				Assert.False(Enabled(rows[0] + "/6_Button_Receive"));
+				Assert.Equal(gem + 30, game.Server.Account.MyInfo.gem);
+
+				// opened again, the reward taken is listed last
+				game.Do("click " + EventPopup + "/99_Cancel");
+				game.Do("click " + Left + "7_BtnAcheiveRank");
+				Assert.True(game.WaitUntil(() => GameObject.Find(EventRows) != null && Label(EventRows + "/1_StandardGemCount") == "2단계 보상"));
+				string received = EventRows + "#3";
+				Assert.Equal("1단계 보상", Label(received + "/1_StandardGemCount"));
+				Assert.False(Enabled(received + "/6_Button_Receive"));
+				Assert.Equal("GetRewardComplete", Label(received + "/6_Button_Receive/0_Label"));
+			}
+		}
+
+		// E4: the ruby box and the packages from their lobby buttons: the ruby box sends to the package shop, where its cash
+		// product is listed; the bought adventure package gives its 9-star step once and not its 18-star one; the
+		// growth package, not bought, shows its cash price
+		[Fact]
+		public void E4_RubyBoxAndPackagesLeadToTheirProductsAndAPackageStepIsReceived()
+		{
+			const string package = Popups + "620_AttainmentPackagePopup";
+			const string steps = package + "/999_SimpleInfoParent";
+			using (Game game = ToLobby())
+			{
+				Response.MyInfo info = game.Server.Account.MyInfo;
+				int gem = info.gem;
+				int gold = info.gold;
+				game.Do("click " + Left + "8_BtnDailyGem");
+				Assert.True(game.WaitFor(Popups + "610_RubyBoxPopup/1_BuyButton"));
+				Assert.Equal("바로 루비 300개, 30일 동안 매일 루비 30개를 받습니다.", Label(Popups + "610_RubyBoxPopup/3_Info"));
+				game.Do("click " + Popups + "610_RubyBoxPopup/1_BuyButton");
+				Assert.True(game.WaitFor(ShopRows + "/521500005"));
+				Assert.Null(GameObject.Find(Popups + "610_RubyBoxPopup"));
+				Assert.Equal("1,200", Label(ShopRows + "/521500005/2_Price"));
+				game.Do("click " + Shop + "/99_Cancel");
+
+				game.Do("click " + Left + "6_BtnAdventure");
+				Assert.True(game.WaitFor(steps + "/AttainmentPackageSimpleInfo(Clone)"));
+				Assert.Equal("BuyOut", Label(package + "/1_BuyButton/0_Price"));
+				string nine = steps + "/AttainmentPackageSimpleInfo(Clone)#1";
+				string eighteen = steps + "/AttainmentPackageSimpleInfo(Clone)#2";
+				Assert.Equal(" x9", Label(nine + "/2_AdventureValue"));
+				Assert.False(Enabled(eighteen + "/5_GetButton"));
+				game.Do("click " + nine + "/5_GetButton");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitUntil(() => Label(nine + "/5_GetButton/0_Label") == "GetRewardComplete"));
+				Assert.False(Enabled(nine + "/5_GetButton"));
+				Assert.Equal(gem + 300, info.gem);
+				Assert.Equal(gold + 15000, info.gold);
+				game.Do("click " + package + "/99_Cancel");
+
+				game.Do("click " + Left + "5_BtnRankUp");
+				Assert.True(game.WaitUntil(() => GameObject.Find(package + "/10_RankUpGroup") != null));
+				Assert.Equal("KRW 5,900", Label(package + "/1_BuyButton/0_Price"));
+				Assert.Equal("Rank 5", Label(steps + "/AttainmentPackageSimpleInfo(Clone)/1_RankValue"));
+				game.Do("click " + package + "/1_BuyButton");
+				Assert.True(game.WaitFor(ShopRows + "/521200014"));
+			}
+		}
+
+		// E6: the day's free spin of the bonus roulette: the wheel stops on the piece the server drew (its light on, the
+		// arrow within that piece), whose reward the account got; then the paid spin (gold) takes the free one's place
+		[Fact]
+		public void E6_TheRouletteStopsOnThePieceTheServerDrew()
+		{
+			const string basic = Roulette + "/0_BasicRouletteGroup";
+			using (Game game = ToLobby())
+			{
+				Response.MyInfo info = game.Server.Account.MyInfo;
+				int[] before = { info.gold, info.gem, info.action_point, info.creature_point };
+				game.Do("click " + Left + "4_BtnRoulette");
+				Assert.True(game.WaitFor(basic + "/2_FreeStartButton"));
+				Assert.Null(GameObject.Find(basic + "/3_StartButton"));
+				Assert.Equal(new[] { "x1000", "x10", "x20", "x100" }, Enumerable.Range(0, 4).Select(i => Label(basic + "/1_TurnTableGroup/" + i + "_Piece/10_Value")));
+				game.Do("click " + basic + "/2_FreeStartButton");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton", 15f));
+
+				int[] after = { info.gold, info.gem, info.action_point, info.creature_point };
+				int piece = Enumerable.Range(0, 10).Single(i => GameObject.Find(basic + "/1_TurnTableGroup/" + i + "_Piece/11_Background") != null);
+				int[] amounts = { 1000, 10, 20, 100 };
+				Assert.Equal(amounts[piece], after[piece] - before[piece]);
+				Assert.Equal(3, Enumerable.Range(0, 4).Count(i => after[i] == before[i]));
+				Assert.Equal(amounts[piece].ToString(), Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value").Replace(",", ""));
+				float angle = GameObject.Find(basic + "/1_TurnTableGroup").transform.rotation.eulerAngles.z;
+				float off = Math.Abs(((angle - piece * 36f) % 360f + 540f) % 360f - 180f);
+				Assert.True(off < 18f, "the wheel stopped at " + angle + " for piece " + piece);
+
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitFor(basic + "/3_StartButton"));
+				Assert.Equal("x1000", Label(basic + "/3_StartButton/1_Cost"));
+				Assert.False(info.daily_roulette);
+			}
+		}
+
+		// the special roulette's points: the prize (a fire dragon for 100 points) is refused below them (the player's
+		// mistake); a spin adds its piece's points (5 to 20), and the prize is given for its points
+		[Fact]
+		public void SpecialRoulettePointsBuyItsPrize()
+		{
+			const string special = Roulette + "/1_SpecialRouletteGroup";
+			const string points = special + "/8_SpecialRewardGroup/0_SpecialPoint";
+			using (Game game = ToLobby(account => account.Set("special_roulette", new SpecialRoulette { index = 1, start_date = 1765324800, end_date = 1765929600, remain_time = 518400, point = 95 })))
+			{
+				game.Do("click " + Left + "4_BtnRoulette");
+				Assert.True(game.WaitFor(Roulette + "/3_SpecialRouletteButton"));
+				game.Do("click " + Roulette + "/3_SpecialRouletteButton");
+				Assert.True(game.WaitFor(points));
+				Assert.Equal("95/100P", Label(points));
+				Assert.Equal("x100", Label(special + "/3_StartButton/1_Cost"));
+				game.Do("click " + special + "/8_SpecialRewardGroup/3_RewardButton");
+				Assert.Equal("kInsufficientRoulettePoint", Label(SystemPopup + "/2_Message"));
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+
+				int gem = game.Server.Account.MyInfo.gem;
+				game.Do("click " + special + "/3_StartButton");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton", 15f));
+				int piece = Enumerable.Range(0, 10).Single(i => GameObject.Find(special + "/1_TurnTableGroup/" + i + "_Piece/11_Background") != null);
+				int piecePoints = int.Parse(Label(special + "/1_TurnTableGroup/" + piece + "_Piece/12_SpecialPoint").TrimEnd('P'));
+				Assert.True(game.WaitUntil(() => Label(points) == (95 + piecePoints) + "/100P", 30f));
+				Assert.Equal(gem - 100 + (piece == 1 ? 10 : 0), game.Server.Account.MyInfo.gem);
+				game.Do("click " + Reward + "/4_DoneButton");
+
+				int dragons = game.Server.Account.State.creature_list.Count(c => c.creature_data_id == 1010);
+				game.Do("click " + special + "/8_SpecialRewardGroup/3_RewardButton");
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/0_Slot/Portrait(Clone)"));
+				Assert.Equal("ui_icon_1010", Sprite(Reward + "/3_Portrait/0_Slot/Portrait(Clone)/1_SlotSprite"));
+				Assert.Equal((95 + piecePoints - 100) + "/100P", Label(points));
+				Assert.Equal(dragons + 1, game.Server.Account.State.creature_list.Count(c => c.creature_data_id == 1010));
+			}
+		}
+
+		// E7: the attendance reward of the day's first login: the grid of 505_DailyReward opens by itself with today (day 3)
+		// checked, its done shows today's reward twice for a VIP 2 player; opened again from the lobby it gives nothing more
+		[Fact]
+		public void E7_TheDailyRewardIsShownOnTheDaysFirstLoginOnly()
+		{
+			const string daily = Popups + "70_DailyRewardPopup";
+			using (Game game = ToLobby(account =>
+			{
+				account.MyInfo.today_first_login = true;
+				account.MyInfo.vip_grade = 2;
+			}))
+			{
+				Assert.True(game.WaitFor(daily + "/1_Portrait/2_Day/2_Check"));
+				Assert.Null(GameObject.Find(daily + "/1_Portrait/3_Day/2_Check"));
+				Assert.Equal("30", Label(daily + "/1_Portrait/2_Day/SlotSprite(Clone)/2_Value"));
+				Assert.Equal("icon_ap", Sprite(daily + "/1_Portrait/2_Day/SlotSprite(Clone)/1_Icon"));
+				Assert.Equal("7", Label(daily + "/1_Portrait/6_Day/10_Number"));
+				game.Do("click " + daily + "/3_DoneButton");
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/1_Slot/SlotSprite(Clone)"));
+				Assert.Equal("Title_AttendanceReward", Label(Reward + "/1_PopupTitle"));
+				Assert.Equal("30", Label(Reward + "/3_Portrait/1_Slot/SlotSprite(Clone)/2_Value"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitUntil(() => GameObject.Find(daily) == null && GameObject.Find(Reward) == null));
+				Assert.False(StorageUser.instance.isTodayFirstLogin);
+
+				// (the welcome rewards come next on the day's first login)
+				Assert.True(game.WaitFor(Popups + "404_NewUserDailyRewardpopup/99_Cancel"));
+				game.Do("click " + Popups + "404_NewUserDailyRewardpopup/99_Cancel");
+				game.Do("click " + Left + "0_BtnDayReward");
+				Assert.True(game.WaitFor(daily + "/3_DoneButton"));
+				game.Do("click " + daily + "/3_DoneButton");
+				game.Do("wait 1");
+				Assert.Null(GameObject.Find(daily));
+				Assert.Null(GameObject.Find(Reward));
+			}
+		}
+
+		// E7: the new player's welcome rewards (518_WelcomeReward): on day 2, day 1's four rewards are received once, day 3's
+		// can't be yet (the player's mistake)
+		[Fact]
+		public void E7_WelcomeRewardsAreReceivedDayByDay()
+		{
+			const string welcome = Popups + "404_NewUserDailyRewardpopup/1_Days";
+			using (Game game = ToLobby())
+			{
+				Response.MyInfo info = game.Server.Account.MyInfo;
+				int gem = info.gem;
+				int cp = info.creature_point;
+				game.Do("click " + Left + "10_BtnNewUserDayReward");
+				Assert.True(game.WaitFor(welcome + "/2_Day3/5_Receive"));
+				Assert.Equal("복귀 1일차 보상", Label(welcome + "/0_Day1/0_Head/0_Name"));
+				Assert.Equal("ui_icon_1004", Sprite(welcome + "/2_Day3/4_Reward/Portrait(Clone)/1_SlotSprite"));
+				Assert.Equal(new[] { true, true, false }, new[] { "0_Day1", "1_Day2", "2_Day3" }.Select(d => Enabled(welcome + "/" + d + "/5_Receive")));
+				game.Do("click " + welcome + "/2_Day3/5_Receive");
+				game.Do("wait 1");
+				Assert.Null(GameObject.Find(Reward));
+
+				game.Do("click " + welcome + "/0_Day1/5_Receive");
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/3_Slot"));
+				Assert.Equal("50", Label(Reward + "/3_Portrait/3_Slot/SlotSprite(Clone)/2_Value"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitFor(welcome + "/0_Day1/4_Reward/2_Check"));
+				Assert.False(Enabled(welcome + "/0_Day1/5_Receive"));
+				Assert.Equal(gem + 20, info.gem);
+				Assert.Equal(cp + 50, info.creature_point);
+				Assert.Equal(new List<bool> { true, false, false }, game.Server.Account.State.received_welcome_rewards);
+			}
+		}
+
+		// E3: the 11-creature and the 11-item gambles: their directions show, after the skip, each creature (item) the
+		// server gave, in order
+		[Fact]
+		public void E3_BigGamblesShowEachCreatureAndItemTheServerGave()
+		{
+			const string big = Popups + "104_BigGambleDirectionPopup";
+			const string bigItems = Popups + "154_ItemBigGambleDirectionPopup";
+			using (Game game = ToLobby(account => account.MyInfo.gem = 5000))
+			{
+				creatures.Creature[] had = game.Server.Account.State.creature_list.ToArray();
+				game.Do("click UI Root/LayoutRoot/2_TabView/83_Shop");
+				Assert.True(game.WaitFor(Views + "83_ShopItemView"));
+				game.Do("click " + Views + "83_ShopItemView/2_GambleShopButton");
+				Assert.True(game.WaitFor(ShopRows + "/521100002"));
+				game.Do("click " + ShopRows + "/521100002");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(big + "/5_SkipButton"));
+				game.Do("click " + big + "/5_SkipButton");
+				Assert.True(game.WaitFor(big + "/4_Done", 15f));
+				List<creatures.Creature> got = game.Server.Account.State.creature_list.Except(had).ToList();
+				Assert.Equal(11, got.Count);
+				string list = big + "/3_Direction/creaturebg_001/2_Stage/0_CreatureList";
+				for (int i = 0; i < 11; i++)
 				{
-					_output.WriteLine("ERROR " + e);
+					Assert.Equal("ui_portrait_" + Tables.Rows("110_Creature")[got[i].creature_data_id]["creatureResourceNo"], Sprite(list + "/BigGambleSlot#" + (i + 1) + "/1_Portrait/1_Icon"));
 				}
+				Assert.Equal(2000, game.Server.Account.MyInfo.gem);
+				game.Do("click " + big + "/4_Done");
+				Assert.True(game.WaitUntil(() => GameObject.Find(big) == null));
+
+				creatures.Item[] hadItems = game.Server.Account.State.item_list.ToArray();
+				game.Do("click " + Shop + "/6_Tab3List/2_Tab");
+				Assert.True(game.WaitFor(ShopRows + "/521100018"));
+				game.Do("click " + ShopRows + "/521100018");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(bigItems + "/5_SkipButton"));
+				game.Do("click " + bigItems + "/5_SkipButton");
+				Assert.True(game.WaitFor(bigItems + "/4_Done", 15f));
+				List<creatures.Item> gotItems = game.Server.Account.State.item_list.Except(hadItems).ToList();
+				string itemList = bigItems + "/3_Direction/creatureitembg_001/2_Stage/0_CreatureList";
+				for (int i = 0; i < 11; i++)
+				{
+					Assert.Equal(Tables.Rows("160_CreatureItem")[gotItems[i].item_data_id]["itemIllustName"],
+						Sprite(itemList + "/BigGambleSlot#" + (i + 1) + "/1_Portrait/1_Icon"));
+				}
+				Assert.Equal(0, game.Server.Account.MyInfo.gem);
+			}
+		}
+
+		// E3: the CP gamble goes through its choice of one or ten: ten for 1000 CP (its direction shows the ten creatures),
+		// refused a second time for want of CP (the player's mistake), then the day's free one (its direction shows the one)
+		[Fact]
+		public void E3_CpGamblesGoThroughTheirChoiceToTheirDirections()
+		{
+			const string choice = Popups + "611_CpGachaSelectPopup";
+			const string ten = Popups + "108_BigCpGambleDirectionPopup";
+			const string one = Popups + "105_CpGambleDirectionPopup";
+			using (Game game = ToLobby(account => account.MyInfo.creature_point = 1100))
+			{
+				creatures.Creature[] had = game.Server.Account.State.creature_list.ToArray();
+				game.Do("click UI Root/LayoutRoot/2_TabView/83_Shop");
+				Assert.True(game.WaitFor(Views + "83_ShopItemView"));
+				game.Do("click " + Views + "83_ShopItemView/2_GambleShopButton");
+				Assert.True(game.WaitFor(Shop + "/6_Tab3List/3_Tab"));
+				game.Do("click " + Shop + "/6_Tab3List/3_Tab");
+				Assert.True(game.WaitFor(ShopRows + "/521100004"));
+				game.Do("click " + ShopRows + "/521100004");
+				Assert.True(game.WaitFor(choice + "/4_TenButton"));
+				Assert.Equal("CP 뽑기", Label(choice + "/1_Title"));
+				Assert.Equal("Free", Label(choice + "/3_OneButton/1_CostValue"));
+				Assert.Equal("1000", Label(choice + "/4_TenButton/1_CostValue"));
+				game.Do("click " + choice + "/4_TenButton");
+				Assert.True(game.WaitFor(ten + "/5_SkipButton"));
+				game.Do("click " + ten + "/5_SkipButton");
+				Assert.True(game.WaitFor(ten + "/4_Done", 15f));
+				List<creatures.Creature> got = game.Server.Account.State.creature_list.Except(had).ToList();
+				Assert.Equal(10, got.Count);
+				string slots = ten + "/3_Direction/CpGambleBg(Clone)/2_Stage/0_RewardList";
+				for (int i = 0; i < 10; i++)
+				{
+					Assert.Equal("ui_icon_" + Tables.Rows("110_Creature")[got[i].creature_data_id]["creatureResourceNo"], Sprite(slots + "/RewardSlot#" + (i + 1) + "/1_ItemIcon/1_TypeCreature/0_Portrait"));
+				}
+				Assert.Equal(100, game.Server.Account.MyInfo.creature_point);
+				game.Do("click " + ten + "/4_Done");
+				Assert.True(game.WaitUntil(() => GameObject.Find(ten) == null && GameObject.Find(ShopRows + "/521100004") != null));
+
+				game.Do("click " + ShopRows + "/521100004");
+				game.Do("click " + choice + "/4_TenButton");
+				Assert.Equal("kInsufficientCp", Label(SystemPopup + "/2_Message"));
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.Equal(100, game.Server.Account.MyInfo.creature_point);
+
+				had = game.Server.Account.State.creature_list.ToArray();
+				game.Do("click " + ShopRows + "/521100004");
+				game.Do("click " + choice + "/3_OneButton");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(one + "/5_SkipButton"));
+				game.Do("click " + one + "/5_SkipButton");
+				Assert.True(game.WaitFor(one + "/4_Done", 15f));
+				creatures.Creature free = game.Server.Account.State.creature_list.Except(had).Single();
+				string first = one + "/3_Direction/CpGambleBg(Clone)/2_Stage/0_RewardList/RewardSlot";
+				Assert.Equal("ui_icon_" + Tables.Rows("110_Creature")[free.creature_data_id]["creatureResourceNo"], Sprite(first + "/1_ItemIcon/1_TypeCreature/0_Portrait"));
+				Assert.Equal(1, ActiveChildren(one + "/3_Direction/CpGambleBg(Clone)/2_Stage/0_RewardList"));
+				Assert.Equal(100, game.Server.Account.MyInfo.creature_point);
+			}
+		}
+
+		// E3: an item selection ticket from the mail: the candidates of 542_SelectTicketItem; nothing picked, the done takes
+		// no click (the player's mistake); the picked ring is the item received, and the mail is gone
+		[Fact]
+		public void E3_AnItemSelectionTicketGivesThePickedItem()
+		{
+			const string ticket = Popups + "24_SelectTicketPopup";
+			using (Game game = ToLobby(account => account.State.mails = new List<Response.Mail>
+			{
+				new Response.Mail { mail_id = 6001, type = 1, title = "운영자|장비 선택권", content = "원하는 장비 하나를 고르세요.", date = 60,
+					item_type = new List<int> { (int)ItemType.SelectTicketItem }, item_value = new List<int> { 521400002 } },
+			}))
+			{
+				int rings = game.Server.Account.State.item_list.Count(i => i.item_data_id == 4005);
+				game.Do("click " + Main + "11_BtnMenu");
+				game.Do("click " + Main + "15_MenuBox/1_Buttons/2_BtnMail");
+				Assert.True(game.WaitFor(Views + "80_Mail/999_SimpleInfoParent/MailSimpleInfo(Clone)"));
+				game.Do("click " + Views + "80_Mail/999_SimpleInfoParent/MailSimpleInfo(Clone)");
+				Assert.True(game.WaitFor(Popups + "22_PortraitMailPopup/4_DoneButton"));
+				game.Do("click " + Popups + "22_PortraitMailPopup/4_DoneButton");
+				Assert.True(game.WaitFor(ticket + "/888_PortraitParent/itemportrait_03"));
+				Assert.Equal("Title_SelectTicketItem", Label(ticket + "/1_LabelTitle"));
+				Assert.Equal(new[] { "item_icon_4001", "item_icon_4003", "item_icon_4005", "item_icon_4006" },
+					Enumerable.Range(0, 4).Select(i => Sprite(ticket + "/888_PortraitParent/itemportrait_0" + i + "/1_SlotSprite")));
+				Assert.Null(GameObject.Find(ticket + "/888_PortraitParent/itemportrait_04"));
+
+				game.Do("click " + ticket + "/4_BtnDone");
+				Assert.Null(GameObject.Find(Reward));
+
+				game.Do("click " + ticket + "/888_PortraitParent/itemportrait_02");
+				Assert.Equal("행운의 반지", Label(ticket + "/3_ItemInfo/1_Name"));
+				game.Do("click " + ticket + "/4_BtnDone");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton"));
+				Assert.Equal("item_icon_4005", Sprite(Reward + "/3_Portrait/0_Slot/ItemPortrait(Clone)/1_SlotSprite"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitUntil(() => GameObject.Find(SystemPopup + "/2_Message") != null));
+				Assert.Equal("Cont_SelectTicket_Done", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(rings + 1, game.Server.Account.State.item_list.Count(i => i.item_data_id == 4005));
+				Assert.Empty(game.Server.Account.State.mails);
+			}
+		}
+
+		// C6: a special mix ends in the ticket direction, which shows the creature made
+		[Fact]
+		public void C6_ASpecialMixEndsInTheTicketDirectionOfTheCreatureMade()
+		{
+			const string direction = Popups + "110_GachaTicketDirectionPopup";
+			using (Game game = ToLobby())
+			{
+				game.Do("click " + Main + "12_BtnSpecial");
+				game.Do("click " + Main + "16_SpecialBox/1_Buttons/1_BtnSpecialMix");
+				Assert.True(game.WaitFor(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)"));
+				game.Do("click " + Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
+				Assert.True(game.WaitFor(Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixFixedSimpleInfo(Clone)"));
+				game.Do("click " + Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixFixedSimpleInfo(Clone)#1");
+				game.Do("click " + Popups + "21_PortraitLargePopup/4_DoneButton");
+				Assert.True(game.WaitFor(direction + "/2_Done", 15f));
+				string slot = direction + "/1_Direction/GachaTicketBg(Clone)/1_RewardList/RewardSlot";
+				Assert.Equal("ui_icon_1010", Sprite(slot + "/1_ItemIcon/1_TypeCreature/0_Portrait"));
+				Assert.Equal("icon_creature_stone_legend_01", Sprite(slot + "/0_Stone"));
+				Assert.Equal(1, ActiveChildren(direction + "/1_Direction/GachaTicketBg(Clone)/1_RewardList"));
+				game.Do("click " + direction + "/2_Done");
+				Assert.True(game.WaitUntil(() => GameObject.Find(direction) == null));
 			}
 		}
 	}

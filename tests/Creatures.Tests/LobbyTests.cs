@@ -295,7 +295,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// L5: the options are kept in the player's option file and read back at the next start; a new language restarts
+		// L5: the options are kept in the player's option file and read back at the next start; a new language restarts the
+		// game, and the next start speaks that language
 		[Fact]
 		public void L5_OptionsAreSavedAndReadBackAndALanguageChangeRestarts()
 		{
@@ -322,6 +323,12 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + languages + "/99_ButtonDone");
 				Assert.True(lobby.Game.WaitUntil(() => SceneChanger.curScene == SceneList.Title, 5f));
 				Assert.Equal(Language.English, FontManager.GetLanguage());
+
+				// the new start in English: the tables read their English string sheets, the lobby's texts are English
+				lobby.Game.EnterLobby();
+				Assert.Equal(Language.English, CreaturesConfig._language);
+				string main = lobby.Show(Lobby.MainView);
+				Assert.Contains("2_Info \"First Adventure\"", main);
 				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
 		}
