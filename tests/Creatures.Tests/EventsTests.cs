@@ -9,7 +9,7 @@ using Response = creatures.Response;
 
 namespace Creatures.Tests
 {
-	// E3-E7 (and C6's result): the event banners and their rewards, the packages, the roulette, the attendance rewards,
+	// E3-E7 (and C6's result, Q4's special quest): the event banners and their rewards, the packages, the roulette, the attendance rewards,
 	// the big and CP gamble directions, the selection ticket and the ticket direction, from the lobby as a player reaches them
 	public class EventsTests
 	{
@@ -514,6 +514,50 @@ namespace Creatures.Tests
 				Assert.Equal("Cont_SelectTicket_Done", Label(SystemPopup + "/2_Message"));
 				Assert.Equal(rings + 1, game.Server.Account.State.item_list.Count(i => i.item_data_id == 4005));
 				Assert.Empty(game.Server.Account.State.mails);
+			}
+		}
+
+		// Q4: the special quest from its lobby button: tier 1's missions are done (1 of 2 tiers), its 100 rubies are taken once;
+		// tier 2's reward (not reached) and the event's own reward (not every tier done) take no click (the player's mistake)
+		[Fact]
+		public void Q4_TheSpecialQuestShowsItsProgressAndAReachedTierIsRewardedOnce()
+		{
+			const string group = EventPopup + "/41_SpecialQuestGroup";
+			const string tiers = EventPopup + "/999_SimpleInfoParent/SpecialQuestSimpleInfo(Clone)";
+			using (Game game = ToLobby())
+			{
+				int gem = game.Server.Account.MyInfo.gem;
+				game.Do("click " + Left + "9_BtnSpecialQuest");
+				Assert.True(game.WaitUntil(() => Program.Find(tiers + "#2/10_RewardBtn") != null));
+				Assert.Equal("Title_SpecialQuest", Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal("1 / 2", Label(group + "/3_Label_GaugeCount"));
+				Assert.Equal("300", Label(group + "/4_RewardPos/SlotSprite(Clone)/2_Value"));
+				Assert.Equal("강림 던전을 클리어하세요", Label(tiers + "#1/3_Mission_02"));
+				Assert.Equal("1/1", Label(tiers + "#1/3_Mission_02/0_Progress/2_Count"));
+				Assert.Equal("0/1", Label(tiers + "#2/2_Mission_01/0_Progress/2_Count"));
+				Assert.Equal("ui_icon_1010", Sprite(tiers + "#2/6_Reward_01/1_PortraitPos/Portrait(Clone)/1_SlotSprite"));
+
+				Assert.False(Enabled(tiers + "#2/10_RewardBtn"));
+				game.Do("click " + tiers + "#2/10_RewardBtn");
+				Assert.False(Enabled(group + "/5_Btn_Reward"));
+				game.Do("click " + group + "/5_Btn_Reward");
+				game.Do("wait 1");
+				Assert.Null(GameObject.Find(Reward));
+
+				game.Do("click " + tiers + "#1/10_RewardBtn");
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)"));
+				Assert.Equal("100", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.False(Enabled(tiers + "#1/10_RewardBtn"));
+				Assert.Equal(gem + 100, game.Server.Account.MyInfo.gem);
+				Assert.Equal(gem + 100, StorageUser.instance.gem);
+
+				// opened again, tier 1 stays received
+				game.Do("click " + EventPopup + "/99_Cancel");
+				game.Do("click " + Left + "9_BtnSpecialQuest");
+				Assert.True(game.WaitUntil(() => Program.Find(tiers + "#1/6_Reward_01/2_Mark") != null));
+				Assert.False(Enabled(tiers + "#1/10_RewardBtn"));
+				Assert.True(game.Server.Account.State.special_achieve_event_info.tier_list[0].receive_reward);
 			}
 		}
 
