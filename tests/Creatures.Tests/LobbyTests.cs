@@ -287,8 +287,15 @@ namespace Creatures.Tests
 				Assert.InRange(x - ticker.transform.localPosition.x, 90f, 110f);
 				Assert.Equal(first, ticker.text);
 
-				// past its own width the tip leaves, and the next one starts from the right again
-				Assert.True(lobby.Game.WaitUntil(() => ticker.text != first && ticker.text.Length > 0, 30f));
+				// past its own width the tip leaves, and the next one (drawn at random, maybe the same) starts from the right again
+				float last = ticker.transform.localPosition.x;
+				Assert.True(lobby.Game.WaitUntil(() =>
+				{
+					bool back = ticker.transform.localPosition.x > last + 50f;
+					last = ticker.transform.localPosition.x;
+					return back;
+				}, 30f));
+				Assert.True(lobby.Game.WaitUntil(() => ticker.text.Length > 0, 30f));
 				Assert.Contains(ticker.text, tips);
 				Assert.True(ticker.transform.localPosition.x > x - 50f);
 				Assert.DoesNotContain("[Exception]", lobby.Log);
