@@ -547,6 +547,27 @@ namespace Creatures.Tests
 			}
 		}
 
+		const string Continue = DungeonUI + "/26_ContinuePopup";
+
+		// the advent dungeon on auto: the lone level 1 creature falls to the level 11 monsters, and continuing is offered
+		static void LoseAnAdventBattle(Game game)
+		{
+			game.Do("click " + Content + "/1_MainUIView/33_EventDungeonModeButton");
+			Assert.True(game.WaitFor(Content + "/44_EventDungeonModeView/14_AdventDungeonButton"));
+			game.Do("click " + Content + "/44_EventDungeonModeView/14_AdventDungeonButton");
+			string region = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_5(Clone)/99_RegionGroup/0_Region_401_Dark";
+			Assert.True(game.WaitFor(region));
+			game.Do("click " + region);
+			game.Do("wait 1");
+			game.Do("click " + region + "/99_DungeonGroup/0_Dungeon_0");
+			Assert.True(game.WaitFor(Supporter + "/30_RepetitionGroup/0_OneBattleButton"));
+			game.Do("click " + Supporter + "/30_RepetitionGroup/0_OneBattleButton");
+			Assert.True(game.WaitForScene(SceneList.Dungeon));
+			Assert.True(game.WaitFor(DungeonUI + "/5_AutoButton", 20f));
+			game.Do("click " + DungeonUI + "/5_AutoButton");
+			Assert.True(game.WaitFor(Continue, 200f));
+		}
+
 		// B3: a defeat in a story battle offers to continue for 50 gems (103_InitCost continuePlayGem → 521_Shop
 		// 521100016): BUY_SHOP_ITEM takes them, the fallen party comes back and the battle goes on; refused, the
 		// purchase help leads back to the lobby
@@ -556,23 +577,7 @@ namespace Creatures.Tests
 			StringWriter log = new StringWriter();
 			using (Game game = StartInTheLobby(log, account => account.MyInfo.rank = 12))
 			{
-				game.Do("click " + Content + "/1_MainUIView/33_EventDungeonModeButton");
-				Assert.True(game.WaitFor(Content + "/44_EventDungeonModeView/14_AdventDungeonButton"));
-				game.Do("click " + Content + "/44_EventDungeonModeView/14_AdventDungeonButton");
-				string region = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_5(Clone)/99_RegionGroup/0_Region_401_Dark";
-				Assert.True(game.WaitFor(region));
-				game.Do("click " + region);
-				game.Do("wait 1");
-				game.Do("click " + region + "/99_DungeonGroup/0_Dungeon_0");
-				Assert.True(game.WaitFor(Supporter + "/30_RepetitionGroup/0_OneBattleButton"));
-				game.Do("click " + Supporter + "/30_RepetitionGroup/0_OneBattleButton");
-				Assert.True(game.WaitForScene(SceneList.Dungeon));
-				Assert.True(game.WaitFor(DungeonUI + "/5_AutoButton", 20f));
-				game.Do("click " + DungeonUI + "/5_AutoButton");
-
-				// the lone level 1 creature falls to the level 11 monsters
-				const string Continue = DungeonUI + "/26_ContinuePopup";
-				Assert.True(game.WaitFor(Continue, 200f));
+				LoseAnAdventBattle(game);
 				Assert.Equal(ResultState.Defeat, GameHandler.data.resultState);
 				Assert.Contains("98_CostValue \"50\"", game.Show(Continue));
 				int gem = game.Server.Account.MyInfo.gem;
@@ -685,6 +690,42 @@ namespace Creatures.Tests
 				game.Do("click " + DungeonUI + "/31_PurchaseHelpPopup/4_CloseButton");
 				Assert.Equal(DungeonResultState.AbandonDungeon, GSingleton<StorageDungeon>.instance.dungeonResultState);
 				Assert.Equal(SceneList.Contents, SceneChanger.nextScene);
+			}
+		}
+
+		// B9: continuing with fewer gems than it costs opens the battle's gem shop instead (the market's ruby packs of the
+		// service nation's 520_ShopMain list, priced in its currency); a pack goes to the market: GET_PURCHASE_INFO gives
+		// the transaction, the store stand-in answers unpaid and no gems come; closing the shop offers continuing again
+		[Fact]
+		public void TooFewGemsToContinueOpenTheBattleShop()
+		{
+			StringWriter log = new StringWriter();
+			using (Game game = StartInTheLobby(log, account => { account.MyInfo.rank = 12; account.MyInfo.gem = 20; }))
+			{
+				LoseAnAdventBattle(game);
+				const string Shop = DungeonUI + "/29_DungeonShopPopup";
+				game.Do("click " + Continue + "/4_DoneButton");
+				Assert.True(game.WaitFor(Shop));
+				Assert.Null(GameObject.Find(Continue));
+				string shop = game.Show(Shop);
+				Assert.Contains("2_GemValue \"20\"", shop);
+				Assert.Contains("1_FirstTitle \"루비 100개\"", shop);
+				Assert.Contains("2_Price \"0.99\"", shop);
+				Assert.Contains("3_Currency \"USD\"", shop);
+
+				game.Do("click " + Shop + "/999_SimpleInfoParent/521200003");
+				const string Ask = "UI Root/GlobalSystemPopup/00_SystemSmallPopup(Clone)";
+				Assert.True(game.WaitFor(Ask));
+				game.Do("click " + Ask + "/3_DoneButton");
+				Assert.True(game.WaitUntil(() => log.ToString().Contains("GET_PURCHASE_INFO -> OK")));
+				game.Do("wait 1");
+				Assert.DoesNotContain("BUY_SHOP_ITEM", log.ToString());
+				Assert.Equal(20, game.Server.Account.MyInfo.gem);
+				Assert.Equal(20, GSingleton<StorageUser>.instance.gem);
+
+				game.Do("click " + Shop + "/99_Cancel");
+				Assert.True(game.WaitFor(Continue));
+				Assert.Null(GameObject.Find(Shop));
 			}
 		}
 

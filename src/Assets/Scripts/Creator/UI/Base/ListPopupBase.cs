@@ -8,7 +8,7 @@ namespace Creatures
     /// <summary>
     /// 목록을 보이는 팝업의 기본 (ListViewerBase 의 팝업판).
     /// 목록은 부품 999 (UIPanel + UIScrollView) 아래에 보이는 줄 수만큼 SimpleInfo 를 만들고 스크롤에 따라 돌려 쓴다.
-    /// 줄 프리팹은 "UI/SimpleInfo/<ListPopupType>".
+    /// 줄 프리팹은 "UI/SimpleInfo/<ListPopupType>" (인스펙터의 _simpleInfoPrefabName 이 있으면 그것).
     /// </summary>
     public class ListPopupBase : PopupBase
     {
@@ -50,6 +50,7 @@ namespace Creatures
         }
 
         #region Variable List
+        public string _simpleInfoPrefabName = string.Empty;   //인스펙터 : 목록 종류와 다른 줄 프리팹 (던전 상점 : ShopItemSimpleInfoSmall)
         protected GameObject _simpleViewParent;
         protected Transform _simpleInfoParentTransform;
 
@@ -163,7 +164,7 @@ namespace Creatures
 
             for (int i = 0; i < itemMakingCount; i++)
             {
-                var simpleInfoName = _listPopupType.ToString();
+                var simpleInfoName = string.IsNullOrEmpty(_simpleInfoPrefabName) ? _listPopupType.ToString() : _simpleInfoPrefabName;
                 var go = ResourceLoader.CreatePrefab("UI/SimpleInfo/", (simpleInfoName + ".prefab"), _simpleViewParent.transform);
                 SimpleInfoBase info = go.GetComponent<SimpleInfoBase>();
 
