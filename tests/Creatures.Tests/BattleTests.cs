@@ -273,7 +273,7 @@ namespace Creatures.Tests
 				game.CloseDialog();
 
 				Assert.True(game.WaitFor(DungeonUI + "/5_AutoButton"));
-				Assert.Contains("01_HelpTextLabel \"tutorialcombatbigbossauto\"", game.Show("UI Root/TutorialUI(Clone)"));
+				Assert.Contains("01_HelpTextLabel \"" + Localization.Get("tutorialcombatbigbossauto") + "\"", game.Show("UI Root/TutorialUI(Clone)"));
 				Assert.Equal(CombatState.SelectTile, GameHandler.data.combatState);
 				game.Do("wait 3");
 				Assert.Equal(CombatState.SelectTile, GameHandler.data.combatState);
@@ -678,7 +678,7 @@ namespace Creatures.Tests
 				game.Do("click " + Menu + "/5_GiveUpButton");
 				const string Ask = "UI Root/GlobalSystemPopup/00_SystemSmallPopup(Clone)";
 				Assert.True(game.WaitFor(Ask));
-				Assert.Contains("1_Title \"Title_GiveupDungeon\"", game.Show(Ask));
+				Assert.Contains("1_Title \"" + Localization.Get("Title_GiveupDungeon") + "\"", game.Show(Ask));
 				game.Do("click " + Ask + "/3_DoneButton");
 				Assert.True(game.WaitFor(DungeonUI + "/31_PurchaseHelpPopup", 10f));
 				Assert.Equal(ResultState.Giveup, GameHandler.data.resultState);
@@ -722,7 +722,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(Result, 60f));
 				Assert.Equal(5, Tile(GameHandler.data.blueTeamCreatures[0]));
 				Assert.Equal(0, GameHandler.data.redTeamCreatures[0].GetCreatureHp());
-				Assert.Contains("1_Title \"Title_ReplayVictory\"", game.Show(Result));
+				Assert.Contains("1_Title \"" + Localization.Get("Title_ReplayVictory") + "\"", game.Show(Result));
 
 				game.Do("click " + Result + "/3_TryAgain");
 				Assert.True(WaitForState(CombatState.ShowReplayMove, 20f));

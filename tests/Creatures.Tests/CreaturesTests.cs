@@ -226,7 +226,7 @@ namespace Creatures.Tests
 
 				// by level (the deck's creatures first), then the other way round
 				lobby.Click(inventory + "/2_SortButton/1_SortMenu/2_Sort");
-				Assert.Contains("2_SortButton \"Level\"", lobby.Show(inventory + "/2_SortButton"));
+				Assert.Contains("2_SortButton \"" + Localization.Get("Level") + "\"", lobby.Show(inventory + "/2_SortButton"));
 				List<int> levels = lobby.Levels(Grid);
 				Assert.Equal(60, levels[0]);
 				Assert.True(IsOrdered(levels, -1), string.Join(",", levels));
@@ -240,7 +240,7 @@ namespace Creatures.Tests
 				lobby.Click(CreaturesLobby.CreatureView + "/5_DeckSettingMode");
 				lobby.Pick(Grid, 117);
 				lobby.Click(third, 1f);
-				Assert.Contains("Cont_CautionCantEquipSameCreature", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_CautionCantEquipSameCreature"), lobby.Message());
 				Assert.Equal(0, lobby.Server.Account.MyInfo.decks[0].creature3_id);
 
 				// creature 111 into the deck's third place (the server keeps the formation)
@@ -301,7 +301,7 @@ namespace Creatures.Tests
 
 				// no material: refused on the screen
 				lobby.Click(view + "/14_DoneButton");
-				Assert.Contains("Cont_NotSelectMaterial", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_NotSelectMaterial"), lobby.Message());
 
 				// goblin (lv 5, 100 base exp: 140) and troll (lv 3: 120), 200 gold each
 				lobby.Pick(view + "/1_InventoryPos/CreatureInventory(Clone)/3_BagGrid", 106);
@@ -338,7 +338,7 @@ namespace Creatures.Tests
 				lobby.OpenCreature(102);
 				lobby.Click(Popup + "/51_CreatureInfoLayout/2_Evolution");
 				lobby.Click(Views + "13_Evolution/6_EvolutionButton");
-				Assert.Contains("kLowCreatureLevel", lobby.Message());
+				Assert.Contains(Localization.Get("kLowCreatureLevel"), lobby.Message());
 
 				// at its max level it takes two slimes and 3,000 gold to become the dragon
 				lobby.OpenCreature(101);
@@ -365,7 +365,7 @@ namespace Creatures.Tests
 				lobby.OpenCreature(108);
 				lobby.Click(Popup + "/51_CreatureInfoLayout/6_Reinforce");
 				lobby.Click(reinforce + "/5_DoneButton");
-				Assert.Contains("Cont_NotSelectMaterial", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_NotSelectMaterial"), lobby.Message());
 				lobby.Pick(reinforce + "/3_InventoryPos/CreatureInventory(Clone)/3_BagGrid", 112);
 				Assert.Contains("100%", lobby.Show(reinforce + "/11_Rainforce_B/3_SuccessProBability_B"));
 				int slimes = lobby.Count(c => c.creature_data_id == 1006);
@@ -378,7 +378,7 @@ namespace Creatures.Tests
 				// mix: only a creature at its max level and tier; two spirits for one of the next rarity
 				lobby.OpenCreature(108);
 				lobby.Click(Popup + "/51_CreatureInfoLayout/9_Mix");
-				Assert.Contains("Cont_UnableMix", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_UnableMix"), lobby.Message());
 				lobby.Click(Popup + "/99_Cancel");
 				lobby.OpenCreature(115);
 				lobby.Click(Popup + "/51_CreatureInfoLayout/9_Mix");
@@ -419,7 +419,8 @@ namespace Creatures.Tests
 				lobby.Click(Popups + "120_SpecialMixPopup/99_Cancel");
 				lobby.Click(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
 				lobby.Click(recipe);
-				Assert.Contains("Cont_NotEnough", lobby.Message());
+				string refused = lobby.Message();
+				Assert.True(refused.Contains(Localization.Get("Cont_NotEnoughGold")) || refused.Contains(Localization.Get("Cont_NotEnoughCreatureForSpecialCreature")), refused);
 			}
 		}
 
@@ -465,7 +466,7 @@ namespace Creatures.Tests
 				lobby.OpenWeapon(204);
 				lobby.Click(Popups + "150_ItemPopup/11_DefaultLayout/1_Upgrade");
 				lobby.Click(view + "/14_DoneButton");
-				Assert.Contains("Cont_NotSelectMaterial", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_NotSelectMaterial"), lobby.Message());
 
 				// a level-10 sword: 30 + 9 * 3 = 57 exp, 100 gold; level 2 takes 50
 				lobby.Pick(view + "/1_InventoryPos/ItemWeaponInventory(Clone)/3_BagGrid", 202);
@@ -488,7 +489,7 @@ namespace Creatures.Tests
 				lobby.OpenWeapon(204);
 				lobby.Click(Popups + "150_ItemPopup/11_DefaultLayout/3_Reinforce");
 				lobby.Click(view + "/5_DoneButton");
-				Assert.Contains("Cont_NotSelectMaterial", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_NotSelectMaterial"), lobby.Message());
 				lobby.Pick(view + "/3_InventoryPos/ItemWeaponInventory(Clone)/3_BagGrid", 202);
 				Assert.Contains("100%", lobby.Show(view + "/11_Rainforce_B/3_SuccessProBability_B"));
 				int materials = lobby.Count(i => i.item_data_id == 4007);
@@ -511,7 +512,7 @@ namespace Creatures.Tests
 				lobby.OpenWeapon(204);
 				lobby.Click(Popups + "150_ItemPopup/11_DefaultLayout/2_Evolution");
 				lobby.Click(view + "/6_EvolutionButton");
-				Assert.Contains("Cont_LowItemLevel", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_LowItemLevel"), lobby.Message());
 
 				// at level 10 it takes a reinforcing stone and 2,000 gold
 				lobby.OpenWeapon(202);
@@ -539,7 +540,7 @@ namespace Creatures.Tests
 				lobby.Click(CreaturesLobby.Layout + "/2_TabView/10_Inventory");
 				lobby.Click(CreaturesLobby.CreatureView + "/3_InventoryPos/CreatureInventory(Clone)/4_SellButton");
 				lobby.Click(view + "/4_Sell");
-				Assert.Contains("Cont_CreatureNoSelect", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_CreatureNoSelect"), lobby.Message());
 
 				// the locked spirit and the deck's creatures are not offered
 				Assert.False(lobby.Shows(grid, 108));
@@ -573,7 +574,7 @@ namespace Creatures.Tests
 				lobby.Click(Popup + "/53_CreatureBookHistory/5_GetInfo");
 				string routes = lobby.Show(Popups + "400_GetInfoCreaturePopup");
 				Assert.Contains("2_RegionName \"푸른 초원\"", routes);
-				Assert.Contains("ExplainGetCreature_CpGacha", routes);
+				Assert.Contains(Localization.Get("ExplainGetCreature_CpGacha"), routes);
 				lobby.Click(Popups + "400_GetInfoCreaturePopup/5_DoneButton");
 				lobby.Click(Popup + "/99_Cancel");
 
@@ -582,7 +583,7 @@ namespace Creatures.Tests
 				Assert.Contains("1_ItemBookPoint \"70\"", lobby.Show(book + "/7_BookPoint"));
 				lobby.Click(book + "/8_PortraitsParent/ItemPortrait(Clone)#2");
 				lobby.Click(Popups + "150_ItemPopup/14_BookInfoLayout/5_GetInfo");
-				Assert.Contains("ExplainGetCreatureItem_Evolve", lobby.Show(Popups + "400_GetInfoCreaturePopup"));
+				Assert.Contains(string.Format(Localization.Get("ExplainGetCreatureItem_Evolve"), "낡은 검"), lobby.Show(Popups + "400_GetInfoCreaturePopup"));
 			}
 		}
 
@@ -608,7 +609,7 @@ namespace Creatures.Tests
 				// 70 gems for the third: refused before it is sent
 				lobby.Click(inventory + "/0_AddInventory");
 				lobby.Click(popup + "/3_DoneButton");
-				Assert.Contains("Cont_NotEnoughGem", lobby.Message());
+				Assert.Contains(Localization.Get("Cont_NotEnoughGem"), lobby.Message());
 				Assert.Equal(32, lobby.Server.Account.MyInfo.inventory_size);
 			}
 		}

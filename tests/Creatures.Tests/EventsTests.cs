@@ -102,13 +102,13 @@ namespace Creatures.Tests
 
 				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#2");
 				Assert.True(game.WaitFor(EventRows));
-				Assert.Equal("Title_PurchaseEventChargeRuby", Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal(Localization.Get("Title_PurchaseEventChargeRuby"), Label(EventPopup + "/1_Label_Title"));
 				Assert.Equal("650 / 1000", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
 				string step500 = EventRows + "#1";
 				string step1000 = EventRows + "#2";
 				string step100 = EventRows + "#3";
 				Assert.Equal("500", Label(step500 + "/1_StandardGemCount"));
-				Assert.Equal("GetRewardComplete", Label(step100 + "/6_Button_Receive/0_Label"));
+				Assert.Equal(Localization.Get("GetRewardComplete"), Label(step100 + "/6_Button_Receive/0_Label"));
 
 				// the mistake: the 1000-ruby step is not reached; its button takes no click
 				Assert.False(Enabled(step1000 + "/6_Button_Receive"));
@@ -121,7 +121,7 @@ namespace Creatures.Tests
 				Assert.Equal("50", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
 				Assert.Equal("icon_ap", Sprite(Reward + "/3_Portrait/1_Slot/SlotSprite(Clone)/1_Icon"));
 				game.Do("click " + Reward + "/4_DoneButton");
-				Assert.True(game.WaitUntil(() => Label(EventRows + "#1/6_Button_Receive/0_Label") == "GetRewardComplete"));
+				Assert.True(game.WaitUntil(() => Label(EventRows + "#1/6_Button_Receive/0_Label") == Localization.Get("GetRewardComplete")));
 				Assert.Equal("500", Label(EventRows + "#1/1_StandardGemCount"));
 				Assert.False(Enabled(EventRows + "#1/6_Button_Receive"));
 				Assert.Equal(gem + 50, info.gem);
@@ -133,14 +133,14 @@ namespace Creatures.Tests
 				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#2");
 				Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Label(EventRows + "#1/1_StandardGemCount") == "1000"));
 				Assert.Equal("500", Label(EventRows + "#3/1_StandardGemCount"));
-				Assert.Equal("GetRewardComplete", Label(EventRows + "#3/6_Button_Receive/0_Label"));
+				Assert.Equal(Localization.Get("GetRewardComplete"), Label(EventRows + "#3/6_Button_Receive/0_Label"));
 				game.Do("click " + EventPopup + "/99_Cancel");
 
 				game.Do("click UI Root/LayoutRoot/2_TabView/1_Home");
 				Assert.True(game.WaitFor(Left + "14_BtnEventDayReward"));
 				game.Do("click " + Left + "14_BtnEventDayReward");
 				Assert.True(game.WaitFor(EventRows), game.Show(Main.TrimEnd('/')));
-				Assert.Equal("Title_AchieveEventAttendance", Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal(Localization.Get("Title_AchieveEventAttendance"), Label(EventPopup + "/1_Label_Title"));
 				Assert.NotNull(GameObject.Find(EventPopup + "/2_SimpleInfo/2_Texture_ItemBg"));
 				Assert.Equal("3 / 5", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
 			}
@@ -157,7 +157,7 @@ namespace Creatures.Tests
 				int gem = game.Server.Account.MyInfo.gem;
 				game.Do("click " + Left + "7_BtnAcheiveRank");
 				Assert.True(game.WaitFor(EventRows));
-				Assert.Equal("Title_AchieveRank", Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal(Localization.Get("Title_AchieveRank"), Label(EventPopup + "/1_Label_Title"));
 				string[] rows = Enumerable.Range(1, 3).Select(n => EventRows + "#" + n).ToArray();
 				Assert.Equal(new[] { "1단계 보상", "2단계 보상", "3단계 보상" }, rows.Select(r => Label(r + "/1_StandardGemCount")));
 				Assert.Equal(new[] { true, false, false }, rows.Select(r => Enabled(r + "/6_Button_Receive")));
@@ -166,7 +166,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(Reward + "/4_DoneButton"));
 				Assert.Equal("30", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
 				game.Do("click " + Reward + "/4_DoneButton");
-				Assert.True(game.WaitUntil(() => Label(rows[0] + "/6_Button_Receive/0_Label") == "GetRewardComplete"));
+				Assert.True(game.WaitUntil(() => Label(rows[0] + "/6_Button_Receive/0_Label") == Localization.Get("GetRewardComplete")));
 				Assert.False(Enabled(rows[0] + "/6_Button_Receive"));
 				Assert.Equal(gem + 30, game.Server.Account.MyInfo.gem);
 
@@ -177,7 +177,7 @@ namespace Creatures.Tests
 				string received = EventRows + "#3";
 				Assert.Equal("1단계 보상", Label(received + "/1_StandardGemCount"));
 				Assert.False(Enabled(received + "/6_Button_Receive"));
-				Assert.Equal("GetRewardComplete", Label(received + "/6_Button_Receive/0_Label"));
+				Assert.Equal(Localization.Get("GetRewardComplete"), Label(received + "/6_Button_Receive/0_Label"));
 			}
 		}
 
@@ -205,7 +205,7 @@ namespace Creatures.Tests
 
 				game.Do("click " + Left + "6_BtnAdventure");
 				Assert.True(game.WaitFor(steps + "/AttainmentPackageSimpleInfo(Clone)"));
-				Assert.Equal("BuyOut", Label(package + "/1_BuyButton/0_Price"));
+				Assert.Equal(Localization.Get("BuyOut"), Label(package + "/1_BuyButton/0_Price"));
 				string nine = steps + "/AttainmentPackageSimpleInfo(Clone)#1";
 				string eighteen = steps + "/AttainmentPackageSimpleInfo(Clone)#2";
 				Assert.Equal(" x9", Label(nine + "/2_AdventureValue"));
@@ -213,7 +213,7 @@ namespace Creatures.Tests
 				game.Do("click " + nine + "/5_GetButton");
 				Assert.True(game.WaitFor(Reward + "/4_DoneButton"));
 				game.Do("click " + Reward + "/4_DoneButton");
-				Assert.True(game.WaitUntil(() => Label(nine + "/5_GetButton/0_Label") == "GetRewardComplete"));
+				Assert.True(game.WaitUntil(() => Label(nine + "/5_GetButton/0_Label") == Localization.Get("GetRewardComplete")));
 				Assert.False(Enabled(nine + "/5_GetButton"));
 				Assert.Equal(gem + 300, info.gem);
 				Assert.Equal(gold + 15000, info.gold);
@@ -222,7 +222,7 @@ namespace Creatures.Tests
 				game.Do("click " + Left + "5_BtnRankUp");
 				Assert.True(game.WaitUntil(() => GameObject.Find(package + "/10_RankUpGroup") != null));
 				Assert.Equal("KRW 5,900", Label(package + "/1_BuyButton/0_Price"));
-				Assert.Equal("Rank 5", Label(steps + "/AttainmentPackageSimpleInfo(Clone)/1_RankValue"));
+				Assert.Equal(Localization.Get("Rank") + " 5", Label(steps + "/AttainmentPackageSimpleInfo(Clone)/1_RankValue"));
 				game.Do("click " + package + "/1_BuyButton");
 				Assert.True(game.WaitFor(ShopRows + "/521200014"));
 			}
@@ -278,7 +278,7 @@ namespace Creatures.Tests
 				Assert.Equal("95/100P", Label(points));
 				Assert.Equal("x100", Label(special + "/3_StartButton/1_Cost"));
 				game.Do("click " + special + "/8_SpecialRewardGroup/3_RewardButton");
-				Assert.Equal("kInsufficientRoulettePoint", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kInsufficientRoulettePoint"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 
 				int gem = game.Server.Account.MyInfo.gem;
@@ -319,7 +319,7 @@ namespace Creatures.Tests
 				Assert.Equal("7", Label(daily + "/1_Portrait/6_Day/10_Number"));
 				game.Do("click " + daily + "/3_DoneButton");
 				Assert.True(game.WaitFor(Reward + "/3_Portrait/1_Slot/SlotSprite(Clone)"));
-				Assert.Equal("Title_AttendanceReward", Label(Reward + "/1_PopupTitle"));
+				Assert.Equal(string.Format(Localization.Get("Title_AttendanceReward"), 3), Label(Reward + "/1_PopupTitle"));
 				Assert.Equal("30", Label(Reward + "/3_Portrait/1_Slot/SlotSprite(Clone)/2_Value"));
 				game.Do("click " + Reward + "/4_DoneButton");
 				Assert.True(game.WaitUntil(() => GameObject.Find(daily) == null && GameObject.Find(Reward) == null));
@@ -457,7 +457,7 @@ namespace Creatures.Tests
 
 				game.Do("click " + ShopRows + "/521100004");
 				game.Do("click " + choice + "/4_TenButton");
-				Assert.Equal("kInsufficientCp", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kInsufficientCp"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.Equal(100, game.Server.Account.MyInfo.creature_point);
 
@@ -496,7 +496,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(Popups + "22_PortraitMailPopup/4_DoneButton"));
 				game.Do("click " + Popups + "22_PortraitMailPopup/4_DoneButton");
 				Assert.True(game.WaitFor(ticket + "/888_PortraitParent/itemportrait_03"));
-				Assert.Equal("Title_SelectTicketItem", Label(ticket + "/1_LabelTitle"));
+				Assert.Equal(Localization.Get("Title_SelectTicketItem"), Label(ticket + "/1_LabelTitle"));
 				Assert.Equal(new[] { "item_icon_4001", "item_icon_4003", "item_icon_4005", "item_icon_4006" },
 					Enumerable.Range(0, 4).Select(i => Sprite(ticket + "/888_PortraitParent/itemportrait_0" + i + "/1_SlotSprite")));
 				Assert.Null(GameObject.Find(ticket + "/888_PortraitParent/itemportrait_04"));
@@ -511,7 +511,7 @@ namespace Creatures.Tests
 				Assert.Equal("item_icon_4005", Sprite(Reward + "/3_Portrait/0_Slot/ItemPortrait(Clone)/1_SlotSprite"));
 				game.Do("click " + Reward + "/4_DoneButton");
 				Assert.True(game.WaitUntil(() => GameObject.Find(SystemPopup + "/2_Message") != null));
-				Assert.Equal("Cont_SelectTicket_Done", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("Cont_SelectTicket_Done"), Label(SystemPopup + "/2_Message"));
 				Assert.Equal(rings + 1, game.Server.Account.State.item_list.Count(i => i.item_data_id == 4005));
 				Assert.Empty(game.Server.Account.State.mails);
 			}

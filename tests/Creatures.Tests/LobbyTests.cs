@@ -102,7 +102,7 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + Lobby.MainView + "/11_BtnMenu");
 				lobby.Game.Do("click " + Lobby.MainView + "/15_MenuBox/1_Buttons/0_BtnNotice");
 				string box = lobby.Show(SystemBox);
-				Assert.Contains("2_Message \"Cont_NoEvent\"", box);
+				Assert.Contains("2_Message \"" + Localization.Get("Cont_NoEvent") + "\"", box);
 				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
 				Assert.Null(GameObject.Find(SystemBox));
 				Assert.False(PopupBase.isOpenPopup);
@@ -134,17 +134,17 @@ namespace Creatures.Tests
 				string options = Lobby.Views + "84_OptionSettingView";
 				string input = PopupPath("30_InputSmallPopup");
 				lobby.Game.Do("click " + options + "/10_AccountBtnGrid/10_CouponBtn");
-				Assert.Contains("1_Title \"Title_CouponEnter\"", lobby.Show(input));
+				Assert.Contains("1_Title \"" + Localization.Get("Title_CouponEnter") + "\"", lobby.Show(input));
 				lobby.Game.Do("type " + input + "/2_InputGroup/Input1 NOPE");
 				lobby.Game.Do("click " + input + "/3_DoneButton");
 				lobby.Game.Do("wait 0.5");
-				Assert.Contains("2_Message \"kInvalidCouponCode\"", lobby.Show(SystemBox));
+				Assert.Contains("2_Message \"" + Localization.Get("kInvalidCouponCode") + "\"", lobby.Show(SystemBox));
 				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
 				lobby.Game.Do("click " + options + "/10_AccountBtnGrid/10_CouponBtn");
 				lobby.Game.Do("type " + input + "/2_InputGroup/Input1 WELCOME2017");
 				lobby.Game.Do("click " + input + "/3_DoneButton");
 				lobby.Game.Do("wait 0.5");
-				Assert.Contains("2_Message \"Cont_CouponEnterSuccess\"", lobby.Show(SystemBox));
+				Assert.Contains("2_Message \"" + Localization.Get("Cont_CouponEnterSuccess") + "\"", lobby.Show(SystemBox));
 				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
 				Assert.Null(GameObject.Find(input));
 
@@ -329,6 +329,7 @@ namespace Creatures.Tests
 				Assert.Equal(Language.English, CreaturesConfig._language);
 				string main = lobby.Show(Lobby.MainView);
 				Assert.Contains("2_Info \"First Adventure\"", main);
+				Assert.Contains("5_Rank \"Rank " + lobby.Server.Account.MyInfo.rank + "\"", main);
 				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
 		}
@@ -443,7 +444,7 @@ namespace Creatures.Tests
 				// tab menu: inventory, then shop; the back button walks back through them to the main view
 				lobby.Game.Do("click " + Lobby.Layout + "/2_TabView/10_Inventory");
 				Assert.Equal(ViewNo.Creature, ContentsViewBase.currentView.viewNo);
-				Assert.Contains("1_Title \"Mid_Creature\"", lobby.Show(Lobby.Layout + "/7_ContentsFrame/1_Title"));
+				Assert.Contains("1_Title \"" + Localization.Get("Mid_Creature") + "\"", lobby.Show(Lobby.Layout + "/7_ContentsFrame/1_Title"));
 				lobby.Game.Do("click " + Lobby.Layout + "/2_TabView/83_Shop");
 				Assert.Equal(ViewNo.ShopItemView, ContentsViewBase.currentView.viewNo);
 				Assert.Null(GameObject.Find(Lobby.MainView));

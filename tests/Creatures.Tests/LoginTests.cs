@@ -47,12 +47,12 @@ namespace Creatures.Tests
 				game.Do("click " + Migration + "/2_GetMigrationInfo");
 				Assert.True(game.WaitFor(Migration + "/3_LinkGuest", 20f));
 				string link = game.Show(Migration + "/3_LinkGuest");
-				Assert.Contains("2_UserRank \"Rank. 12\"", link);
+				Assert.Contains("2_UserRank \"" + Localization.Get("Rank") + ". 12\"", link);
 				Assert.Contains("3_UserNickName \"OldPhone\"", link);
 
 				game.Do("click " + Migration + "/3_LinkGuest/1_ConfirmMigration");
 				Assert.True(game.WaitFor(SystemPopup + "/3_DoneButton", 20f));
-				Assert.Contains("Title_MigrationSuccess", game.Show(SystemPopup));
+				Assert.Contains(Localization.Get("Title_MigrationSuccess"), game.Show(SystemPopup));
 				Assert.Equal(SystemInfo.deviceUniqueIdentifier, game.Server.Account.Get<string>("sns_id", null));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 
@@ -118,7 +118,7 @@ namespace Creatures.Tests
 
 				game.Do("type " + Nickname + " 바보왕");
 				game.Do("click " + Create + "/9_InputSmallPopup/3_DoneButton");
-				Assert.Contains("Message \"Cont_ForbiddenWord\"", game.Show("InstancePopup"));
+				Assert.Contains("Message \"" + Localization.Get("Cont_ForbiddenWord") + "\"", game.Show("InstancePopup"));
 				Assert.Null(GameObject.Find(Create + "/9_InputSmallPopup"));
 				Assert.DoesNotContain("INIT_USER", log.ToString());
 

@@ -503,7 +503,7 @@ namespace Creatures.Tests
 
 				// a forbidden word is not sent
 				NetLobby.Send(game, "이 바보야", "6_FreeEnterChat");
-				Assert.Contains("\"Cont_ForbiddenWord\"", game.Show("InstancePopup"));
+				Assert.Contains("\"" + Localization.Get("Cont_ForbiddenWord") + "\"", game.Show("InstancePopup"));
 
 				NetLobby.Send(game, "안녕하세요", "6_FreeEnterChat");
 				string list = NetLobby.Page + "/2_AllChattingList";
@@ -582,7 +582,7 @@ namespace Creatures.Tests
 				}
 				game.Do("click " + NetLobby.Chat + "/0_OpenChatButton");
 				NetLobby.Send(game, "길드 안녕", "5_NormalEnterChat");
-				Assert.True(game.WaitUntil(() => game.Show(NetLobby.Popup).Contains("\"kNotBelongGuild\"")), game.Show());
+				Assert.True(game.WaitUntil(() => game.Show(NetLobby.Popup).Contains("\"" + Localization.Get("kNotBelongGuild") + "\"")), game.Show());
 				game.Do("click " + NetLobby.Popup + "/00_SystemSmallPopup(Clone)/3_DoneButton");
 				Assert.Null(GameObject.Find(NetLobby.Popup + "/00_SystemSmallPopup(Clone)"));
 
@@ -590,7 +590,7 @@ namespace Creatures.Tests
 				creatures.Response full = new creatures.Response();
 				full.error_code = (int)creatures.ErrorCode.kServerFull;
 				game.Server.Push(GameServer.ServerKind.Game, (int)creatures.C2S_Command.CHAT, full);
-				Assert.True(game.WaitUntil(() => game.Show(NetLobby.Popup).Contains("\"Cont_ConnectError_Restart\"")), game.Show());
+				Assert.True(game.WaitUntil(() => game.Show(NetLobby.Popup).Contains("\"" + Localization.Get("Cont_ConnectError_Restart") + "\"")), game.Show());
 				game.Do("click " + NetLobby.Popup + "/00_SystemSmallPopup(Clone)/3_DoneButton");
 				Assert.True(game.WaitFor(Game.LoginBox + "/1_GuestLogin", 15f), game.Show());
 				Assert.True(game.WaitUntil(() => game.Server.CountSessions(GameServer.ServerKind.Game) == 0
@@ -636,23 +636,23 @@ namespace Creatures.Tests
 				game.Do("click " + NetLobby.Chat + "/0_OpenChatButton");
 				game.Do("click " + NetLobby.Page + "/11_AllChatButton");
 				NetLobby.Send(game, "여보세요", "6_FreeEnterChat");
-				Assert.True(game.WaitUntil(() => game.Show("InstancePopup").Contains("\"Cont_CloseServer01\"")), game.Show());
+				Assert.True(game.WaitUntil(() => game.Show("InstancePopup").Contains("\"" + Localization.Get("Cont_CloseServer01") + "\"")), game.Show());
 				game.Do("wait 5");
-				Assert.DoesNotContain("Cont_ConnectError_Restart", game.Show());
+				Assert.DoesNotContain(Localization.Get("Cont_ConnectError_Restart"), game.Show());
 
 				// back within the 15 s of retries: connected again, no restart
 				game.Server.Start(ports);
 				Assert.True(game.WaitUntil(() => game.Server.CountSessions(GameServer.ServerKind.Game) == 1), game.Show());
 				game.Do("wait 20");
-				Assert.DoesNotContain("Cont_ConnectError_Restart", game.Show());
+				Assert.DoesNotContain(Localization.Get("Cont_ConnectError_Restart"), game.Show());
 
 				// down for good: after 20 s the player is offered a restart, which goes back to the start
 				game.Server.Stop();
 				game.Do("wait 1");
 				NetLobby.Send(game, "여보세요", "6_FreeEnterChat");
 				game.Do("wait 19");
-				Assert.DoesNotContain("Cont_ConnectError_Restart", game.Show());
-				Assert.True(game.WaitUntil(() => game.Show(NetLobby.Popup).Contains("\"Cont_ConnectError_Restart\""), 3f), game.Show());
+				Assert.DoesNotContain(Localization.Get("Cont_ConnectError_Restart"), game.Show());
+				Assert.True(game.WaitUntil(() => game.Show(NetLobby.Popup).Contains("\"" + Localization.Get("Cont_ConnectError_Restart") + "\""), 3f), game.Show());
 				game.Do("click " + NetLobby.Popup + "/00_SystemSmallPopup(Clone)/3_DoneButton");
 				Assert.True(game.WaitFor(Game.LoginBox + "/1_GuestLogin", 15f), game.Show());
 			}
@@ -667,7 +667,7 @@ namespace Creatures.Tests
 				game.Do("click " + main + "/11_BtnMenu");
 				game.Do("click " + main + "/15_MenuBox/1_Buttons/9_BtnOption");
 				game.Do("click UI Root/LayoutRoot/3_ContentView/84_OptionSettingView/10_AccountBtnGrid/12_LogoutBtn");
-				Assert.Contains("\"Title_Logout\"", game.Show(NetLobby.Popup));
+				Assert.Contains("\"" + Localization.Get("Title_Logout") + "\"", game.Show(NetLobby.Popup));
 				game.Do("click " + NetLobby.Popup + "/00_SystemSmallPopup(Clone)/3_DoneButton");
 				Assert.True(game.WaitFor(Game.LoginBox + "/1_GuestLogin", 15f), game.Show());
 				Assert.True(game.WaitUntil(() => game.Server.CountSessions(GameServer.ServerKind.Game) == 0));

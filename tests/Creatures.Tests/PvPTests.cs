@@ -162,7 +162,7 @@ namespace Creatures.Tests
 			{
 				Click(game, "UI Root/LayoutRoot/2_TabView/30_PVP");
 				Click(game, PvP + "/39_RepetitionGroup/0_OneBattleButton");
-				Assert.Equal("kInsufficientBp", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kInsufficientBp"), Label(SystemPopup + "/2_Message"));
 				Assert.Null(Find(Popups + "/2_SearchPopup"));
 				Assert.Equal(0, game.Server.Account.Get("last_duel_id", 0));
 			}
@@ -298,7 +298,7 @@ namespace Creatures.Tests
 				Click(game, Challenge + "/24_ChallengeArenaButton", 2f);
 				Assert.Equal("0/3", Label(Arena + "/12_StartButton/0_EnterCount"));
 				Click(game, Arena + "/12_StartButton");
-				Assert.Equal("kNotEnoughEnterChance", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kNotEnoughEnterChance"), Label(SystemPopup + "/2_Message"));
 				Assert.Equal(SceneList.Contents, SceneChanger.curScene);
 			}
 		}
@@ -320,7 +320,7 @@ namespace Creatures.Tests
 
 				// a locked floor is not entered
 				Click(game, rows + "#2");
-				Assert.Equal("kCannotEnterFloor", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kCannotEnterFloor"), Label(SystemPopup + "/2_Message"));
 				Click(game, SystemPopup + "/3_DoneButton");
 
 				// the floor in progress
@@ -419,7 +419,7 @@ namespace Creatures.Tests
 				Click(game, "UI Root/LayoutRoot/2_TabView/50_Guild", 2f);
 				Click(game, Tabs + "/5_Tab5ButtonGroup/3_Tab", 2f);
 				Click(game, Raid + "/8_Button_BattleStart");
-				Assert.Equal("Cont_NotEnoughBp", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("Cont_NotEnoughBp"), Label(SystemPopup + "/2_Message"));
 				Assert.Equal(0, game.Server.Account.State.raid_list[0].trying_raid_user_count);
 			}
 		}

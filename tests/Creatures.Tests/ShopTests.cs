@@ -91,10 +91,10 @@ namespace Creatures.Tests
 				Assert.Equal("영웅 11연 뽑기", Label(Rows + "/521100002/1_ItemName"));
 				Assert.Equal("3000", Label(Rows + "/521100002/3_Price"));
 				game.Do("click " + Rows + "/521100002");
-				Assert.Contains("Cont_NotEnoughGem", Label(SystemPopup + "/2_Message"));
+				Assert.Contains(Localization.Get("Cont_NotEnoughGem"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.True(game.WaitFor(Rows + "/521200001"));
-				Assert.Equal("Title_PremiumShop", Label(Shop + "/1_TitleLabel"));
+				Assert.Equal(Localization.Get("Title_PremiumShop"), Label(Shop + "/1_TitleLabel"));
 				Assert.Equal(300, game.Server.Account.MyInfo.gem);
 
 				game.Do("click " + Shop + "/0_HomeButton");
@@ -189,7 +189,7 @@ namespace Creatures.Tests
 				Assert.Equal("x30", Label(retention + "/3_RewardBtn01/0_Value"));
 				Assert.Equal("저녁 보상", Label(retention + "/4_RewardBtn02/3_Time"));
 				game.Do("click " + retention + "/4_RewardBtn02");
-				Assert.Equal("kNotTimeForReward", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kNotTimeForReward"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				game.Do("click " + retention + "/3_RewardBtn01");
 				Assert.True(game.WaitFor(retention + "/3_RewardBtn01/4_Check"));
@@ -201,7 +201,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(playTime + "/10_RewardButton01"));
 				Assert.Equal("x10", Label(playTime + "/10_RewardButton01/0_Value"));
 				game.Do("click " + playTime + "/11_RewardButton02");
-				Assert.Equal("Cont_NotEnoughPlayTime", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("Cont_NotEnoughPlayTime"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				game.Do("click " + playTime + "/10_RewardButton01");
 				Assert.True(game.WaitFor(playTime + "/10_RewardButton01/5_CheckIcon"));
@@ -264,7 +264,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => GameObject.Find(popup + "/4_Top3/0_Top1User/3_UserName") != null && Label(popup + "/4_Top3/0_Top1User/3_UserName") == "루비왕"), game.Show(popup));
 				Assert.Equal("5500", Label(popup + "/4_Top3/0_Top1User/1_Ruby"));
 				Assert.Equal("보석상", Label(popup + "/4_Top3/1_Top2User/3_UserName"));
-				Assert.Equal("Cont_RubyKing_NoRank", Label(popup + "/4_Top3/2_Top3User/3_UserName"));
+				Assert.Equal(Localization.Get("Cont_RubyKing_NoRank"), Label(popup + "/4_Top3/2_Top3User/3_UserName"));
 				Assert.Equal("20%", Label(popup + "/4_Top3/2_Top3User/6_PayBackRate"));
 
 				game.Do("click " + popup + "/2_TabRanking");
@@ -293,13 +293,13 @@ namespace Creatures.Tests
 				game.Do("type " + popup + "/2_Input 없는사람");
 				game.Do("click " + popup + "/3_SendButton");
 				Assert.True(game.WaitFor(SystemPopup + "/2_Message"));
-				Assert.Equal("kNotExistUser", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("kNotExistUser"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.False(game.Server.Account.MyInfo.is_recommended);
 
 				game.Do("type " + popup + "/2_Input 숲의 친구");    // a user of the seed (Data/social.json)
 				game.Do("click " + popup + "/3_SendButton");
-				Assert.True(game.WaitUntil(() => GameObject.Find(SystemPopup + "/1_Title") != null && Label(SystemPopup + "/1_Title") == "Title_RecommendResult"));
+				Assert.True(game.WaitUntil(() => GameObject.Find(SystemPopup + "/1_Title") != null && Label(SystemPopup + "/1_Title") == Localization.Get("Title_RecommendResult")));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.True(StorageUser.instance.isDoRecommend);
 				Assert.True(game.Server.Account.MyInfo.is_recommended);
@@ -469,7 +469,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(popup + "/0_RegionEvent/7_NoData"), game.Show(popup));
 				game.Do("click " + popup + "/4_CreatureBtn");
 				Assert.True(game.WaitFor(popup + "/1_CreatureEvent/6_EventList/0_All/2_Check"), game.Show(popup));
-				Assert.Equal("Cont_EnforceEventAllCreature", Label(popup + "/1_CreatureEvent/2_Option_01"));
+				Assert.Equal(Localization.Get("Cont_EnforceEventAllCreature"), Label(popup + "/1_CreatureEvent/2_Option_01"));
 				Assert.StartsWith("2025.12.", Label(popup + "/1_CreatureEvent/1_EventTime"));
 				game.Do("click " + popup + "/5_ItemBtn");
 				Assert.True(game.WaitFor(popup + "/2_ItemEvent/7_NoData"));
@@ -507,7 +507,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Label(popup + "/4_DoneButton/0_Cost") == "200"));    // the next try of the chain
 
 				game.Do("click " + popup + "/4_DoneButton");
-				Assert.Equal("Cont_NotEnoughVipGrade", Label(SystemPopup + "/2_Message"));
+				Assert.Equal(Localization.Get("Cont_NotEnoughVipGrade"), Label(SystemPopup + "/2_Message"));
 			}
 		}
 	}

@@ -117,7 +117,7 @@ namespace Creatures.Tests
 				// yesterday 3 attended: the 310_GuildAttendance reward of 3 (500 gold, 10 GP) comes by mail
 				int mails = game.Server.Account.State.mails.Count;
 				Click(game, View + "50_GuildMain/13_CheckButton", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Cont_GuildAttendance");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Cont_GuildAttendance"));
 				Click(game, SystemPopup + "3_DoneButton");
 				Assert.Contains("11_TodayCheckCount \"3/20\"", game.Show(View + "50_GuildMain"));
 				Assert.Contains("13_CheckButton (disabled)", game.Show(View + "50_GuildMain"));
@@ -192,7 +192,7 @@ namespace Creatures.Tests
 				Click(game, View + "51_GuildListViewer/8_CreateGuild");
 				game.Do("type " + Popup + "30_InputSmallPopup/2_InputGroup/Input1 불꽃길드");
 				Click(game, Popup + "30_InputSmallPopup/3_DoneButton", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "kDuplicatdGuildName");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("kDuplicatdGuildName"));
 				Click(game, SystemPopup + "3_DoneButton");
 				Assert.Null(MyGuild(game));
 
@@ -287,7 +287,7 @@ namespace Creatures.Tests
 				Click(game, PortraitOf(Popup + "310_LevelUpRequestPopup/0_InventoryPosition/CreatureInventoryPopup(Clone)/3_BagGrid", 9103));
 				game.Do("type " + Popup + "310_LevelUpRequestPopup/2_Input 도와줘요");
 				Click(game, Popup + "310_LevelUpRequestPopup/3_SendButton", 1f);
-				string view = ShowWhen(game, RequestView.TrimEnd('/'), "0_Label \"Request_Cancel\"");
+				string view = ShowWhen(game, RequestView.TrimEnd('/'), "0_Label \"" + Localization.Get("Request_Cancel") + "\"");
 				Assert.Contains("5_Message \"도와줘요\"", view);
 				Assert.Equal(9103, game.Server.Account.MyInfo.requested_creature_id);
 
@@ -314,7 +314,7 @@ namespace Creatures.Tests
 				// the mistake: an ability that opens at guild level 3; it cannot be learned
 				Click(game, Ability + "30_SimpleInfoParent/GuildAbilitySimpleInfo(Clone)#4");
 				string view = Show(game, Ability.TrimEnd('/'));
-				Assert.Contains("11_SelectAbilityInfo \"CannotLearnGuildAbility\"", view);
+				Assert.Contains("11_SelectAbilityInfo \"" + Localization.Get("CannotLearnGuildAbility") + "\"", view);
 				Assert.DoesNotContain("22_AbilityLearnButton", view);
 
 				Click(game, Ability + "30_SimpleInfoParent/GuildAbilitySimpleInfo(Clone)#2");
@@ -347,7 +347,7 @@ namespace Creatures.Tests
 
 				// the mistake: 10,000 gold with 5,000; the client refuses
 				Click(game, Popup + "53_GuildGoldDonatePopup/12_Donate3");
-				Assert.Contains("Cont_NotEnoughDonateGold", Show(game, "UI Root/GlobalSystemPopup"));
+				Assert.Contains(Localization.Get("Cont_NotEnoughDonateGold"), Show(game, "UI Root/GlobalSystemPopup"));
 				Click(game, SystemPopup + "99_Cancel");
 
 				Click(game, Popup + "53_GuildGoldDonatePopup/11_Donate2");
@@ -420,7 +420,7 @@ namespace Creatures.Tests
 				Assert.Contains("1_Name \"숲의 파수꾼\"", Show(game, Popup + "24_SelectTicketPopup/2_CreatureInfo"));
 				Click(game, Popup + "24_SelectTicketPopup/4_BtnDone");
 				Click(game, Popup + "20_PortraitSmallPopup/4_DoneButton", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Cont_SelectTicket_Done");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Cont_SelectTicket_Done"));
 				Click(game, SystemPopup + "3_DoneButton");
 				Assert.Equal(1003, game.Server.Account.State.creature_list.Last().creature_data_id);
 				Assert.DoesNotContain("영웅 선택권", Show(game, Mail + "999_SimpleInfoParent"));
@@ -449,10 +449,10 @@ namespace Creatures.Tests
 				OpenMenu(game, "4_BtnFriends");
 				string list = ShowWhen(game, View + "60_FriendsListView", "1_FriendCount \"3/30\"");
 				Assert.Contains("2_UserNameLabel \"물방울\"", list);
-				Assert.Contains("9_OffLineState01 \"HoursAgo\"", list);
+				Assert.Contains("9_OffLineState01 \"" + string.Format(Localization.Get("HoursAgo"), 2) + "\"", list);
 
 				ClickWhen(game, Friends + "FriendSimpleInfo(Clone)#2/12_Btn_List/0_Gift");
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Cont_SendPresent");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Cont_SendPresent"));
 				Click(game, SystemPopup + "3_DoneButton");
 				Assert.Contains("0_Gift (disabled)", Show(game, Friends + "FriendSimpleInfo(Clone)#2/12_Btn_List"));
 				Assert.Equal(1, game.Server.Account.Get("friends", new List<Friend>()).Find(f => f.user_id == 31008).present_time);
@@ -461,7 +461,7 @@ namespace Creatures.Tests
 				Click(game, FriendTab + "2_Tab", 1f);
 				game.Do("type " + Find + "3_TxtSearch 없는사람");
 				Click(game, Find + "2_BtnSearch", 1f);
-				string find = ShowWhen(game, Find.TrimEnd('/'), "1_Main \"NotExistSearchHistory\"");
+				string find = ShowWhen(game, Find.TrimEnd('/'), "1_Main \"" + Localization.Get("NotExistSearchHistory") + "\"");
 				Assert.DoesNotContain("FriendSimpleInfo", find);
 
 				game.Do("type " + Find + "3_TxtSearch 슬라임 왕");
@@ -511,7 +511,7 @@ namespace Creatures.Tests
 				Assert.Equal(300, game.Server.Account.MyInfo.gem);
 
 				Click(game, Rows + "AchievementsSimpleInfo(Clone)#1/3_RewardButton", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Title_AchieveReward");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Title_AchieveReward"));
 				ShowWhen(game, Lobby + "1_TopUserInfo", "4_Gem \"320\"");
 				list = ShowWhen(game, Rows.TrimEnd('/'), "2_Contents \"던전 30회 클리어\"");
 				Assert.Contains("2_Count \"12/30\"", list);
@@ -600,7 +600,7 @@ namespace Creatures.Tests
 				Assert.Contains("10_GuildEmblem [icon_guildicon_12]", setup);
 				Assert.Contains("1_Emblem [icon_guildicon_09]", setup);
 				Click(game, Setup + "60_SaveGuildSetting", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Cont_GuildSetupDone");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Cont_GuildSetupDone"));
 				Assert.Equal(12, MyGuild(game).mark);
 				Click(game, SystemPopup + "3_DoneButton", 1f);
 
@@ -612,7 +612,7 @@ namespace Creatures.Tests
 				Click(game, Setup + "11_GuildEmblemList/3_Emblem");
 				Assert.Contains("10_GuildEmblem [icon_guildicon_19]", Show(game, Setup.TrimEnd('/')));
 				Click(game, Setup + "60_SaveGuildSetting", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Cont_GuildSetupDone");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Cont_GuildSetupDone"));
 				Assert.Equal(19, MyGuild(game).mark);
 				ShowWhen(game, View + "50_GuildMain", "0_GuildEmblem [icon_guildicon_19]");
 			}
@@ -697,7 +697,7 @@ namespace Creatures.Tests
 				// 1006 Lv3: (50 + 2 * 5) * 1.1 = 66, 1002 Lv2 of the same element: (150 + 15) * 1.3 = 214.5; 10 + 280 exp
 				// on 1002 Lv4 (250 to the next level): Lv5 and 40
 				string received = ShowWhen(game, Received.TrimEnd('/'), "2_ExpLabel \"290/250\"");
-				Assert.Contains("0_Label \"Request_Levelup\"", received);
+				Assert.Contains("0_Label \"" + Localization.Get("Request_Levelup") + "\"", received);
 				Assert.Contains("10_LevelValue \"[b4fe90]5[ffffff]/40\"", Show(game, View + "55_GuildRequestUpgradeView/0_CreatureInfoGroup"));
 
 				Click(game, Received + "3_LevelUpButton", 1f);
@@ -723,11 +723,11 @@ namespace Creatures.Tests
 				const string Rows = View + "60_FriendsListView/999_FriendListView/";
 				OpenMenu(game, "4_BtnFriends");
 				ShowWhen(game, View + "60_FriendsListView", "1_FriendCount \"2/30\"");
-				Assert.Contains("0_Gift (disabled)\n    0_Label \"HoursLeft\"", Show(game, Rows + "FriendSimpleInfo(Clone)#1/12_Btn_List"));
-				Assert.Contains("0_Gift\n    0_Label \"Gift\"", Show(game, Rows + "FriendSimpleInfo(Clone)#2/12_Btn_List"));
+				Assert.Contains("0_Gift (disabled)\n    0_Label \"" + string.Format(Localization.Get("HoursLeft"), 23) + "\"", Show(game, Rows + "FriendSimpleInfo(Clone)#1/12_Btn_List"));
+				Assert.Contains("0_Gift\n    0_Label \"" + Localization.Get("Gift") + "\"", Show(game, Rows + "FriendSimpleInfo(Clone)#2/12_Btn_List"));
 
 				Click(game, View + "60_FriendsListView/3_AllGiftButton", 1f);
-				ShowWhen(game, "UI Root/GlobalSystemPopup", "Cont_SendPresent");
+				ShowWhen(game, "UI Root/GlobalSystemPopup", Localization.Get("Cont_SendPresent"));
 				Assert.Equal(new long[] { 3600, 1 }, game.Server.Account.Get("friends", new List<Friend>()).Select(f => f.present_time));
 			}
 		}
