@@ -529,7 +529,7 @@ namespace Creatures.Tests
 				int gem = game.Server.Account.MyInfo.gem;
 				game.Do("click " + Left + "9_BtnSpecialQuest");
 				Assert.True(game.WaitUntil(() => Program.Find(tiers + "#2/10_RewardBtn") != null));
-				Assert.Equal("Title_SpecialQuest", Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal(Localization.Get("Title_SpecialQuest"), Label(EventPopup + "/1_Label_Title"));
 				Assert.Equal("1 / 2", Label(group + "/3_Label_GaugeCount"));
 				Assert.Equal("300", Label(group + "/4_RewardPos/SlotSprite(Clone)/2_Value"));
 				Assert.Equal("강림 던전을 클리어하세요", Label(tiers + "#1/3_Mission_02"));
