@@ -232,10 +232,7 @@ namespace Creatures
         /// </summary>
         public void Initialize()
         {
-            if (_isInitialize)
-                return;
-
-            if (_isInitialize)
+            if (_isInitialize && _tutorialUI != null)
                 return;
 
             if (_funcNoParamsDelegates == null)
