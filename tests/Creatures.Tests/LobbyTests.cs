@@ -128,6 +128,12 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + PopupPath("3_HelpPopup") + "/3_BtnDone");
 				Assert.False(help.isOpen);
 
+				// the lobby's help button: the battle's help pages, page by page
+				lobby.Game.Do("click " + Lobby.MainView + "/8_QuestionButton");
+				lobby.Game.Do("click " + PopupPath("330_DungeonHelpPopup") + "/2_Next");
+				Assert.Contains("0_Sprite [Img_Help_02]", lobby.Show(PopupPath("330_DungeonHelpPopup")));
+				lobby.Game.Do("click " + PopupPath("330_DungeonHelpPopup") + "/99_Cancel");
+
 				// the text input: the coupon box of the options, a wrong code (the server's error shows), then a good one
 				lobby.Game.Do("click " + Lobby.MainView + "/11_BtnMenu");
 				lobby.Game.Do("click " + Lobby.MainView + "/15_MenuBox/1_Buttons/9_BtnOption");
