@@ -4,8 +4,8 @@ using System.Collections.Generic;
 namespace Creatures
 {
     /// <summary>
-    /// 로비 아래쪽의 메뉴 (LayoutRoot 2).
-    /// 버튼의 번호는 여는 뷰의 ViewNo 이고, 버튼 아래 99 는 New 표시.
+    /// 로비 아래쪽의 메뉴 (LayoutRoot 2) 의 New 표시.
+    /// 버튼의 번호는 여는 뷰의 ViewNo 이고 (MenuListView 가 연결), 버튼 아래 99 는 New 표시.
     /// </summary>
     public class ContentsTabView : MonoBehaviour
     {
@@ -34,16 +34,8 @@ namespace Creatures
             }
             _isInitialize = true;
 
+            // 버튼과 뷰의 연결은 같은 오브젝트의 MenuListView 가 한다
             _parts = UI.GetUIChildList<GameObject>(gameObject);
-
-            foreach (KeyValuePair<int, UIButton> item in UI.GetUIChildList<UIButton>(gameObject))
-            {
-                ContentsViewBase view = ContentsViewBase.GetView((ViewNo)item.Key);
-                if (null != view)
-                {
-                    EventDelegate.Add(item.Value.onClick, view.OpenView);
-                }
-            }
 
             MenuIconRefresh();
         }
