@@ -85,7 +85,8 @@ namespace Creatures.Tests
 
 		// E4: the event list of the lobby's event button: the rank rewards first, then a banner for each event on now; the
 		// accumulated-purchase event refuses its 1000-ruby step (not reached) and gives its 500-ruby step once; the event
-		// attendance opens from its own lobby button once its banner is loaded
+		// attendance opens from its own lobby button once its banner is loaded; the gem payback lists its days and pays back
+		// 10% of the rubies used (up to each day's 200) on its last day
 		[Fact]
 		public void E4_EventBannersOpenTheirEventsAndAReachedStepIsReceivedOnce()
 		{
@@ -134,6 +135,18 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Label(EventRows + "#1/1_StandardGemCount") == "1000"));
 				Assert.Equal("500", Label(EventRows + "#3/1_StandardGemCount"));
 				Assert.Equal(Localization.Get("GetRewardComplete"), Label(EventRows + "#3/6_Button_Receive/0_Label"));
+				game.Do("click " + EventPopup + "/99_Cancel");
+
+				string days = EventPopup + "/999_SimpleInfoParent/GemPayBackEventSimpleInfo(Clone)";
+				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#4");
+				Assert.True(game.WaitUntil(() => Program.Find(days + "#3") != null), game.Show(EventPopup));
+				Assert.Equal("200/200 20", Label(days + "#2/4_Progress/1_Count") + " " + Label(days + "#2/3_RewardGemValue"));
+				Assert.Equal("430 43", Label(EventPopup + "/31_GemPayBackEventGroup/2_Label_Now_Value") + " " + Label(EventPopup + "/31_GemPayBackEventGroup/3_Label_Reward_Value"));
+				game.Do("click " + EventPopup + "/31_GemPayBackEventGroup/4_Btn_Reward");
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/0_Slot"));
+				Assert.Equal(gem + 50 + 43, info.gem);
+				game.Do("click " + Reward + "/4_DoneButton");
+				Assert.True(game.WaitFor(EventPopup + "/31_GemPayBackEventGroup/4_Btn_Reward/2_CheckMark"));
 				game.Do("click " + EventPopup + "/99_Cancel");
 
 				game.Do("click UI Root/LayoutRoot/2_TabView/1_Home");

@@ -449,8 +449,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// E6: the hot-time popup of a lobby with a creature upgrade event: no region event, the creature tab with the event's
-		// time and multipliers, the item tab without event
+		// E6: the hot-time popup of a lobby with a creature upgrade event: the seed's hell region event (its hours and bonuses;
+		// not reachable by a new player), the creature tab with the event's time and multipliers, the item tab without event
 		[Fact]
 		public void HotTimeShowsTheUpgradeEventOfItsKind()
 		{
@@ -466,7 +466,13 @@ namespace Creatures.Tests
 			using (Game game = ToLobby(account => account.State.upgrade_plus_bonus_event_list = new List<Response.UpgradePlusBonusEvent> { upgrade }))
 			{
 				game.Do("click UI Root/LayoutRoot/3_ContentView/1_MainUIView/21_LeftBtns/13_BtnHotTime");
-				Assert.True(game.WaitFor(popup + "/0_RegionEvent/7_NoData"), game.Show(popup));
+				string row = popup + "/999_SimpleInfoParent/HotTimeRegionEventSimpleInfo(Clone)";
+				Assert.True(game.WaitFor(row), game.Show(popup));
+				Assert.Null(GameObject.Find(popup + "/0_RegionEvent/7_NoData"));
+				Assert.Equal("지옥의 화산", Label(row + "/4_RegionName"));
+				Assert.Equal(Localization.Get("HellMode") + " 12:00 ~ 14:00", Label(row + "/2_RegionState") + " " + Label(row + "/1_EventTime"));
+				Assert.Equal("+100% +50%", Label(row + "/10_Event1st/1_Value") + " " + Label(row + "/11_Event2nd/1_Value"));
+				Assert.False(GameObject.Find(row + "/20_MoveButton").GetComponent<UIButton>().isEnabled);
 				game.Do("click " + popup + "/4_CreatureBtn");
 				Assert.True(game.WaitFor(popup + "/1_CreatureEvent/6_EventList/0_All/2_Check"), game.Show(popup));
 				Assert.Equal(Localization.Get("Cont_EnforceEventAllCreature"), Label(popup + "/1_CreatureEvent/2_Option_01"));

@@ -1,9 +1,10 @@
 // Stand-in servers, commands of the event popups beside the shop's (Commands/Shop.cs): the event banners
 // (GET_PURCHASE_EVENT_BANNER: files under Patch/, served by the web side), the rewards of the purchase events
 // (PurchaseEventPopup: the rank achievement rewards of 198_AchieveRank, the accumulated-purchase and attendance events
-// of the server data "accumulate_purchase_event" / "attendance_event"), the achievement packages (526_AchievePackage,
-// the account's buy_package_info), and the bonus roulette (DAILY_ROULETTE, the roulette products of 521_Shop on the
-// wheels of 501_ItemDropRate and 511_SpecialRouletteReward, the server data "special_roulette").
+// of the server data "accumulate_purchase_event" / "attendance_event", the gem payback of the account's gem_payback_info),
+// the achievement packages (526_AchievePackage, the account's buy_package_info), and the bonus roulette (DAILY_ROULETTE,
+// the roulette products of 521_Shop on the wheels of 501_ItemDropRate and 511_SpecialRouletteReward, the server data
+// "special_roulette").
 // An event reward is given once; a reward whose count is not reached is refused with the code the client shows.
 using System;
 using System.Collections.Generic;
@@ -285,6 +286,38 @@ namespace GameServer
 			CountedEvent counted = Counted(call, "attendance_event");
 			EventStep step = (counted != null) ? counted.steps.Find(s => s.reward_count == call.Request.receive_event_reward_count) : null;
 			ReceiveStep(call, "attendance_event", (step != null) ? step.reward_no : -1, ErrorCode.kNoExistAttendanceEvent, ErrorCode.kInsufficientEventCount);
+		}
+
+		/// <summary> the gem payback event of the account's gem_payback_info (event_id -1: none on now) </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_GEM_PAYBACK_EVENT_INFO)]
+		static void GetGemPaybackEventInfo(Call call)
+		{
+			call.Response.gem_payback_info = call.Account.State.gem_payback_info ?? new Response.GemPaybackInfo { event_id = -1 };
+		}
+
+		/// <summary> on the event's last day, once: payback_rate % of the gems used each day (up to that day's max) </summary>
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_GEM_PAYBACK_EVENT_REWARD)]
+		static void ReceiveGemPaybackEventReward(Call call)
+		{
+			Response.GemPaybackInfo payback = call.Account.State.gem_payback_info;
+			if (payback == null || payback.event_id != call.Request.gem_payback_event_id)
+			{
+				call.Fail(ErrorCode.kNoExistGemPaybackEvent);
+				return;
+			}
+			if (payback.received_reward || !payback.is_last_day)
+			{
+				call.Fail(ErrorCode.kCannotReceiveGemPaybackEvent);
+				return;
+			}
+			int used = 0;
+			for (int i = 0; i < payback.max_amount.Count; i++)
+			{
+				used += Math.Min(payback.used_amount[i], payback.max_amount[i]);
+			}
+			payback.received_reward = true;
+			Give(call, (int)ItemType.Gem, (int)Math.Ceiling(used * payback.payback_rate / 100f));
+			ShopCommands.PutCurrencies(call);
 		}
 		#endregion
 
