@@ -449,6 +449,7 @@ namespace Creatures
 				{
 					_selectedPortrait = null;
 					portrait.UseSkill();
+					portrait.CancelSkill();		//스킬을 썼으면 시전 표시를 끝낸다 (차지 스킬의 범위는 남는다)
 				}
 				else
 				{
