@@ -138,7 +138,12 @@ namespace Creatures.Tests
 				game.Do("click " + EventPopup + "/99_Cancel");
 
 				string days = EventPopup + "/999_SimpleInfoParent/GemPayBackEventSimpleInfo(Clone)";
-				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#4");
+				// the gem payback's is the 9th banner of 10, below the 8 rows the list makes: a drag to the list's end shows it in
+				// the first row
+				Program.Find(list).GetComponent<UIScrollView>().MoveRelative(new Vector3(0f, 600f, 0f));
+				string payback = list + "/PurchaseEventSimpleInfo(Clone)#1";
+				Assert.True(game.WaitUntil(() => Program.Find(payback).GetComponent<PurchaseEventSimpleInfo>().category == NM_CATEGORY.EVENT_PAYBACK_GEM));
+				game.Do("click " + payback);
 				Assert.True(game.WaitUntil(() => Program.Find(days + "#3") != null), game.Show(EventPopup));
 				Assert.Equal("200/200 20", Label(days + "#2/4_Progress/1_Count") + " " + Label(days + "#2/3_RewardGemValue"));
 				Assert.Equal("430 43", Label(EventPopup + "/31_GemPayBackEventGroup/2_Label_Now_Value") + " " + Label(EventPopup + "/31_GemPayBackEventGroup/3_Label_Reward_Value"));
@@ -156,6 +161,58 @@ namespace Creatures.Tests
 				Assert.Equal(Localization.Get("Title_AchieveEventAttendance"), Label(EventPopup + "/1_Label_Title"));
 				Assert.NotNull(GameObject.Find(EventPopup + "/2_SimpleInfo/2_Texture_ItemBg"));
 				Assert.Equal("3 / 5", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
+			}
+		}
+
+		// E4: the other counted events from their banners (ruby use, rank, gacha, daily top-up, daily spending): each shows its
+		// progress, gives its reached first step once (listed last when opened again), and its second step is not reached; the
+		// rank event counts the player's rank (15), the daily ones each day's rubies
+		[Fact]
+		public void E4_EachCountedEventShowsItsProgressAndGivesItsReachedStep()
+		{
+			using (Game game = ToLobby())
+			{
+				Response.MyInfo info = game.Server.Account.MyInfo;
+				game.Do("click " + Main + "13_BtnEvent");
+				string list = Views + "82_PurchaseEventListViewer/999_SimpleInfoParent/PurchaseEventSimpleInfo(Clone)#";
+				Assert.True(game.WaitUntil(() => Program.Find(list + "8") != null));
+				// banner, title, progress, the first step, the rubies it gives
+				var events = new[]
+				{
+					new { banner = 3, title = "Title_PurchaseEventConsumeRuby", progress = "320 / 1000", step = "300", gem = 20 },
+					new { banner = 4, title = "Title_AchieveEventRank", progress = (string)null, step = "10", gem = 40 },
+					new { banner = 6, title = "Title_AchieveEventGacha", progress = "12 / 30", step = "10", gem = 30 },
+					new { banner = 7, title = "Title_DailyGemChargeEvent", progress = "60 / 100", step = "1단계: 100개 사용", gem = 10 },
+					new { banner = 8, title = "Title_DailyGemConsumeEvent", progress = "40 / 50", step = "1단계: 50개 사용", gem = 5 },
+				};
+				foreach (var e in events)
+				{
+					int gem = info.gem;
+					game.Do("click " + list + e.banner);
+					// its rows replace the last event's, whose first step was received
+					Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Enabled(EventRows + "#1/6_Button_Receive")), e.title);
+					Assert.Equal(Localization.Get(e.title), Label(EventPopup + "/1_Label_Title"));
+					if (e.progress != null)
+					{
+						Assert.Equal(e.progress, Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
+					}
+					Assert.Equal(e.step, Label(EventRows + "#1/1_StandardGemCount"));
+					Assert.False(Enabled(EventRows + "#2/6_Button_Receive"));
+					game.Do("click " + EventRows + "#1/6_Button_Receive");
+					Assert.True(game.WaitFor(Reward + "/4_DoneButton"), e.title);
+					game.Do("click " + Reward + "/4_DoneButton");
+					Assert.True(game.WaitUntil(() => Label(EventRows + "#1/6_Button_Receive/0_Label") == Localization.Get("GetRewardComplete")), e.title);
+					Assert.False(Enabled(EventRows + "#1/6_Button_Receive"));
+					Assert.Equal(gem + e.gem, info.gem);
+					game.Do("click " + EventPopup + "/99_Cancel");
+				}
+
+				// the mistake: the rank event's rank 20 step, not reached, takes no click
+				game.Do("click " + list + "4");
+				Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Label(EventRows + "#1/1_StandardGemCount") == "20"));
+				game.Do("click " + EventRows + "#1/6_Button_Receive");
+				game.Do("wait 1");
+				Assert.Null(GameObject.Find(Reward));
 			}
 		}
 

@@ -1,7 +1,8 @@
 // Stand-in servers, commands of the event popups beside the shop's (Commands/Shop.cs): the event banners
 // (GET_PURCHASE_EVENT_BANNER: files under Patch/, served by the web side), the rewards of the purchase events
-// (PurchaseEventPopup: the rank achievement rewards of 198_AchieveRank, the accumulated-purchase and attendance events
-// of the server data "accumulate_purchase_event" / "attendance_event", the gem payback of the account's gem_payback_info),
+// (PurchaseEventPopup: the rank achievement rewards of 198_AchieveRank, the counted events of the server data
+// "accumulate_purchase_event", "accumulate_use_event", "attendance_event", "rank_achieve_event", "gacha_event",
+// "daily_purchase_event" and "daily_use_event", the gem payback of the account's gem_payback_info),
 // the achievement packages (526_AchievePackage, the account's buy_package_info), and the bonus roulette (DAILY_ROULETTE,
 // the roulette products of 521_Shop on the wheels of 501_ItemDropRate and 511_SpecialRouletteReward, the server data
 // "special_roulette").
@@ -31,13 +32,24 @@ namespace GameServer
 		public List<EventPrize> reward_list = new List<EventPrize>();
 	}
 
-	/// <summary> a counted event as the server keeps it: what the account has reached, the steps, the steps received </summary>
+	/// <summary>
+	/// a counted event as the server keeps it: what the account has reached, the steps, the steps received; a daily event
+	/// (a step a day, reward_no the day from 0) has today (day, from 1) and what each day reached (day_counts)
+	/// </summary>
 	public sealed class CountedEvent
 	{
 		public long remain_time;
 		public int achieve_count;
 		public List<EventStep> steps = new List<EventStep>();
 		public List<int> received = new List<int>();
+		public int day;
+		public List<int> day_counts = new List<int>();
+
+		/// <summary> what a step's count is held against: a daily event's day of that step, else the event's count </summary>
+		public int Reached(EventStep step)
+		{
+			return (step.reward_no >= 0 && step.reward_no < day_counts.Count) ? day_counts[step.reward_no] : achieve_count;
+		}
 	}
 
 	/// <summary> the special roulette of the server data "special_roulette" </summary>
@@ -192,28 +204,37 @@ namespace GameServer
 			return step.reward_list.Select(p => new Response.PurchaseEventReward { item_type = p.item_type, item_value = p.item_value, item_sub_value = p.item_sub_value }).ToList();
 		}
 
-		/// <summary> the accumulated-purchase event: its steps (is_enable_receive: not yet received), the rubies bought in it </summary>
-		[Command(ServerKind.Game, C2S_Command.GET_ACCUMULATE_PURCHASE_EVENT_REWARD_INFO)]
-		static void GetAccumulatePurchaseEventRewardInfo(Call call)
+		// the steps of a counted event as the purchase events show them (is_enable_receive: not yet received; of a daily event:
+		// reached and not yet received)
+		static CountedEvent PutPurchaseEvent(Call call, string key)
 		{
-			CountedEvent counted = Counted(call, "accumulate_purchase_event");
+			CountedEvent counted = Counted(call, key);
 			call.Response.purchase_event_info = new List<Response.PurchaseEvent>();
 			if (counted == null)
 			{
-				return;
+				return null;
 			}
+			bool daily = counted.day_counts.Count > 0;
 			foreach (EventStep step in counted.steps)
 			{
 				call.Response.purchase_event_info.Add(new Response.PurchaseEvent
 				{
 					reward_no = step.reward_no,
 					reward_count = step.reward_count,
-					is_enable_receive = !counted.received.Contains(step.reward_no),
+					is_enable_receive = !counted.received.Contains(step.reward_no) && (!daily || counted.Reached(step) >= step.reward_count),
 					reward_list = PurchaseEventRewards(step),
 				});
 			}
 			call.Response.purchase_event_achieve_count = counted.achieve_count;
 			call.Response.remain_purchase_end_date = counted.remain_time;
+			return counted;
+		}
+
+		/// <summary> the accumulated-purchase event: its steps (is_enable_receive: not yet received), the rubies bought in it </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_ACCUMULATE_PURCHASE_EVENT_REWARD_INFO)]
+		static void GetAccumulatePurchaseEventRewardInfo(Call call)
+		{
+			PutPurchaseEvent(call, "accumulate_purchase_event");
 		}
 
 		// a step of a counted event (by its reward_no), once its count is reached
@@ -236,7 +257,7 @@ namespace GameServer
 				call.Fail(ErrorCode.kAlreadyReceiveReward);
 				return;
 			}
-			if (counted.achieve_count < step.reward_count)
+			if (counted.Reached(step) < step.reward_count)
 			{
 				call.Fail(notReached);
 				return;
@@ -256,11 +277,10 @@ namespace GameServer
 			ReceiveStep(call, "accumulate_purchase_event", call.Request.purchase_event_reward_no, ErrorCode.kNoExistAccumulatePurchaseEvent, ErrorCode.kInsufficientPurchaseEventCount);
 		}
 
-		/// <summary> the event attendance: its steps by the days attended (reward_count), the days attended </summary>
-		[Command(ServerKind.Game, C2S_Command.GET_ATTENDANCE_EVENT_REWARD_INFO)]
-		static void GetAttendanceEventRewardInfo(Call call)
+		// the steps of a counted event that is asked by its counts (attendance, rank, gacha), the count reached
+		static void PutEventInfo(Call call, string key)
 		{
-			CountedEvent counted = Counted(call, "attendance_event");
+			CountedEvent counted = Counted(call, key);
 			call.Response.event_info = new List<Response.EventInfo>();
 			if (counted == null)
 			{
@@ -279,13 +299,112 @@ namespace GameServer
 			call.Response.remain_event_end_date = counted.remain_time;
 		}
 
+		// a step asked by its count (receive_event_reward_count)
+		static void ReceiveByCount(Call call, string key, ErrorCode noEvent)
+		{
+			CountedEvent counted = Counted(call, key);
+			EventStep step = (counted != null) ? counted.steps.Find(s => s.reward_count == call.Request.receive_event_reward_count) : null;
+			ReceiveStep(call, key, (step != null) ? step.reward_no : -1, noEvent, ErrorCode.kInsufficientEventCount);
+		}
+
+		/// <summary> the event attendance: its steps by the days attended (reward_count), the days attended </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_ATTENDANCE_EVENT_REWARD_INFO)]
+		static void GetAttendanceEventRewardInfo(Call call)
+		{
+			PutEventInfo(call, "attendance_event");
+		}
+
 		// the attendance steps are asked by their count of days
 		[Command(ServerKind.Game, C2S_Command.RECEIVE_ATTENDANCE_EVENT_REWARD)]
 		static void ReceiveAttendanceEventReward(Call call)
 		{
-			CountedEvent counted = Counted(call, "attendance_event");
-			EventStep step = (counted != null) ? counted.steps.Find(s => s.reward_count == call.Request.receive_event_reward_count) : null;
-			ReceiveStep(call, "attendance_event", (step != null) ? step.reward_no : -1, ErrorCode.kNoExistAttendanceEvent, ErrorCode.kInsufficientEventCount);
+			ReceiveByCount(call, "attendance_event", ErrorCode.kNoExistAttendanceEvent);
+		}
+
+		// the rank achievement event counts the account's rank
+		static void CountRank(Call call)
+		{
+			CountedEvent counted = Counted(call, "rank_achieve_event");
+			if (counted != null)
+			{
+				counted.achieve_count = call.Account.MyInfo.rank;
+				call.Account.Set("rank_achieve_event", counted);
+			}
+		}
+
+		/// <summary> the rank achievement event: its steps by the rank (reward_count), the account's rank </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_USER_RANK_ACHIEVE_EVENT_REWARD_INFO)]
+		static void GetUserRankAchieveEventRewardInfo(Call call)
+		{
+			CountRank(call);
+			PutEventInfo(call, "rank_achieve_event");
+		}
+
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_USER_RANK_ACHIEVE_EVENT_REWARD)]
+		static void ReceiveUserRankAchieveEventReward(Call call)
+		{
+			CountRank(call);
+			ReceiveByCount(call, "rank_achieve_event", ErrorCode.kNoExistUserRankAchieveEvent);
+		}
+
+		/// <summary> the gacha event: its steps by the draws made in it (reward_count), the draws </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_EVENT_GACHA_REWARD_INFO)]
+		static void GetEventGachaRewardInfo(Call call)
+		{
+			PutEventInfo(call, "gacha_event");
+		}
+
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_EVENT_GACHA_REWARD)]
+		static void ReceiveEventGachaReward(Call call)
+		{
+			ReceiveByCount(call, "gacha_event", ErrorCode.kNoExistAchieveEvent);
+		}
+
+		/// <summary> the accumulated-use event: its steps (is_enable_receive: not yet received), the rubies used in it </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_ACCUMULATE_USE_EVENT_REWARD_INFO)]
+		static void GetAccumulateUseEventRewardInfo(Call call)
+		{
+			PutPurchaseEvent(call, "accumulate_use_event");
+		}
+
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_ACCUMULATE_USE_EVENT_REWARD)]
+		static void ReceiveAccumulateUseEventReward(Call call)
+		{
+			ReceiveStep(call, "accumulate_use_event", call.Request.purchase_event_reward_no, ErrorCode.kNoExistAccumulateUseEvent, ErrorCode.kInsufficientPurchaseEventCount);
+		}
+
+		// a daily event: a step a day (reward_no: the day from 0), the rubies each day, today (from 1)
+		static void PutDailyEvent(Call call, string key)
+		{
+			CountedEvent counted = PutPurchaseEvent(call, key);
+			call.Response.daily_purchase_event_achieve_count = (counted != null) ? counted.day_counts : new List<int>();
+			call.Response.daily_purchase_event_day = (counted != null) ? counted.day : 0;
+		}
+
+		/// <summary> the daily purchase event: each day's step by the rubies bought that day </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_DAILY_PURCHASE_EVENT_REWARD_INFO)]
+		static void GetDailyPurchaseEventRewardInfo(Call call)
+		{
+			PutDailyEvent(call, "daily_purchase_event");
+		}
+
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_DAILY_PURCHASE_EVENT_REWARD)]
+		static void ReceiveDailyPurchaseEventReward(Call call)
+		{
+			ReceiveStep(call, "daily_purchase_event", call.Request.purchase_event_reward_no, ErrorCode.kNoExistDailyPurchaseEvent, ErrorCode.kInsufficientPurchaseEventCount);
+		}
+
+		/// <summary> the daily use event: each day's step by the rubies used that day </summary>
+		[Command(ServerKind.Game, C2S_Command.GET_DAILY_USE_EVENT_REWARD_INFO)]
+		static void GetDailyUseEventRewardInfo(Call call)
+		{
+			PutDailyEvent(call, "daily_use_event");
+		}
+
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_DAILY_USE_EVENT_REWARD)]
+		static void ReceiveDailyUseEventReward(Call call)
+		{
+			ReceiveStep(call, "daily_use_event", call.Request.purchase_event_reward_no, ErrorCode.kNoExistDailyUseEvent, ErrorCode.kInsufficientPurchaseEventCount);
 		}
 
 		/// <summary> the gem payback event of the account's gem_payback_info (event_id -1: none on now) </summary>
