@@ -464,7 +464,8 @@ namespace Creatures.Tests
 		}
 
 		// B5: a dungeon cleared with 3 stars is swept for a sweep ticket and its action points: SWEEP_DUNGEON's gains
-		// show in the sweep popup; a dungeon of fewer stars cannot be swept
+		// show in the sweep popup; a dungeon of fewer stars cannot be swept. B1: the world map first offers the clear
+		// reward of region 101, whose last dungeon the player cleared (RECEIVE_REGION_REWARD)
 		[Fact]
 		public void ThreeStarDungeonIsSweptForATicket()
 		{
@@ -472,15 +473,31 @@ namespace Creatures.Tests
 			using (Game game = StartInTheLobby(log, account =>
 			{
 				creatures.Response.MyInfo info = account.MyInfo;
-				info.dungeon_progress_index = 10103;
-				info.star_dungeon_ids = new List<int> { 10101, 10102 };
-				info.star_count = new List<int> { 3, 2 };
+				info.dungeon_progress_index = 10201;
+				info.star_dungeon_ids = new List<int> { 10101, 10102, 10103 };
+				info.star_count = new List<int> { 3, 2, 1 };
+				info.region_reward = new List<int> { 101 };
 				info.sweep_ticket = 2;
 			}))
 			{
 				int ap = game.Server.Account.MyInfo.action_point;
 				int gold = game.Server.Account.MyInfo.gold;
-				OpenFirstDungeon(game);
+				const string Reward = Region101 + "/1_RegionInfoGroup/5_RegionReward";
+				const string Ask = "UI Root/GlobalSystemPopup/00_SystemSmallPopup(Clone)";
+				game.Do("click " + Content + "/1_MainUIView/31_StoryDungeonButton");
+				game.Do("click UI Root/PopupUIInitializer/320_StoryModeSelectPopup/0_NormalButton");
+				Assert.True(game.WaitFor(Reward), game.Show(Region101));
+				Assert.Contains("0_Value \"x50\"", game.Show(Reward));
+				game.Do("click " + Reward);
+				game.Do("click " + Ask + "/3_DoneButton");
+				Assert.True(game.WaitUntil(() => GameObject.Find(Reward) == null), game.Show(Region101));
+				Assert.Equal(350, game.Server.Account.MyInfo.gem);
+				Assert.Equal(350, GSingleton<StorageUser>.instance.gem);
+				game.Do("click " + Ask + "/3_DoneButton");
+				game.Do("click " + Region101);
+				game.Do("wait 1");
+				game.Do("click " + Region101 + "/99_DungeonGroup/0_Dungeon_10101");
+				Assert.True(game.WaitFor(Supporter + "/999_SimpleInfoParent/SupporterSimpleInfo(Clone)"));
 				Assert.Contains("13_SweepTicketCount \"x2\"", game.Show(Supporter));
 				Assert.DoesNotContain("11_OneSweepButton (disabled)", game.Show(Supporter));
 

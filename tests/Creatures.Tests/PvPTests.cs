@@ -152,6 +152,33 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Find(PvP + "/6_TodayWin") != null && Label(PvP + "/6_TodayWin") == "4", 10f), game.Show());
 				Assert.Equal("170", Label(PvP + "/4_LadderPoint"));
 				Assert.Equal("[9ad5ff]6[ffffff]/[ffa6a6]3", Label(PvP + "/5_WinAndLose"));
+
+				// the next duel given up from the battle's menu (GIVE_UP): the arena server ends it as a defeat
+				Click(game, PvP + "/39_RepetitionGroup/0_OneBattleButton", 2f);
+				Click(game, DeckCheck + "/11_ReadyButton");
+				Assert.True(game.WaitForScene(SceneList.Dungeon, 30f), game.Show());
+				Assert.True(game.WaitUntil(() => GameHandler.data != null && GameHandler.data.isReadyToStartGame, 30f));
+				Click(game, DungeonUI + "/6_MenuButton");
+				Click(game, DungeonUI + "/27_DungeonMenuPopup/5_GiveUpButton");
+				Click(game, SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(result + "/8_ExitButton", 30f), game.Show(DungeonUI));
+				Assert.Equal("img_title_pvp_defeat", Sprite(result + "/1_ResultSprite"));
+				Assert.Equal(160, game.Server.Account.MyInfo.ladder_score);
+
+				// its replay shared to the guild from the record (SHARE_REPLAY): the chat's replay line downloads it (DOWNLOAD_REPLAY) and plays it
+				Click(game, result + "/8_ExitButton");
+				Click(game, DungeonUI + "/31_PurchaseHelpPopup/4_CloseButton");
+				Assert.True(game.WaitForScene(SceneList.Contents, 30f));
+				Click(game, Tabs + "/4_Tab4ButtonGroup/4_Tab");
+				string record = Views + "/32_BattleRecordListViewer/999_SimpleInfoParent/BattleRecordSimpleInfo(Clone)#1";
+				Click(game, record + "/9_ShareButton");
+				Click(game, Popups + "/31_InputMiddlePopup/3_DoneButton");
+				string line = "UI Root/LayoutRoot/4_ChatView/1_ChattingPage/3_GuildChattingList/ChatItem(Clone)";
+				Assert.True(game.WaitUntil(() => Find(line + "/5_ReplayParts/1_ReplayButton") != null, 10f), game.Show("UI Root/LayoutRoot/4_ChatView"));
+				Assert.Equal("[ef5e5f]검은늑대", Label(line + "/5_ReplayParts/2_EnemyInfo"));
+				Click(game, line + "/5_ReplayParts/1_ReplayButton");
+				Assert.True(game.WaitFor(DungeonUI + "/25_DungeonReplayResultPopup", 60f), game.Show(DungeonUI));
+				Assert.Equal(DungeonProcessorType.ReplayDungeon, GSingleton<StorageDungeon>.instance.dungeonProcessorType);
 			}
 		}
 

@@ -81,11 +81,13 @@ namespace Creatures.Tests
 			Assert.True(game.WaitFor(Rows + "/" + row), game.Show(Shop));
 		}
 
-		// E1: gold bought with gems; the 11-creature gacha refused for want of gems, and the charge shop offered instead
+		// E1: gold bought with gems; the 11-creature gacha refused for want of gems, and the charge shop offered instead;
+		// the shops whose lists the server adds to: the story shop's box refused for want of tokens, the advent GM tool
+		// shop's product (the seed's) bought with advent points, the guild master's gift bought from the guild's gold
 		[Fact]
 		public void ShopSellsGoldForGemsAndSendsTheShortToTheChargeShop()
 		{
-			using (Game game = ToLobby())
+			using (Game game = ToLobby(account => { account.MyInfo.token = 50; account.MyInfo.advent_point = 300; }))
 			{
 				OpenShop(game, "2_GambleShopButton", "521100002");
 				Assert.Equal("영웅 11연 뽑기", Label(Rows + "/521100002/1_ItemName"));
@@ -111,6 +113,39 @@ namespace Creatures.Tests
 				Assert.Equal("200", Label(TopUserInfo + "/4_Gem"));
 				Assert.Equal("15,000", Label(Shop + "/3_Value_1"));
 				Assert.Equal(200, game.Server.Account.MyInfo.gem);
+
+				game.Do("click " + Shop + "/0_HomeButton");
+				game.Do("click " + ShopView + "/5_StoryShopButton");
+				Assert.True(game.WaitFor(Rows + "/521100012"));
+				game.Do("click " + Rows + "/521100012");
+				Assert.Contains(Localization.Get("kInsufficientToken"), Label(SystemPopup + "/2_Message"));
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+
+				game.Do("click " + Shop + "/0_HomeButton");
+				game.Do("click " + ShopView + "/6_AdventShopButton");
+				Assert.True(game.WaitFor(Rows + "/521100013"));
+				game.Do("click " + Shop + "/6_Tab3List/2_Tab");
+				Assert.True(game.WaitFor(Rows + "/521100022"), game.Show(Shop));
+				game.Do("click " + Rows + "/521100022");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitUntil(() => Label(Shop + "/3_Value_1") == "0"), game.Show(Shop));
+				Assert.Equal(1009, game.Server.Account.State.creature_list[game.Server.Account.State.creature_list.Count - 1].creature_data_id);
+
+				game.Do("click " + Shop + "/99_Cancel");
+				game.Do("click UI Root/LayoutRoot/2_TabView/50_Guild");
+				game.Do("click UI Root/LayoutRoot/3_ContentView/50_GuildMain/15_BtnGuildShop");
+				Assert.True(game.WaitFor(Rows + "/521300006"), game.Show(Shop));
+				game.Do("click " + Shop + "/6_Tab3List/3_Tab");
+				Assert.True(game.WaitFor(Rows + "/521300005/12_LeftTime"), game.Show(Shop));
+				Assert.Equal("남은 구매 2회", Label(Rows + "/521300005/12_LeftTime"));
+				game.Do("click " + Rows + "/521300005");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitUntil(() => GameObject.Find(SystemPopup + "/1_Title") != null && Label(SystemPopup + "/1_Title") == Localization.Get("Title_PurchasedItem")), game.Show());
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitUntil(() => Label(Rows + "/521300005/12_LeftTime") == "남은 구매 1회"), game.Show(Shop));
+				Assert.Equal("15,000", Label(Shop + "/3_Value_1"));
+				Assert.Equal(15000, game.Server.Account.State.my_guild_info.gold);
+				Assert.Equal(new List<int> { 50 }, game.Server.Account.State.mails[game.Server.Account.State.mails.Count - 1].item_value);
 			}
 		}
 

@@ -1,7 +1,8 @@
 // Stand-in servers, commands of the story battles: ENTER_DUNGEON (the areas, what each enemy drops, the helper's leader,
 // the action points), CLEAR_DUNGEON (the gains of the entered dungeon: its drops, enemy gold and exp, creature exp, the
 // next dungeon opened), SWEEP_DUNGEON (cleared dungeons again without a battle, for sweep tickets) and
-// GET_EVENT_DUNGEON_LIST (the advent regions of 200_Region and how far the account came in each).
+// GET_EVENT_DUNGEON_LIST (the advent regions of 200_Region and how far the account came in each); a normal region's
+// clear reward waits for RECEIVE_REGION_REWARD.
 // The numbers are the tables' and the client's own formulas (CreatureActivatior.AcquireGold/AcquireExp).
 using System;
 using System.Collections.Generic;
@@ -118,6 +119,7 @@ namespace GameServer
 			r.dungeon_gain_user_exp = gains.exp;
 			r.dungeon_gain_creature_exp = gains.creatureExp;
 			r.levelup_creature_info = Pay(account, gains);
+			RegionCleared(account, entry.region_id, entry.dungeon_id);
 			Progress(account, entry.region_id, entry.dungeon_id);
 			Stars(account, entry.dungeon_id, Math.Max(1, 3 - dungeon.dead_creature_count));
 			SocialCommands.ServerValues(account, r);
@@ -435,6 +437,44 @@ namespace GameServer
 					}
 					break;
 			}
+		}
+
+		/// <summary>
+		/// a first clear of a normal region's last dungeon (the linked one lies in another region, or none): the region's
+		/// clear reward waits in my_info.region_reward (the world map shows it from the next GET_MY_INFO)
+		/// </summary>
+		static void RegionCleared(Account account, int regionId, int dungeonId)
+		{
+			Response.MyInfo info = account.MyInfo;
+			int next = Tables.Int(DungeonTable, dungeonId, "linkedDungeonNo", -1);
+			if ((RegionType)Tables.Int("200_Region", regionId, "type", 0) != RegionType.Normal || StarsOf(account, dungeonId) > 0
+				|| (next > 0 && Tables.Int(DungeonTable, next, "regionNo") == regionId))
+			{
+				return;
+			}
+			if (info.region_reward == null)
+			{
+				info.region_reward = new List<int>();
+			}
+			if (!info.region_reward.Contains(regionId))
+			{
+				info.region_reward.Add(regionId);
+			}
+		}
+
+		/// <summary> the clear reward of a region (200_Region clearRewardGem), once, after its clear </summary>
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_REGION_REWARD)]
+		static void ReceiveRegionReward(Call call)
+		{
+			Response.MyInfo info = call.Account.MyInfo;
+			int regionId = call.Request.region_id;
+			if (info.region_reward == null || !info.region_reward.Remove(regionId))
+			{
+				call.Fail(ErrorCode.kNotExistRegionReward);
+				return;
+			}
+			info.gem += Tables.Int("200_Region", regionId, "clearRewardGem", 0);
+			ShopCommands.PutCurrencies(call);
 		}
 
 		/// <summary> the best stars of a dungeon (3 less the creatures lost, at least 1), as GET_MY_INFO hands them out </summary>

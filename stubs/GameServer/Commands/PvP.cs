@@ -320,15 +320,57 @@ namespace GameServer
 			call.Response.duel_records = DuelRecords(call.Account);
 		}
 
-		/// <summary> a replay shared to the chat: the duel must be one of the account's records </summary>
+		/// <summary>
+		/// a replay shared to the guild chat (a duel of the account's records): the server keeps its data and the members
+		/// get a replay line (MessageParsingType ReplayShare) by NOTIFY_SEND_GUILD_MESSAGE
+		/// </summary>
 		[Command(ServerKind.Game, C2S_Command.SHARE_REPLAY)]
 		static void ShareReplay(Call call)
 		{
+			Account account = call.Account;
 			Request.ReplayInfo replay = call.Request.replay_info;
-			if (replay == null || !DuelRecords(call.Account).Exists(r => r.duel_id == replay.duel_id))
+			if (replay == null || !DuelRecords(account).Exists(r => r.duel_id == replay.duel_id))
 			{
 				call.Fail(ErrorCode.kInvalidDuelID);
+				return;
 			}
+			Response.GuildInfo mine = Guilds.Mine(account);
+			if (mine == null)
+			{
+				call.Fail(ErrorCode.kNotBelongGuild);
+				return;
+			}
+			account.Set("replay_" + replay.duel_id, replay.snapshot);
+
+			long chatId = account.Get("last_chat_id", 0L) + 1;
+			account.Set("last_chat_id", chatId);
+			Response push = new Response();
+			push.chat_msg = new Response.ChatMessage();
+			push.chat_msg.chat_id = chatId;
+			push.chat_msg.writer_id = account.UserId;
+			push.chat_msg.writer_name = account.MyInfo.nickname ?? string.Empty;
+			push.chat_msg.parsing_type = 20;     // ReplayShare
+			push.chat_msg.ment = replay.ment ?? string.Empty;
+			push.chat_msg.guild_member_level = mine.my_member_level;
+			push.chat_msg.league = account.MyInfo.league;
+			push.chat_msg.duel_id = replay.duel_id;
+			push.chat_msg.opponent_nickname = replay.nickname ?? string.Empty;
+			push.chat_msg.reward_ladder_score = replay.reward_ladder_score;
+			call.AnswerNow();
+			call.Server.Push(ServerKind.Game, S2C_Command.NOTIFY_SEND_GUILD_MESSAGE, push);
+		}
+
+		/// <summary> the data of a replay shared to the chat (DOWNLOAD_REPLAY of the chat's replay line) </summary>
+		[Command(ServerKind.Game, C2S_Command.DOWNLOAD_REPLAY)]
+		static void DownloadReplay(Call call)
+		{
+			byte[] data = call.Account.Get<byte[]>("replay_" + call.Request.duel_id, null);
+			if (data == null)
+			{
+				call.Fail(ErrorCode.kInvalidDuelID);
+				return;
+			}
+			call.Response.replay_data = data;
 		}
 
 		static List<Response.DuelRecord> DuelRecords(Account account)
@@ -719,6 +761,19 @@ namespace GameServer
 			}
 			call.AnswerNow();
 			GameOver(call, duel, Response.DuelResult.Result.VICTORY);
+		}
+
+		/// <summary> the account gives the duel up (DungeonUI's menu): it ends as the account's defeat </summary>
+		[Command(ServerKind.Arena, C2S_Command.GIVE_UP)]
+		static void GiveUp(Call call)
+		{
+			Duel duel = CurrentDuel(call);
+			if (duel == null)
+			{
+				return;
+			}
+			call.AnswerNow();
+			GameOver(call, duel, Response.DuelResult.Result.DEFEAT);
 		}
 
 		/// <summary> a macro chat of the account: the opponent answers with the first greeting of 940_PvpChatMacro </summary>

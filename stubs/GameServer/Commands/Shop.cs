@@ -1,6 +1,7 @@
 // Stand-in servers, commands of the shop, the purchases and the events (jobs E1-E8): the shop lists (rows of
 // 520_ShopMain / 521_Shop, the account's own lists in Data/shop.json), BUY_SHOP_ITEM (the price of 521_Shop taken from
-// the account, the product given), GET_PURCHASE_INFO (the cash products: a transaction id; the store decides the rest),
+// the account, the product given; a master shop's guild gift paid from the guild's gold and mailed), GET_PURCHASE_INFO
+// (the cash products: a transaction id; the store decides the rest),
 // and the event popups' information and their rewards, all from the account.
 // Another area whose product needs more than "take the price, give the product" (mix, unequip ...) adds a method
 // [ShopItem(ItemType.X)] static void M(Call call, int shopNo) in its own file: BUY_SHOP_ITEM calls it after the price.
@@ -13,6 +14,7 @@ namespace GameServer
 {
 	using creatures;
 	using ItemType = Creatures.ItemType;
+	using ProductType = Creatures.ProductType;
 
 	[AttributeUsage(AttributeTargets.Method)]
 	public sealed class ShopItemAttribute : Attribute
@@ -62,6 +64,9 @@ namespace GameServer
 				case ItemType.Bp: return ErrorCode.kInsufficientBattlePoint;
 				case ItemType.Gp: return ErrorCode.kInsufficientGP;
 				case ItemType.RP: return ErrorCode.kInsufficientRaidPoint;
+				case ItemType.Token: return ErrorCode.kInsufficientToken;
+				case ItemType.DC: return ErrorCode.kInsufficientCrystal;
+				case ItemType.AD: return ErrorCode.kInsufficientAdventPoint;
 			}
 			return ErrorCode.kCannotBought;
 		}
@@ -97,6 +102,7 @@ namespace GameServer
 			r.server_sweep_ticket = info.sweep_ticket;
 			r.server_token = info.token;
 			r.server_guild_point = info.guild_point;
+			r.server_guild_gold = (Guilds.Mine(call.Account) != null) ? Guilds.Mine(call.Account).gold : 0;
 			r.server_raid_point = info.raid_point;
 			r.server_crystal = info.crystal;
 			r.server_advent_point = info.advent_point;
@@ -174,6 +180,58 @@ namespace GameServer
 			call.Response.shop_items = Listed(call, "vip_shop_items");
 		}
 
+		// the story shop's (hard and hell mode) and the advent GM tool shop's products beside their 520_ShopMain rows:
+		// the seed's lists (a story product's shop_type 0 hard, 1 hell)
+		[Command(ServerKind.Game, C2S_Command.GET_HARD_MODE_SHOP)]
+		static void GetHardModeShop(Call call)
+		{
+			call.Response.shop_items = Listed(call, "hard_mode_shop_items");
+		}
+
+		[Command(ServerKind.Game, C2S_Command.GET_ADVENT_SHOP)]
+		static void GetAdventShop(Call call)
+		{
+			call.Response.shop_items = Listed(call, "advent_shop_items");
+		}
+
+		// the guild shop: the RP shop's products of the seed (shop_type 2) and the guild with its master shop's state
+		[Command(ServerKind.Game, C2S_Command.GET_GUILD_SHOP)]
+		static void GetGuildShop(Call call)
+		{
+			Response.GuildInfo mine = Guilds.Mine(call.Account);
+			if (mine == null)
+			{
+				call.Fail(ErrorCode.kNotBelongGuild);
+				return;
+			}
+			call.Response.shop_items = Listed(call, "guild_shop_items");
+			MasterShop(call.Account, mine);
+			call.Response.my_guild_info = mine;
+		}
+
+		// the master shop's products (520_ShopMain MasterGuild), each with its productBuyLimit less the guild's purchases
+		static void MasterShop(Account account, Response.GuildInfo mine)
+		{
+			Dictionary<int, int> bought = account.Get("master_shop_bought", new Dictionary<int, int>());
+			mine.master_shop_ids = new List<int>();
+			mine.master_shop_remain_count = new List<int>();
+			mine.master_shop_enabled = new List<bool>();
+			Dictionary<string, string> main = Tables.Rows("520_ShopMain")[(int)Creatures.ShopCategory.MasterGuild];
+			for (int i = 1; main.ContainsKey("productNoList" + i); i++)
+			{
+				int no = Cell(main, "productNoList" + i);
+				if (no > 0)
+				{
+					int done;
+					bought.TryGetValue(no, out done);
+					int remain = Math.Max(0, Cell(ShopRow(no), "productBuyLimit") - done);
+					mine.master_shop_ids.Add(no);
+					mine.master_shop_remain_count.Add(remain);
+					mine.master_shop_enabled.Add(remain > 0);
+				}
+			}
+		}
+
 		[Command(ServerKind.Game, C2S_Command.GET_MAIN_SHOP_BANNER)]
 		static void GetMainShopBanner(Call call)
 		{
@@ -232,6 +290,12 @@ namespace GameServer
 			{
 				// 현금 상품은 마켓 결제(GET_PURCHASE_INFO)로만
 				call.Fail(ErrorCode.kCannotBought);
+				return;
+			}
+
+			if ((ProductType)Cell(row, "shopEventGroup") == ProductType.GuildGift)
+			{
+				BuyGuildGift(call, row, shopNo);
 				return;
 			}
 
@@ -320,6 +384,54 @@ namespace GameServer
 			PutCurrencies(call);
 			PutFreeGachaTimes(call);
 			call.Response.is_first_purchase_event = call.Account.State.is_first_purchase_event;
+		}
+
+		// a guild gift of the master shop: its master pays from the guild's gold while purchases are left; the product
+		// goes by mail to the members (the account is the member with a mail box), so the answer has no rewards
+		static void BuyGuildGift(Call call, Dictionary<string, string> row, int shopNo)
+		{
+			Response.GuildInfo mine = Guilds.Mine(call.Account);
+			if (mine == null)
+			{
+				call.Fail(ErrorCode.kNotBelongGuild);
+				return;
+			}
+			if (mine.my_member_level != Guilds.Master)
+			{
+				call.Fail(ErrorCode.kPermissionDenied);
+				return;
+			}
+			MasterShop(call.Account, mine);
+			int index = mine.master_shop_ids.IndexOf(shopNo);
+			if (index < 0 || !mine.master_shop_enabled[index])
+			{
+				call.Fail(ErrorCode.kAlreadyPurchaseGuildMasterShop);
+				return;
+			}
+			int cost = Cell(row, "buyCostAmount");
+			if (mine.gold < cost)
+			{
+				call.Fail(ErrorCode.kInsufficientGold);
+				return;
+			}
+			mine.gold -= cost;
+			Dictionary<int, int> bought = call.Account.Get("master_shop_bought", new Dictionary<int, int>());
+			int done;
+			bought.TryGetValue(shopNo, out done);
+			bought[shopNo] = done + 1;
+			call.Account.Set("master_shop_bought", bought);
+
+			ItemType item = (ItemType)Cell(row, "item");
+			bool isRow = item == ItemType.Creature || item == ItemType.CreatureItem;
+			Response.Mail mail = new Response.Mail();
+			mail.type = 18;     // BonusGemMail: the master's gift
+			mail.title = string.Empty;
+			mail.content = string.Empty;
+			mail.item_type = new List<int> { (int)item };
+			mail.item_value = new List<int> { isRow ? Cell(row, "itemIndex") : Cell(row, "itemValue") };
+			GuildCommands.SendMail(call.Account, mail);
+			call.Response.rewards = new List<Response.Reward>();
+			PutCurrencies(call);
 		}
 
 		static Dictionary<ItemType, Action<Call, int>> ItemHandlers()
