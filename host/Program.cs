@@ -83,6 +83,10 @@ namespace Creatures.Host
 					Type(rest, output);
 					Wait(EngineLoop.FrameTime);
 					break;
+				case "drag":
+					Drag(rest, output);
+					Wait(EngineLoop.FrameTime);
+					break;
 				case "wait":
 					float seconds;
 					if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
@@ -98,7 +102,7 @@ namespace Creatures.Host
 				case "quit":
 					return false;
 				default:
-					output.WriteLine("unknown command: " + command + " (click, type, wait, show, quit)");
+					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, quit)");
 					break;
 			}
 			return !EngineLoop.QuitRequested;
@@ -141,6 +145,26 @@ namespace Creatures.Host
 				}
 			}
 			output.WriteLine("type: no active UIInput in " + rest);
+		}
+
+		// "<path> <x> <y>": a finger drag by that much over the scroll view that holds the object (or is it)
+		static void Drag(string rest, TextWriter output)
+		{
+			string[] words = rest.Split(' ');
+			float x, y;
+			GameObject go = words.Length >= 3 ? Find(string.Join(" ", words, 0, words.Length - 2)) : null;
+			UIScrollView view = null;
+			for (Transform t = go != null ? go.transform : null; t != null && view == null; t = t.parent)
+			{
+				view = t.GetComponent<UIScrollView>();
+			}
+			if (view == null || !float.TryParse(words[words.Length - 2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out x)
+				|| !float.TryParse(words[words.Length - 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out y))
+			{
+				output.WriteLine("drag: <path of an active object in a scroll view> <x> <y> expected");
+				return;
+			}
+			view.MoveRelative(new Vector3(x, y, 0f));
 		}
 
 		// an active object by name or path from a root

@@ -140,7 +140,7 @@ namespace Creatures.Tests
 				string days = EventPopup + "/999_SimpleInfoParent/GemPayBackEventSimpleInfo(Clone)";
 				// the gem payback's is the 9th banner of 10, below the 8 rows the list makes: a drag to the list's end shows it in
 				// the first row
-				Program.Find(list).GetComponent<UIScrollView>().MoveRelative(new Vector3(0f, 600f, 0f));
+				game.Do("drag " + list + " 0 600");
 				string payback = list + "/PurchaseEventSimpleInfo(Clone)#1";
 				Assert.True(game.WaitUntil(() => Program.Find(payback).GetComponent<PurchaseEventSimpleInfo>().category == NM_CATEGORY.EVENT_PAYBACK_GEM));
 				game.Do("click " + payback);
