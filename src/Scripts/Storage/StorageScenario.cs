@@ -102,7 +102,7 @@ namespace Creatures
 		private void ResponseCompleteTutorial(creatures.Response msg)
 		{
 			_completedTutorial[(int)_completeTutorialNo] = true;
-			if (TableTutorialReward.GetRewardTypeByOrder((int)_completeTutorialNo, 0) != 0)
+			if (TableTutorialReward.GetRewardTypeByOrder((int)_completeTutorialNo) != 0)
 			{
 				GSingleton<DirectionFlags>.instance.AddTutorial((int)_completeTutorialNo);
 			}

@@ -707,7 +707,7 @@ namespace Creatures {
 #if UNITY_EDITOR
                     NetSingleton<GameNetHandler_Clone>.instance.ReStartGame();
 #elif UNITY_ANDROID
-                    NetSingleton<GameNetHandler_Clone>.instance.ReStartGame();
+                    NetSingleton<AndroidNetHandler_Clone>.instance.ReStartGame();
 #else
                     NetSingleton<GameNetHandler_Clone>.instance.ReStartGame();
 #endif

@@ -232,7 +232,7 @@ namespace Creatures
             yield return new WaitForSeconds(0.5f);
 
 
-			Util.SOUND.PlaySound(_p_audio, _Gamble_Start_01, true);
+			Util.SOUND.PlaySound(_p_audio, _Gamble_Start_01);
 
 
             // 튜토리얼 종료시만 연출 스킵이 가능하도록 수정
@@ -270,7 +270,7 @@ namespace Creatures
             // 화면 페이드-인, 소환 연출 시작
             MonoSingleton<Directors>.instance.ScreenColorTo(colFrom, colFrom, 0.1f, 0.0f);
 
-            Util.SOUND.PlaySound(_p_audio, _Gamble_Result_01, true);
+            Util.SOUND.PlaySound(_p_audio, _Gamble_Result_01);
 
             yield return new WaitForSeconds(0.1f);
 

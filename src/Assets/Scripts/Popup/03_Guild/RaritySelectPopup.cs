@@ -132,7 +132,7 @@ namespace Creatures
                 _rairitySelectBtnList[j].Reset();
             }
 
-            if (selltype == SelectType.SellCreature)
+            if (selltype == SelectType.Creature)
             {
                 _labelTitle.text = Localization.Get("Title_CreatureSell");
 
@@ -152,7 +152,7 @@ namespace Creatures
         {
             MuiltipleSellView sellView = ContentsViewBase.GetView<MuiltipleSellView>(ViewNo.MultipleSell);
 
-            if (_sellType == SelectType.SellCreature)
+            if (_sellType == SelectType.Creature)
             {
                 sellView.RarityCheck(_creatureGradeSelectBtnList, _rairitySelectBtnList);
             }

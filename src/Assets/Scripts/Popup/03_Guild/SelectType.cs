@@ -7,5 +7,6 @@ namespace Creatures
 	{
 		SellCreature,
 		SellCreatureItem,
+		Creature = SellCreature,	// RaritySelectPopup 이 쓰는 이름
 	}
 }

@@ -152,6 +152,9 @@ public static class Util
 	
 	public class ATLAS
 	{
+		// 흑백 아틀라스 경로 (ChallengeTowerSimpleInfo 가 씀)
+		public const string GRAYSCALE_ATLAS_PATH = "UI/UIGrayscaleAtlas/";
+
 		public ATLAS()
 		{
 			

@@ -449,11 +449,11 @@ namespace Creatures
             ResetSimpleInfo();
             _inventory.RefreshInventory();
 
-            GuildLevelUpRequest view = ContentsViewBase.GetView(ViewNo.GuildRequestUpgradeView) as GuildLevelUpRequest;
+            RequestUpgradeView view = ContentsViewBase.GetView(ViewNo.GuildRequestUpgradeView) as RequestUpgradeView;
             view.OpenView();
 
             CreatureData creatureData = GSingleton<StorageUser>.instance.GetCreatureDataAsNo(GSingleton<StorageUser>.instance.requestedCreatureId);
-            view.SetViewState((CreatureData)null);
+            view.SetViewState(RequestUpgradeViewState.ReceivedList, null);
         }
 
         private void ResponseRequestCreatureUpgrage(creatures.Response msg)

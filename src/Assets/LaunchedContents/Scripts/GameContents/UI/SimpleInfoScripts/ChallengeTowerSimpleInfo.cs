@@ -158,9 +158,9 @@ namespace Creatures
 					this._dungeonState.gameObject.SetActive( false );
 
 					Util.ATLAS.ChangeAtlasWithSprite( this._bossPortrait, TableCreature.GetIngamePotraitAtlasName( creatureNoList[ 0 ] ) + "_Grayscale", TableCreature.GetInGamePortraitName( creatureNoList[ 0 ] ) );
-					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, "UI/UIGrayscaleAtlas/", true );
-					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, "UI/UIGrayscaleAtlas/", true );
-					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, "UI/UIGrayscaleAtlas/", true );
+					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, Util.ATLAS.GRAYSCALE_ATLAS_PATH, true );
+					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, Util.ATLAS.GRAYSCALE_ATLAS_PATH, true );
+					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, Util.ATLAS.GRAYSCALE_ATLAS_PATH, true );
 					this._floorNumber.color	= Color.gray;
 				}
 				else
@@ -169,9 +169,9 @@ namespace Creatures
 					this._dungeonState.gameObject.SetActive( true );
 					
 					Util.ATLAS.ChangeAtlasWithSprite( this._bossPortrait, TableCreature.GetIngamePotraitAtlasName( creatureNoList[ 0 ] ), TableCreature.GetInGamePortraitName( creatureNoList[ 0 ] ) );
-					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, "UI/UIGrayscaleAtlas/", false );
-					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, "UI/UIGrayscaleAtlas/", false );
-					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, "UI/UIGrayscaleAtlas/", false );
+					Util.ATLAS.ChangeAtlasGrayscale( this._backgroundImg, Util.ATLAS.GRAYSCALE_ATLAS_PATH, false );
+					Util.ATLAS.ChangeAtlasGrayscale( this._bossBackground, Util.ATLAS.GRAYSCALE_ATLAS_PATH, false );
+					Util.ATLAS.ChangeAtlasGrayscale( this._dungeonElemental, Util.ATLAS.GRAYSCALE_ATLAS_PATH, false );
 					this._floorNumber.color	= Color.white;
 				}
 
