@@ -9,7 +9,6 @@ namespace Creatures
 	/// </summary>
 	public class BossPattern
 	{
-		public const int MOVE_STAY = 16;		//제자리
 		public const int MOVE_AI = 17;			//AI 이동
 
 		/// <summary>

@@ -377,7 +377,6 @@ namespace Creatures
 			InitializeParts();
 			SetPartActive(Parts.EnemyPortraits, true);
 
-			List<CreatureActivatior> enemyList = GameHandler.data.GetEnemyTeamList();
 			for (int i = 0; i < _enemyPortraits.Length; i++)
 			{
 				if (null == _enemyPortraits[i])

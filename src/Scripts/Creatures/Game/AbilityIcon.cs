@@ -16,13 +16,6 @@ namespace Creatures
 			_iconStates.Clear();
 		}
 
-		public bool GetAbilityIconState(AbilityType abilityType)
-		{
-			bool isEnable = false;
-			_iconStates.TryGetValue(abilityType, out isEnable);
-			return isEnable;
-		}
-
 		public void SetAbilityIconState(AbilityType abilityType, bool isEnable)
 		{
 			_iconStates[abilityType] = isEnable;

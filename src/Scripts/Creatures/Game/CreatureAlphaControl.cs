@@ -18,8 +18,6 @@ namespace Creatures
 		private float _elapsedTime = 0.0f;
 		private OnCompleteDirect _onCompleteFunc = null;
 
-		public bool isProcessing { get { return _isProcessing; } }
-
 		private void Update()
 		{
 			if (!_isProcessing)
