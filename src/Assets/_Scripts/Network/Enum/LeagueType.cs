@@ -25,5 +25,7 @@ namespace Creatures
         Master = 17, //< 마스터.
 
         Count = 18, //< 개수.
+
+        Challenge = 19, //< 도전 리그 (리그 표에 없는 번호: 보상과 정보 목록에서 뺀다).
     }
 }

@@ -104,5 +104,11 @@ namespace Creatures
 		ItemMaxLevel,               // 유니온 최고레벨 달성
         
         Count,
+
+        // ChatData 가 쓰는 이름 (같은 메시지의 다른 이름)
+        NORMAL = Normal,
+        UPGRADE_BEST_ONLY = HighUpgradeSuccess,
+        ALL_UPGRADE = HighItemUpgradeSuccess,
+        CHANGE_NICKNAME = Count + 1, // 닉네임 변경 (이 번호의 메시지는 서버가 보내지 않는다)
     }
 }

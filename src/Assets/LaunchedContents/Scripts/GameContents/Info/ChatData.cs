@@ -89,11 +89,18 @@ namespace Creatures
 				allChatLastOrder++;
 				this._originData.chat_id = allChatLastOrder;
 			}
-			if(origin.parsing_type > (int)MessageParsingType.Normal)
+			if(origin.parsing_type > (int)MessageParsingType.NORMAL)
 			{
 				this._parsingTypeOrder = TableMessageParser.GetValueList(origin.parsing_type);
 				string messageBase = string.Empty;
-				messageBase = TableMessageParser.GetParsingMessage(origin.parsing_type, this._parsedString);	
+				if(origin.parsing_type == (int)MessageParsingType.CHANGE_NICKNAME)
+				{
+					messageBase = TableMessageParser.GetParsingMessage(origin.parsing_type, _originData.writer_name);
+				}
+				else
+				{
+					messageBase = TableMessageParser.GetParsingMessage(origin.parsing_type, this._parsedString);	
+				}
 				
 				if(!string.IsNullOrEmpty(messageBase))
 				{
@@ -115,7 +122,7 @@ namespace Creatures
 				return;
 			}
 			this._originData = modifyChat;
-			if(this._originData.parsing_type == (int)MessageParsingType.HighUpgradeSuccess || this._originData.parsing_type == (int)MessageParsingType.HighItemUpgradeSuccess)
+			if(this._originData.parsing_type == (int)MessageParsingType.UPGRADE_BEST_ONLY || this._originData.parsing_type == (int)MessageParsingType.ALL_UPGRADE)
 			{
 				this._parsedString = TableMessageParser.GetParsingMessage(this._originData.parsing_type, this._originData.parsing_string);
 			}

@@ -36,7 +36,7 @@ namespace Creatures
 			{
 				TableLeagueData table = iter.Current.Value;
 
-				if( table.iD == LeagueType.Unrank )
+				if( ( table.iD == LeagueType.Challenge ) || table.iD == LeagueType.Unrank )
 					continue;
 
 				PvPSeasonRewardData leagueinfoData = new PvPSeasonRewardData( table.no );
