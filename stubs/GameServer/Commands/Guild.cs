@@ -79,6 +79,25 @@ namespace GameServer
 			return false;
 		}
 
+		/// <summary>
+		/// the account's guild, where the call may act on it; else null and the call answered kNotBelongGuild (outside a
+		/// guild) or, where a right is named, kPermissionDenied (the member's level may not do that)
+		/// </summary>
+		public static Response.GuildInfo MineOrFail(Call call, string right = null)
+		{
+			Response.GuildInfo mine = Mine(call.Account);
+			if (mine == null)
+			{
+				call.Fail(ErrorCode.kNotBelongGuild);
+			}
+			else if (right != null && !May(mine.my_member_level, right))
+			{
+				call.Fail(ErrorCode.kPermissionDenied);
+				return null;
+			}
+			return mine;
+		}
+
 		/// <summary> the members of the account's guild, the account among them </summary>
 		public static List<Response.OneLineUserInfo> Members(Account account)
 		{
@@ -340,15 +359,9 @@ namespace GameServer
 		static void AcceptGuildMember(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call, "requestListManage");
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
-				return;
-			}
-			if (!Guilds.May(mine.my_member_level, "requestListManage"))
-			{
-				call.Fail(ErrorCode.kPermissionDenied);
 				return;
 			}
 			Response.ChatMessage request = mine.modified_chat_list.Find(c => c.chat_id == call.Request.chat_id && c.parsing_type == 10);
@@ -384,10 +397,9 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.LEAVE_GUILD)]
 		static void LeaveGuild(Call call)
 		{
-			Response.GuildInfo mine = Guilds.Mine(call.Account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			if (mine.my_member_level == Guilds.Master)
@@ -404,10 +416,9 @@ namespace GameServer
 		static void DeleteGuild(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			if (!Guilds.May(mine.my_member_level, "guildDisband") || Guilds.CountOthers(account, mine.guild_id) > 0)
@@ -423,9 +434,8 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.GET_GUILD_MEMBERS)]
 		static void GetGuildMembers(Call call)
 		{
-			if (Guilds.Mine(call.Account) == null)
+			if (Guilds.MineOrFail(call) == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			call.Response.member_list = Guilds.Members(call.Account);
@@ -439,10 +449,9 @@ namespace GameServer
 		static void AttendGuild(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			if (mine.attended)
@@ -501,15 +510,9 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.CHANGE_GUILD_NOTICE)]
 		static void ChangeGuildNotice(Call call)
 		{
-			Response.GuildInfo mine = Guilds.Mine(call.Account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call, "makeNotice");
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
-				return;
-			}
-			if (!Guilds.May(mine.my_member_level, "makeNotice"))
-			{
-				call.Fail(ErrorCode.kPermissionDenied);
 				return;
 			}
 			mine.notice = call.Request.changed_guild_notice ?? string.Empty;
@@ -523,10 +526,9 @@ namespace GameServer
 		static void ChangeMemberLevel(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			List<OtherUser> users = Users.All(account);
@@ -573,18 +575,12 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.CHANGE_GUILD_SETTING)]
 		static void ChangeGuildSetting(Call call)
 		{
-			Response.GuildInfo mine = Guilds.Mine(call.Account);
-			Request.ChangedGuildSetting setting = call.Request.changed_guild_setting;
+			Response.GuildInfo mine = Guilds.MineOrFail(call, "guildSetting");
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
-			if (!Guilds.May(mine.my_member_level, "guildSetting"))
-			{
-				call.Fail(ErrorCode.kPermissionDenied);
-				return;
-			}
+			Request.ChangedGuildSetting setting = call.Request.changed_guild_setting;
 			if (setting == null)
 			{
 				call.Fail(ErrorCode.kFieldMissing);
@@ -601,13 +597,12 @@ namespace GameServer
 		static void DonateGold(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
-			int gold = Tables.Int("302_GuildDonate", call.Request.gold_index, "donateGolds");
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
+			int gold = Tables.Int("302_GuildDonate", call.Request.gold_index, "donateGolds");
 			if (gold <= 0)
 			{
 				call.Fail(ErrorCode.kInvalidIndex);
@@ -661,9 +656,8 @@ namespace GameServer
 		static void GetActivityLog(Call call)
 		{
 			Account account = call.Account;
-			if (Guilds.Mine(account) == null)
+			if (Guilds.MineOrFail(call) == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			int max = Tables.Int("102_InitData", 1, "guildMaxLogListCount", 50);
@@ -692,18 +686,12 @@ namespace GameServer
 		static void LevelUpAbility(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
-			int abilityIndex = call.Request.ability_index;
+			Response.GuildInfo mine = Guilds.MineOrFail(call, "guildAbilityUp");
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
-			if (!Guilds.May(mine.my_member_level, "guildAbilityUp"))
-			{
-				call.Fail(ErrorCode.kPermissionDenied);
-				return;
-			}
+			int abilityIndex = call.Request.ability_index;
 			if (!Tables.Rows("340_GuildAbility").ContainsKey(abilityIndex))
 			{
 				call.Fail(ErrorCode.kInvalidIndex);
@@ -747,19 +735,13 @@ namespace GameServer
 		static void ChangeGuildAbility(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
-			int slotNo = call.Request.ability_slot_no;
-			int abilityIndex = call.Request.ability_index;
+			Response.GuildInfo mine = Guilds.MineOrFail(call, "guildAbilityUp");
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
-			if (!Guilds.May(mine.my_member_level, "guildAbilityUp"))
-			{
-				call.Fail(ErrorCode.kPermissionDenied);
-				return;
-			}
+			int slotNo = call.Request.ability_slot_no;
+			int abilityIndex = call.Request.ability_index;
 			int type = Tables.Int("340_GuildAbility", abilityIndex, "abilityType");
 			if (slotNo < 0 || slotNo >= mine.ability_slot.Count || (type != 1 && type != 2)
 				|| !mine.ability_index.Contains(abilityIndex) || mine.ability_slot.Contains(abilityIndex))
@@ -807,13 +789,12 @@ namespace GameServer
 		static void RequestCreatureUpgrade(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
-			Creature creature = account.State.creature_list.Find(c => c.creature_id == call.Request.creature_id);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
+			Creature creature = account.State.creature_list.Find(c => c.creature_id == call.Request.creature_id);
 			if (creature == null)
 			{
 				call.Fail(ErrorCode.kInvalidCreatureIndex);
@@ -897,13 +878,12 @@ namespace GameServer
 		static void SupportCreatureUpgrade(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
-			Request.SupportCreatureInfo support = call.Request.support_creature_info;
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
+			Request.SupportCreatureInfo support = call.Request.support_creature_info;
 			Response.ChatMessage request = (support != null) ? mine.modified_chat_list.Find(c => c.chat_id == support.chat_id && c.parsing_type == SupportRequest) : null;
 			if (request == null || request.writer_id != support.target_user_id)
 			{
@@ -995,9 +975,8 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.GET_GUILD_QUEST_PROGRESS)]
 		static void GetGuildQuestProgress(Call call)
 		{
-			if (Guilds.Mine(call.Account) == null)
+			if (Guilds.MineOrFail(call) == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			call.Response.guild_quest_progress = call.Account.State.guild_quest_progress ?? new List<Response.Achievement>();
@@ -1008,14 +987,13 @@ namespace GameServer
 		static void ReceiveGuildQuestReward(Call call)
 		{
 			Account account = call.Account;
-			Response.GuildInfo mine = Guilds.Mine(account);
-			List<Response.Achievement> progress = account.State.guild_quest_progress ?? new List<Response.Achievement>();
-			Response.Achievement quest = progress.Find(q => q.func_no == call.Request.quest_func && q.tier > 0);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
+			List<Response.Achievement> progress = account.State.guild_quest_progress ?? new List<Response.Achievement>();
+			Response.Achievement quest = progress.Find(q => q.func_no == call.Request.quest_func && q.tier > 0);
 			if (quest == null)
 			{
 				call.Fail(ErrorCode.kInvalidQuestFunc);

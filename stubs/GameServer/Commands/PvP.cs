@@ -334,10 +334,9 @@ namespace GameServer
 				call.Fail(ErrorCode.kInvalidDuelID);
 				return;
 			}
-			Response.GuildInfo mine = Guilds.Mine(account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			account.Set("replay_" + replay.duel_id, replay.snapshot);

@@ -198,10 +198,9 @@ namespace GameServer
 		[Command(ServerKind.Game, C2S_Command.GET_GUILD_SHOP)]
 		static void GetGuildShop(Call call)
 		{
-			Response.GuildInfo mine = Guilds.Mine(call.Account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			call.Response.shop_items = Listed(call, "guild_shop_items");
@@ -390,10 +389,9 @@ namespace GameServer
 		// goes by mail to the members (the account is the member with a mail box), so the answer has no rewards
 		static void BuyGuildGift(Call call, Dictionary<string, string> row, int shopNo)
 		{
-			Response.GuildInfo mine = Guilds.Mine(call.Account);
+			Response.GuildInfo mine = Guilds.MineOrFail(call);
 			if (mine == null)
 			{
-				call.Fail(ErrorCode.kNotBelongGuild);
 				return;
 			}
 			if (mine.my_member_level != Guilds.Master)
