@@ -9,7 +9,6 @@ using UnityEngine;
 // The top of a UI hierarchy.
 public class UIRoot : MonoBehaviour
 {
-	public int manualHeight = 720;
 }
 
 public class UIPanel : UIRect
@@ -188,11 +187,6 @@ public class UIScrollView : MonoBehaviour
 		get { Bounds b = bounds; return b.max.y - b.min.y > viewSize.y + 0.001f; }
 	}
 
-	public virtual bool shouldMoveHorizontally
-	{
-		get { Bounds b = bounds; return b.max.x - b.min.x > viewSize.x + 0.001f; }
-	}
-
 	// Brings the start of the content (its top, and its left when it is wider than the view) to the
 	// start of the view.
 	public void ResetPosition()
@@ -343,18 +337,6 @@ public class UIGrid : MonoBehaviour
 	public float cellHeight = 200f;
 	// Leave inactive children out of the layout.
 	public bool hideInactive = true;
-
-	// Lays the grid out on its next update.
-	public bool repositionNow
-	{
-		set
-		{
-			if (value)
-			{
-				enabled = true;
-			}
-		}
-	}
 
 	protected void Start()
 	{

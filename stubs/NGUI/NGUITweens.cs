@@ -39,13 +39,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor = 0f;
 	float mDirection = 1f;
 
-	// Where the tween is: 0 at `from`, 1 at `to`.
-	public float tweenFactor
-	{
-		get { return mFactor; }
-		set { mFactor = Clamp01(value); }
-	}
-
 	static float Clamp01(float v)
 	{
 		return v < 0f ? 0f : (v > 1f ? 1f : v);
@@ -145,24 +138,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		mDirection = forward ? 1f : -1f;
 		enabled = true;
-	}
-
-	public void PlayForward()
-	{
-		Play(true);
-	}
-
-	public void PlayReverse()
-	{
-		Play(false);
-	}
-
-	// Back to the start of the current direction; the delay counts again.
-	public void ResetToBeginning()
-	{
-		mStarted = false;
-		mFactor = mDirection < 0f ? 1f : 0f;
-		Sample(mFactor, false);
 	}
 
 	// The tween of type T on go (added if missing), set to play once from the start over duration.

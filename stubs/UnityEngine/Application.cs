@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Application, Time (simulated), PlayerPrefs (a file under persistentDataPath), SystemInfo,
-// Screen, Input (only what the host delivers), Debug (to stderr), Random and LayerMask.
+// Screen, Input (no device: nothing is pressed), Debug (to stderr), Random and LayerMask.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -32,7 +32,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		static string s_persistentDataPath;
-		static readonly List<string> s_openedUrls = new List<string>();
 
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 
@@ -69,12 +68,6 @@ namespace UnityEngine
 			set { s_persistentDataPath = value; }
 		}
 
-		// urls handed to OpenURL, in order (the host may show them)
-		public static IList<string> openedUrls
-		{
-			get { return s_openedUrls; }
-		}
-
 		public static void LoadLevel(int index)
 		{
 			string[] scenes = EngineLoop.BuildScenes;
@@ -100,13 +93,7 @@ namespace UnityEngine
 
 		public static void OpenURL(string url)
 		{
-			s_openedUrls.Add(url);
 			Debug.Log("OpenURL: " + url);
-		}
-
-		internal static void ResetState()
-		{
-			s_openedUrls.Clear();
 		}
 
 		internal static void RaiseLog(string condition, string stackTrace, LogType type)
@@ -382,81 +369,36 @@ namespace UnityEngine
 		LeftArrow = 276,
 	}
 
-	// no device: only the presses the host delivers, each down for one frame and up the frame after
+	// no device: no key or mouse button is pressed (the host touches objects through NGUI's OnClick message)
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> s_keysDown = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>();
-		static readonly HashSet<int> s_pendingButtons = new HashSet<int>();
-		static readonly HashSet<int> s_buttonsDown = new HashSet<int>();
-		static readonly HashSet<int> s_buttonsUp = new HashSet<int>();
-
 		public static Vector3 mousePosition { get; set; }
 
 		public static bool multiTouchEnabled { get; set; } = true;
 
-		// host: the key goes down in the next frame and up in the one after
-		public static void PressKey(KeyCode key)
-		{
-			s_pendingKeys.Add(key);
-		}
-
-		// host: the mouse button goes down at that screen position in the next frame and up in the one after
-		public static void PressMouseButton(int button, Vector3 position)
-		{
-			mousePosition = position;
-			s_pendingButtons.Add(button);
-		}
-
-		internal static void BeginFrame()
-		{
-			s_keysUp.Clear();
-			s_keysUp.UnionWith(s_keysDown);
-			s_keysDown.Clear();
-			s_keysDown.UnionWith(s_pendingKeys);
-			s_pendingKeys.Clear();
-			s_buttonsUp.Clear();
-			s_buttonsUp.UnionWith(s_buttonsDown);
-			s_buttonsDown.Clear();
-			s_buttonsDown.UnionWith(s_pendingButtons);
-			s_pendingButtons.Clear();
-		}
-
-		internal static void ResetInput()
-		{
-			s_pendingKeys.Clear();
-			s_keysDown.Clear();
-			s_keysUp.Clear();
-			s_pendingButtons.Clear();
-			s_buttonsDown.Clear();
-			s_buttonsUp.Clear();
-			mousePosition = Vector3.zero;
-		}
-
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return s_keysDown.Contains(key);
+			return false;
 		}
 
 		public static bool GetKeyUp(KeyCode key)
 		{
-			return s_keysUp.Contains(key);
+			return false;
 		}
 
 		public static bool GetMouseButtonDown(int button)
 		{
-			return s_buttonsDown.Contains(button);
+			return false;
 		}
 
 		public static bool GetMouseButton(int button)
 		{
-			return s_buttonsDown.Contains(button);
+			return false;
 		}
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return s_buttonsUp.Contains(button);
+			return false;
 		}
 	}
 

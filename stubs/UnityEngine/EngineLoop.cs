@@ -76,7 +76,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.BeginFrame(FrameTime);
-			Input.BeginFrame();
 			RunStarts();
 			RunFixedUpdates();
 			RunMessage(Message.Update);
@@ -86,22 +85,6 @@ namespace UnityEngine
 			RunCoroutines(true);
 			ProcessDestroys();
 			ApplyPendingLoad();
-		}
-
-		// frames for that much time: seconds / FrameTime frames
-		public static void Run(float seconds)
-		{
-			int frames = (int)Math.Ceiling(seconds / FrameTime - 0.001);
-			for (int i = 0; i < frames; i++)
-			{
-				Frame();
-			}
-		}
-
-		// a key pressed for the next frame (released the frame after)
-		public static void PressKey(KeyCode key)
-		{
-			Input.PressKey(key);
 		}
 
 		// the application gains or loses focus: OnApplicationFocus(bool) on every live behaviour
@@ -127,8 +110,6 @@ namespace UnityEngine
 			s_fixedAccumulator = 0;
 			QuitRequested = false;
 			Time.ResetTime();
-			Input.ResetInput();
-			Application.ResetState();
 			Resources.ClearCache();
 			PlayerPrefs.Reload();
 		}

@@ -39,7 +39,6 @@ namespace UnityEngine
 			public string name;
 			public MethodInfo method;
 			public double time;
-			public float repeat;
 			public bool cancelled;
 		}
 
@@ -435,7 +434,7 @@ namespace UnityEngine
 
 		// ---------------------------------------------------------------- Invoke
 
-		internal static void AddInvoke(MonoBehaviour mb, string methodName, float delay, float repeat)
+		internal static void AddInvoke(MonoBehaviour mb, string methodName, float delay)
 		{
 			MethodInfo mi = FindMethod(mb.GetType(), methodName, 0);
 			if (mi == null || mi.GetParameters().Length != 0)
@@ -448,7 +447,6 @@ namespace UnityEngine
 			e.name = methodName;
 			e.method = mi;
 			e.time = Time.s_time + delay;
-			e.repeat = repeat;
 			s_invokes.Add(e);
 		}
 
@@ -461,18 +459,6 @@ namespace UnityEngine
 					e.cancelled = true;
 				}
 			}
-		}
-
-		internal static bool IsInvoking(MonoBehaviour mb, string methodName)
-		{
-			foreach (InvokeEntry e in s_invokes)
-			{
-				if (!e.cancelled && ReferenceEquals(e.owner, mb) && (methodName == null || e.name == methodName))
-				{
-					return true;
-				}
-			}
-			return false;
 		}
 
 		static void RunInvokes()
@@ -492,14 +478,7 @@ namespace UnityEngine
 				{
 					continue;
 				}
-				if (e.repeat > 0f)
-				{
-					e.time += e.repeat;
-				}
-				else
-				{
-					e.cancelled = true;
-				}
+				e.cancelled = true;
 				Call(e.owner, e.method, null);
 			}
 			s_invokes.RemoveAll(e => e.cancelled);
