@@ -14,19 +14,15 @@ using UnityEngine;
 
 public struct UniWebViewMessage
 {
-	public string rawMessage;
-	public string scheme;
 	public string path;
 	public Dictionary<string, string> args;
 
 	// "scheme://path?key=value&key=value"
 	public UniWebViewMessage(string rawMessage)
 	{
-		this.rawMessage = rawMessage;
 		args = new Dictionary<string, string>();
 
 		int schemeEnd = rawMessage.IndexOf("://", StringComparison.Ordinal);
-		scheme = (schemeEnd < 0) ? string.Empty : rawMessage.Substring(0, schemeEnd);
 		string rest = (schemeEnd < 0) ? rawMessage : rawMessage.Substring(schemeEnd + 3);
 
 		int queryStart = rest.IndexOf('?');
