@@ -4,6 +4,7 @@
 //   type <path> <text>    text into that UIInput
 //   wait <seconds>        run frames for that much game time
 //   show [path]           the active objects under path (whole scene by default) with what they display
+//   key <name>            a key pressed (e.g. Escape, the phone's back key): down in one frame, up in the next
 //   quit
 using System;
 using System.Collections.Generic;
@@ -99,10 +100,20 @@ namespace Creatures.Host
 				case "show":
 					Show(rest, output);
 					break;
+				case "key":
+					KeyCode key;
+					if (!Enum.TryParse(rest, out key) || !Enum.IsDefined(typeof(KeyCode), key))
+					{
+						output.WriteLine("key: a key name expected (" + string.Join(", ", Enum.GetNames(typeof(KeyCode))) + ")");
+						break;
+					}
+					Input.PressKey(key);
+					Wait(EngineLoop.FrameTime * 2);
+					break;
 				case "quit":
 					return false;
 				default:
-					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, quit)");
+					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, key, quit)");
 					break;
 			}
 			return !EngineLoop.QuitRequested;

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Application, Time (simulated), PlayerPrefs (a file under persistentDataPath), SystemInfo,
-// Screen, Input (no device: nothing is pressed), Debug (to stderr), Random and LayerMask.
+// Screen, Input (no device: only the keys the host presses), Debug (to stderr), Random and LayerMask.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -48,9 +48,10 @@ namespace UnityEngine
 			get { return false; }
 		}
 
+		// a phone: the game reads its back key (Escape) on Android
 		public static RuntimePlatform platform
 		{
-			get { return RuntimePlatform.LinuxPlayer; }
+			get { return RuntimePlatform.Android; }
 		}
 
 		// the host names the folder (default: a folder under the system temp folder)
@@ -369,21 +370,41 @@ namespace UnityEngine
 		LeftArrow = 276,
 	}
 
-	// no device: no key or mouse button is pressed (the host touches objects through NGUI's OnClick message)
+	// no device: no mouse button is pressed (the host touches objects through NGUI's OnClick message); a key the host
+	// presses is down for one frame and up the frame after
 	public static class Input
 	{
+		static readonly HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_keysDown = new HashSet<KeyCode>();
+		static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>();
+
 		public static Vector3 mousePosition { get; set; }
 
 		public static bool multiTouchEnabled { get; set; } = true;
 
+		// host: the key goes down in the next frame and up in the one after
+		public static void PressKey(KeyCode key)
+		{
+			s_pendingKeys.Add(key);
+		}
+
+		internal static void BeginFrame()
+		{
+			s_keysUp.Clear();
+			s_keysUp.UnionWith(s_keysDown);
+			s_keysDown.Clear();
+			s_keysDown.UnionWith(s_pendingKeys);
+			s_pendingKeys.Clear();
+		}
+
 		public static bool GetKeyDown(KeyCode key)
 		{
-			return false;
+			return s_keysDown.Contains(key);
 		}
 
 		public static bool GetKeyUp(KeyCode key)
 		{
-			return false;
+			return s_keysUp.Contains(key);
 		}
 
 		public static bool GetMouseButtonDown(int button)

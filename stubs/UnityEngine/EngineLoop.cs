@@ -76,6 +76,7 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Time.BeginFrame(FrameTime);
+			Input.BeginFrame();
 			RunStarts();
 			RunFixedUpdates();
 			RunMessage(Message.Update);

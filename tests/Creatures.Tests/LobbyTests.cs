@@ -511,11 +511,13 @@ namespace Creatures.Tests
 				Assert.True(options.gameObject.activeSelf);
 				Assert.False(world.gameObject.activeSelf);
 
-				// an inventory tab is left with its whole stack
+				// an inventory tab is left with its whole stack (by the phone's back key, which on the main view asks to quit)
 				weapons.OpenView();
-				lobby.Game.Do("click " + Lobby.Layout + "/99_BackButton");
+				lobby.Game.Do("key Escape");
 				Assert.Same(main, ContentsViewBase.currentView);
 				Assert.Empty(ContentsViewBase.openViewList);
+				lobby.Game.Do("key Escape");
+				Assert.Contains("AndroidProxy.Call MJ_Exit", lobby.Log);
 
 				world.OpenView();
 				main.OpenView();
