@@ -5,7 +5,7 @@
 //   wait <seconds>        run frames for that much game time
 //   show [path]           the active objects under path (whole scene by default) with what they display
 //   key <name>            a key pressed (e.g. Escape, the phone's back key): down in one frame, up in the next
-//   quit
+//   quit                  the phone's app left and ended: OnApplicationFocus(false), then OnApplicationQuit
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -111,6 +111,8 @@ namespace Creatures.Host
 					Wait(EngineLoop.FrameTime * 2);
 					break;
 				case "quit":
+					EngineLoop.SetFocus(false);
+					Application.Quit();
 					return false;
 				default:
 					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, key, quit)");

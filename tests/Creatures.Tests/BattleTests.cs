@@ -403,7 +403,7 @@ namespace Creatures.Tests
 			}
 		}
 
-		// B4: a story battle left on focus loss is saved (GameSaveDataForProcess/ForCreature); the next start of the
+		// B4: a story battle left by quitting is saved (GameSaveDataForProcess/ForCreature); the next start of the
 		// program logs in and goes straight back into it, the creatures as they were, and it still clears
 		[Fact]
 		public void StoryBattleIsSavedOnFocusLossAndResumedAfterARestart()
@@ -425,7 +425,7 @@ namespace Creatures.Tests
 				int phase = GameHandler.data.phaseCount;
 				int area = GameHandler.data.currentAreaOrder;
 				string[] before = Board();
-				EngineLoop.SetFocus(false);
+				game.Do("quit");
 				Assert.True(GSingleton<StorageDungeon>.instance.IsHaveSaveData());
 				Assert.NotNull(GameObject.Find(DungeonUI + "/27_DungeonMenuPopup"));
 
