@@ -6,6 +6,8 @@
 //   show [path]           the active objects under path (whole scene by default) with what they display
 //   key <name>            a key pressed (e.g. Escape, the phone's back key): down in one frame, up in the next
 //   quit                  the phone's app left and ended: OnApplicationFocus(false), then OnApplicationQuit
+// Start options: --data <dir> (the data folder), --scene <name> (the first scene instead of scene 0, as when a scene is
+// played directly in the editor).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,14 +25,19 @@ namespace Creatures.Host
 		public static int Main(string[] args)
 		{
 			string dataPath = Environment.GetEnvironmentVariable("CREATURES_DATA_PATH");
+			string scene = null;
 			for (int i = 0; i < args.Length - 1; i++)
 			{
 				if (args[i] == "--data")
 				{
 					dataPath = args[i + 1];
 				}
+				if (args[i] == "--scene")
+				{
+					scene = args[i + 1];
+				}
 			}
-			Start(string.IsNullOrEmpty(dataPath) ? "savedata" : dataPath);
+			Start(string.IsNullOrEmpty(dataPath) ? "savedata" : dataPath, scene);
 
 			bool echo = Console.IsInputRedirected;
 			string line;
@@ -53,13 +60,13 @@ namespace Creatures.Host
 			return 0;
 		}
 
-		// the data folder, scene 0 and its first frame
-		public static void Start(string dataPath)
+		// the data folder, scene 0 (or the named scene, or the one of the setting CREATURES_SCENE) and its first frame
+		public static void Start(string dataPath, string scene = null)
 		{
 			Directory.CreateDirectory(dataPath);
 			Application.persistentDataPath = Path.GetFullPath(dataPath);
 			EngineLoop.BuildScenes = BuildScenes;
-			EngineLoop.LoadFirstScene();
+			EngineLoop.LoadFirstScene(scene ?? Environment.GetEnvironmentVariable("CREATURES_SCENE"));
 			EngineLoop.Frame();
 		}
 

@@ -64,10 +64,17 @@ namespace UnityEngine
 			}
 		}
 
-		// Application.LoadLevel(0), applied now
-		public static void LoadFirstScene()
+		// Application.LoadLevel(0) (or of the named scene), applied now
+		public static void LoadFirstScene(string name = null)
 		{
-			Application.LoadLevel(0);
+			if (string.IsNullOrEmpty(name))
+			{
+				Application.LoadLevel(0);
+			}
+			else
+			{
+				Application.LoadLevel(name);
+			}
 			ApplyPendingLoad();
 		}
 

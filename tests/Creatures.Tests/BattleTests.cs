@@ -13,11 +13,12 @@ namespace Creatures.Tests
 	{
 		const string DungeonUI = "UI Root/DungeonUI";
 
-		// the editor's test start: the Dungeon scene opened directly, so nothing has set a next scene
+		// the editor's test start: the program started on the Dungeon scene, so nothing has set a next scene
+		static readonly string[] DungeonScene = { "CREATURES_SCENE", "Dungeon" };
+
+		// frames until its battle's buttons are up
 		static void OpenDungeonSceneDirectly(Game game)
 		{
-			SceneChanger.nextScene = SceneList.None;
-			Application.LoadLevel("Dungeon");
 			Assert.True(game.WaitFor(DungeonUI + "/5_AutoButton", 15f));
 		}
 
@@ -227,7 +228,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void TestStartWithoutServerRunsOnAutoToTheResultPopup()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(DungeonScene))
 			{
 				OpenDungeonSceneDirectly(game);
 				Assert.True(GameHandler.rule.isTestMode);
@@ -622,7 +623,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void AutoButtonLetsTheAIPlayBothSidesAndStepsThroughItsSpeeds()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(DungeonScene))
 			{
 				OpenDungeonSceneDirectly(game);
 				Assert.True(WaitForState(CombatState.SelectTile, 15f));
@@ -668,7 +669,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void PauseMenuHelpPagesAndGivingUp()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(DungeonScene))
 			{
 				OpenDungeonSceneDirectly(game);
 				Assert.True(WaitForState(CombatState.SelectTile, 15f));
