@@ -4,7 +4,10 @@
 //   type <path> <text>    text into that UIInput
 //   wait <seconds>        run frames for that much game time
 //   show [path]           the active objects under path (whole scene by default) with what they display
-//   quit
+//   key <name>            a key pressed (e.g. Escape, the phone's back key): down in one frame, up in the next
+//   quit                  the phone's app left and ended: OnApplicationFocus(false), then OnApplicationQuit
+// Start options: --data <dir> (the data folder), --scene <name> (the first scene instead of scene 0, as when a scene is
+// played directly in the editor).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -22,14 +25,19 @@ namespace Creatures.Host
 		public static int Main(string[] args)
 		{
 			string dataPath = Environment.GetEnvironmentVariable("CREATURES_DATA_PATH");
+			string scene = null;
 			for (int i = 0; i < args.Length - 1; i++)
 			{
 				if (args[i] == "--data")
 				{
 					dataPath = args[i + 1];
 				}
+				if (args[i] == "--scene")
+				{
+					scene = args[i + 1];
+				}
 			}
-			Start(string.IsNullOrEmpty(dataPath) ? "savedata" : dataPath);
+			Start(string.IsNullOrEmpty(dataPath) ? "savedata" : dataPath, scene);
 
 			bool echo = Console.IsInputRedirected;
 			string line;
@@ -52,13 +60,13 @@ namespace Creatures.Host
 			return 0;
 		}
 
-		// the data folder, scene 0 and its first frame
-		public static void Start(string dataPath)
+		// the data folder, scene 0 (or the named scene, or the one of the setting CREATURES_SCENE) and its first frame
+		public static void Start(string dataPath, string scene = null)
 		{
 			Directory.CreateDirectory(dataPath);
 			Application.persistentDataPath = Path.GetFullPath(dataPath);
 			EngineLoop.BuildScenes = BuildScenes;
-			EngineLoop.LoadFirstScene();
+			EngineLoop.LoadFirstScene(scene ?? Environment.GetEnvironmentVariable("CREATURES_SCENE"));
 			EngineLoop.Frame();
 		}
 
@@ -99,10 +107,22 @@ namespace Creatures.Host
 				case "show":
 					Show(rest, output);
 					break;
+				case "key":
+					KeyCode key;
+					if (!Enum.TryParse(rest, out key) || !Enum.IsDefined(typeof(KeyCode), key))
+					{
+						output.WriteLine("key: a key name expected (" + string.Join(", ", Enum.GetNames(typeof(KeyCode))) + ")");
+						break;
+					}
+					Input.PressKey(key);
+					Wait(EngineLoop.FrameTime * 2);
+					break;
 				case "quit":
+					EngineLoop.SetFocus(false);
+					Application.Quit();
 					return false;
 				default:
-					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, quit)");
+					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, key, quit)");
 					break;
 			}
 			return !EngineLoop.QuitRequested;

@@ -13,11 +13,12 @@ namespace Creatures.Tests
 	{
 		const string DungeonUI = "UI Root/DungeonUI";
 
-		// the editor's test start: the Dungeon scene opened directly, so nothing has set a next scene
+		// the editor's test start: the program started on the Dungeon scene, so nothing has set a next scene
+		static readonly string[] DungeonScene = { "CREATURES_SCENE", "Dungeon" };
+
+		// frames until its battle's buttons are up
 		static void OpenDungeonSceneDirectly(Game game)
 		{
-			SceneChanger.nextScene = SceneList.None;
-			Application.LoadLevel("Dungeon");
 			Assert.True(game.WaitFor(DungeonUI + "/5_AutoButton", 15f));
 		}
 
@@ -227,7 +228,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void TestStartWithoutServerRunsOnAutoToTheResultPopup()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(DungeonScene))
 			{
 				OpenDungeonSceneDirectly(game);
 				Assert.True(GameHandler.rule.isTestMode);
@@ -403,7 +404,7 @@ namespace Creatures.Tests
 			}
 		}
 
-		// B4: a story battle left on focus loss is saved (GameSaveDataForProcess/ForCreature); the next start of the
+		// B4: a story battle left by quitting is saved (GameSaveDataForProcess/ForCreature); the next start of the
 		// program logs in and goes straight back into it, the creatures as they were, and it still clears
 		[Fact]
 		public void StoryBattleIsSavedOnFocusLossAndResumedAfterARestart()
@@ -425,7 +426,7 @@ namespace Creatures.Tests
 				int phase = GameHandler.data.phaseCount;
 				int area = GameHandler.data.currentAreaOrder;
 				string[] before = Board();
-				EngineLoop.SetFocus(false);
+				game.Do("quit");
 				Assert.True(GSingleton<StorageDungeon>.instance.IsHaveSaveData());
 				Assert.NotNull(GameObject.Find(DungeonUI + "/27_DungeonMenuPopup"));
 
@@ -622,7 +623,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void AutoButtonLetsTheAIPlayBothSidesAndStepsThroughItsSpeeds()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(DungeonScene))
 			{
 				OpenDungeonSceneDirectly(game);
 				Assert.True(WaitForState(CombatState.SelectTile, 15f));
@@ -668,7 +669,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void PauseMenuHelpPagesAndGivingUp()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(DungeonScene))
 			{
 				OpenDungeonSceneDirectly(game);
 				Assert.True(WaitForState(CombatState.SelectTile, 15f));
