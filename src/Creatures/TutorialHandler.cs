@@ -1647,7 +1647,8 @@ namespace Creatures
 
         void CheckWithDirection()
         {
-            UIPopupDirectionHandler.instance.CheckWithDirection();
+            _isExitTutorial = true; //현재 튜토리얼을 종료시키고
+            _runNextTutorial = UIPopupDirectionHandler.instance.CheckWithDirection; //다음 연출 실행
         }
         #endregion
 
