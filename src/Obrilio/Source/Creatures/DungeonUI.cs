@@ -750,7 +750,7 @@ namespace Creatures
 
 			_continuePopup.OpenContinuePopup(GameHandler.data.vipContinueCount);
 			_continuePopup.SetPopupTitleKey("Title_ContinueDungeon");
-			_continuePopup.SetIconDescTitleKey("Cont_ContinueDungeon");
+			_continuePopup.SetIconDescTitleKey("Cont_ContinueDungeon", GameHandler.data.vipContinueCount <= 0 ? GetContinueCost() : 0);
 
 			if (GameHandler.data.vipContinueCount <= 0)
 				_continuePopup.SetCostValue(GetContinueCost(), ItemType.Gem);
