@@ -352,6 +352,7 @@ namespace Creatures.Tests
 			game.Do("click " + Content + "/1_MainUIView/31_StoryDungeonButton");
 			game.Do("click UI Root/PopupUIInitializer/320_StoryModeSelectPopup/0_NormalButton");
 			Assert.True(game.WaitFor(Region101));
+			Assert.Contains("1_RegionName \"불타는 화산\"", game.Show(Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_1(Clone)/99_RegionGroup/1_Region_102"));
 			game.Do("click " + Region101);
 			game.Do("wait 1");
 			game.Do("click " + Region101 + "/99_DungeonGroup/0_Dungeon_10101");
@@ -368,6 +369,10 @@ namespace Creatures.Tests
 			{
 				int ap = game.Server.Account.MyInfo.action_point;
 				int gold = game.Server.Account.MyInfo.gold;
+				game.Do("click " + Content + "/1_MainUIView/31_StoryDungeonButton");
+				game.Do("click UI Root/PopupUIInitializer/320_StoryModeSelectPopup/10_HardButton");
+				Assert.Contains("보통 모드를 먼저 클리어하세요", game.Show("UI Root/GlobalSystemPopup"));     // the normal mode's last dungeon
+				game.Do("click UI Root/GlobalSystemPopup/00_SystemSmallPopup(Clone)/3_DoneButton");
 				OpenFirstDungeon(game);
 				string entry = game.Show(Supporter);
 				Assert.Contains("22_DungeonName \"푸른 초원 1\"", entry);
@@ -537,10 +542,18 @@ namespace Creatures.Tests
 			}))
 			{
 				game.Do("click " + Content + "/1_MainUIView/33_EventDungeonModeButton");
+				Assert.True(game.WaitFor(Content + "/44_EventDungeonModeView/24_RuinsDungeonButton"));
+				game.Do("click " + Content + "/44_EventDungeonModeView/24_RuinsDungeonButton");
+				string ruins = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_4(Clone)/99_RegionGroup/0_Region_501";
+				Assert.True(game.WaitFor(ruins));
+				Assert.Contains("1_RegionName \"잊혀진 유적\"", game.Show(ruins));     // 200_Region's ruins chain
+				game.Do("click UI Root/LayoutRoot/2_TabView/1_Home");
+
+				game.Do("click " + Content + "/1_MainUIView/33_EventDungeonModeButton");
 				Assert.True(game.WaitFor(Content + "/44_EventDungeonModeView/14_AdventDungeonButton"));
 				Assert.DoesNotContain("15_AdventLock", game.Show(Content + "/44_EventDungeonModeView"));
 				game.Do("click " + Content + "/44_EventDungeonModeView/14_AdventDungeonButton");
-				string region = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_5(Clone)/99_RegionGroup/0_Region_401_Dark";
+				string region = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_5(Clone)/99_RegionGroup/4_Region_401_Dark";
 				Assert.True(game.WaitFor(region));
 				Assert.Contains("GET_EVENT_DUNGEON_LIST -> OK", log.ToString());
 				string map = game.Show(region);
@@ -572,7 +585,7 @@ namespace Creatures.Tests
 			game.Do("click " + Content + "/1_MainUIView/33_EventDungeonModeButton");
 			Assert.True(game.WaitFor(Content + "/44_EventDungeonModeView/14_AdventDungeonButton"));
 			game.Do("click " + Content + "/44_EventDungeonModeView/14_AdventDungeonButton");
-			string region = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_5(Clone)/99_RegionGroup/0_Region_401_Dark";
+			string region = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_5(Clone)/99_RegionGroup/4_Region_401_Dark";
 			Assert.True(game.WaitFor(region));
 			game.Do("click " + region);
 			game.Do("wait 1");
@@ -597,6 +610,7 @@ namespace Creatures.Tests
 				LoseAnAdventBattle(game);
 				Assert.Equal(ResultState.Defeat, GameHandler.data.resultState);
 				Assert.Contains("98_CostValue \"50\"", game.Show(Continue));
+				Assert.Contains("2_DescTitle \"루비 50개를 써서 이어서 싸우시겠습니까?\"", game.Show(Continue));
 				int gem = game.Server.Account.MyInfo.gem;
 				game.Do("click " + Continue + "/4_DoneButton");
 				Assert.True(game.WaitUntil(() => GameHandler.data.blueTeamCreatures.All(c => c.GetCreatureHp() > 0), 20f));
@@ -613,6 +627,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(DungeonUI + "/31_PurchaseHelpPopup"));
 				game.Do("click " + DungeonUI + "/31_PurchaseHelpPopup/4_CloseButton");
 				Assert.True(game.WaitForScene(SceneList.Contents));
+				Assert.True(game.WaitFor(Content + "/2_WorldMapView/6_RegionInfo"));     // back on the advent map, at its region
 				Assert.Equal(gem - 50, game.Server.Account.MyInfo.gem);
 			}
 		}
@@ -683,6 +698,7 @@ namespace Creatures.Tests
 				game.Do("click " + Menu + "/7_DungeonHelpButton");
 				Assert.Null(GameObject.Find(Menu));
 				Assert.Contains("0_Sprite [Img_Help_01]", game.Show(Help));
+				Assert.Contains("1_Title \"" + Localization.Get("Title_DungeonHelp") + "\"", game.Show(Help));
 				game.Do("click " + Help + "/2_Next");
 				Assert.Contains("0_Sprite [Img_Help_02]", game.Show(Help));
 				game.Do("click " + Help + "/3_Prev");

@@ -11,16 +11,15 @@ namespace Creatures.Tests
 		const string BackCollider = "UI Root/TutorialUI(Clone)/BackCollider";
 		const string TutorialGamble = "UI Root/PopupUIInitializer/61_ShopPopup/999_SimpleInfoParent/521100008";
 
-		// a new player from the start (prologue battle, creation) into the lobby: the first lobby tutorial talks, is cleared on
-		// the server and lays its button over the menu's shop button; its click opens the shop, whose first-gamble tutorial
-		// lays it over the gamble shop button, and that click opens the gamble shop and frees the screen; the
-		// purchase of the tutorial's gamble clears the first gamble
+		// a new player from the start (prologue battle, creation) into the lobby: after the hint for his 300 gems the first
+		// lobby tutorial talks, is cleared on the server and lays its button over the menu's shop button; its click opens the
+		// shop, whose first-gamble tutorial lays it over the gamble shop button, and that click opens the gamble shop and frees
+		// the screen; the purchase of the tutorial's gamble clears the first gamble
 		[Fact]
 		public void ANewPlayersFirstLobbyTutorialLeadsToTheShopsGamble()
 		{
 			using (Game game = Game.StartServer("CREATURES_SERVICE_NATION", "Global"))
 			{
-				game.Server.Account.MyInfo.gem = 0;     // no gems: the gacha's hint (InducePopupCheck) does not come first
 				Assert.Equal(SceneList.Prologue, game.LoginAsGuest());
 				game.Do("click Prologue");
 				Assert.True(game.WaitFor(Game.DialogNext, 60f));
@@ -33,6 +32,10 @@ namespace Creatures.Tests
 				game.CreateUser("Newbie");
 				Assert.True(game.WaitForScene(SceneList.Contents));
 
+				// the gacha's hint for 300 gems (InducePopupCheck) comes first; its script's end leads on to the directions
+				Assert.True(game.WaitFor(Game.DialogNext));
+				Assert.Contains("보석이 300개 넘게 모였어요", game.Show("DialogPopup"));
+				game.CloseDialog();
 				Assert.True(game.WaitFor(Game.DialogNext));
 				Assert.Contains("먼저 상점에서 새 크리쳐를 뽑아 봐요", game.Show("DialogPopup"));
 				Assert.NotNull(GameObject.Find(BackCollider));
@@ -85,6 +88,7 @@ namespace Creatures.Tests
 				game.Do("wait 1");
 				game.Do("click " + Region + "/99_DungeonGroup/1_Dungeon_100102");
 				Assert.True(game.WaitFor(Content + "/45_SupporterSelectListViewer/1_StartButton"));
+				Assert.NotNull(GameObject.Find(Content + "/45_SupporterSelectListViewer/26_ApperarList/Portrait(Clone)"));
 				game.Do("click " + Content + "/45_SupporterSelectListViewer/1_StartButton");
 				Assert.True(game.WaitForScene(SceneList.Dungeon));
 				Assert.Equal(DungeonProcessorType.TutorialDungeon, GSingleton<StorageDungeon>.instance.dungeonProcessorType);
