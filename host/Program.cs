@@ -2,6 +2,7 @@
 // folder, loads scene 0 (Logo) through the engine stand-in, runs frames, and reads typed commands on standard input:
 //   click <path>          a touch on that object (NGUI's OnClick message: UIButton, UIToggle, the script's OnClick)
 //   type <path> <text>    text into that UIInput
+//   down|move <path>, up  a finger on the battle board: down on that world object, moved over another, lifted
 //   wait <seconds>        run frames for that much game time
 //   show [path]           the active objects under path (whole scene by default) with what they display
 //   quit
@@ -87,6 +88,12 @@ namespace Creatures.Host
 					Drag(rest, output);
 					Wait(EngineLoop.FrameTime);
 					break;
+				case "down":
+				case "move":
+				case "up":
+					Finger(command, rest, output);
+					Wait(EngineLoop.FrameTime * 2);
+					break;
 				case "wait":
 					float seconds;
 					if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
@@ -102,7 +109,7 @@ namespace Creatures.Host
 				case "quit":
 					return false;
 				default:
-					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, quit)");
+					output.WriteLine("unknown command: " + command + " (click, type, drag, down, move, up, wait, show, quit)");
 					break;
 			}
 			return !EngineLoop.QuitRequested;
@@ -165,6 +172,26 @@ namespace Creatures.Host
 				return;
 			}
 			view.MoveRelative(new Vector3(x, y, 0f));
+		}
+
+		// "down <path>" and "move <path>": the finger (mouse button 0) at that world object's screen point on the main
+		// camera, pressed by down; "up" lifts it there. The game reads the press in Update and acts in the next FixedUpdate
+		static void Finger(string command, string path, TextWriter output)
+		{
+			if (command != "up")
+			{
+				GameObject go = Find(path);
+				if (go == null || Camera.main == null)
+				{
+					output.WriteLine(command + ": " + (go == null ? "no active object " + path : "no main camera"));
+					return;
+				}
+				Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+			}
+			if (command != "move")
+			{
+				Input.SetFinger(command == "down");
+			}
 		}
 
 		// an active object by name or path from a root

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Application, Time (simulated), PlayerPrefs (a file under persistentDataPath), SystemInfo,
-// Screen, Input (no device: nothing is pressed), Debug (to stderr), Random and LayerMask.
+// Screen, Input (no device: only the host's finger), Debug (to stderr), Random and LayerMask.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -369,10 +369,34 @@ namespace UnityEngine
 		LeftArrow = 276,
 	}
 
-	// no device: no key or mouse button is pressed (the host touches objects through NGUI's OnClick message)
+	// no device: no key is pressed (the host touches objects through NGUI's OnClick message); mouse button 0 is the
+	// host's finger on the battle board, down and up in the frame after the host's call
 	public static class Input
 	{
+		static int s_fingerDownFrame = int.MaxValue;
+		static int s_fingerUpFrame = -1;
+
 		public static Vector3 mousePosition { get; set; }
+
+		// host: the finger goes down (or up) at mousePosition in the next frame
+		public static void SetFinger(bool down)
+		{
+			if (down)
+			{
+				s_fingerDownFrame = Time.frameCount + 1;
+			}
+			else
+			{
+				s_fingerUpFrame = Time.frameCount + 1;
+			}
+		}
+
+		internal static void ResetInput()
+		{
+			s_fingerDownFrame = int.MaxValue;
+			s_fingerUpFrame = -1;
+			mousePosition = Vector3.zero;
+		}
 
 		public static bool multiTouchEnabled { get; set; } = true;
 
@@ -388,17 +412,17 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button)
 		{
-			return false;
+			return button == 0 && Time.frameCount == s_fingerDownFrame;
 		}
 
 		public static bool GetMouseButton(int button)
 		{
-			return false;
+			return button == 0 && s_fingerDownFrame <= Time.frameCount && !(s_fingerDownFrame < s_fingerUpFrame && s_fingerUpFrame <= Time.frameCount);
 		}
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return false;
+			return button == 0 && Time.frameCount == s_fingerUpFrame;
 		}
 	}
 

@@ -110,6 +110,7 @@ namespace UnityEngine
 			s_fixedAccumulator = 0;
 			QuitRequested = false;
 			Time.ResetTime();
+			Input.ResetInput();
 			Resources.ClearCache();
 			PlayerPrefs.Reload();
 		}

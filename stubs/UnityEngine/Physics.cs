@@ -1,5 +1,5 @@
-// Stands in for the Unity engine: colliders and Physics.Raycast against box colliders (world-space boxes from the
-// transform's position and scale and the collider's center and size; rotation is not taken into account).
+// Stands in for the Unity engine: colliders and Physics.Raycast against box colliders (boxes from the transform's
+// position, rotation and scale and the collider's center and size).
 using System;
 
 namespace UnityEngine
@@ -37,12 +37,14 @@ namespace UnityEngine
 				{
 					continue;
 				}
+				// the ray turned into the box's axes, from its position
+				Quaternion inverse = Quaternion.Inverse(box.transform.rotation);
 				Vector3 scale = box.transform.lossyScale;
-				Vector3 center = box.transform.position + Vector3.Scale(box.center, scale);
+				Vector3 center = Vector3.Scale(box.center, scale);
 				Vector3 half = Vector3.Scale(box.size, scale) * 0.5f;
 				half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
 				float distance;
-				if (Intersect(ray, center - half, center + half, out distance) && distance <= best)
+				if (Intersect(new Ray(inverse * (ray.origin - box.transform.position), inverse * ray.direction), center - half, center + half, out distance) && distance <= best)
 				{
 					best = distance;
 					hit = true;

@@ -247,6 +247,13 @@ namespace UnityEngine
 			return transform.position + transform.rotation * local;
 		}
 
+		public Vector3 WorldToScreenPoint(Vector3 position)
+		{
+			float unit = orthographicSize * 2f / Screen.height;
+			Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+			return new Vector3(local.x / unit + Screen.width * 0.5f, local.y / unit + Screen.height * 0.5f, local.z);
+		}
+
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 origin = ScreenToWorldPoint(new Vector3(position.x, position.y, 0f));

@@ -358,8 +358,8 @@ namespace Creatures.Tests
 			Assert.True(game.WaitFor(Supporter + "/999_SimpleInfoParent/SupporterSimpleInfo(Clone)"));
 		}
 
-		// B1: world map → dungeon 10101 with a hired helper (GET_FRIENDS, ENTER_DUNGEON: 5 AP) → the battle on auto
-		// → the result of CLEAR_DUNGEON (the server's gold, exp and creature exp; the next dungeon opens) → the lobby
+		// B1: world map → dungeon 10101 with a hired helper (GET_FRIENDS, ENTER_DUNGEON: 5 AP) → the first turn by hand,
+		// the rest on auto → the result of CLEAR_DUNGEON (the server's gold, exp and creature exp; the next dungeon opens) → the lobby
 		[Fact]
 		public void StoryDungeonFromTheWorldMapWithAHelperAndBackToTheLobby()
 		{
@@ -381,6 +381,25 @@ namespace Creatures.Tests
 				Assert.Equal(1004, GSingleton<StorageDungeon>.instance.friendCreature.tableIndex);
 				Assert.Equal(2, GSingleton<StorageDungeon>.instance.currentAreaList.Count);
 				Assert.True(game.WaitFor(DungeonUI + "/5_AutoButton", 20f));
+
+				// a finger on the board: the leader held over an enemy goes back; set on a free tile below one, it attacks
+				// it (arrow up), the enemy's HP label drops and the turn passes to the enemy
+				Assert.True(WaitForState(CombatState.SelectTile, 30f));
+				CreatureActivatior leader = GameHandler.data.blueTeamCreatures[0];
+				int target = new[] { 5, 4, 6 }.First(t => TileHandler.IsMoveableTile(leader, t));
+				CreatureActivatior enemy = GameHandler.data.redTeamCreatures.Single(c => Tile(c) == target - 4);
+				int hp = enemy.GetCreatureHp();
+				game.Do("down -----TeamCreature/BlueTeam/" + leader.name);
+				game.Do("move -----TeamCreature/RedTeam/" + enemy.name);
+				game.Do("up");
+				Assert.Equal(CombatState.SelectTile, GameHandler.data.combatState);
+				game.Do("down -----TeamCreature/BlueTeam/" + leader.name);
+				game.Do("move Logic_Game/GameHandler/DungeonHandler/TileColliderRoot/" + GameHandler.data.GetTileInfo(target).name);
+				game.Do("up");
+				Assert.True(game.WaitUntil(() => GameHandler.data.currentTeam == TeamEnum.RedTeam, 10f));
+				Assert.Equal(target, Tile(leader));
+				Assert.True(enemy.GetCreatureHp() < hp);
+				Assert.Contains("HPLabel \"" + enemy.GetCreatureHp() + "\"", game.Show("UI Root/HealthGauge/" + enemy.name + "_HealthGauge"));
 				game.Do("click " + DungeonUI + "/5_AutoButton");
 
 				const string Result = DungeonUI + "/20_DungeonResultPopup";
