@@ -3,13 +3,16 @@
 //   click <path>          a touch on that object (NGUI's OnClick message: UIButton, UIToggle, the script's OnClick)
 //   type <path> <text>    text into that UIInput
 //   down|move <path>, up  a finger on the battle board: down on that world object, moved over another, lifted
+//   web <path> <f>=<v>... the page of that object's web view: its form filled and sent, as the browser would
 //   wait <seconds>        run frames for that much game time
 //   show [path]           the active objects under path (whole scene by default) with what they display
 //   quit
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -94,6 +97,10 @@ namespace Creatures.Host
 					Finger(command, rest, output);
 					Wait(EngineLoop.FrameTime * 2);
 					break;
+				case "web":
+					Web(rest, output);
+					Wait(EngineLoop.FrameTime);
+					break;
 				case "wait":
 					float seconds;
 					if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
@@ -109,7 +116,7 @@ namespace Creatures.Host
 				case "quit":
 					return false;
 				default:
-					output.WriteLine("unknown command: " + command + " (click, type, drag, down, move, up, wait, show, quit)");
+					output.WriteLine("unknown command: " + command + " (click, type, drag, down, move, up, web, wait, show, quit)");
 					break;
 			}
 			return !EngineLoop.QuitRequested;
@@ -194,6 +201,41 @@ namespace Creatures.Host
 			}
 		}
 
+		// "<path> <field>=<value> ...": the form of the page in that object's web view (UniWebView) sent as its browser
+		// sends a GET form: each of its inputs, with the value given (or empty), as the query of its action
+		static void Web(string rest, TextWriter output)
+		{
+			string[] words = rest.Split(' ');
+			int n = 0;
+			while (n < words.Length && words[n].IndexOf('=') < 0)
+			{
+				n++;
+			}
+			GameObject go = n > 0 ? Find(string.Join(" ", words, 0, n)) : null;
+			UniWebView view = go != null ? go.GetComponent<UniWebView>() : null;
+			Match form = (view != null && view.page != null) ? Regex.Match(view.page, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline) : Match.Empty;
+			if (!form.Success)
+			{
+				output.WriteLine("web: <path of an open web view whose page has a form> <field>=<value> ... expected");
+				return;
+			}
+			List<string> query = new List<string>();
+			foreach (Match input in Regex.Matches(form.Groups[2].Value, "<input[^>]*name=\"([^\"]*)\""))
+			{
+				string name = input.Groups[1].Value;
+				string value = "";
+				for (int i = n; i < words.Length; i++)
+				{
+					if (words[i].StartsWith(name + "=", StringComparison.Ordinal))
+					{
+						value = words[i].Substring(name.Length + 1);
+					}
+				}
+				query.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value));
+			}
+			view.Load(new Uri(new Uri(view.url), form.Groups[1].Value).GetLeftPart(UriPartial.Path) + "?" + string.Join("&", query));
+		}
+
 		// an active object by name or path from a root
 		public static GameObject Find(string path)
 		{
@@ -274,6 +316,12 @@ namespace Creatures.Host
 			if (bar != null)
 			{
 				sb.Append(" value=").Append(bar.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			}
+			UniWebView web = t.GetComponent<UniWebView>();
+			if (web != null && web.page != null)
+			{
+				string text = Regex.Replace(web.page, "<input[^>]*name=\"([^\"]*)\"[^>]*>", " [$1] ");
+				sb.Append(" page=\"").Append(WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(text, "<[^>]*>", " "), "\\s+", " ").Trim())).Append('"');
 			}
 			UIButton button = t.GetComponent<UIButton>();
 			if (button != null && (!button.enabled || !button.isEnabled))

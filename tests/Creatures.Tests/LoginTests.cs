@@ -77,14 +77,14 @@ namespace Creatures.Tests
 				Assert.Equal("http://127.0.0.1:" + game.Server.Ports.Http + "/sg/login_api.php", web.uniWebView.url);
 				Assert.True(game.WaitUntil(() => pages == 1, 20f));
 
-				// the page's form sent as a player fills it: a wrong password leaves the page open
-				string form = web.uniWebView.url + "?username=starfall&password=";
-				web.uniWebView.Load(form + "wrong");
+				// the page's form sent as a player fills it: a wrong password leaves the page open, and it says so
+				game.Do("web UI Root/WebViewPopup username=starfall password=wrong");
 				Assert.True(game.WaitUntil(() => pages == 2, 20f));
 				Assert.True(web.isOpenWebView);
+				Assert.Contains("Wrong username or password.", game.Show("UI Root/WebViewPopup"));
 				Assert.Equal(SceneList.Title, SceneChanger.curScene);
 
-				web.uniWebView.Load(form + "starfall");
+				game.Do("web UI Root/WebViewPopup username=starfall password=starfall");
 				Assert.True(game.WaitUntil(() => !web.isOpenWebView, 20f));
 				Assert.Equal(SceneList.Prologue, game.WaitForLogin());
 				Assert.Equal(creatures.Request.SnsType.GOD, GSingleton<AccountInfo>.instance.snsType);

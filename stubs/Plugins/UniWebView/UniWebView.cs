@@ -1,8 +1,9 @@
 // Stands in for the UniWebView plug-in (UniWebView component, UniWebViewMessage) as GodlikeLoginUI and WebViewPopup use it:
 // url, Load, Show, Hide, CleanCache, CleanCookie and the events OnLoadComplete / OnReceivedMessage. There is no browser:
 // Load fetches the page with a plain HTTP GET (cookies kept, redirects followed) on a worker thread, and the component
-// hands the answer on in its Update: OnLoadComplete(success, error), and, where the page sends the view to a
-// "uniwebview://path?key=value..." address (the way a page talks to the game), OnReceivedMessage with that message.
+// keeps its HTML (page) and hands the answer on in its Update: OnLoadComplete(success, error), and, where the page
+// sends the view to a "uniwebview://path?key=value..." address (the way a page talks to the game), OnReceivedMessage
+// with that message.
 // A page that can't be fetched (no such host) ends in OnLoadComplete(false, error).
 using System;
 using System.Collections.Concurrent;
@@ -61,6 +62,9 @@ public class UniWebView : MonoBehaviour
 	public event ReceivedMessageDelegate OnReceivedMessage;
 
 	public string url;
+
+	// the HTML of the page the last load fetched (the host shows it and sends its form)
+	public string page;
 
 	private readonly ConcurrentQueue<Action> _answers = new ConcurrentQueue<Action>();
 
@@ -132,7 +136,8 @@ public class UniWebView : MonoBehaviour
 						}
 						bool success = response.IsSuccessStatusCode;
 						string error = success ? null : status + " " + response.ReasonPhrase;
-						_answers.Enqueue(() => SendLoadComplete(success, error));
+						string body = await response.Content.ReadAsStringAsync();
+						_answers.Enqueue(() => { page = body; SendLoadComplete(success, error); });
 						return;
 					}
 				}
