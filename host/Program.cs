@@ -2,6 +2,8 @@
 // folder, loads scene 0 (Logo) through the engine stand-in, runs frames, and reads typed commands on standard input:
 //   click <path>          a touch on that object (NGUI's OnClick message: UIButton, UIToggle, the script's OnClick)
 //   type <path> <text>    text into that UIInput
+//   down|move <path>, up  a finger on the battle board: down on that world object, moved over another, lifted
+//   web <path> <f>=<v>... the page of that object's web view: its form filled and sent, as the browser would
 //   wait <seconds>        run frames for that much game time
 //   show [path]           the active objects under path (whole scene by default) with what they display
 //   key <name>            a key pressed (e.g. Escape, the phone's back key): down in one frame, up in the next
@@ -11,7 +13,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 
@@ -95,6 +99,16 @@ namespace Creatures.Host
 					Drag(rest, output);
 					Wait(EngineLoop.FrameTime);
 					break;
+				case "down":
+				case "move":
+				case "up":
+					Finger(command, rest, output);
+					Wait(EngineLoop.FrameTime * 2);
+					break;
+				case "web":
+					Web(rest, output);
+					Wait(EngineLoop.FrameTime);
+					break;
 				case "wait":
 					float seconds;
 					if (!float.TryParse(rest, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds))
@@ -122,7 +136,7 @@ namespace Creatures.Host
 					Application.Quit();
 					return false;
 				default:
-					output.WriteLine("unknown command: " + command + " (click, type, drag, wait, show, key, quit)");
+					output.WriteLine("unknown command: " + command + " (click, type, drag, down, move, up, web, wait, show, key, quit)");
 					break;
 			}
 			return !EngineLoop.QuitRequested;
@@ -185,6 +199,61 @@ namespace Creatures.Host
 				return;
 			}
 			view.MoveRelative(new Vector3(x, y, 0f));
+		}
+
+		// "down <path>" and "move <path>": the finger (mouse button 0) at that world object's screen point on the main
+		// camera, pressed by down; "up" lifts it there. The game reads the press in Update and acts in the next FixedUpdate
+		static void Finger(string command, string path, TextWriter output)
+		{
+			if (command != "up")
+			{
+				GameObject go = Find(path);
+				if (go == null || Camera.main == null)
+				{
+					output.WriteLine(command + ": " + (go == null ? "no active object " + path : "no main camera"));
+					return;
+				}
+				Input.mousePosition = Camera.main.WorldToScreenPoint(go.transform.position);
+			}
+			if (command != "move")
+			{
+				Input.SetFinger(command == "down");
+			}
+		}
+
+		// "<path> <field>=<value> ...": the form of the page in that object's web view (UniWebView) sent as its browser
+		// sends a GET form: each of its inputs, with the value given (or empty), as the query of its action
+		static void Web(string rest, TextWriter output)
+		{
+			string[] words = rest.Split(' ');
+			int n = 0;
+			while (n < words.Length && words[n].IndexOf('=') < 0)
+			{
+				n++;
+			}
+			GameObject go = n > 0 ? Find(string.Join(" ", words, 0, n)) : null;
+			UniWebView view = go != null ? go.GetComponent<UniWebView>() : null;
+			Match form = (view != null && view.page != null) ? Regex.Match(view.page, "<form[^>]*action=\"([^\"]*)\"[^>]*>(.*?)</form>", RegexOptions.Singleline) : Match.Empty;
+			if (!form.Success)
+			{
+				output.WriteLine("web: <path of an open web view whose page has a form> <field>=<value> ... expected");
+				return;
+			}
+			List<string> query = new List<string>();
+			foreach (Match input in Regex.Matches(form.Groups[2].Value, "<input[^>]*name=\"([^\"]*)\""))
+			{
+				string name = input.Groups[1].Value;
+				string value = "";
+				for (int i = n; i < words.Length; i++)
+				{
+					if (words[i].StartsWith(name + "=", StringComparison.Ordinal))
+					{
+						value = words[i].Substring(name.Length + 1);
+					}
+				}
+				query.Add(Uri.EscapeDataString(name) + "=" + Uri.EscapeDataString(value));
+			}
+			view.Load(new Uri(new Uri(view.url), form.Groups[1].Value).GetLeftPart(UriPartial.Path) + "?" + string.Join("&", query));
 		}
 
 		// an active object by name or path from a root
@@ -267,6 +336,12 @@ namespace Creatures.Host
 			if (bar != null)
 			{
 				sb.Append(" value=").Append(bar.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
+			}
+			UniWebView web = t.GetComponent<UniWebView>();
+			if (web != null && web.page != null)
+			{
+				string text = Regex.Replace(web.page, "<input[^>]*name=\"([^\"]*)\"[^>]*>", " [$1] ");
+				sb.Append(" page=\"").Append(WebUtility.HtmlDecode(Regex.Replace(Regex.Replace(text, "<[^>]*>", " "), "\\s+", " ").Trim())).Append('"');
 			}
 			UIButton button = t.GetComponent<UIButton>();
 			if (button != null && (!button.enabled || !button.isEnabled))

@@ -1,5 +1,5 @@
 // Stands in for the Unity engine: Application, Time (simulated), PlayerPrefs (a file under persistentDataPath), SystemInfo,
-// Screen, Input (no device: only the keys the host presses), Debug (to stderr), Random and LayerMask.
+// Screen, Input (no device: only the keys the host presses and the host's finger), Debug (to stderr), Random and LayerMask.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -370,15 +370,41 @@ namespace UnityEngine
 		LeftArrow = 276,
 	}
 
-	// no device: no mouse button is pressed (the host touches objects through NGUI's OnClick message); a key the host
-	// presses is down for one frame and up the frame after
+	// no device (the host touches objects through NGUI's OnClick message): a key the host presses is down for one frame
+	// and up the frame after; mouse button 0 is the host's finger on the battle board, down and up in the frame after
+	// the host's call
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> s_pendingKeys = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_keysDown = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> s_keysUp = new HashSet<KeyCode>();
+		static int s_fingerDownFrame = int.MaxValue;
+		static int s_fingerUpFrame = -1;
 
 		public static Vector3 mousePosition { get; set; }
+
+		// host: the finger goes down (or up) at mousePosition in the next frame
+		public static void SetFinger(bool down)
+		{
+			if (down)
+			{
+				s_fingerDownFrame = Time.frameCount + 1;
+			}
+			else
+			{
+				s_fingerUpFrame = Time.frameCount + 1;
+			}
+		}
+
+		internal static void ResetInput()
+		{
+			s_fingerDownFrame = int.MaxValue;
+			s_fingerUpFrame = -1;
+			mousePosition = Vector3.zero;
+			s_pendingKeys.Clear();
+			s_keysDown.Clear();
+			s_keysUp.Clear();
+		}
 
 		public static bool multiTouchEnabled { get; set; } = true;
 
@@ -409,17 +435,17 @@ namespace UnityEngine
 
 		public static bool GetMouseButtonDown(int button)
 		{
-			return false;
+			return button == 0 && Time.frameCount == s_fingerDownFrame;
 		}
 
 		public static bool GetMouseButton(int button)
 		{
-			return false;
+			return button == 0 && s_fingerDownFrame <= Time.frameCount && !(s_fingerDownFrame < s_fingerUpFrame && s_fingerUpFrame <= Time.frameCount);
 		}
 
 		public static bool GetMouseButtonUp(int button)
 		{
-			return false;
+			return button == 0 && Time.frameCount == s_fingerUpFrame;
 		}
 	}
 
