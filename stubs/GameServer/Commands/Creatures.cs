@@ -672,25 +672,25 @@ namespace GameServer
 
 		/// <summary>
 		/// the book points of GET_CREATURE_BOOK / GET_ITEM_BOOK (CreatureBookView): getCreaturePoint (getItemPoint) of each
-		/// collected row of 114_CollectionList (165_ItemCollectionList), and both together
+		/// collected row of 114_CollectionList (165_ItemCollectionList), and both together; a row's book bit is its number,
+		/// the creatureNo (itemNo) of the creature (item) it lists, as CreatureBookView reads the bits
 		/// </summary>
 		public static void PutBookPoints(Call call)
 		{
 			Response state = call.Account.State;
-			int creaturePoint = BookPoint(state.creature_book, "114_CollectionList", "collectionCreatureNo", "getCreaturePoint");
-			int itemPoint = BookPoint(state.item_book, "165_ItemCollectionList", "collectionItemNo", "getItemPoint");
+			int creaturePoint = BookPoint(state.creature_book, "114_CollectionList", "getCreaturePoint");
+			int itemPoint = BookPoint(state.item_book, "165_ItemCollectionList", "getItemPoint");
 			call.Response.creature_book_point = creaturePoint;
 			call.Response.item_book_point = itemPoint;
 			call.Response.collection_book_point = creaturePoint + itemPoint;
 		}
 
-		static int BookPoint(List<uint> bits, string table, string noColumn, string pointColumn)
+		static int BookPoint(List<uint> bits, string table, string pointColumn)
 		{
 			int point = 0;
 			foreach (int row in Tables.Rows(table).Keys)
 			{
-				int no = Int(table, row, noColumn);
-				if (no >= 0 && bits != null && no / 32 < bits.Count && (bits[no / 32] & (1u << (no % 32))) != 0)
+				if (bits != null && row / 32 < bits.Count && (bits[row / 32] & (1u << (row % 32))) != 0)
 				{
 					point += Int(table, row, pointColumn, 0);
 				}
