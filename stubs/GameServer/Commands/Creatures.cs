@@ -493,7 +493,7 @@ namespace GameServer
 			{
 				return;
 			}
-			int gold = sold.Sum(i => Int(ItemTable, i.item_data_id, "itemSellGold"));
+			int gold = sold.Sum(i => (int)(Int(ItemTable, i.item_data_id, "itemSellGold") + (i.level - 1) * 0.01f * Int(ItemTable, i.item_data_id, "itemSellGold")));
 			RemoveItems(call, sold);
 			call.Account.MyInfo.gold += gold;
 			call.Response.server_gold = call.Account.MyInfo.gold;
