@@ -80,7 +80,8 @@ namespace Creatures
 			_costIcon.spriteName = Util.GameContents.GetItemTypeSpriteName(TableShop.GetBuyCostType(mixData._shopIndex), -1);
 		}
 
-		// 재료마다 조건에 맞는 내 크리처를 하나씩 (잠긴 것, 이미 고른 것은 빼고)
+		// 재료마다 조건에 맞는 내 크리처를 하나씩 (잠긴 것, 덱에 든 것, 이미 고른 것은 빼고) :
+		// EvolutionView 처럼 강화 횟수가 낮은 것, 그다음 레벨이 낮은 것
 		void FindMixMaterials(SpecialMixFixedSimpleData mixData)
 		{
 			_mixInvenId.Clear();
@@ -88,9 +89,10 @@ namespace Creatures
 
 			for (int i = 0; i < mixData._mixMaterialList.Count; i++)
 			{
+				CreatureData found = null;
 				foreach (CreatureData creature in GSingleton<StorageUser>.instance.invenCreatures.Values)
 				{
-					if (creature.tableIndex != mixData._mixMaterialList[i] || creature.isLock || _mixInvenId.Contains(creature.creatureId))
+					if (creature.tableIndex != mixData._mixMaterialList[i] || creature.isLock || FormationDeck.IsInMyDecks(creature, false) || _mixInvenId.Contains(creature.creatureId))
 					{
 						continue;
 					}
@@ -98,10 +100,16 @@ namespace Creatures
 					{
 						continue;
 					}
-
-					_mixInvenId.Add(creature.creatureId);
+					if (found == null || found.plusLevel > creature.plusLevel
+						|| (found.plusLevel == creature.plusLevel && found.level + found.transcendenceLevel > creature.level + creature.transcendenceLevel))
+					{
+						found = creature;
+					}
+				}
+				if (found != null)
+				{
+					_mixInvenId.Add(found.creatureId);
 					_foundMaterialIndexList.Add(i);
-					break;
 				}
 			}
 		}
