@@ -699,6 +699,7 @@ namespace Creatures
 
         private void ResponseEvolutionItem(creatures.Response msg)
         {
+            int baseTableIndex = _baseItemData.tableIndex;
             var resultItem = GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(msg.item.item_id);
             resultItem.InitializeItem(msg.item.item_id, msg.item.item_data_id, msg.item.level, msg.item.exp, msg.item.option_data_id, msg.item.plus_level, msg.item.plus_bonus_rate, msg.item.item_lock);
             GSingleton<StorageUser>.instance.AddCreatureItemForNewMark(resultItem);
@@ -722,7 +723,7 @@ namespace Creatures
             GSingleton<StorageUser>.instance.gold = msg.server_gold;
 
             var popup = PopupBase.GetPopup(PopupUINo.ItemEvolutionDirectionPopup) as ItemEvolutionDirectionPopup;
-            popup.OpenDirection(_baseItemData.tableIndex, resultItem);
+            popup.OpenDirection(baseTableIndex, resultItem);
             _baseItemData = null;
             _resultItemData = null;
             _topUserInfo.RefreshData(ItemType.Gold);
