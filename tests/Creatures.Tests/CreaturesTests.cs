@@ -344,6 +344,7 @@ namespace Creatures.Tests
 				lobby.OpenCreature(101);
 				lobby.Click(Popup + "/51_CreatureInfoLayout/2_Evolution");
 				Assert.Contains("불꽃 드래곤\"", lobby.Show(Views + "13_Evolution/3_ResultCreatureName"));
+				Assert.Contains("공격력이 10% 오릅니다", lobby.Show(Views + "13_Evolution/2_ResultCreatureSimpleInfo/9_SkillInfoParent"));
 				int slimes = lobby.Count(c => c.creature_data_id == 1006);
 				lobby.Click(Views + "13_Evolution/6_EvolutionButton");
 				lobby.Click(Large + "/4_DoneButton", 12f);
@@ -413,12 +414,16 @@ namespace Creatures.Tests
 				lobby.Click(Large + "/4_DoneButton", 2f);
 				Assert.Equal(dragons + 1, lobby.Count(c => c.creature_data_id == 1010));
 				Assert.Equal(slimes - 2, lobby.Count(c => c.creature_data_id == 1006));
+				Assert.NotNull(lobby.Creature(101));
 				Assert.Equal(0, lobby.Server.Account.MyInfo.gold);
 
-				// the gold (or the materials) are gone: a second one is refused
+				// the limited recipe, 3 left: the gold (or the materials) are gone, it is refused
 				lobby.Click(Popups + "120_SpecialMixPopup/99_Cancel");
+				lobby.Click(CreaturesLobby.Layout + "/7_ContentsFrame/3_TopTab/2_Tab2ButtonGroup/2_Tab");
 				lobby.Click(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
-				lobby.Click(recipe);
+				string limited = Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixLimitedSimpleInfo(Clone)#1";
+				Assert.Contains("10_RemainCount \"3\"", lobby.Show(limited));
+				lobby.Click(limited);
 				string refused = lobby.Message();
 				Assert.True(refused.Contains(Localization.Get("Cont_NotEnoughGold")) || refused.Contains(Localization.Get("Cont_NotEnoughCreatureForSpecialCreature")), refused);
 			}
@@ -433,7 +438,8 @@ namespace Creatures.Tests
 				lobby.OpenWeapon(202);
 				Assert.Contains("낡은 검\"", lobby.Show(Popups + "150_ItemPopup/1_Name"));
 				Assert.False(lobby.Shows(Views + "20_WeaponInventory/1_InventoryPos/ItemWeaponInventory(Clone)/3_BagGrid", 201));
-				lobby.Click(Popups + "150_ItemPopup/99_Cancel");
+				lobby.Click(Popups + "150_ItemPopup/11_DefaultLayout/4_Equip");
+				Assert.True(lobby.Shows(Views + "24_ItemEquipView/1_InventoryPos/CreatureInventory(Clone)/3_BagGrid", 101));
 
 				// the salamander's empty weapon place: the equip view lists the weapons, the sword goes on
 				lobby.OpenCreature(101);
@@ -519,7 +525,9 @@ namespace Creatures.Tests
 				lobby.Click(Popups + "150_ItemPopup/11_DefaultLayout/2_Evolution");
 				Assert.Contains("강철 검\"", lobby.Show(view + "/2_ResultItemInfo/1_ItemName"));
 				int materials = lobby.Count(i => i.item_data_id == 4007);
-				lobby.Click(view + "/6_EvolutionButton", 12f);
+				lobby.Click(view + "/6_EvolutionButton", 1.5f);
+				Assert.Contains("Current [ui_itemillust_4001]", lobby.Show(Popups + "152_ItemEvolutionDirectionPopup"));
+				lobby.Do("wait 11");
 				Assert.Equal(4002, lobby.Item(202).item_data_id);
 				Assert.Equal(materials - 1, lobby.Count(i => i.item_data_id == 4007));
 				Assert.Equal(3000, lobby.Server.Account.MyInfo.gold);
@@ -554,6 +562,17 @@ namespace Creatures.Tests
 				Assert.Null(lobby.Creature(107));
 				Assert.Equal(5206, lobby.Server.Account.MyInfo.gold);
 				Assert.Contains("3_Gold \"5,206\"", lobby.Show(CreaturesLobby.Layout + "/1_TopUserInfo/3_Gold"));
+
+				// a level-10 sword (30 and 9 %) and a stone (30): the server pays what the popup says
+				lobby.Click(CreaturesLobby.Layout + "/2_TabView/10_Inventory");
+				lobby.Click(CreaturesLobby.Layout + "/7_ContentsFrame/3_TopTab/5_Tab5ButtonGroup/2_Tab");
+				lobby.Click(Views + "20_WeaponInventory/1_InventoryPos/ItemWeaponInventory(Clone)/4_SellButton");
+				lobby.Pick(view + "/1_InventoryPos/ItemWeaponInventory(Clone)/3_BagGrid", 202);
+				lobby.Pick(view + "/1_InventoryPos/ItemWeaponInventory(Clone)/3_BagGrid", 203);
+				lobby.Click(view + "/4_Sell");
+				Assert.Contains("1_TotalGoldValue \"62\"", lobby.Show(Popups + "606_MultipleSellPopup"));
+				lobby.Click(Popups + "606_MultipleSellPopup/3_Done", 1f);
+				Assert.Equal(5206 + 62, lobby.Server.Account.MyInfo.gold);
 			}
 		}
 
@@ -567,6 +586,8 @@ namespace Creatures.Tests
 				lobby.Click(Views + "1_MainUIView/15_MenuBox/1_Buttons/3_BtnCreatureBook", 1f);
 				Assert.Contains("0_CreatureBookPoint \"90\"", lobby.Show(book + "/7_BookPoint"));
 				Assert.Contains("6_LabelInvenStack \"9/11\"", lobby.Show(book + "/6_LabelInvenStack"));
+				Assert.DoesNotContain("17_DisabledSprite", lobby.Show(book + "/8_PortraitsParent/Portrait(Clone)#1"));
+				Assert.Contains("17_DisabledSprite", lobby.Show(book + "/8_PortraitsParent/Portrait(Clone)#7"));
 
 				// the salamander's routes: its regions, the gachas, the guild shop
 				lobby.Click(book + "/8_PortraitsParent/Portrait(Clone)#1");
@@ -577,6 +598,11 @@ namespace Creatures.Tests
 				Assert.Contains(Localization.Get("ExplainGetCreature_CpGacha"), routes);
 				lobby.Click(Popups + "400_GetInfoCreaturePopup/5_DoneButton");
 				lobby.Click(Popup + "/99_Cancel");
+
+				// the race filter: the materials
+				lobby.Click(book + "/15_SortButtonList/3_RaceButton");
+				lobby.Click(book + "/15_SortButtonList/3_RaceButton/1_Grid/2_Filter");
+				Assert.Contains("0_Name \"재료\"", lobby.Show(book + "/15_SortButtonList/3_RaceButton/0_Name"));
 
 				// the item book: the steel sword comes from evolving the old one
 				lobby.Click(CreaturesLobby.Layout + "/7_ContentsFrame/3_TopTab/2_Tab2ButtonGroup/2_Tab", 1f);
