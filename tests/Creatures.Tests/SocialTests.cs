@@ -316,6 +316,8 @@ namespace Creatures.Tests
 				string view = Show(game, Ability.TrimEnd('/'));
 				Assert.Contains("11_SelectAbilityInfo \"" + Localization.Get("CannotLearnGuildAbility") + "\"", view);
 				Assert.DoesNotContain("22_AbilityLearnButton", view);
+				Click(game, Ability + "30_SimpleInfoParent/GuildAbilitySimpleInfo(Clone)#3");
+				Assert.Contains("13_SelectAbilityNextLevelInfo \"영웅 경험치가 5% 증가합니다.\"", Show(game, Ability.TrimEnd('/')));
 
 				Click(game, Ability + "30_SimpleInfoParent/GuildAbilitySimpleInfo(Clone)#2");
 				Assert.Contains("0_Cost \"1,000\"", Show(game, Ability + "22_AbilityLearnButton"));
