@@ -347,16 +347,18 @@ namespace Creatures.Tests
 			}
 		}
 
-		// L6: the red dots of the menus are the server's new-mark list (friend requests, mail) at the start and again at
-		// the next start; a quest's "Go" opens the screen the quest asks for
+		// L6: the red dots of the menus are the server's new-mark list (friend requests, mail) at the start; one the game
+		// clears stays cleared at the next start of the day (the marks kept on the device), the next day's start follows
+		// the list again; a quest's "Go" opens the screen the quest asks for
 		[Fact]
 		public void L6_RedDotsFollowTheNewMarkListAndAQuestGoesToItsScreen()
 		{
-			using (Lobby lobby = new Lobby(account => account.State.new_mark_info.has_response_friend = true))
+			using (Lobby lobby = new Lobby(account => { account.State.new_mark_info.has_response_friend = true; account.MyInfo.has_event_quest_reward = true; }))
 			{
 				string menu = Lobby.MainView + "/15_MenuBox/1_Buttons/";
 				Assert.True(Active(Lobby.Layout + "/2_TabView/60_Friends/99_NewIcon"));
 				Assert.True(Active(Lobby.MainView + "/11_BtnMenu/99_NewIcon"));
+				Assert.True(Active(Lobby.MainView + "/14_BtnQuest/99_NewIcon"));
 				lobby.Game.Do("click " + Lobby.MainView + "/11_BtnMenu");
 				Assert.True(Active(menu + "4_BtnFriends/99_NewIcon"));
 				Assert.True(Active(menu + "2_BtnMail/99_NewIcon"));
@@ -364,9 +366,24 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + Lobby.MainView + "/15_MenuBox/0_CloseBox");
 				Assert.False(Active(Lobby.MainView + "/15_MenuBox"));
 
+				// the event quest's reward taken, the quest button's dot goes, for the next start too
+				string quests = PopupPath("685_QuestBoxPopup");
+				lobby.Game.Do("click " + Lobby.MainView + "/14_BtnQuest");
+				lobby.Game.Do("click " + quests + "/3_TabEventQuest");
+				lobby.Game.Do("wait 1");
+				lobby.Game.Do("click " + quests + "/999_SimpleInfoParent/EventQuestSimpleInfo(Clone)#1/3_RewardButton");
+				lobby.Game.Do("wait 1");
+				lobby.Game.Do("click " + PopupPath("20_PortraitSmallPopup/4_DoneButton"));
+				lobby.Game.Do("click " + quests + "/99_Cancel");
+				Assert.False(Active(Lobby.MainView + "/14_BtnQuest/99_NewIcon"));
+
+				// the next start of the day takes the marks kept on the device: the quest button's dot stays gone
+				lobby.Game.Restart();
+				lobby.Game.EnterLobby();
+				Assert.False(Active(Lobby.MainView + "/14_BtnQuest/99_NewIcon"));
+
 				// the dungeon quest's Go: the story's world map opens behind the quest box
 				lobby.Game.Do("click " + Lobby.MainView + "/14_BtnQuest");
-				string quests = PopupPath("685_QuestBoxPopup");
 				Assert.True(lobby.Game.WaitFor(quests + "/999_SimpleInfoParent/QuestSimpleInfo(Clone)/10_Info", 3f));
 				Assert.Contains("2_Contents \"던전 클리어 3회\"", lobby.Show(quests));
 				lobby.Game.Do("click " + quests + "/999_SimpleInfoParent/QuestSimpleInfo(Clone)/10_Info");
@@ -376,10 +393,11 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + quests + "/99_Cancel");
 				Assert.False(PopupBase.isOpenPopup);
 
-				// the requests are answered elsewhere: at the next start the dot is gone
+				// the requests are answered elsewhere: at the next day's start the dot is gone
 				lock (lobby.Server.Account)
 				{
 					lobby.Server.Account.State.new_mark_info.has_response_friend = false;
+					lobby.Server.Account.MyInfo.today_first_login = true;
 				}
 				lobby.Game.Restart();
 				lobby.Game.EnterLobby();
@@ -594,7 +612,6 @@ namespace Creatures.Tests
 				marks.SetActiveNewMark(NM_CATEGORY.DAILY_QUEST_REWARD, true);
 
 				marks.Save();
-				marks.SetActiveNewMark(NM_CATEGORY.FRIEND_REQUEST, false);
 				marks.SetActiveEvent(NM_CATEGORY.MAINSHOP_BANNER, true);
 				marks.dicNewMarkData.Clear();
 				marks.Load();

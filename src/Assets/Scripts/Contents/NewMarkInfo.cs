@@ -88,6 +88,10 @@ namespace Creatures
 			{
 				bool oldValue = data.IsShowNewMark();
 				data.SetEnableNewMark(isEnableNewMark);			
+				if (oldValue != isEnableNewMark)
+				{
+					Save();
+				}
 			}
 			else
 			{
