@@ -491,6 +491,16 @@ namespace Creatures.Tests
 				string remove = ShowWhen(game, View + "64_FriendsRemoveListView", "1_FriendCount \"3/30\"");
 				Assert.DoesNotContain("\"초보 모험가\"", remove);
 				Assert.Equal(new[] { 31008, 31001, 31011 }, game.Server.Account.Get("friends", new List<Friend>()).Select(f => f.user_id));
+
+				// a duel asked of 숲의 친구: gone offline since the list came, he refuses; online, he accepts: his duel
+				Action<bool> online = on => { lock (game.Server.Account) { List<OtherUser> users = Users.All(game.Server.Account); users.Find(u => u.user_id == 31001).is_online = on; Users.Save(game.Server.Account, users); } };
+				Click(game, Lobby + "2_TabView/60_Friends", 1f);
+				online(false);
+				ClickWhen(game, Friends + "FriendSimpleInfo(Clone)#2/12_Btn_List/1_Battle", 1f);
+				ShowWhen(game, "InstancePopup", Localization.Get("kRefusedMatch"));
+				online(true);
+				Click(game, Friends + "FriendSimpleInfo(Clone)#2/12_Btn_List/1_Battle", 2f);
+				ShowWhen(game, View + "31_PvpSelectDeckView/12_EnemyLadder", "4_UserName \"숲의 친구\"");
 			}
 		}
 

@@ -407,6 +407,16 @@ namespace GameServer
 			Response.MyInfo info = account.MyInfo;
 			Player rival = SeedValue<Player>(account, "opponent", null);
 			List<Creature> rivalTroop = SeedValue(account, "opponent_troop", new List<Creature>());
+			int[] friendly = account.Get("friendly_duel", new int[0]);
+			OtherUser friend = (friendly.Length == 2 && friendly[0] == call.Session.DuelId) ? Users.Find(account, friendly[1]) : null;
+			if (friend != null)
+			{
+				// a friend's duel: the friend and his deck as his user info shows them
+				Response.GuildInfo guild = Guilds.Find(account, friend.guild_id);
+				rival = new Player { user_id = friend.user_id, nickname = friend.nickname, rank = friend.rank, league = friend.league,
+					ladder_score = friend.ladder_score, guild_name = (guild != null) ? guild.guild_name : "", guild_mark = (guild != null) ? guild.mark : 0 };
+				rivalTroop = Users.Deck(friend.leader_creature_data_id).Take(1).ToList();
+			}
 			if (rival == null || rivalTroop.Count == 0)
 			{
 				return;
