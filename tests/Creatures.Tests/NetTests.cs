@@ -488,8 +488,8 @@ namespace Creatures.Tests
 		}
 	}
 
-	// S9: the chat server's connection and the lobby's chat view: channel lines of the player and of others, guild chat,
-	// the guild chat kept on the device for the next start
+	// S9: the chat server's connection and the lobby's chat view: channel lines of the player and of others (a name opens
+	// the player menu), guild chat, the guild chat kept on the device for the next start
 	public class ChatTests
 	{
 		[Fact]
@@ -517,6 +517,11 @@ namespace Creatures.Tests
 				Assert.Contains("1_NickName \"초보 모험가\"\n2_Contents \"전체 안녕\"", rows);
 				Assert.DoesNotContain("바보", rows);
 				Assert.Equal(1, NetLobby.Count(rows, "8_VisitButton"));     // another user's line only
+
+				// a touch on his name: the menu beside it, and from it his info
+				game.Do("click " + list + "/ChatItem(Clone)#2/1_NickName");
+				game.Do("click GlobalPopupMenu/PopupMenu(Clone)");
+				Assert.True(game.WaitUntil(() => game.Show("UI Root/LayoutRoot/3_ContentView/65_VisitUIView").Contains("2_NickName \"초보 모험가\"")), game.Show());
 			}
 		}
 
