@@ -75,6 +75,7 @@ namespace Creatures
             SetSimpleInfoFunc(OpenMailPopup);
 
             GSingleton<StorageUser>.instance.mailCount = GSingleton<StorageUser>.instance.mailList.Count;
+            MailData.WriteMailData();
 
             if (0 < GSingleton<StorageUser>.instance.mailCount)
             {
@@ -261,6 +262,7 @@ namespace Creatures
 
             _dataList.Remove(_selectedMailData);
             GSingleton<StorageUser>.instance.mailList.Remove(_selectedMailData._mailId);
+            MailData.WriteMailData();
             _selectedMailData = null;
             Refresh();
             GSingleton<StorageUser>.instance.mailCount--;

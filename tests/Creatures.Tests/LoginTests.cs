@@ -163,7 +163,11 @@ namespace Creatures.Tests
 				game.EnterLobby("Keeper");
 				UserSaveGameData.instance.lastPlayNormalRegionIndex = 102;     // as the entry into a story dungeon keeps it
 				UserSaveGameData.instance.Save();
-				foreach (string file in new[] { "accountdata.data", "userdata_10001.data", "tutorFlag_10001.save" })
+				string main = "UI Root/LayoutRoot/3_ContentView/1_MainUIView";
+				game.Do("click " + main + "/11_BtnMenu");
+				game.Do("click " + main + "/15_MenuBox/1_Buttons/2_BtnMail");     // the mail list, kept on the device
+				Assert.True(game.WaitUntil(() => StorageUser.instance.mailList.Count == 5));
+				foreach (string file in new[] { "accountdata.data", "userdata_10001.data", "tutorFlag_10001.save", "mail_10001.dfd" })
 				{
 					Assert.True(File.Exists(Path.Combine(game.DataPath, file)), file);
 				}
@@ -178,6 +182,7 @@ namespace Creatures.Tests
 				Assert.True(StorageScenario.instance.IsCompletedTutorial(TutorialNo.CombatBigboss));
 				Assert.Equal("Keeper", StorageUser.instance.nickName);
 				Assert.Equal(102, UserSaveGameData.instance.lastPlayNormalRegionIndex);
+				Assert.Equal(new long[] { 7005, 7004, 7003, 7002, 7001 }, StorageUser.instance.mailList.Keys);
 			}
 		}
 

@@ -27,6 +27,7 @@ namespace Creatures
 			{
 				yield return null;
 			}
+			MailData.LoadMailData();		// 이 기기에 남긴 우편함 (우편함을 열 때마다 MailListViewer 가 쓴다)
 
 			// 새 계정이 로그인 후 튜토리얼 전투로 갈 때는 프롤로그를 먼저 본다.
 			// (프롤로그의 title_01 이 ChangeScene(Dungeon) 으로 다시 로딩을 거치고, 이때는 요청 없이 전투로 간다)
