@@ -151,6 +151,7 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + input + "/3_DoneButton");
 				lobby.Game.Do("wait 0.5");
 				Assert.Contains("2_Message \"" + Localization.Get("Cont_CouponEnterSuccess") + "\"", lobby.Show(SystemBox));
+				Assert.Contains(lobby.Server.Account.State.mails, m => m.type == 27 && m.item_value[0] == 100);     // the coupon's reward mail
 				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
 				Assert.Null(GameObject.Find(input));
 

@@ -310,7 +310,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// E6: recommend-a-friend from the menu box: an unknown nickname is refused, a known one is taken once (with the basic reward)
+		// E6: recommend-a-friend from the menu box: an unknown nickname is refused, a known one is taken once (the basic reward
+		// by mail)
 		[Fact]
 		public void RecommendEventTakesAKnownNicknameOnce()
 		{
@@ -338,7 +339,8 @@ namespace Creatures.Tests
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.True(StorageUser.instance.isDoRecommend);
 				Assert.True(game.Server.Account.MyInfo.is_recommended);
-				Assert.Equal(350, game.Server.Account.MyInfo.gem);
+				Assert.Equal(300, game.Server.Account.MyInfo.gem);     // the reward comes by mail
+				Assert.Contains(game.Server.Account.State.mails, m => m.type == 40 && m.item_value.Contains(50) && m.item_value.Contains(1000));
 			}
 		}
 

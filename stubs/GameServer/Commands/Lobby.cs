@@ -1,10 +1,19 @@
 // Stand-in servers, commands of the lobby's own screens: the coupon box of the options (COUPON_CHECK). The coupons the
-// server accepts are the server data "coupons" (Data/lobby.json); one the account has used ("used_coupons") is refused.
+// server accepts are the server data "coupons" (Data/lobby.json: the code and the items its mail brings); one the
+// account has used ("used_coupons") is refused.
 using System.Collections.Generic;
 
 namespace GameServer
 {
 	using creatures;
+
+	/// <summary> a coupon the server accepts: its code and the items of its reward mail </summary>
+	public sealed class Coupon
+	{
+		public string code;
+		public List<int> item_type = new List<int>();
+		public List<int> item_value = new List<int>();
+	}
 
 	static class LobbyCommands
 	{
@@ -17,7 +26,8 @@ namespace GameServer
 				call.Fail(ErrorCode.kEmptyCouponCode);
 				return;
 			}
-			if (!call.Account.Get("coupons", new List<string>()).Contains(code))
+			Coupon coupon = call.Account.Get("coupons", new List<Coupon>()).Find(c => c.code == code);
+			if (coupon == null)
 			{
 				call.Fail(ErrorCode.kInvalidCouponCode);
 				return;
@@ -30,6 +40,15 @@ namespace GameServer
 			}
 			used.Add(code);
 			call.Account.Set("used_coupons", used);
+
+			// its reward by mail, as the game tells the player
+			Response.Mail mail = new Response.Mail();
+			mail.type = 27;     // CouponReward
+			mail.title = string.Empty;
+			mail.content = string.Empty;
+			mail.item_type = coupon.item_type;
+			mail.item_value = coupon.item_value;
+			GuildCommands.SendMail(call.Account, mail);
 		}
 	}
 }

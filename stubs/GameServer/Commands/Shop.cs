@@ -624,15 +624,22 @@ namespace GameServer
 			}
 			info.is_recommended = true;
 			int first = Tables.Int("102_InitData", 1, "recommendRewardStartNo");
+			Response.Mail mail = new Response.Mail();
+			mail.type = 40;     // RecommendReward: the reward comes by mail, as the game tells the player
+			mail.title = string.Empty;
+			mail.content = string.Empty;
+			mail.item_type = new List<int>();
+			mail.item_value = new List<int>();
 			for (int i = 1; i <= 2; i++)
 			{
 				int type = Tables.Int("510_RecommendReward", first, "rewardTypeList" + i);
 				if (type > 0)
 				{
-					Reward(call, type, 0, Tables.Int("510_RecommendReward", first, "rewardAmountList" + i));
+					mail.item_type.Add(type);
+					mail.item_value.Add(Tables.Int("510_RecommendReward", first, "rewardAmountList" + i));
 				}
 			}
-			PutCurrencies(call);
+			GuildCommands.SendMail(call.Account, mail);
 		}
 		#endregion
 
