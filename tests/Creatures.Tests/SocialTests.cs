@@ -399,6 +399,8 @@ namespace Creatures.Tests
 				{
 					Assert.True(list.IndexOf(titles[i - 1]) < list.IndexOf(titles[i]), list);
 				}
+				// a mail's date is the time it has left: the newest has the most
+				Assert.Contains("4_InputTime \"" + string.Format(Localization.Get("DaysLeft"), 6) + "\"", Show(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#1"));
 
 				int creatures = game.Server.Account.State.creature_list.Count;
 				Click(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#3");

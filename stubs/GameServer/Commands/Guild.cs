@@ -495,9 +495,13 @@ namespace GameServer
 			SendMail(account, mail);
 		}
 
-		/// <summary> a new mail for the account (newest id) </summary>
+		/// <summary>
+		/// a new mail for the account (newest id); its date is the time it has left, as the mail list shows it: the
+		/// days the client keeps a mail (MailData._maxKeepingDays)
+		/// </summary>
 		public static void SendMail(Account account, Response.Mail mail)
 		{
+			mail.date = (long)TimeSpan.FromDays(Creatures.MailData._maxKeepingDays).TotalSeconds;
 			if (account.State.mails == null)
 			{
 				account.State.mails = new List<Response.Mail>();
