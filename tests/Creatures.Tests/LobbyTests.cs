@@ -103,9 +103,16 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + Lobby.MainView + "/15_MenuBox/1_Buttons/0_BtnNotice");
 				string box = lobby.Show(SystemBox);
 				Assert.Contains("2_Message \"" + Localization.Get("Cont_NoEvent") + "\"", box);
+				Assert.Contains("3_DoneButton\n    0_Label \"확인\"", box);
 				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
 				Assert.Null(GameObject.Find(SystemBox));
 				Assert.False(PopupBase.isOpenPopup);
+				GlobalSystemPopup.OpenPopup(true);
+				GlobalSystemPopup.SetPopup("Title_Caution", "Cont_NoEvent", true);
+				lobby.Game.Do("wait 0.1");
+				Assert.Contains("99_Cancel\n    Label \"취소\"", lobby.Show(SystemBox));
+				lobby.Game.Do("click " + SystemBox + "/99_Cancel");
+				Assert.Null(GameObject.Find(SystemBox));
 
 				// the pre-login text box reads its texts from the system text sheet
 				GlobalSystemTextPopup.OpenPopup();

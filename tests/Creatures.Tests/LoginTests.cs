@@ -123,6 +123,8 @@ namespace Creatures.Tests
 				Assert.DoesNotContain("INIT_USER", log.ToString());
 
 				game.Do("click " + Create + "/8_SelectButton");
+				Assert.Contains("1_Title \"닉네임 입력\"", game.Show(Create + "/9_InputSmallPopup"));
+				Assert.Contains("0_Label \"확인\"", game.Show(Create + "/9_InputSmallPopup"));
 				game.Do("type " + Nickname + " Starter");
 				game.Do("click " + Create + "/9_InputSmallPopup/3_DoneButton");
 				Assert.True(game.WaitFor(Game.DialogNext, 20f));

@@ -278,6 +278,7 @@ namespace Creatures.Tests
 				Assert.Contains("5_SendButton [btn_base_disable] (disabled)", Show(game, Support.TrimEnd('/')));
 				Click(game, PortraitOf(Support + "0_InventoryPosition/CreatureInventoryPopup(Clone)/3_BagGrid", 9102));
 				Click(game, Support + "5_SendButton");
+				Assert.Contains("1_PopupTitle \"영웅 지원\"", Show(game, Popup + "21_PortraitLargePopup"));
 				Click(game, Popup + "21_PortraitLargePopup/4_DoneButton", 1f);
 				ShowWhen(game, RequestView + "999_SimpleInfoParent", "7_DonationCount \"2/3\"");
 				Assert.DoesNotContain(game.Server.Account.State.creature_list, c => c.creature_id == 9102);
