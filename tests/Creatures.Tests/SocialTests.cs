@@ -278,6 +278,7 @@ namespace Creatures.Tests
 				Assert.Contains("5_SendButton [btn_base_disable] (disabled)", Show(game, Support.TrimEnd('/')));
 				Click(game, PortraitOf(Support + "0_InventoryPosition/CreatureInventoryPopup(Clone)/3_BagGrid", 9102));
 				Click(game, Support + "5_SendButton");
+				Assert.Contains("1_PopupTitle \"영웅 지원\"", Show(game, Popup + "21_PortraitLargePopup"));
 				Click(game, Popup + "21_PortraitLargePopup/4_DoneButton", 1f);
 				ShowWhen(game, RequestView + "999_SimpleInfoParent", "7_DonationCount \"2/3\"");
 				Assert.DoesNotContain(game.Server.Account.State.creature_list, c => c.creature_id == 9102);
@@ -316,6 +317,8 @@ namespace Creatures.Tests
 				string view = Show(game, Ability.TrimEnd('/'));
 				Assert.Contains("11_SelectAbilityInfo \"" + Localization.Get("CannotLearnGuildAbility") + "\"", view);
 				Assert.DoesNotContain("22_AbilityLearnButton", view);
+				Click(game, Ability + "30_SimpleInfoParent/GuildAbilitySimpleInfo(Clone)#3");
+				Assert.Contains("13_SelectAbilityNextLevelInfo \"영웅 경험치가 5% 증가합니다.\"", Show(game, Ability.TrimEnd('/')));
 
 				Click(game, Ability + "30_SimpleInfoParent/GuildAbilitySimpleInfo(Clone)#2");
 				Assert.Contains("0_Cost \"1,000\"", Show(game, Ability + "22_AbilityLearnButton"));
@@ -397,6 +400,8 @@ namespace Creatures.Tests
 				{
 					Assert.True(list.IndexOf(titles[i - 1]) < list.IndexOf(titles[i]), list);
 				}
+				// a mail's date is the time it has left: the newest has the most
+				Assert.Contains("4_InputTime \"" + string.Format(Localization.Get("DaysLeft"), 6) + "\"", Show(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#1"));
 
 				int creatures = game.Server.Account.State.creature_list.Count;
 				Click(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#3");
@@ -489,6 +494,16 @@ namespace Creatures.Tests
 				string remove = ShowWhen(game, View + "64_FriendsRemoveListView", "1_FriendCount \"3/30\"");
 				Assert.DoesNotContain("\"초보 모험가\"", remove);
 				Assert.Equal(new[] { 31008, 31001, 31011 }, game.Server.Account.Get("friends", new List<Friend>()).Select(f => f.user_id));
+
+				// a duel asked of 숲의 친구: gone offline since the list came, he refuses; online, he accepts: his duel
+				Action<bool> online = on => { lock (game.Server.Account) { List<OtherUser> users = Users.All(game.Server.Account); users.Find(u => u.user_id == 31001).is_online = on; Users.Save(game.Server.Account, users); } };
+				Click(game, Lobby + "2_TabView/60_Friends", 1f);
+				online(false);
+				ClickWhen(game, Friends + "FriendSimpleInfo(Clone)#2/12_Btn_List/1_Battle", 1f);
+				ShowWhen(game, "InstancePopup", Localization.Get("kRefusedMatch"));
+				online(true);
+				Click(game, Friends + "FriendSimpleInfo(Clone)#2/12_Btn_List/1_Battle", 2f);
+				ShowWhen(game, View + "31_PvpSelectDeckView/12_EnemyLadder", "4_UserName \"숲의 친구\"");
 			}
 		}
 
