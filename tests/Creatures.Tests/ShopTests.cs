@@ -406,7 +406,7 @@ namespace Creatures.Tests
 		// the shop's rules on its tables: the products listed by 520_ShopMain exist; a cash product's store-info row (its
 		// storeTableId, and its buyCostAmount, which the rows show the price by) names a "TierN" whose 525_TierPrice row is N;
 		// the InitCost/InitData fields the shop and the gachas use as product numbers are products; each gamble list has the
-		// free product second (ShopPopup marks the free one as list row 1)
+		// free product second (ShopPopup marks the free one as list row 1), the tutorial's lists (21-23) their pull second too
 		[Fact]
 		public void ShopTablesAgreeWithTheirCallers()
 		{
@@ -454,6 +454,10 @@ namespace Creatures.Tests
 				if (Tables.Int("520_ShopMain", category, "productNoList2") != Tables.Int("102_InitData", 1, free[category - 1]))
 				{
 					faults.Add("the free product of gamble list " + category + " is not its second");
+				}
+				if (Tables.Int("520_ShopMain", category + 20, "productNoList2") <= 0)
+				{
+					faults.Add("the tutorial's gamble list " + (category + 20) + " has no second row");
 				}
 			}
 			Assert.True(faults.Count == 0, string.Join("\n", faults));
