@@ -299,10 +299,12 @@ namespace Creatures.Tests
 		}
 
 		// E6: the day's free spin of the bonus roulette: the wheel stops on the piece the server drew (its light on, the
-		// arrow within that piece), whose reward the account got; then the paid spin (gold) takes the free one's place
+		// arrow within that piece), whose reward the account got; then the paid spin (gold) takes the free one's place;
+		// after each spin the client holds the account's totals (gold, gems, AP, CP)
 		[Fact]
 		public void E6_TheRouletteStopsOnThePieceTheServerDrew()
 		{
+			Func<int[]> totals = () => new[] { (int)StorageUser.instance.gold, StorageUser.instance.gem, StorageUser.instance.actionPoint, StorageUser.instance.creaturePoint };
 			const string basic = Roulette + "/0_BasicRouletteGroup";
 			using (Game game = ToLobby())
 			{
@@ -325,10 +327,16 @@ namespace Creatures.Tests
 				float off = Math.Abs(((angle - piece * 36f) % 360f + 540f) % 360f - 180f);
 				Assert.True(off < 18f, "the wheel stopped at " + angle + " for piece " + piece);
 
+				Assert.Equal(after, totals());
 				game.Do("click " + Reward + "/4_DoneButton");
 				Assert.True(game.WaitFor(basic + "/3_StartButton"));
 				Assert.Equal("x1000", Label(basic + "/3_StartButton/1_Cost"));
 				Assert.False(info.daily_roulette);
+
+				game.Do("click " + basic + "/3_StartButton");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton", 15f));
+				Assert.Equal(new[] { info.gold, info.gem, info.action_point, info.creature_point }, totals());
 			}
 		}
 

@@ -264,6 +264,20 @@ namespace Creatures
 				go.SetActive(true);
 			}
 
+			GSingleton<StorageUser>.instance.gold = msg.server_gold;
+			GSingleton<StorageUser>.instance.gem = msg.server_gem;
+			GSingleton<StorageUser>.instance.creaturePoint = msg.server_cp;
+			GSingleton<StorageUser>.instance.actionPoint = msg.server_ap;
+			GSingleton<StorageUser>.instance.battlePoint = msg.server_bp;
+			GSingleton<StorageUser>.instance.sweep_ticket = msg.server_sweep_ticket;
+			GSingleton<StorageUser>.instance.guildPoint = msg.server_guild_point;
+			GSingleton<StorageUser>.instance.token = msg.server_token;
+			GSingleton<StorageUser>.instance.guildRaidPoint = msg.server_raid_point;
+			GSingleton<StorageUser>.instance.crystal = msg.server_crystal;
+			GSingleton<StorageUser>.instance.adventPoint = msg.server_advent_point;
+
+			ContentsViewBase._topUserInfo.RefreshData();
+
 			PortraitPopup popup = (PortraitPopup)PopupBase.GetPopup(PopupUINo.PortraitSmallPopup);
 			popup.OpenPopup();
 			popup.SetPopupLabel("Title_Notice", "Cont_GetReward_ThankYou", string.Empty);
@@ -297,19 +311,6 @@ namespace Creatures
 				}
 				GSingleton<StorageUser>.instance.AddReward(msg.rewards[i]);
 			}
-			GSingleton<StorageUser>.instance.gold = msg.server_gold;
-			GSingleton<StorageUser>.instance.gem = msg.server_gem;
-			GSingleton<StorageUser>.instance.creaturePoint = msg.server_cp;
-			GSingleton<StorageUser>.instance.actionPoint = msg.server_ap;
-			GSingleton<StorageUser>.instance.battlePoint = msg.server_bp;
-			GSingleton<StorageUser>.instance.sweep_ticket = msg.server_sweep_ticket;
-			GSingleton<StorageUser>.instance.guildPoint = msg.server_guild_point;
-			GSingleton<StorageUser>.instance.token = msg.server_token;
-			GSingleton<StorageUser>.instance.guildRaidPoint = msg.server_raid_point;
-			GSingleton<StorageUser>.instance.crystal = msg.server_crystal;
-			GSingleton<StorageUser>.instance.adventPoint = msg.server_advent_point;
-
-			ContentsViewBase._topUserInfo.RefreshData();
 
 			PurchaseEventPopup eventpopup = (PurchaseEventPopup)PopupBase.GetPopup(PopupUINo.PurchaseEventPopup);
 			eventpopup.RequestEventInfo();

@@ -512,9 +512,9 @@ namespace GameServer
 				return;
 			}
 			info.daily_roulette = false;
+			ShopCommands.PutCurrencies(call);    // the totals before the reward (BonusRoulettePopup adds it at the spin's end)
 			call.Response.rewards = new List<Response.Reward>();
 			SpinBasic(call, Tables.Int("521_Shop", Tables.Int("103_InitCost", 1, "useRouletteFree"), "itemIndex"));
-			ShopCommands.PutCurrencies(call);
 		}
 
 		// a bought spin of the basic wheel (the product's itemIndex is its 501_ItemDropRate row)

@@ -323,6 +323,13 @@ namespace GameServer
 			ItemType item = (ItemType)Cell(row, "item");
 			int itemIndex = Cell(row, "itemIndex");
 			int itemValue = Math.Max(1, Cell(row, "itemValue"));
+			// BonusRoulettePopup takes a spin's totals at its start and adds the reward at its end: a wheel's totals are those
+			// before its reward, the other products' those after
+			bool wheel = item == ItemType.GemRoulette || item == ItemType.GemSpecialRoulette;
+			if (wheel)
+			{
+				PutCurrencies(call);
+			}
 			call.Response.rewards = new List<Response.Reward>();
 			Action<Call, int> handler;
 			if (ItemHandlers().TryGetValue(item, out handler))
@@ -380,7 +387,10 @@ namespace GameServer
 			}
 
 			info.vip_point += Cell(row, "productVipPoint");
-			PutCurrencies(call);
+			if (!wheel)
+			{
+				PutCurrencies(call);
+			}
 			PutFreeGachaTimes(call);
 			call.Response.is_first_purchase_event = call.Account.State.is_first_purchase_event;
 		}

@@ -813,7 +813,9 @@ namespace GameServer
 				tier.receive_reward = true;
 				rewards = tier.reward_list;
 			}
-			// the event's rewards: a creature or item of that row (a creature at item_sub_value's level), else an amount
+			// the totals before the rewards (PurchaseEventPopup takes them, then adds the rewards); the event's rewards: a
+			// creature or item of that row (a creature at item_sub_value's level), else an amount
+			ServerValues(account, call.Response);
 			call.Response.rewards = new List<Response.Reward>();
 			foreach (Response.EventReward reward in rewards)
 			{
@@ -825,7 +827,6 @@ namespace GameServer
 				}
 				call.Response.rewards.AddRange(given);
 			}
-			ServerValues(account, call.Response);
 		}
 	}
 }

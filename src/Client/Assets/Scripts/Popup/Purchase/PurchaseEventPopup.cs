@@ -1435,6 +1435,16 @@ namespace Creatures
 			_specialRewardBtnEff.SetActive(false);
 			_specialRewardBtnMark.SetActive(true);
 
+			GSingleton<StorageUser>.instance.gold = msg.server_gold;
+			GSingleton<StorageUser>.instance.gem = msg.server_gem;
+			GSingleton<StorageUser>.instance.creaturePoint = msg.server_cp;
+			GSingleton<StorageUser>.instance.actionPoint = msg.server_ap;
+			GSingleton<StorageUser>.instance.battlePoint = msg.server_bp;
+			GSingleton<StorageUser>.instance.sweep_ticket = msg.server_sweep_ticket;
+			GSingleton<StorageUser>.instance.token = msg.server_token;
+			GSingleton<StorageUser>.instance.crystal = msg.server_crystal;
+			ContentsViewBase._topUserInfo.RefreshData();
+
 			PortraitPopup popup = (PortraitPopup)PopupBase.GetPopup(PopupUINo.PortraitSmallPopup);
 			popup.OpenPopup(true);
 			popup.SetPopupLabel("Title_Notice", "Cont_GetReward_ThankYou", string.Empty, false);
@@ -1473,15 +1483,6 @@ namespace Creatures
 				}
 				GSingleton<StorageUser>.instance.AddReward(msg.rewards[i]);
 			}
-			GSingleton<StorageUser>.instance.gold = msg.server_gold;
-			GSingleton<StorageUser>.instance.gem = msg.server_gem;
-			GSingleton<StorageUser>.instance.creaturePoint = msg.server_cp;
-			GSingleton<StorageUser>.instance.actionPoint = msg.server_ap;
-			GSingleton<StorageUser>.instance.battlePoint = msg.server_bp;
-			GSingleton<StorageUser>.instance.sweep_ticket = msg.server_sweep_ticket;
-			GSingleton<StorageUser>.instance.token = msg.server_token;
-			GSingleton<StorageUser>.instance.crystal = msg.server_crystal;
-			ContentsViewBase._topUserInfo.RefreshData();
 		}
 
 		private void OpenDirectionPopup()
