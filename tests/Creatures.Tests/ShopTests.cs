@@ -149,13 +149,24 @@ namespace Creatures.Tests
 			}
 		}
 
-		// E2: a ruby product of the charge shop goes to the store through PurchaseManager; the store answers unpaid
+		// E2: a ruby product of the charge shop goes to the store through PurchaseManager; the store answers unpaid;
+		// E1: on the way, a package row's question button shows the package (the server's name and contents, the row's
+		// price), and its buy button does what the row does
 		[Fact]
 		public void ChargeShopPurchaseGetsATransactionAndEndsUnpaidAtTheStore()
 		{
+			const string info = "UI Root/PopupUIInitializer/62_PackageInfoPopup";
 			using (Game game = ToLobby())
 			{
 				OpenShop(game, "3_ChargeShopButton", "521100014");
+				game.Do("click " + Rows + "/521200016/13_QuestionButton");
+				Assert.Equal("겨울 한정 패키지", Label(info + "/1_PackageName"));
+				Assert.Equal("500", Label(info + "/5_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				Assert.Equal("ui_icon_1009", GameObject.Find(info + "/5_Portrait/1_Slot/Portrait(Clone)/1_SlotSprite").GetComponent<UISprite>().spriteName);
+				Assert.Equal("5,900", Label(info + "/3_BuyBtn/0_Price"));
+				game.Do("click " + info + "/3_BuyBtn");
+				Assert.Equal("겨울 한정 패키지", Label(SystemPopup + "/1_Title"));
+				game.Do("click " + SystemPopup + "/99_Cancel");
 				game.Do("click " + Shop + "/6_Tab3List/2_Tab");
 				Assert.True(game.WaitFor(Rows + "/521200001"));
 				Assert.Equal("1,200", Label(Rows + "/521200001/2_Price"));

@@ -4,7 +4,7 @@ namespace Creatures
 {
 	/// <summary>
 	/// 패키지 상점(ShopPopup)의 상품 한 줄 : 이름, 설명, 그림, 가격(현금 상품은 마켓 통화), 품절, 남은 판매 기간.
-	/// 부품 번호는 ShopItemSimpleInfo 와 같다 (설명만 더한다).
+	/// 부품 번호는 ShopItemSimpleInfo 와 같다 (설명만 더한다). 물음표 버튼은 패키지 정보(PackageInfoPopup)를 연다.
 	/// </summary>
 	public class ShopPackageSimpleInfo : SimpleInfoBase
 	{
@@ -19,6 +19,7 @@ namespace Creatures
 			ToolTip = 6,
 			SoldOut = 11,
 			LeftTime = 12,
+			QuestionButton = 13,
 		}
 
 		UISprite _backgroundImg;
@@ -30,6 +31,7 @@ namespace Creatures
 		UILabel _toolTip;
 		UISprite _soldout;
 		UILabel _leftTime;
+		UIButton _questionButton;
 
 		protected override void OnInitialize()
 		{
@@ -42,6 +44,8 @@ namespace Creatures
 			_toolTip = GetPart<UILabel>(Parts.ToolTip);
 			_soldout = GetPart<UISprite>(Parts.SoldOut);
 			_leftTime = GetPart<UILabel>(Parts.LeftTime);
+			_questionButton = GetPart<UIButton>(Parts.QuestionButton);
+			EventDelegate.Add(_questionButton.onClick, OpenPackageInfo);
 		}
 
 		protected override void OnSetSimpleInfo(DataStructBase data)
@@ -87,6 +91,36 @@ namespace Creatures
 					_leftTime.text = Util.Localize.GetLocalizeText("MinsLeft", new object[] { span.Minutes });
 				}
 			}
+		}
+
+		// 패키지 정보 : 이름(서버가 준 이름이 있으면 그것), 설명, 그림, 든 것(서버의 reward_list), 이 줄의 가격; 사기 버튼은 이 줄을 누른 것과 같다
+		void OpenPackageInfo()
+		{
+			ShopItemData shopItemData = (ShopItemData)infoData;
+			PackageInfoPopup popup = (PackageInfoPopup)PopupBase.GetPopup(PopupUINo.PackageInfoPopup);
+			popup.OpenPopup(true);
+			popup.SetPopup(shopItemData._tableNo, string.IsNullOrEmpty(shopItemData._eventName) ? _firstTitle.text : shopItemData._eventName);
+			popup.SetCost(_price.text, _currency.text);
+			popup.SetTexture(null);
+			for (int i = 0; i < shopItemData._rewardList.Count; i++)
+			{
+				creatures.Response.EventReward reward = shopItemData._rewardList[i];
+				switch ((ItemType)reward.item_type)
+				{
+					case ItemType.Creature:
+						popup.SetPortraitFromTable(reward.item_value, i);
+						break;
+
+					case ItemType.CreatureItem:
+						popup.SetPortraitFromTableItem(reward.item_value, i);
+						break;
+
+					default:
+						popup.SetSlotFromSprite((ItemType)reward.item_type, reward.item_value, i);
+						break;
+				}
+			}
+			popup.SetConfirmationFunc(_infoFuncButton.onClick);
 		}
 
 		// 현금 상품 : 가격대(TableStoreInfo)의 마켓 통화 가격
