@@ -92,6 +92,7 @@ public class UMGooglePurchase : IPurchase {
 			if (requestURL == string.Empty) {
 				return;
 			}
+			requestURL = CreaturesConfig.ReceiptCheckURL(requestURL);
 
 			var parms = new Dictionary<string, string>
 				{

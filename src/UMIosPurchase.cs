@@ -223,6 +223,7 @@ public class UMIosPurchase : UMGooglePurchase {
 			break;
 		}
 
+		requestURL = CreaturesConfig.ReceiptCheckURL(requestURL);
         Util.LOG.DebugLog(" >>> Receipt length : " + (resultReceipt == null ? 0 : resultReceipt.Length));
 
         var parms = new Dictionary<string, string>

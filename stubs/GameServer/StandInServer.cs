@@ -143,6 +143,12 @@ namespace GameServer
 			return sessions.Count;
 		}
 
+		/// <summary> the test hook of the receipt check (WebSide): that store product's receipts are found paid (nothing in the game or the host calls it) </summary>
+		public void TestSetReceiptPaid(string productId, bool isPaid = true)
+		{
+			_web.SetReceiptPaid(productId, isPaid);
+		}
+
 		public int CountSessions(ServerKind kind)
 		{
 			return Sessions(kind).Count;

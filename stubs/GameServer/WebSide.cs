@@ -3,6 +3,10 @@
 //                     "uniwebview://setlogininfo?accountId=..&username=..&token=.." (how the page tells the game)
 //  /sg/token.php      the token check: {"TOKEN":"SUCCESS"} for a token it gave, once; "EXPIRED" after; else "FAILED"
 //  /echo...           answers what it got (method, path, query, form) as JSON, for HTTPHandler.Get/Post
+//  /.._payment/google_verify...php, apple_verify...php   the receipt check of a store purchase (UMGooglePurchase: seq,
+//                     orderId, productId, purchaseToken; UMIosPurchase: seq, receipt, the store's base64 JSON of its paid
+//                     transactions): like the store it answers unpaid unless a test marked the product's receipt paid
+//                     (StandInServer.TestSetReceiptPaid); a paid transaction (seq) gets its product (ShopCommands.GivePurchased)
 //  anything else      a file of the patch folder (connectinfo, patch info, bundles), GET only
 using System;
 using System.Collections.Generic;
@@ -30,6 +34,8 @@ namespace GameServer
 		readonly HashSet<string> _checkedTokens = new HashSet<string>();
 		// signed-in web sessions (cookie) → username
 		readonly Dictionary<string, string> _webSessions = new Dictionary<string, string>();
+		// the store products whose receipts a test marked paid
+		readonly HashSet<string> _paidReceipts = new HashSet<string>();
 
 		public WebSide(StandInServer server, string patchFolder)
 		{
@@ -230,6 +236,10 @@ namespace GameServer
 			{
 				return TokenCheck(request);
 			}
+			if (request.Path.EndsWith(".php", StringComparison.Ordinal) && (request.Path.Contains("/google_verify") || request.Path.Contains("/apple_verify")))
+			{
+				return ReceiptCheck(request);
+			}
 			return PatchFile(request);
 		}
 
@@ -340,6 +350,50 @@ namespace GameServer
 			}
 			JObject answer = new JObject();
 			answer["TOKEN"] = state;
+			return Text(200, "application/json; charset=utf-8", answer.ToString(Formatting.None));
+		}
+
+		internal void SetReceiptPaid(string productId, bool isPaid)
+		{
+			lock (_paidReceipts)
+			{
+				if (isPaid)
+				{
+					_paidReceipts.Add(productId);
+				}
+				else
+				{
+					_paidReceipts.Remove(productId);
+				}
+			}
+		}
+
+		HttpAnswer ReceiptCheck(HttpRequest request)
+		{
+			Dictionary<string, string> form = new Dictionary<string, string>();
+			ReadForm(request.Body, form);
+			List<string> products = new List<string>();
+			string value;
+			if (form.TryGetValue("productId", out value))
+			{
+				products.Add(value);
+			}
+			if (form.TryGetValue("receipt", out value))
+			{
+				foreach (JToken bought in JObject.Parse(Encoding.UTF8.GetString(Convert.FromBase64String(value)))["in_app"])
+				{
+					products.Add((string)bought["product_id"]);
+				}
+			}
+			bool paid;
+			lock (_paidReceipts)
+			{
+				paid = products.Exists(_paidReceipts.Contains);
+			}
+			int seq;
+			bool given = paid && form.TryGetValue("seq", out value) && int.TryParse(value, out seq) && ShopCommands.GivePurchased(_server, seq) > 0;
+			JObject answer = new JObject();
+			answer["result"] = given ? "PAID" : "UNPAID";
 			return Text(200, "application/json; charset=utf-8", answer.ToString(Formatting.None));
 		}
 

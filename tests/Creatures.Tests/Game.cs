@@ -45,7 +45,7 @@ namespace Creatures.Tests
 
 		/// <summary>
 		/// the program with the stand-in servers (seeded from stubs/GameServer/Data, patch files from stubs/GameServer/Patch):
-		/// login port, patch CDN and web login point at them; later settings win
+		/// login port, patch CDN, web login and receipt check point at them; later settings win
 		/// </summary>
 		public static Game StartServer(params string[] settings)
 		{
@@ -63,6 +63,7 @@ namespace Creatures.Tests
 				"CREATURES_LOGIN_SERVER_PORT", ports.Login.ToString(),
 				"CREATURES_CDN_URL", web,
 				"CREATURES_GODLIKE_LOGIN_URL", web,
+				"CREATURES_RECEIPT_CHECK_URL", web,
 			};
 			all.AddRange(settings);
 			try

@@ -149,7 +149,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// E2: a ruby product of the charge shop goes to the store through PurchaseManager; the store answers unpaid;
+		// E2: a ruby product of the charge shop goes to the store through PurchaseManager; the store answers unpaid; paid,
+		// its receipt check decides;
 		// E1: on the way, a package row's question button shows the package (the server's name and contents, the row's
 		// price), and its buy button does what the row does
 		[Fact]
@@ -180,6 +181,58 @@ namespace Creatures.Tests
 				Assert.Empty(AndroidInAppPurchaseManager.Client.Inventory.Purchases);
 				Assert.Equal(300, game.Server.Account.MyInfo.gem);
 				Assert.Equal("300", Label(TopUserInfo + "/4_Gem"));
+
+				// paid at the store (the test's own call), the receipt check (the stand-in's web side) answers unpaid and
+				// nothing is given; once the test marks its receipt paid, the server gives it and the shop shows it
+				UM_InAppPurchaseManager.TestSetPaid("com.creatures.ruby_100");
+				try
+				{
+					game.Do("click " + Rows + "/521200001");
+					game.Do("click " + SystemPopup + "/3_DoneButton");
+					Assert.True(game.WaitUntil(() => AndroidInAppPurchaseManager.Client.Inventory.Purchases.Count == 1));
+					game.Do("wait 5");
+					Assert.Equal(300, game.Server.Account.MyInfo.gem);
+					game.Server.TestSetReceiptPaid("com.creatures.ruby_100");
+					game.Do("click " + Rows + "/521200001");
+					game.Do("click " + SystemPopup + "/3_DoneButton");
+					Assert.True(game.WaitUntil(() => StorageUser.instance.gem == 400), game.Show(SystemPopup));
+					Assert.Equal(Localization.Get("Title_PurchasedItem"), Label(SystemPopup + "/1_Title"));
+					Assert.Equal(400, game.Server.Account.MyInfo.gem);
+				}
+				finally
+				{
+					UM_InAppPurchaseManager.TestSetPaid("com.creatures.ruby_100", false);
+				}
+			}
+		}
+
+		// E2: the other stores, chosen by the market setting, run a charge product to their unpaid end: iOS's StoreKit refuses
+		// the payment; the Oblerex wallet is handed the transaction the server gave (this device has no wallet)
+		[Theory]
+		[InlineData("IOS", "Payment is not allowed")]
+		[InlineData("OBLEREX", "OblerexNativeProxy.ShowWallet")]
+		public void OtherStoresRunToTheirUnpaidEnd(string market, string end)
+		{
+			List<string> log = new List<string>();
+			Application.LogCallback record = (condition, stack, type) => log.Add(condition);
+			Application.logMessageReceived += record;
+			try
+			{
+				using (Game game = ToLobby("CREATURES_MARKET_PLATFORM", market))
+				{
+					OpenShop(game, "3_ChargeShopButton", "521100014");
+					game.Do("click " + Shop + "/6_Tab3List/2_Tab");
+					Assert.True(game.WaitFor(Rows + "/521200001"));
+					game.Do("click " + Rows + "/521200001");
+					game.Do("click " + SystemPopup + "/3_DoneButton");
+					Assert.True(game.WaitUntil(() => log.Exists(line => line.Contains(end))), string.Join("\n", log));
+					Assert.Null(GameObject.Find(SystemPopup));
+					Assert.Equal(300, game.Server.Account.MyInfo.gem);
+				}
+			}
+			finally
+			{
+				Application.logMessageReceived -= record;
 			}
 		}
 

@@ -1,7 +1,7 @@
 // Stand-in servers, commands of the shop, the purchases and the events (jobs E1-E8): the shop lists (rows of
 // 520_ShopMain / 521_Shop, the account's own lists in Data/shop.json), BUY_SHOP_ITEM (the price of 521_Shop taken from
-// the account, the product given; a master shop's guild gift paid from the guild's gold and mailed), GET_PURCHASE_INFO
-// (the cash products: a transaction id; the store decides the rest),
+// the account, the product given; a master shop's guild gift paid from the guild's gold and mailed), GET_PURCHASE_INFO and
+// GET_ZALO_PURCHASE_INFO (the cash products: a transaction id; the store decides the rest),
 // and the event popups' information and their rewards, all from the account.
 // Another area whose product needs more than "take the price, give the product" (mix, unequip ...) adds a method
 // [ShopItem(ItemType.X)] static void M(Call call, int shopNo) in its own file: BUY_SHOP_ITEM calls it after the price.
@@ -319,7 +319,13 @@ namespace GameServer
 				}
 				Take(info, costType, cost);
 			}
+			GiveProduct(call, row, shopNo);
+		}
 
+		// a product paid for (BUY_SHOP_ITEM, or a cash product's receipt found paid): its item into the account and the answer
+		static void GiveProduct(Call call, Dictionary<string, string> row, int shopNo)
+		{
+			Response.MyInfo info = call.Account.MyInfo;
 			ItemType item = (ItemType)Cell(row, "item");
 			int itemIndex = Cell(row, "itemIndex");
 			int itemValue = Math.Max(1, Cell(row, "itemValue"));
@@ -484,6 +490,53 @@ namespace GameServer
 			call.Response.purchase_txn_id = txn.ToString();
 			call.Response.shop_data_id = buy.shop_data_id;
 			call.Response.popup_seq = buy.popup_seq;
+			Dictionary<int, int[]> pending = Pending(call.Account);
+			pending[txn] = new[] { buy.shop_data_id, buy.popup_seq };
+			call.Account.Set("pending_purchases", pending);
+		}
+
+		// the cash purchases asked for (GET_PURCHASE_INFO) and not yet given: transaction id → product, popup
+		static Dictionary<int, int[]> Pending(Account account)
+		{
+			return account.Get("pending_purchases", new Dictionary<int, int[]>());
+		}
+
+		/// <summary>
+		/// the receipt check (WebSide) of a transaction found paid: the product is given once, as BUY_SHOP_ITEM gives it, and
+		/// pushed to the client (NOTIFY_PURCHASE_ITEM: PurchaseManager.DefaultCallback hands it to the purchase's caller);
+		/// the product of the transaction, or 0 for a transaction unknown or given
+		/// </summary>
+		public static int GivePurchased(StandInServer server, int txn)
+		{
+			Call call = new Call { Server = server, Response = new Response() };
+			lock (server.Account)
+			{
+				Dictionary<int, int[]> pending = Pending(server.Account);
+				int[] purchase;
+				if (!pending.TryGetValue(txn, out purchase))
+				{
+					return 0;
+				}
+				pending.Remove(txn);
+				server.Account.Set("pending_purchases", pending);
+				GiveProduct(call, ShopRow(purchase[0]), purchase[0]);
+				call.Response.shop_data_id = purchase[0];
+				call.Response.popup_seq = purchase[1];
+			}
+			server.Push(ServerKind.Game, S2C_Command.NOTIFY_PURCHASE_ITEM, call.Response);
+			return call.Response.shop_data_id;
+		}
+
+		// the Oblerex (Zalo) wallet's purchase (OblerexPurchase): the same transaction number, in its own field
+		[Command(ServerKind.Game, C2S_Command.GET_ZALO_PURCHASE_INFO)]
+		static void GetZaloPurchaseInfo(Call call)
+		{
+			GetPurchaseInfo(call);
+			if (call.Response.purchase_txn_id != null)
+			{
+				call.Response.zalo_purchase_txn_id = int.Parse(call.Response.purchase_txn_id);
+				call.Response.purchase_txn_id = null;
+			}
 		}
 		#endregion
 

@@ -67,6 +67,20 @@ namespace Creatures
 		/// Godlike 웹 로그인 주소 (sg/login_api.php, sg/token.php 가 그 아래).
 		/// </summary>
 		public static string _godlikeLoginURL = "https://login.starfall.example/";
+
+		/// <summary>
+		/// 결제 영수증 검증 서버 주소 (LogoSceneUI 의 설정). 결제 모듈이 코드의 검증 주소 대신 그 경로를 이 주소 아래로 보낸다.
+		/// </summary>
+		public static string _receiptCheckURL = "http://127.0.0.1:20180/";
+
+		public static string ReceiptCheckURL(string url)
+		{
+			if (string.IsNullOrEmpty(url))
+			{
+				return url;
+			}
+			return _receiptCheckURL + url.Substring(url.IndexOf('/', url.IndexOf("//") + 2) + 1);
+		}
 		#endregion
 
 		#region Market Currency Code
