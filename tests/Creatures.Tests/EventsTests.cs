@@ -639,6 +639,31 @@ namespace Creatures.Tests
 			}
 		}
 
+		// Q4: the world map's star box: world 1's 6 stars reach its first star reward (5000 gold), given once; the next one
+		// (9 stars) is not reached, and the box shows the world's star rewards instead (the player's mistake)
+		[Fact]
+		public void Q4_TheWorldMapsStarBoxGivesAReachedStarRewardOnce()
+		{
+			const string box = Views + "2_WorldMapView/8_StarBox";
+			using (Game game = ToLobby(account => { account.MyInfo.star_dungeon_ids = new List<int> { 10101, 10102 }; account.MyInfo.star_count = new List<int> { 3, 3 }; }))
+			{
+				game.Do("click " + Main + "31_StoryDungeonButton");
+				game.Do("click " + Popups + "320_StoryModeSelectPopup/0_NormalButton");
+				Assert.True(game.WaitFor(box));
+				Assert.Equal("6/18", Label(box + "/0_StarCount"));
+				game.Do("click " + box);
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)"));
+				Assert.Equal("5,000", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				Assert.Equal(10000, game.Server.Account.MyInfo.gold);
+				game.Do("click " + Reward + "/4_DoneButton");
+
+				game.Do("click " + box);
+				Assert.True(game.WaitFor(Popups + "303_StarRewardPopup/1_Reward/10_StarCount"));
+				Assert.Equal("9", Label(Popups + "303_StarRewardPopup/1_Reward/10_StarCount"));
+				Assert.Equal(10000, game.Server.Account.MyInfo.gold);
+			}
+		}
+
 		// C6: a special mix ends in the ticket direction, which shows the creature made
 		[Fact]
 		public void C6_ASpecialMixEndsInTheTicketDirectionOfTheCreatureMade()

@@ -498,7 +498,7 @@ namespace GameServer
 			}
 		}
 
-		static int StarsOf(Account account, int dungeonId)
+		internal static int StarsOf(Account account, int dungeonId)
 		{
 			Response.MyInfo info = account.MyInfo;
 			int index = info.star_dungeon_ids != null ? info.star_dungeon_ids.IndexOf(dungeonId) : -1;

@@ -5,7 +5,7 @@
 // "daily_purchase_event" and "daily_use_event", the gem payback of the account's gem_payback_info),
 // the achievement packages (526_AchievePackage, the account's buy_package_info), and the bonus roulette (DAILY_ROULETTE,
 // the roulette products of 521_Shop on the wheels of 501_ItemDropRate and 511_SpecialRouletteReward, the server data
-// "special_roulette").
+// "special_roulette"), and the world map's star rewards (RECEIVE_STAR_REWARD, 509_StarReward).
 // An event reward is given once; a reward whose count is not reached is refused with the code the client shows.
 using System;
 using System.Collections.Generic;
@@ -621,6 +621,70 @@ namespace GameServer
 			GivePiece(call, Tables.Int("511_SpecialRouletteReward", special.index, "rewardItem"), Tables.Int("511_SpecialRouletteReward", special.index, "rewardItemNo"),
 				Tables.Int("511_SpecialRouletteReward", special.index, "rewardItemAmount"));
 			PutSpecial(call, special);
+			ShopCommands.PutCurrencies(call);
+		}
+		#endregion
+
+		#region star rewards (Q4)
+		/// <summary>
+		/// a world's next star reward: the chain of 509_StarReward from the world's gainStarRewardNo (209_World) whose
+		/// questFunction is star_func, after the tier received (my_info.star_progress), once the world's dungeons hold its
+		/// functionValue stars
+		/// </summary>
+		[Command(ServerKind.Game, C2S_Command.RECEIVE_STAR_REWARD)]
+		static void ReceiveStarReward(Call call)
+		{
+			Response.MyInfo info = call.Account.MyInfo;
+			int func = call.Request.star_func;
+			int world = Tables.Rows("209_World").Keys.FirstOrDefault(w => Tables.Int("509_StarReward", Tables.Int("209_World", w, "gainStarRewardNo"), "questFunction") == func);
+			if (func <= 0 || world == 0)
+			{
+				call.Fail(ErrorCode.kInvalidStarFunc);
+				return;
+			}
+			if (info.star_progress == null)
+			{
+				info.star_progress = new List<Response.Achievement>();
+			}
+			Response.Achievement progress = info.star_progress.Find(p => p.func_no == func);
+			int row = Tables.Int("209_World", world, "gainStarRewardNo");
+			while (row > 0 && progress != null && Tables.Int("509_StarReward", row, "tier") <= progress.tier)
+			{
+				row = Tables.Int("509_StarReward", row, "linkedRewardNo");
+			}
+			if (row <= 0)
+			{
+				call.Fail(ErrorCode.kAlreadyReceiveReward);
+				return;
+			}
+
+			// the stars of the world's dungeons: its regions from the start region, each region's dungeons from its first
+			int stars = 0;
+			int region = Tables.Int("209_World", world, "startRegionNo");
+			for (int r = 0; r < Tables.Int("209_World", world, "regionCount") && region > 0; r++)
+			{
+				int dungeon = Tables.Int("200_Region", region, "startDungeonNo");
+				for (int d = 0; d < Tables.Int("200_Region", region, "dungeonCount") && dungeon > 0; d++)
+				{
+					stars += BattleCommands.StarsOf(call.Account, dungeon);
+					dungeon = Tables.Int("201_Dungeon", dungeon, "linkedDungeonNo");
+				}
+				region = Tables.Int("200_Region", region, "linkedRegionNo");
+			}
+			if (stars < Tables.Int("509_StarReward", row, "functionValue"))
+			{
+				call.Fail(ErrorCode.kCannotReceiveReward);
+				return;
+			}
+
+			if (progress == null)
+			{
+				progress = new Response.Achievement { func_no = func };
+				info.star_progress.Add(progress);
+			}
+			progress.tier = Tables.Int("509_StarReward", row, "tier");
+			call.Response.rewards = new List<Response.Reward>();
+			GivePiece(call, Tables.Int("509_StarReward", row, "rewardType"), Tables.Int("509_StarReward", row, "rewardNo"), Tables.Int("509_StarReward", row, "rewardAmount"));
 			ShopCommands.PutCurrencies(call);
 		}
 		#endregion

@@ -6,6 +6,7 @@ namespace Creatures
 	/// <summary>
 	/// 세계지도 화면: 월드 프리팹 "<월드 폴더>/WorldMap_<월드 번호>" (WorldMaps) 를 띄우고,
 	/// 줌 아웃 때는 다른 대륙으로 가는 화살표, 줌 인 때는 지역 정보/이벤트와 이웃 지역으로 가는 화살표를 보여준다.
+	/// 별 보상이 있는 대륙은 별 상자 (모은 별, 다음 별 보상 받기 또는 별 보상 미리보기)를 보여준다.
 	/// </summary>
 	public class WorldMapView : ContentsViewBase
 	{
@@ -25,6 +26,7 @@ namespace Creatures
 			RegionNextArrow,
 			RegionInfo,
 			RegionEvent,
+			StarBox,
 		}
 
 		private enum RegionInfoParts
@@ -41,6 +43,7 @@ namespace Creatures
 		private int _nextWorldNo = -1;
 		private int _prevRegionNo = -1;
 		private int _nextRegionNo = -1;
+		private int _starRewardNo = -1;
 
 		public WorldMaps worldMap
 		{
@@ -55,6 +58,7 @@ namespace Creatures
 			AddClick(Parts.WorldNextArrow, MoveNextWorld);
 			AddClick(Parts.RegionPrevArrow, MovePrevRegion);
 			AddClick(Parts.RegionNextArrow, MoveNextRegion);
+			AddClick(Parts.StarBox, OnClickStarBox);
 		}
 
 		private void AddClick(Parts part, EventDelegate.Callback func)
@@ -116,6 +120,7 @@ namespace Creatures
 
 			DisableRegionInfoAndEvent();
 			_worldMap.SetWorldMap();
+			RefreshStarBox(worldNo);
 
 			if (0 < regionNo)
 			{
@@ -286,6 +291,101 @@ namespace Creatures
 			{
 				_worldMap.MoveRegion(GSingleton<StorageDungeon>.instance.currentRegionNo, _nextRegionNo);
 			}
+		}
+
+		// 별 상자: 이 대륙의 던전에서 모은 별 / 대륙의 별 (별 보상이 있는 대륙만)
+		private void RefreshStarBox(int worldNo)
+		{
+			GameObject starBox = GetPart<GameObject>(Parts.StarBox);
+			if (null == starBox)
+			{
+				return;
+			}
+			starBox.SetActive(0 < TableWorld.GetGainStarRewardNo(worldNo));
+			UILabel starLabel = UI.GetPart<UILabel>(UI.GetUIChildList<GameObject>(starBox), 0);
+			if (null != starLabel)
+			{
+				starLabel.text = Util.Text.StringFormat(new string[] { GetWorldStarCount(worldNo).ToString(), "/", TableWorld.GetWorldMaxStarAmount(worldNo).ToString() });
+			}
+		}
+
+		// 별이 다음 별 보상에 닿았으면 받고 (RECEIVE_STAR_REWARD), 아니면 대륙의 별 보상들을 보인다 (StarRewardPopup)
+		private void OnClickStarBox()
+		{
+			int worldNo = GSingleton<StorageDungeon>.instance.currentWorldNo;
+			int rewardNo = GetNextStarRewardNo(worldNo);
+			if (0 < rewardNo && TableStarReward.GetFunctionValue(rewardNo) <= GetWorldStarCount(worldNo))
+			{
+				_starRewardNo = rewardNo;
+				creatures.Request request = new creatures.Request();
+				request.star_func = (int)TableStarReward.GetQuestFunction(rewardNo);
+				NetSingleton<GameNetHandler_Clone>.instance.Send(creatures.C2S_Command.RECEIVE_STAR_REWARD, request, ResponseStarReward, true, NorreNor.EncryptionMode.kNone);
+				return;
+			}
+			PopupBase.GetPopup(PopupUINo.StarRewardPopup).OpenPopup();
+		}
+
+		private void ResponseStarReward(creatures.Response msg)
+		{
+			creatures.Response.Achievement progress = GetStarProgress(_starRewardNo);
+			if (null == progress)
+			{
+				progress = new creatures.Response.Achievement();
+				progress.func_no = (int)TableStarReward.GetQuestFunction(_starRewardNo);
+				GSingleton<StorageUser>.instance.starRewardInfoList.Add(progress);
+			}
+			progress.tier = TableStarReward.GetTier(_starRewardNo);
+
+			PortraitPopup popup = (PortraitPopup)PopupBase.GetPopup(PopupUINo.PortraitSmallPopup);
+			popup.OpenPopup(true);
+			popup.SetPopupLabel("Title_GetReward", "Cont_GetReward", string.Empty, false);
+			for (int i = 0; i < msg.rewards.Count; i++)
+			{
+				popup.SetSlotFromSprite((ItemType)msg.rewards[i].type, msg.rewards[i].value, i);
+				GSingleton<StorageUser>.instance.AddReward(msg.rewards[i]);
+			}
+			_topUserInfo.RefreshData();
+		}
+
+		// 대륙의 다음 별 보상: TableWorld gainStarRewardNo 부터 이어진 별 보상 중 받은 차례 (StorageUser.starRewardInfoList) 다음; 다 받았으면 -1
+		private int GetNextStarRewardNo(int worldNo)
+		{
+			int rewardNo = TableWorld.GetGainStarRewardNo(worldNo);
+			creatures.Response.Achievement progress = GetStarProgress(rewardNo);
+			while (0 < rewardNo && null != progress && TableStarReward.GetTier(rewardNo) <= progress.tier)
+			{
+				rewardNo = TableStarReward.GetLinkedRewardNo(rewardNo);
+			}
+			return rewardNo;
+		}
+
+		private creatures.Response.Achievement GetStarProgress(int rewardNo)
+		{
+			if (0 >= rewardNo)
+			{
+				return null;
+			}
+			int func = (int)TableStarReward.GetQuestFunction(rewardNo);
+			return GSingleton<StorageUser>.instance.starRewardInfoList.Find(progress => progress.func_no == func);
+		}
+
+		// 대륙의 던전에서 모은 별
+		private int GetWorldStarCount(int worldNo)
+		{
+			int totalStarCount = 0;
+			foreach (int regionNo in GetWorldRegionList(worldNo))
+			{
+				int dungeonNo = TableRegion.GetStartDungeonNo(regionNo);
+				for (int i = 0; i < TableRegion.GetDungeonCount(regionNo); i++)
+				{
+					if (GSingleton<StorageUser>.instance.starCountList.ContainsKey(dungeonNo))
+					{
+						totalStarCount += GSingleton<StorageUser>.instance.starCountList[dungeonNo];
+					}
+					dungeonNo = TableDungeon.GetLinkedDungeonNo(dungeonNo);
+				}
+			}
+			return totalStarCount;
 		}
 
 		// 대륙의 지역들: 시작 지역부터 이어진 지역 regionCount 개
