@@ -42,6 +42,21 @@ namespace GameServer
 				}
 			}
 
+			// the seed's dates (Unix times: a date, *_time or *_date of 10^9 s or more) are written for its seeded_at
+			// (Data/account.json); they move to this clock, so that what the seed shows running runs now
+			JToken seededAt = server["seeded_at"];
+			if (seededAt != null)
+			{
+				long shift = DateTimeOffset.UtcNow.ToUnixTimeSeconds() - (long)seededAt;
+				foreach (JProperty date in state.Descendants().Concat(server.Descendants()).OfType<JProperty>().ToList())
+				{
+					if ((date.Name == "date" || date.Name.EndsWith("_time") || date.Name.EndsWith("_date")) && date.Value.Type == JTokenType.Integer && (long)date.Value >= 1000000000)
+					{
+						date.Value = (long)date.Value + shift;
+					}
+				}
+			}
+
 			Account account = new Account();
 			account.State = state.ToObject<Response>();
 			account.ServerData = server;

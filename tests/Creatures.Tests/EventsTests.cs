@@ -595,7 +595,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// Q4: the special quest from its lobby button: tier 1's missions are done (1 of 2 tiers), its 100 rubies are taken once;
+		// Q4: the special quest from its lobby button (running since the day before: the stand-in dates its seed from its
+		// clock): tier 1's missions are done (1 of 2 tiers), its 100 rubies are taken once;
 		// tier 2's reward (not reached) and the event's own reward (not every tier done) take no click (the player's mistake)
 		[Fact]
 		public void Q4_TheSpecialQuestShowsItsProgressAndAReachedTierIsRewardedOnce()
@@ -609,6 +610,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Program.Find(tiers + "#2/10_RewardBtn") != null));
 				Assert.Equal(Localization.Get("Title_SpecialQuest"), Label(EventPopup + "/1_Label_Title"));
 				Assert.Equal("1 / 2", Label(group + "/3_Label_GaugeCount"));
+				Assert.StartsWith(DateTime.Now.AddDays(-1).ToString("yyyy.MM.dd"), Label(group + "/1_Label_Event_Day"));    // the seed's day before
 				Assert.Equal("300", Label(group + "/4_RewardPos/SlotSprite(Clone)/2_Value"));
 				Assert.Equal("강림 던전을 클리어하세요", Label(tiers + "#1/3_Mission_02"));
 				Assert.Equal("1/1", Label(tiers + "#1/3_Mission_02/0_Progress/2_Count"));
