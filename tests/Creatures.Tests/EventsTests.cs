@@ -299,10 +299,12 @@ namespace Creatures.Tests
 		}
 
 		// E6: the day's free spin of the bonus roulette: the wheel stops on the piece the server drew (its light on, the
-		// arrow within that piece), whose reward the account got; then the paid spin (gold) takes the free one's place
+		// arrow within that piece), whose reward the account got; then the paid spin (gold) takes the free one's place;
+		// after each spin the client holds the account's totals (gold, gems, AP, CP)
 		[Fact]
 		public void E6_TheRouletteStopsOnThePieceTheServerDrew()
 		{
+			Func<int[]> totals = () => new[] { (int)StorageUser.instance.gold, StorageUser.instance.gem, StorageUser.instance.actionPoint, StorageUser.instance.creaturePoint };
 			const string basic = Roulette + "/0_BasicRouletteGroup";
 			using (Game game = ToLobby())
 			{
@@ -325,10 +327,16 @@ namespace Creatures.Tests
 				float off = Math.Abs(((angle - piece * 36f) % 360f + 540f) % 360f - 180f);
 				Assert.True(off < 18f, "the wheel stopped at " + angle + " for piece " + piece);
 
+				Assert.Equal(after, totals());
 				game.Do("click " + Reward + "/4_DoneButton");
 				Assert.True(game.WaitFor(basic + "/3_StartButton"));
 				Assert.Equal("x1000", Label(basic + "/3_StartButton/1_Cost"));
 				Assert.False(info.daily_roulette);
+
+				game.Do("click " + basic + "/3_StartButton");
+				game.Do("click " + SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitFor(Reward + "/4_DoneButton", 15f));
+				Assert.Equal(new[] { info.gold, info.gem, info.action_point, info.creature_point }, totals());
 			}
 		}
 
@@ -587,7 +595,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// Q4: the special quest from its lobby button: tier 1's missions are done (1 of 2 tiers), its 100 rubies are taken once;
+		// Q4: the special quest from its lobby button (running since the day before: the stand-in dates its seed from its
+		// clock): tier 1's missions are done (1 of 2 tiers), its 100 rubies are taken once;
 		// tier 2's reward (not reached) and the event's own reward (not every tier done) take no click (the player's mistake)
 		[Fact]
 		public void Q4_TheSpecialQuestShowsItsProgressAndAReachedTierIsRewardedOnce()
@@ -601,6 +610,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Program.Find(tiers + "#2/10_RewardBtn") != null));
 				Assert.Equal(Localization.Get("Title_SpecialQuest"), Label(EventPopup + "/1_Label_Title"));
 				Assert.Equal("1 / 2", Label(group + "/3_Label_GaugeCount"));
+				Assert.StartsWith(DateTime.Now.AddDays(-1).ToString("yyyy.MM.dd"), Label(group + "/1_Label_Event_Day"));    // the seed's day before
 				Assert.Equal("300", Label(group + "/4_RewardPos/SlotSprite(Clone)/2_Value"));
 				Assert.Equal("강림 던전을 클리어하세요", Label(tiers + "#1/3_Mission_02"));
 				Assert.Equal("1/1", Label(tiers + "#1/3_Mission_02/0_Progress/2_Count"));
@@ -628,6 +638,31 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Program.Find(tiers + "#1/6_Reward_01/2_Mark") != null));
 				Assert.False(Enabled(tiers + "#1/10_RewardBtn"));
 				Assert.True(game.Server.Account.State.special_achieve_event_info.tier_list[0].receive_reward);
+			}
+		}
+
+		// Q4: the world map's star box: world 1's 6 stars reach its first star reward (5000 gold), given once; the next one
+		// (9 stars) is not reached, and the box shows the world's star rewards instead (the player's mistake)
+		[Fact]
+		public void Q4_TheWorldMapsStarBoxGivesAReachedStarRewardOnce()
+		{
+			const string box = Views + "2_WorldMapView/8_StarBox";
+			using (Game game = ToLobby(account => { account.MyInfo.star_dungeon_ids = new List<int> { 10101, 10102 }; account.MyInfo.star_count = new List<int> { 3, 3 }; }))
+			{
+				game.Do("click " + Main + "31_StoryDungeonButton");
+				game.Do("click " + Popups + "320_StoryModeSelectPopup/0_NormalButton");
+				Assert.True(game.WaitFor(box));
+				Assert.Equal("6/18", Label(box + "/0_StarCount"));
+				game.Do("click " + box);
+				Assert.True(game.WaitFor(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)"));
+				Assert.Equal("5,000", Label(Reward + "/3_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				Assert.Equal(10000, game.Server.Account.MyInfo.gold);
+				game.Do("click " + Reward + "/4_DoneButton");
+
+				game.Do("click " + box);
+				Assert.True(game.WaitFor(Popups + "303_StarRewardPopup/1_Reward/10_StarCount"));
+				Assert.Equal("9", Label(Popups + "303_StarRewardPopup/1_Reward/10_StarCount"));
+				Assert.Equal(10000, game.Server.Account.MyInfo.gold);
 			}
 		}
 

@@ -149,13 +149,25 @@ namespace Creatures.Tests
 			}
 		}
 
-		// E2: a ruby product of the charge shop goes to the store through PurchaseManager; the store answers unpaid
+		// E2: a ruby product of the charge shop goes to the store through PurchaseManager; the store answers unpaid; paid,
+		// its receipt check decides;
+		// E1: on the way, a package row's question button shows the package (the server's name and contents, the row's
+		// price), and its buy button does what the row does
 		[Fact]
 		public void ChargeShopPurchaseGetsATransactionAndEndsUnpaidAtTheStore()
 		{
+			const string info = "UI Root/PopupUIInitializer/62_PackageInfoPopup";
 			using (Game game = ToLobby())
 			{
 				OpenShop(game, "3_ChargeShopButton", "521100014");
+				game.Do("click " + Rows + "/521200016/13_QuestionButton");
+				Assert.Equal("겨울 한정 패키지", Label(info + "/1_PackageName"));
+				Assert.Equal("500", Label(info + "/5_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				Assert.Equal("ui_icon_1009", GameObject.Find(info + "/5_Portrait/1_Slot/Portrait(Clone)/1_SlotSprite").GetComponent<UISprite>().spriteName);
+				Assert.Equal("5,900", Label(info + "/3_BuyBtn/0_Price"));
+				game.Do("click " + info + "/3_BuyBtn");
+				Assert.Equal("겨울 한정 패키지", Label(SystemPopup + "/1_Title"));
+				game.Do("click " + SystemPopup + "/99_Cancel");
 				game.Do("click " + Shop + "/6_Tab3List/2_Tab");
 				Assert.True(game.WaitFor(Rows + "/521200001"));
 				Assert.Equal("1,200", Label(Rows + "/521200001/2_Price"));
@@ -169,6 +181,58 @@ namespace Creatures.Tests
 				Assert.Empty(AndroidInAppPurchaseManager.Client.Inventory.Purchases);
 				Assert.Equal(300, game.Server.Account.MyInfo.gem);
 				Assert.Equal("300", Label(TopUserInfo + "/4_Gem"));
+
+				// paid at the store (the test's own call), the receipt check (the stand-in's web side) answers unpaid and
+				// nothing is given; once the test marks its receipt paid, the server gives it and the shop shows it
+				UM_InAppPurchaseManager.TestSetPaid("com.creatures.ruby_100");
+				try
+				{
+					game.Do("click " + Rows + "/521200001");
+					game.Do("click " + SystemPopup + "/3_DoneButton");
+					Assert.True(game.WaitUntil(() => AndroidInAppPurchaseManager.Client.Inventory.Purchases.Count == 1));
+					game.Do("wait 5");
+					Assert.Equal(300, game.Server.Account.MyInfo.gem);
+					game.Server.TestSetReceiptPaid("com.creatures.ruby_100");
+					game.Do("click " + Rows + "/521200001");
+					game.Do("click " + SystemPopup + "/3_DoneButton");
+					Assert.True(game.WaitUntil(() => StorageUser.instance.gem == 400), game.Show(SystemPopup));
+					Assert.Equal(Localization.Get("Title_PurchasedItem"), Label(SystemPopup + "/1_Title"));
+					Assert.Equal(400, game.Server.Account.MyInfo.gem);
+				}
+				finally
+				{
+					UM_InAppPurchaseManager.TestSetPaid("com.creatures.ruby_100", false);
+				}
+			}
+		}
+
+		// E2: the other stores, chosen by the market setting, run a charge product to their unpaid end: iOS's StoreKit refuses
+		// the payment; the Oblerex wallet is handed the transaction the server gave (this device has no wallet)
+		[Theory]
+		[InlineData("IOS", "Payment is not allowed")]
+		[InlineData("OBLEREX", "OblerexNativeProxy.ShowWallet")]
+		public void OtherStoresRunToTheirUnpaidEnd(string market, string end)
+		{
+			List<string> log = new List<string>();
+			Application.LogCallback record = (condition, stack, type) => log.Add(condition);
+			Application.logMessageReceived += record;
+			try
+			{
+				using (Game game = ToLobby("CREATURES_MARKET_PLATFORM", market))
+				{
+					OpenShop(game, "3_ChargeShopButton", "521100014");
+					game.Do("click " + Shop + "/6_Tab3List/2_Tab");
+					Assert.True(game.WaitFor(Rows + "/521200001"));
+					game.Do("click " + Rows + "/521200001");
+					game.Do("click " + SystemPopup + "/3_DoneButton");
+					Assert.True(game.WaitUntil(() => log.Exists(line => line.Contains(end))), string.Join("\n", log));
+					Assert.Null(GameObject.Find(SystemPopup));
+					Assert.Equal(300, game.Server.Account.MyInfo.gem);
+				}
+			}
+			finally
+			{
+				Application.logMessageReceived -= record;
 			}
 		}
 
@@ -408,7 +472,7 @@ namespace Creatures.Tests
 		// the shop's rules on its tables: the products listed by 520_ShopMain exist; a cash product's store-info row (its
 		// storeTableId, and its buyCostAmount, which the rows show the price by) names a "TierN" whose 525_TierPrice row is N;
 		// the InitCost/InitData fields the shop and the gachas use as product numbers are products; each gamble list has the
-		// free product second (ShopPopup marks the free one as list row 1)
+		// free product second (ShopPopup marks the free one as list row 1), the tutorial's lists (21-23) their pull second too
 		[Fact]
 		public void ShopTablesAgreeWithTheirCallers()
 		{
@@ -456,6 +520,10 @@ namespace Creatures.Tests
 				if (Tables.Int("520_ShopMain", category, "productNoList2") != Tables.Int("102_InitData", 1, free[category - 1]))
 				{
 					faults.Add("the free product of gamble list " + category + " is not its second");
+				}
+				if (Tables.Int("520_ShopMain", category + 20, "productNoList2") <= 0)
+				{
+					faults.Add("the tutorial's gamble list " + (category + 20) + " has no second row");
 				}
 			}
 			Assert.True(faults.Count == 0, string.Join("\n", faults));
