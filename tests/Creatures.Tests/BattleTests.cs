@@ -530,7 +530,8 @@ namespace Creatures.Tests
 			}
 		}
 
-		// B10: the event dungeons' advent button (rank 10+) asks for the open advent regions (GET_EVENT_DUNGEON_LIST);
+		// B10: the ruins region opens the dungeon it reached (my_info.ruin_progress_index) and no later one; the event
+		// dungeons' advent button (rank 10+) asks for the open advent regions (GET_EVENT_DUNGEON_LIST);
 		// the region's dungeon is fought and cleared like a story dungeon, after which the server counts the region done
 		[Fact]
 		public void AdventEventDungeonIsListedFoughtAndCleared()
@@ -548,6 +549,14 @@ namespace Creatures.Tests
 				string ruins = Content + "/2_WorldMapView/1_WorldMapParent/WorldMap_4(Clone)/99_RegionGroup/0_Region_501";
 				Assert.True(game.WaitFor(ruins));
 				Assert.Contains("1_RegionName \"잊혀진 유적\"", game.Show(ruins));     // 200_Region's ruins chain
+				game.Do("click " + ruins);
+				game.Do("wait 1");
+				game.Do("click " + ruins + "/99_DungeonGroup/1_Dungeon_50102");     // not reached yet: my_info.ruin_progress_index is 50101
+				game.Do("wait 1");
+				Assert.Null(GameObject.Find(Supporter + "/999_SimpleInfoParent/SupporterSimpleInfo(Clone)"));
+				game.Do("click " + ruins + "/99_DungeonGroup/0_Dungeon_50101");
+				Assert.True(game.WaitFor(Supporter + "/999_SimpleInfoParent/SupporterSimpleInfo(Clone)"));
+				Assert.Contains("22_DungeonName \"잊혀진 유적 1\"", game.Show(Supporter));
 				game.Do("click UI Root/LayoutRoot/2_TabView/1_Home");
 
 				game.Do("click " + Content + "/1_MainUIView/33_EventDungeonModeButton");

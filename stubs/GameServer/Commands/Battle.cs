@@ -351,6 +351,9 @@ namespace GameServer
 					return IsOnPath(NormalStart(), account.MyInfo.dungeon_progress_index, dungeonId, true);
 				case RegionType.Advent:
 					return IsOnPath(AdventStart(regionId), AdventProgress(account, regionId), dungeonId, true);
+				case RegionType.Ruins:
+					int ruin = account.MyInfo.ruin_region_index.IndexOf(regionId);
+					return ruin >= 0 && account.MyInfo.ruin_progress_index[ruin] >= dungeonId;
 			}
 			return true;
 		}
@@ -410,7 +413,7 @@ namespace GameServer
 			return chain;
 		}
 
-		/// <summary> a first clear of the progress dungeon opens the linked one (normal: dungeon_progress_index, advent: per region) </summary>
+		/// <summary> a first clear of the progress dungeon opens the linked one (normal: dungeon_progress_index, advent: per region, ruins: my_info.ruin_progress_index) </summary>
 		static void Progress(Account account, int regionId, int dungeonId)
 		{
 			int next = Tables.Int(DungeonTable, dungeonId, "linkedDungeonNo", -1);
@@ -434,6 +437,13 @@ namespace GameServer
 						{
 							account.Set("advent_cleared_" + regionId, true);
 						}
+					}
+					break;
+				case RegionType.Ruins:
+					int ruin = account.MyInfo.ruin_region_index.IndexOf(regionId);
+					if (ruin >= 0 && account.MyInfo.ruin_progress_index[ruin] == dungeonId && next > 0)
+					{
+						account.MyInfo.ruin_progress_index[ruin] = next;
 					}
 					break;
 			}
