@@ -152,6 +152,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Find(PvP + "/6_TodayWin") != null && Label(PvP + "/6_TodayWin") == "4", 10f), game.Show());
 				Assert.Equal("170", Label(PvP + "/4_LadderPoint"));
 				Assert.Equal("[9ad5ff]6[ffffff]/[ffa6a6]3", Label(PvP + "/5_WinAndLose"));
+				Assert.Equal("7/8", Label("UI Root/LayoutRoot/1_TopUserInfo/2_Bp"));
 
 				// the next duel given up from the battle's menu (GIVE_UP): the arena server ends it as a defeat
 				Click(game, PvP + "/39_RepetitionGroup/0_OneBattleButton", 2f);

@@ -11,6 +11,15 @@ namespace GameServer
 		static void RequestMatch(Call call)
 		{
 			Account account = call.Account;
+			// a duel costs 103_InitCost battleCostBp (PvPViewMain's check); a friend's duel asks none
+			int bp = call.Request.friendly_match ? 0 : Tables.Int("103_InitCost", 1, "battleCostBp", 0);
+			if (account.MyInfo.battle_point < bp)
+			{
+				call.Fail(ErrorCode.kInsufficientBattlePoint);
+				return;
+			}
+			account.MyInfo.battle_point -= bp;
+
 			int duelId = account.Get("last_duel_id", 0) + 1;
 			account.Set("last_duel_id", duelId);
 			account.Set("matching_duel_id", duelId);
