@@ -196,6 +196,28 @@ namespace Creatures.Tests
 			}
 		}
 
+		// the repeated duels (10_RepetitionBattleButton): the loop's popup counts them, each takes its BP, the loop stops without BP
+		[Fact]
+		public void RepeatedDuelsAreCountedAndStopWhenTheBattlePointsRunOut()
+		{
+			using (Game game = ToLobby(account =>
+			{
+				StrongDeck(account);
+				account.MyInfo.battle_point = 1;
+			}))
+			{
+				Click(game, "UI Root/LayoutRoot/2_TabView/30_PVP");
+				Click(game, PvP + "/39_RepetitionGroup/10_RepetitionBattleButton");
+				Click(game, SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitForScene(SceneList.Dungeon, 30f), game.Show());
+				Assert.True(game.WaitForScene(SceneList.Contents, 300f), game.Show(DungeonUI));
+				Assert.Equal("1", Label(At(game, Popups + "/640_AutoLoopSystemPopup/2_Count")));
+				Assert.Equal(Localization.Get("kInsufficientBp"), Label(At(game, SystemPopup + "/2_Message")));
+				Assert.False(GSingleton<StorageUser>.instance.IsRepetitionBattle);
+				Assert.Equal(0, GSingleton<StorageUser>.instance.repetitionCount);
+			}
+		}
+
 		// ------------------------------------------------------------------ P2 league lists, record, rewards
 
 		[Fact]

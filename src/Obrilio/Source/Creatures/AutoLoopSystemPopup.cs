@@ -65,10 +65,13 @@ namespace Creatures
 		/// </summary>
 		public void StartCountDown()
 		{
+			// 준비 화면으로 돌아온 것은 반복 전투 하나를 마친 것이다
+			GSingleton<StorageUser>.instance.repetitionCount++;
 			if (!isOpen)
 			{
 				OpenPopup(true);
 			}
+			_count.text = GSingleton<StorageUser>.instance.repetitionCount.ToString();
 
 			StopCountDown();
 			_countDownRoutine = CountDown();
@@ -121,6 +124,11 @@ namespace Creatures
 		public override void ClosePopup()
 		{
 			StopCountDown();
+			// 반복 전투가 끝나면 다음 반복은 0 부터 센다
+			if (!GSingleton<StorageUser>.instance.IsRepetitionBattle)
+			{
+				GSingleton<StorageUser>.instance.repetitionCount = 0;
+			}
 			if (_isNotBackKey)
 			{
 				SetBackKey(false);
