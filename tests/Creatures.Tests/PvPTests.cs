@@ -284,6 +284,9 @@ namespace Creatures.Tests
 				Assert.Equal("강철곰", Label(At(game, user + rows + "#1/3_UserNameLabel")));
 				Assert.Equal("img_SimpleInfo_Rank_01", Sprite(At(game, user + rows + "#1/2_MedalIconSprite")));
 				Assert.Equal("4", Label(user + "/0_RankingLabel"));
+				Click(game, user + rows + "#1", 2f);
+				Assert.Equal("강철곰", Label(At(game, Views + "/65_VisitUIView/2_NickName")));
+				Click(game, Views + "/65_VisitUIView/3_BackButton");
 
 				Click(game, Tabs + "/4_Tab4ButtonGroup/2_Tab");
 				string pvp = Views + "/71_RankingPvpTopListView";

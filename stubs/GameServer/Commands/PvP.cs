@@ -32,6 +32,8 @@ namespace GameServer
 			public int lose;
 			public string guild_name = "";
 			public int guild_mark;
+			public int guild_level;
+			public int guild_member_count;
 			public int leader_creature_data_id;
 			public int collection_book_point;
 			public int arena_rank_point;
@@ -160,6 +162,21 @@ namespace GameServer
 			user.guild_mark = p.guild_mark;
 			user.leader_creature_data_id = p.leader_creature_data_id;
 			user.ranking = ranking;
+			return user;
+		}
+
+		/// <summary> a player of the rankings as GET_USER_INFO shows him (his leader alone in his deck); null: none of them </summary>
+		internal static Response.UserInfo RankedUserInfo(Account account, int userId)
+		{
+			Player p = SeedValue(account, "users", new List<Player>()).Find(u => u.user_id == userId);
+			if (p == null)
+			{
+				return null;
+			}
+			Response.UserInfo user = UserInfo(p, 0);
+			user.creature_list = Users.Deck(p.leader_creature_data_id);
+			user.guild_level = p.guild_level;
+			user.guild_member_count = p.guild_member_count;
 			return user;
 		}
 

@@ -140,7 +140,12 @@ namespace GameServer
 				OtherUser user = Users.Find(account, call.Request.user_id);
 				if (user == null)
 				{
-					call.Fail(ErrorCode.kInvalidUserId);
+					// a player of the rankings (Data/pvp.json)
+					call.Response.user_info = PvPCommands.RankedUserInfo(account, call.Request.user_id);
+					if (call.Response.user_info == null)
+					{
+						call.Fail(ErrorCode.kInvalidUserId);
+					}
 					return;
 				}
 				info.nickname = user.nickname;
