@@ -597,6 +597,8 @@ namespace Creatures.Tests
 				Assert.Equal(1, GameHandler.data.fieldSkillLevel);
 
 				game.Do("click " + DungeonUI + "/5_AutoButton");
+				string banner = "UI Root/NguiPrefabRoot/DungeonTextRoot/Korean_ui_charena_start_01(Clone)/_Number/ui_area_start_start_3";
+				Assert.True(game.WaitUntil(() => Find(banner) != null && Sprite(banner) == "ui_charena_start_01_02", 200f), game.Show("UI Root/NguiPrefabRoot"));
 				Assert.True(game.WaitUntil(() => GameHandler.data.waveCount == 2 && GameHandler.data.redTeamCreatures.Count == 3, 200f), game.Show(DungeonUI));
 				Assert.Equal("1007:10 1008:10 1006:10", Troop());
 				Assert.Equal(2, GameHandler.data.fieldSkillLevel);
