@@ -337,8 +337,12 @@ namespace Creatures.Tests
 				FightUntil(game, result + "/8_MainButton", 300f);
 				Response.ChallengeArena arena = game.Server.Account.State.challenge_arena_info;
 				Assert.Equal(1, arena.dungeon_enter_count);
-				Assert.Equal(Label(result + "/5_Score"), arena.rank_point.ToString());
-				Assert.Equal(Label(result + "/3_KillCount"), arena.kill_count.ToString());
+				Assert.Equal(450 + int.Parse(Label(result + "/5_Score")), arena.rank_point);
+				Assert.Equal(Label(result + "/6_HighScore"), arena.rank_point.ToString());
+				Assert.Equal(3 + int.Parse(Label(result + "/3_KillCount")), arena.kill_count);
+				Assert.Equal("2", Label(result + "/4_WaveCount"));
+				Assert.Equal(2, arena.wave_count);
+				Assert.Equal(4500 + int.Parse(Label(result + "/1_AcquireGold")), game.Server.Account.MyInfo.gold);
 			}
 		}
 

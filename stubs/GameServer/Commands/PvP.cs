@@ -910,7 +910,11 @@ namespace GameServer
 			return gold;
 		}
 
-		/// <summary> a run's end: the best score, waves and kills of the season are kept (a higher score replaces them) </summary>
+		/// <summary>
+		/// a run's end (ChallengeArenaResultPopup.RequestClear): the season's score and kills add up (the result shows the
+		/// run's score on top of the stored one); the waves come as the client counts them (the run's, or the season's once
+		/// all were cleared before), the higher kept; the gold of the waves the run cleared (221 waveClearRewardGold)
+		/// </summary>
 		[Command(ServerKind.Game, C2S_Command.CLEAR_CHALLENGE_ARENA)]
 		static void ClearChallengeArena(Call call)
 		{
@@ -921,15 +925,19 @@ namespace GameServer
 				call.Fail(ErrorCode.kNotAbleInCurrentState);
 				return;
 			}
-			if (result.rank_point > arena.rank_point)
+			int maxWaves = Tables.Int("102_InitData", 1, "challengeArenaMaxWaveCount", int.MaxValue);
+			int runWaves = result.wave_count - (arena.wave_count >= maxWaves ? arena.wave_count : 0);
+			arena.rank_point += result.rank_point;
+			arena.kill_count += result.kill_count;
+			arena.wave_count = Math.Max(arena.wave_count, result.wave_count);
+			List<int> waves = ArenaWaves(arena.region_id);
+			for (int i = 0; i < runWaves && i < waves.Count; i++)
 			{
-				arena.rank_point = result.rank_point;
-				arena.wave_count = result.wave_count;
-				arena.kill_count = result.kill_count;
+				call.Account.MyInfo.gold += Tables.Int("221_ChallengeArenaWaveSetting", waves[i], "waveClearRewardGold", 0);
 			}
 			// all the waves cleared: the clear reward of the arena's region (203_WeeklyEventDungeonList)
 			call.Response.rewards = new List<Response.Reward>();
-			if (result.wave_count >= Tables.Int("102_InitData", 1, "challengeArenaMaxWaveCount", int.MaxValue))
+			if (runWaves >= maxWaves)
 			{
 				foreach (KeyValuePair<int, Dictionary<string, string>> row in Tables.Rows("203_WeeklyEventDungeonList"))
 				{
@@ -944,6 +952,25 @@ namespace GameServer
 			}
 			call.Response.challenge_arena_info = arena;
 			Currencies(call);
+		}
+
+		/// <summary> the waves of the arena (223_ChallengeArenaWaveList of its first area's type, as ChallengeArenaView) </summary>
+		static List<int> ArenaWaves(int region)
+		{
+			int area = Tables.Int("201_Dungeon", Tables.Int("200_Region", region, "startDungeonNo"), "areaNoList1");
+			List<int> waves = new List<int>();
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in Tables.Rows("223_ChallengeArenaWaveList"))
+			{
+				if (Tables.Int("223_ChallengeArenaWaveList", row.Key, "type") == Tables.Int("202_Area", area, "type"))
+				{
+					for (int i = 1; Tables.Int("223_ChallengeArenaWaveList", row.Key, "waveNoList" + i) > 0; i++)
+					{
+						waves.Add(Tables.Int("223_ChallengeArenaWaveList", row.Key, "waveNoList" + i));
+					}
+					break;
+				}
+			}
+			return waves;
 		}
 
 		/// <summary>

@@ -2002,7 +2002,7 @@ namespace Creatures
 			//웨이브 카운트
 			if (GameHandler.data.waveCount > TableInitData.GetChallengeArenaMaxWaveCount(1))
 			{
-				GameHandler.data.waveCount = 1;
+				GameHandler.data.waveCount = TableInitData.GetChallengeArenaMaxWaveCount(1);
 				GameHandler.data.resultState = ResultState.ChallengeArenaClear;
 				ChangeCombatState(CombatState.Result);
 				yield break;
