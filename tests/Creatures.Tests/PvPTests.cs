@@ -152,6 +152,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitUntil(() => Find(PvP + "/6_TodayWin") != null && Label(PvP + "/6_TodayWin") == "4", 10f), game.Show());
 				Assert.Equal("170", Label(PvP + "/4_LadderPoint"));
 				Assert.Equal("[9ad5ff]6[ffffff]/[ffa6a6]3", Label(PvP + "/5_WinAndLose"));
+				Assert.Equal("7/8", Label("UI Root/LayoutRoot/1_TopUserInfo/2_Bp"));
 
 				// the next duel given up from the battle's menu (GIVE_UP): the arena server ends it as a defeat
 				Click(game, PvP + "/39_RepetitionGroup/0_OneBattleButton", 2f);
@@ -192,6 +193,28 @@ namespace Creatures.Tests
 				Assert.Equal(Localization.Get("kInsufficientBp"), Label(SystemPopup + "/2_Message"));
 				Assert.Null(Find(Popups + "/2_SearchPopup"));
 				Assert.Equal(0, game.Server.Account.Get("last_duel_id", 0));
+			}
+		}
+
+		// the repeated duels (10_RepetitionBattleButton): the loop's popup counts them, each takes its BP, the loop stops without BP
+		[Fact]
+		public void RepeatedDuelsAreCountedAndStopWhenTheBattlePointsRunOut()
+		{
+			using (Game game = ToLobby(account =>
+			{
+				StrongDeck(account);
+				account.MyInfo.battle_point = 1;
+			}))
+			{
+				Click(game, "UI Root/LayoutRoot/2_TabView/30_PVP");
+				Click(game, PvP + "/39_RepetitionGroup/10_RepetitionBattleButton");
+				Click(game, SystemPopup + "/3_DoneButton");
+				Assert.True(game.WaitForScene(SceneList.Dungeon, 30f), game.Show());
+				Assert.True(game.WaitForScene(SceneList.Contents, 300f), game.Show(DungeonUI));
+				Assert.Equal("1", Label(At(game, Popups + "/640_AutoLoopSystemPopup/2_Count")));
+				Assert.Equal(Localization.Get("kInsufficientBp"), Label(At(game, SystemPopup + "/2_Message")));
+				Assert.False(GSingleton<StorageUser>.instance.IsRepetitionBattle);
+				Assert.Equal(0, GSingleton<StorageUser>.instance.repetitionCount);
 			}
 		}
 
@@ -261,6 +284,9 @@ namespace Creatures.Tests
 				Assert.Equal("강철곰", Label(At(game, user + rows + "#1/3_UserNameLabel")));
 				Assert.Equal("img_SimpleInfo_Rank_01", Sprite(At(game, user + rows + "#1/2_MedalIconSprite")));
 				Assert.Equal("4", Label(user + "/0_RankingLabel"));
+				Click(game, user + rows + "#1", 2f);
+				Assert.Equal("강철곰", Label(At(game, Views + "/65_VisitUIView/2_NickName")));
+				Click(game, Views + "/65_VisitUIView/3_BackButton");
 
 				Click(game, Tabs + "/4_Tab4ButtonGroup/2_Tab");
 				string pvp = Views + "/71_RankingPvpTopListView";
@@ -311,8 +337,12 @@ namespace Creatures.Tests
 				FightUntil(game, result + "/8_MainButton", 300f);
 				Response.ChallengeArena arena = game.Server.Account.State.challenge_arena_info;
 				Assert.Equal(1, arena.dungeon_enter_count);
-				Assert.Equal(Label(result + "/5_Score"), arena.rank_point.ToString());
-				Assert.Equal(Label(result + "/3_KillCount"), arena.kill_count.ToString());
+				Assert.Equal(450 + int.Parse(Label(result + "/5_Score")), arena.rank_point);
+				Assert.Equal(Label(result + "/6_HighScore"), arena.rank_point.ToString());
+				Assert.Equal(3 + int.Parse(Label(result + "/3_KillCount")), arena.kill_count);
+				Assert.Equal("2", Label(result + "/4_WaveCount"));
+				Assert.Equal(2, arena.wave_count);
+				Assert.Equal(4500 + int.Parse(Label(result + "/1_AcquireGold")), game.Server.Account.MyInfo.gold);
 			}
 		}
 
@@ -571,6 +601,8 @@ namespace Creatures.Tests
 				Assert.Equal(1, GameHandler.data.fieldSkillLevel);
 
 				game.Do("click " + DungeonUI + "/5_AutoButton");
+				string banner = "UI Root/NguiPrefabRoot/DungeonTextRoot/Korean_ui_charena_start_01(Clone)/_Number/ui_area_start_start_3";
+				Assert.True(game.WaitUntil(() => Find(banner) != null && Sprite(banner) == "ui_charena_start_01_02", 200f), game.Show("UI Root/NguiPrefabRoot"));
 				Assert.True(game.WaitUntil(() => GameHandler.data.waveCount == 2 && GameHandler.data.redTeamCreatures.Count == 3, 200f), game.Show(DungeonUI));
 				Assert.Equal("1007:10 1008:10 1006:10", Troop());
 				Assert.Equal(2, GameHandler.data.fieldSkillLevel);
