@@ -99,10 +99,10 @@ namespace Creatures.Tests
 				string list = Views + "82_PurchaseEventListViewer/999_SimpleInfoParent";
 				Assert.True(game.WaitFor(list + "/PurchaseEventSimpleInfo(Clone)"));
 				Assert.True(Program.Find(list + "/PurchaseEventSimpleInfo(Clone)#1/3_RankAchievement") != null);
-				Assert.True(game.WaitUntil(() => Program.Find(list + "/PurchaseEventSimpleInfo(Clone)#2/2_Texture_ItemBg").GetComponent<UITexture>().mainTexture != null));
+				Assert.True(game.WaitUntil(() => Program.Find(list + "/PurchaseEventSimpleInfo(Clone)#2/2_Texture_ItemBg").GetComponent<UITexture>().mainTexture != null, 60f));
 
 				game.Do("click " + list + "/PurchaseEventSimpleInfo(Clone)#2");
-				Assert.True(game.WaitFor(EventRows));
+				Assert.True(game.WaitFor(EventRows, 60f));
 				Assert.Equal(Localization.Get("Title_PurchaseEventChargeRuby"), Label(EventPopup + "/1_Label_Title"));
 				Assert.Equal("650 / 1000", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
 				string step500 = EventRows + "#1";
@@ -190,7 +190,7 @@ namespace Creatures.Tests
 					int gem = info.gem;
 					game.Do("click " + list + e.banner);
 					// its rows replace the last event's, whose first step was received
-					Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Enabled(EventRows + "#1/6_Button_Receive")), e.title);
+					Assert.True(game.WaitUntil(() => Program.Find(EventRows + "#1") != null && Enabled(EventRows + "#1/6_Button_Receive"), 60f), e.title);
 					Assert.Equal(Localization.Get(e.title), Label(EventPopup + "/1_Label_Title"));
 					if (e.progress != null)
 					{

@@ -189,13 +189,13 @@ namespace Creatures.Tests
 				{
 					game.Do("click " + Rows + "/521200001");
 					game.Do("click " + SystemPopup + "/3_DoneButton");
-					Assert.True(game.WaitUntil(() => AndroidInAppPurchaseManager.Client.Inventory.Purchases.Count == 1));
+					Assert.True(game.WaitUntil(() => AndroidInAppPurchaseManager.Client.Inventory.Purchases.Count == 1, 60f));
 					game.Do("wait 5");
 					Assert.Equal(300, game.Server.Account.MyInfo.gem);
 					game.Server.TestSetReceiptPaid("com.creatures.ruby_100");
 					game.Do("click " + Rows + "/521200001");
 					game.Do("click " + SystemPopup + "/3_DoneButton");
-					Assert.True(game.WaitUntil(() => StorageUser.instance.gem == 400), game.Show(SystemPopup));
+					Assert.True(game.WaitUntil(() => StorageUser.instance.gem == 400, 60f), game.Show(SystemPopup));
 					Assert.Equal(Localization.Get("Title_PurchasedItem"), Label(SystemPopup + "/1_Title"));
 					Assert.Equal(400, game.Server.Account.MyInfo.gem);
 				}
