@@ -286,6 +286,8 @@ namespace Creatures.Tests
 				Assert.Equal("4", Label(user + "/0_RankingLabel"));
 				Click(game, user + rows + "#1", 2f);
 				Assert.Equal("강철곰", Label(At(game, Views + "/65_VisitUIView/2_NickName")));
+				Click(game, Views + "/65_VisitUIView/45_FriendRequest");
+				Assert.Contains(20004, game.Server.Account.Get("friend_requests_sent", new List<int>()));
 				Click(game, Views + "/65_VisitUIView/3_BackButton");
 
 				Click(game, Tabs + "/4_Tab4ButtonGroup/2_Tab");

@@ -302,9 +302,16 @@ namespace GameServer
 			foreach (int id in userIds)
 			{
 				OtherUser user = Users.Find(account, id);
+				Response.UserInfo ranked = PvPCommands.RankedUserInfo(account, id);
 				if (user != null)
 				{
 					infos.Add(Users.FriendInfo(account, user, 0));
+				}
+				else if (ranked != null)
+				{
+					// a player of the rankings (Data/pvp.json), asked from his user info
+					infos.Add(new Response.FriendInfo { user_id = ranked.user_id, nickname = ranked.nickname, rank = ranked.rank, league = ranked.league,
+						leader_creature_data_id = ranked.leader_creature_data_id, guild_name = ranked.guild_name, guild_mark = ranked.guild_mark });
 				}
 			}
 			return infos;
@@ -364,7 +371,7 @@ namespace GameServer
 			Account account = call.Account;
 			int userId = call.Request.user_id;
 			List<int> sent = Ids(account, "friend_requests_sent");
-			if (Users.Find(account, userId) == null)
+			if (Users.Find(account, userId) == null && PvPCommands.RankedUserInfo(account, userId) == null)
 			{
 				call.Fail(ErrorCode.kInvalidUserId);
 				return;
