@@ -318,6 +318,7 @@ namespace Creatures.Tests
 				Click(game, Views + "/1_MainUIView/32_ChallengeModeButton", 2f);
 				Click(game, Challenge + "/24_ChallengeArenaButton", 2f);
 				Assert.Equal("450", Label(Arena + "/8_MyRankingInfo/3_Score"));
+				Assert.Equal("2", Label(Arena + "/8_MyRankingInfo/2_Ranking"));
 				Assert.Equal("3/3", Label(Arena + "/12_StartButton/0_EnterCount"));
 
 				Click(game, Arena + "/6_RankingButton");

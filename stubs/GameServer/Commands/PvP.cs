@@ -844,9 +844,13 @@ namespace GameServer
 			return arena;
 		}
 
+		/// <summary> the arena's state, with the account's place in its ranking at this moment (as GET_RANKING_CHALLENGE_ARENA) </summary>
 		[Command(ServerKind.Game, C2S_Command.GET_CHALLENGE_ARENA_INFO)]
 		static void GetChallengeArenaInfo(Call call)
 		{
+			int myRanking;
+			Ranked(call.Account, p => p.arena_rank_point, true, out myRanking);
+			ArenaInfo(call.Account).my_rank = myRanking;
 			call.Response.challenge_arena_info = ArenaInfo(call.Account);
 		}
 
