@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -64,8 +65,12 @@ namespace Creatures.Tests
 		[Fact]
 		public void TheGodlikeWebLoginChecksItsTokenAndLogsInWithTheWebAccount()
 		{
+			TextWriter stderr = Console.Error;
+			StringWriter output = new StringWriter();
+			Console.SetError(output);       // what the game wrote
 			using (Game game = Game.StartServer("CREATURES_SERVICE_NATION", "GODLIKE"))
 			{
+				File.WriteAllBytes(Path.Combine(game.DataPath, "tutorFlag_" + game.Server.Account.UserId + ".save"), new byte[] { 1 });     // the prologue battle played
 				Assert.True(game.WaitFor(Game.LoginBox + "/2_GodlikeLogin", 30f));
 				WebViewPopup web = GameObject.Find("UI Root").transform.FindChild("WebViewPopup").GetComponent<WebViewPopup>();
 				int pages = 0;
@@ -86,11 +91,26 @@ namespace Creatures.Tests
 
 				game.Do("web UI Root/WebViewPopup username=starfall password=starfall");
 				Assert.True(game.WaitUntil(() => !web.isOpenWebView, 20f));
-				Assert.Equal(SceneList.Prologue, game.WaitForLogin());
+				Assert.Equal(SceneList.Create, game.WaitForLogin());
 				Assert.Equal(creatures.Request.SnsType.GOD, GSingleton<AccountInfo>.instance.snsType);
 				Assert.Equal("7001", game.Server.Account.Get<string>("sns_id", null));
 				Assert.Equal((int)creatures.Request.SnsType.GOD, game.Server.Account.Get<int>("sns_type", -1));
+
+				// on into the lobby as GODLIKE: its views hold what the GODLIKE branches look up
+				game.CreateUser("Tamer");
+				Assert.True(game.WaitForScene(SceneList.Contents));
+				game.WaitFor(Game.DialogNext, 0.5f);
+				game.CloseDialog();
+				string main = "UI Root/LayoutRoot/3_ContentView/1_MainUIView";
+				game.Do("click " + main + "/21_LeftBtns/13_BtnHotTime");
+				Assert.True(PopupBase.GetPopup(PopupUINo.HotTimePopup).isOpen);
+				game.Do("click UI Root/PopupUIInitializer/602_HotTimePopup/99_Cancel");
+				game.Do("click " + main + "/11_BtnMenu");
+				game.Do("click " + main + "/15_MenuBox/1_Buttons/9_BtnOption");
+				Assert.Equal(ViewNo.OptionSettingView, ContentsViewBase.currentView.viewNo);
 			}
+			Console.SetError(stderr);
+			Assert.DoesNotContain("[Exception]", output.ToString());
 		}
 
 		[Fact]
