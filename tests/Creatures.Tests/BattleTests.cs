@@ -732,7 +732,7 @@ namespace Creatures.Tests
 				Assert.Contains("0_Sprite [Img_Help_02]", game.Show(Help));
 				game.Do("click " + Help + "/3_Prev");
 				game.Do("click " + Help + "/3_Prev");
-				Assert.Contains("0_Sprite [Img_Help_05]", game.Show(Help));
+				Assert.Contains("0_Sprite [Img_Help_09]", game.Show(Help));
 				game.Do("click " + Help + "/99_Cancel");
 				Assert.NotNull(GameObject.Find(Menu));
 
