@@ -25,7 +25,7 @@ namespace Creatures.Tests
 		readonly StringWriter _log = new StringWriter();
 		readonly TextWriter _error = Console.Error;
 
-		public CreaturesLobby()
+		public CreaturesLobby(string nation = "Global")
 		{
 			Server = new StandInServer();
 			Server.Log = null;
@@ -43,7 +43,7 @@ namespace Creatures.Tests
 			info.decks[0].creature2_id = 110;
 			Console.SetError(_log);
 			Ports ports = Server.Start(Ports.Free());
-			Game = new Game("CREATURES_LOGIN_SERVER_PORT", ports.Login.ToString(), "CREATURES_SERVICE_NATION", "Global");
+			Game = new Game("CREATURES_LOGIN_SERVER_PORT", ports.Login.ToString(), "CREATURES_SERVICE_NATION", nation);
 			if (Game.WaitFor("UI Root/TermsPopup/2_Agree", 8f))
 			{
 				Game.Do("click UI Root/TermsPopup/0_Service");
@@ -541,7 +541,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void C11_SeveralCreaturesAreSoldButNotALockedOne()
 		{
-			using (CreaturesLobby lobby = new CreaturesLobby())
+			using (CreaturesLobby lobby = new CreaturesLobby("GODLIKE"))     // as GODLIKE: the views' GODLIKE branches run too
 			{
 				string view = Views + "16_MultipleSell";
 				string grid = view + "/1_InventoryPos/CreatureInventory(Clone)/3_BagGrid";
@@ -573,13 +573,14 @@ namespace Creatures.Tests
 				Assert.Contains("1_TotalGoldValue \"62\"", lobby.Show(Popups + "606_MultipleSellPopup"));
 				lobby.Click(Popups + "606_MultipleSellPopup/3_Done", 1f);
 				Assert.Equal(5206 + 62, lobby.Server.Account.MyInfo.gold);
+				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
 		}
 
 		[Fact]
 		public void C12_TheBooksAndTheAcquisitionRoutesShow()
 		{
-			using (CreaturesLobby lobby = new CreaturesLobby())
+			using (CreaturesLobby lobby = new CreaturesLobby("GODLIKE"))     // as GODLIKE: the views' GODLIKE branches run too
 			{
 				string book = Views + "17_CreatureBook";
 				lobby.Click(Views + "1_MainUIView/11_BtnMenu");
@@ -610,6 +611,7 @@ namespace Creatures.Tests
 				lobby.Click(book + "/8_PortraitsParent/ItemPortrait(Clone)#2");
 				lobby.Click(Popups + "150_ItemPopup/14_BookInfoLayout/5_GetInfo");
 				Assert.Contains(string.Format(Localization.Get("ExplainGetCreatureItem_Evolve"), "낡은 검"), lobby.Show(Popups + "400_GetInfoCreaturePopup"));
+				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
 		}
 
