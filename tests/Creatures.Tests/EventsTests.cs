@@ -26,7 +26,7 @@ namespace Creatures.Tests
 		const string Roulette = Popups + "300_BonusRoulettePopup";
 
 		// a fresh guest in the lobby, every tutorial done, the account first changed by the test
-		static Game ToLobby(Action<Account> change = null)
+		static Game ToLobby(Action<Account> change = null, params string[] settings)
 		{
 			StandInServer server = new StandInServer();
 			if (change != null)
@@ -39,7 +39,7 @@ namespace Creatures.Tests
 			{
 				info.clear_tutorial.Add(true);
 			}
-			Game game = Game.StartServer(server);
+			Game game = Game.StartServer(server, settings);
 			game.WaitFor("UI Root/TouchToStart");
 			game.Do("click UI Root/TouchToStart");
 			if (game.WaitFor("UI Root/TermsPopup", 2f))
@@ -217,11 +217,13 @@ namespace Creatures.Tests
 		}
 
 		// the rank achievement rewards (198_AchieveRank) follow the player's rank: a rank 15 player may take the rank 10
-		// reward, once, and not the rank 20 and 30 ones
-		[Fact]
-		public void RankAchievementRewardsFollowThePlayersRankAndAreTakenOnce()
+		// reward, once, and not the rank 20 and 30 ones (GODLIKE's event popup too)
+		[Theory]
+		[InlineData("KOR")]
+		[InlineData("GODLIKE")]
+		public void RankAchievementRewardsFollowThePlayersRankAndAreTakenOnce(string nation)
 		{
-			using (Game game = ToLobby())
+			using (Game game = ToLobby(null, "CREATURES_SERVICE_NATION", nation))
 			{
 				Assert.Equal(15, StorageUser.instance.rank);
 				int gem = game.Server.Account.MyInfo.gem;

@@ -207,25 +207,30 @@ namespace Creatures.Tests
 		}
 
 		// E2: the other stores, chosen by the market setting, run a charge product to their unpaid end: iOS's StoreKit refuses
-		// the payment; the Oblerex wallet is handed the transaction the server gave (this device has no wallet)
+		// the payment; the Oblerex wallet is handed the transaction the server gave (this device has no wallet); GODLIKE's
+		// iOS store loads its own products (storeType ChargeGL) and its charge shop lists its own rows
 		[Theory]
-		[InlineData("IOS", "Payment is not allowed")]
-		[InlineData("OBLEREX", "OblerexNativeProxy.ShowWallet")]
-		public void OtherStoresRunToTheirUnpaidEnd(string market, string end)
+		[InlineData("IOS", "Payment is not allowed", "KOR", "521200001")]
+		[InlineData("OBLEREX", "OblerexNativeProxy.ShowWallet", "KOR", "521200001")]
+		[InlineData("IOS", "Payment is not allowed", "GODLIKE", "521200007")]
+		public void OtherStoresRunToTheirUnpaidEnd(string market, string end, string nation, string row)
 		{
+			// StoreKit as an app start finds it: not the products an earlier case loaded
+			typeof(SA.Common.Pattern.Singleton<IOSInAppPurchaseManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			List<string> log = new List<string>();
 			Application.LogCallback record = (condition, stack, type) => log.Add(condition);
 			Application.logMessageReceived += record;
 			try
 			{
-				using (Game game = ToLobby("CREATURES_MARKET_PLATFORM", market))
+				using (Game game = ToLobby("CREATURES_MARKET_PLATFORM", market, "CREATURES_SERVICE_NATION", nation))
 				{
 					OpenShop(game, "3_ChargeShopButton", "521100014");
 					game.Do("click " + Shop + "/6_Tab3List/2_Tab");
-					Assert.True(game.WaitFor(Rows + "/521200001"));
-					game.Do("click " + Rows + "/521200001");
+					Assert.True(game.WaitFor(Rows + "/" + row));
+					game.Do("click " + Rows + "/" + row);
 					game.Do("click " + SystemPopup + "/3_DoneButton");
 					Assert.True(game.WaitUntil(() => log.Exists(line => line.Contains(end))), string.Join("\n", log));
+					Assert.DoesNotContain(log, line => line.Contains("Exception"));
 					Assert.Null(GameObject.Find(SystemPopup));
 					Assert.Equal(300, game.Server.Account.MyInfo.gem);
 				}
