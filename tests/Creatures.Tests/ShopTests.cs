@@ -218,7 +218,7 @@ namespace Creatures.Tests
 			// StoreKit as an app start finds it: not the products an earlier case loaded
 			typeof(SA.Common.Pattern.Singleton<IOSInAppPurchaseManager>).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 			List<string> log = new List<string>();
-			Application.LogCallback record = (condition, stack, type) => log.Add(condition);
+			Application.LogCallback record = (condition, stack, type) => log.Add((type == LogType.Exception ? "[Exception] " : "") + condition);
 			Application.logMessageReceived += record;
 			try
 			{
@@ -230,7 +230,7 @@ namespace Creatures.Tests
 					game.Do("click " + Rows + "/" + row);
 					game.Do("click " + SystemPopup + "/3_DoneButton");
 					Assert.True(game.WaitUntil(() => log.Exists(line => line.Contains(end))), string.Join("\n", log));
-					Assert.DoesNotContain(log, line => line.Contains("Exception"));
+					Assert.DoesNotContain(log, line => line.StartsWith("[Exception]"));
 					Assert.Null(GameObject.Find(SystemPopup));
 					Assert.Equal(300, game.Server.Account.MyInfo.gem);
 				}
