@@ -423,6 +423,7 @@ namespace Creatures.Tests
 				lobby.Click(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
 				string limited = Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixLimitedSimpleInfo(Clone)#1";
 				Assert.Contains("10_RemainCount \"3\"", lobby.Show(limited));
+				Assert.Contains("[ui_icon_1011]", lobby.Show(limited + "/6_Material5"));
 				lobby.Click(limited);
 				string refused = lobby.Message();
 				Assert.True(refused.Contains(Localization.Get("Cont_NotEnoughGold")) || refused.Contains(Localization.Get("Cont_NotEnoughCreatureForSpecialCreature")), refused);
