@@ -407,7 +407,7 @@ namespace Creatures.Tests
 				lobby.Click(Views + "1_MainUIView/16_SpecialBox/1_Buttons/1_BtnSpecialMix", 1f);
 				lobby.Click(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
 				string recipe = Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixFixedSimpleInfo(Clone)#1";
-				Assert.Contains("0_ResultName \"불꽃 드래곤 합성\"", lobby.Show(recipe));
+				Assert.Contains("0_ResultName \"불꽃 드래곤\"", lobby.Show(recipe));
 				int slimes = lobby.Count(c => c.creature_data_id == 1006);
 				int dragons = lobby.Count(c => c.creature_data_id == 1010);
 				lobby.Click(recipe);
