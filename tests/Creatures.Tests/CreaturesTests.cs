@@ -347,6 +347,7 @@ namespace Creatures.Tests
 				Assert.Contains("공격력이 10% 오릅니다", lobby.Show(Views + "13_Evolution/2_ResultCreatureSimpleInfo/9_SkillInfoParent"));
 				int slimes = lobby.Count(c => c.creature_data_id == 1006);
 				lobby.Click(Views + "13_Evolution/6_EvolutionButton");
+				Assert.Contains("재료로 쓴 영웅은 사라집니다.", lobby.Show(Large + "/2_PopupMessage"));
 				lobby.Click(Large + "/4_DoneButton", 12f);
 				Assert.Equal(1010, lobby.Creature(101).creature_data_id);
 				Assert.Equal(1, lobby.Creature(101).level);
