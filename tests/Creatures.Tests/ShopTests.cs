@@ -87,17 +87,17 @@ namespace Creatures.Tests
 		[Fact]
 		public void ShopSellsGoldForGemsAndSendsTheShortToTheChargeShop()
 		{
-			using (Game game = ToLobby(account => { account.MyInfo.token = 50; account.MyInfo.advent_point = 300; }))
+			using (Game game = ToLobby(account => { account.MyInfo.token = 50; account.MyInfo.advent_point = 300; account.MyInfo.gem = 200; }))
 			{
 				OpenShop(game, "2_GambleShopButton", "521100002");
 				Assert.Equal("영웅 11연 뽑기", Label(Rows + "/521100002/1_ItemName"));
-				Assert.Equal("3000", Label(Rows + "/521100002/3_Price"));
+				Assert.Equal("250", Label(Rows + "/521100002/3_Price"));
 				game.Do("click " + Rows + "/521100002");
 				Assert.Contains(Localization.Get("Cont_NotEnoughGem"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.True(game.WaitFor(Rows + "/521200001"));
 				Assert.Equal(Localization.Get("Title_PremiumShop"), Label(Shop + "/1_TitleLabel"));
-				Assert.Equal(300, game.Server.Account.MyInfo.gem);
+				Assert.Equal(200, game.Server.Account.MyInfo.gem);
 
 				game.Do("click " + Shop + "/0_HomeButton");
 				game.Do("click " + ShopView + "/4_EventShopButton");
@@ -110,9 +110,9 @@ namespace Creatures.Tests
 				Assert.Equal("100", Label(SystemPopup + "/98_CostValue"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
 				Assert.True(game.WaitUntil(() => Label(TopUserInfo + "/3_Gold") == "15,000"), game.Show(TopUserInfo));
-				Assert.Equal("200", Label(TopUserInfo + "/4_Gem"));
+				Assert.Equal("100", Label(TopUserInfo + "/4_Gem"));
 				Assert.Equal("15,000", Label(Shop + "/3_Value_1"));
-				Assert.Equal(200, game.Server.Account.MyInfo.gem);
+				Assert.Equal(100, game.Server.Account.MyInfo.gem);
 
 				game.Do("click " + Shop + "/0_HomeButton");
 				game.Do("click " + ShopView + "/5_StoryShopButton");
@@ -423,7 +423,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(payback + "/2_CreaturePayBack/4_RewardRuby"), game.Show(payback));
 				Assert.Equal("3", Label(payback + "/2_CreaturePayBack/2_NowGacha"));
 				Assert.Equal("10", Label(payback + "/2_CreaturePayBack/3_MaxGacha"));
-				Assert.Equal("900", Label(payback + "/2_CreaturePayBack/4_RewardRuby"));    // 3000 x 3 x 10%
+				Assert.Equal("75", Label(payback + "/2_CreaturePayBack/4_RewardRuby"));    // 250 x 3 x 10%
 				Assert.NotNull(GameObject.Find(payback + "/3_ItemPayBack/6_NoEvent"));
 				game.Do("click " + payback + "/99_Cancel");
 
