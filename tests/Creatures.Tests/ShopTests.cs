@@ -550,6 +550,7 @@ namespace Creatures.Tests
 				CreaturesConfig.marketCurrencyCode = "USD";
 				Assert.Equal(4.99f, PurchaseManager.instance.GetMarketCurrencyPrice(5));
 				CreaturesConfig.marketCurrencyCode = "USD_KORIOS";
+				Assert.Equal(0.99f, PurchaseManager.instance.GetMarketCurrencyPrice(1));
 				Assert.Equal("USD", PurchaseManager.instance.GetMarketCurrencyText());
 			}
 		}
