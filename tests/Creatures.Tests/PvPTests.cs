@@ -317,6 +317,7 @@ namespace Creatures.Tests
 				Click(game, Challenge + "/24_ChallengeArenaButton", 2f);
 				Assert.Equal("450", Label(Arena + "/8_MyRankingInfo/3_Score"));
 				Assert.Equal("3/3", Label(Arena + "/12_StartButton/0_EnterCount"));
+				Assert.Equal("도전의 투기장 1", Label(Arena + "/5_MapName"));
 
 				Click(game, Arena + "/6_RankingButton");
 				string ranking = Popups + "/91_ChallengeArenaRankingPopup";
