@@ -417,6 +417,7 @@ namespace Creatures.Tests
 				Assert.Contains("5_AcquireGold \"90\"", result);
 				Assert.Contains("4_AcquireExp \"180\"", result);
 				Assert.Contains("4_AcquireExpLabel \"+30\"", result);
+				Assert.Contains("Label \"재도전\"", result);
 				Assert.True(game.WaitUntil(() => log.ToString().Contains("CLEAR_DUNGEON -> OK"), 10f));
 				Assert.Equal(10102, game.Server.Account.MyInfo.dungeon_progress_index);
 				Assert.Equal(gold + 90, game.Server.Account.MyInfo.gold);
@@ -749,6 +750,7 @@ namespace Creatures.Tests
 				game.Do("click " + Ask + "/3_DoneButton");
 				Assert.True(game.WaitFor(DungeonUI + "/31_PurchaseHelpPopup", 10f));
 				Assert.Equal(ResultState.Giveup, GameHandler.data.resultState);
+				Assert.True(game.WaitUntil(() => game.Show(DungeonUI + "/31_PurchaseHelpPopup/3_GoToShopButton").Contains("Label \"상점\"")));
 				game.Do("click " + DungeonUI + "/31_PurchaseHelpPopup/4_CloseButton");
 				Assert.Equal(DungeonResultState.AbandonDungeon, GSingleton<StorageDungeon>.instance.dungeonResultState);
 				Assert.Equal(SceneList.Contents, SceneChanger.nextScene);

@@ -148,6 +148,7 @@ namespace Creatures.Tests
 				string input = PopupPath("30_InputSmallPopup");
 				lobby.Game.Do("click " + options + "/10_AccountBtnGrid/10_CouponBtn");
 				Assert.Contains("1_Title \"" + Localization.Get("Title_CouponEnter") + "\"", lobby.Show(input));
+				Assert.Contains("0_Label \"확인\"", lobby.Show(input + "/3_DoneButton"));
 				lobby.Game.Do("type " + input + "/2_InputGroup/Input1 NOPE");
 				lobby.Game.Do("click " + input + "/3_DoneButton");
 				lobby.Game.Do("wait 0.5");
