@@ -454,7 +454,7 @@ namespace Creatures.Tests
 		{
 			const string big = Popups + "104_BigGambleDirectionPopup";
 			const string bigItems = Popups + "154_ItemBigGambleDirectionPopup";
-			using (Game game = ToLobby(account => account.MyInfo.gem = 2250))
+			using (Game game = ToLobby(account => account.MyInfo.gem = 2300))
 			{
 				creatures.Creature[] had = game.Server.Account.State.creature_list.ToArray();
 				game.Do("click UI Root/LayoutRoot/2_TabView/83_Shop");

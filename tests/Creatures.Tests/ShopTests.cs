@@ -91,7 +91,7 @@ namespace Creatures.Tests
 			{
 				OpenShop(game, "2_GambleShopButton", "521100002");
 				Assert.Equal("영웅 11연 뽑기", Label(Rows + "/521100002/1_ItemName"));
-				Assert.Equal("250", Label(Rows + "/521100002/3_Price"));
+				Assert.Equal("300", Label(Rows + "/521100002/3_Price"));
 				game.Do("click " + Rows + "/521100002");
 				Assert.Contains(Localization.Get("Cont_NotEnoughGem"), Label(SystemPopup + "/2_Message"));
 				game.Do("click " + SystemPopup + "/3_DoneButton");
@@ -423,7 +423,7 @@ namespace Creatures.Tests
 				Assert.True(game.WaitFor(payback + "/2_CreaturePayBack/4_RewardRuby"), game.Show(payback));
 				Assert.Equal("3", Label(payback + "/2_CreaturePayBack/2_NowGacha"));
 				Assert.Equal("10", Label(payback + "/2_CreaturePayBack/3_MaxGacha"));
-				Assert.Equal("75", Label(payback + "/2_CreaturePayBack/4_RewardRuby"));    // 250 x 3 x 10%
+				Assert.Equal("90", Label(payback + "/2_CreaturePayBack/4_RewardRuby"));    // 300 x 3 x 10%
 				Assert.NotNull(GameObject.Find(payback + "/3_ItemPayBack/6_NoEvent"));
 				game.Do("click " + payback + "/99_Cancel");
 
@@ -537,7 +537,7 @@ namespace Creatures.Tests
 			using (Game game = ToLobby())
 			{
 				StorageUser.instance.gem = 299;
-				Assert.False(PurchaseManager.instance.ProductBuy(521100001, msg => { }));    // 300 gems
+				Assert.False(PurchaseManager.instance.ProductBuy(521100002, msg => { }));    // 300 gems
 				StorageUser.instance.gold = 499;
 				Assert.False(PurchaseManager.instance.ProductBuy(521100011, msg => { }));    // 500 gold
 				game.Do("wait 1");
