@@ -347,6 +347,7 @@ namespace Creatures.Tests
 				Assert.Contains("공격력이 10% 오릅니다", lobby.Show(Views + "13_Evolution/2_ResultCreatureSimpleInfo/9_SkillInfoParent"));
 				int slimes = lobby.Count(c => c.creature_data_id == 1006);
 				lobby.Click(Views + "13_Evolution/6_EvolutionButton");
+				Assert.Contains("재료로 쓴 영웅은 사라집니다.", lobby.Show(Large + "/2_PopupMessage"));
 				lobby.Click(Large + "/4_DoneButton", 12f);
 				Assert.Equal(1010, lobby.Creature(101).creature_data_id);
 				Assert.Equal(1, lobby.Creature(101).level);
@@ -407,7 +408,7 @@ namespace Creatures.Tests
 				lobby.Click(Views + "1_MainUIView/16_SpecialBox/1_Buttons/1_BtnSpecialMix", 1f);
 				lobby.Click(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
 				string recipe = Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixFixedSimpleInfo(Clone)#1";
-				Assert.Contains("0_ResultName \"불꽃 드래곤 합성\"", lobby.Show(recipe));
+				Assert.Contains("0_ResultName \"불꽃 드래곤\"", lobby.Show(recipe));
 				int slimes = lobby.Count(c => c.creature_data_id == 1006);
 				int dragons = lobby.Count(c => c.creature_data_id == 1010);
 				lobby.Click(recipe);
@@ -423,6 +424,7 @@ namespace Creatures.Tests
 				lobby.Click(Views + "18_SpecialMixListView/999_SimpleInfoParent/SpecialMixBannerSimpleInfo(Clone)#1");
 				string limited = Popups + "120_SpecialMixPopup/999_SimpleInfoParent/SpecialMixLimitedSimpleInfo(Clone)#1";
 				Assert.Contains("10_RemainCount \"3\"", lobby.Show(limited));
+				Assert.Contains("[ui_icon_1011]", lobby.Show(limited + "/6_Material5"));
 				lobby.Click(limited);
 				string refused = lobby.Message();
 				Assert.True(refused.Contains(Localization.Get("Cont_NotEnoughGold")) || refused.Contains(Localization.Get("Cont_NotEnoughCreatureForSpecialCreature")), refused);
