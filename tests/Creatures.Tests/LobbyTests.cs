@@ -355,13 +355,19 @@ namespace Creatures.Tests
 			}
 		}
 
-		// L6: the red dots of the menus are the server's new-mark list (friend requests, mail) at the start; one the game
-		// clears stays cleared at the next start of the day (the marks kept on the device), the next day's start follows
-		// the list again; a quest's "Go" opens the screen the quest asks for
+		// L6: the red dots of the menus are the server's new-mark list at the start, worked out from the account (friend
+		// requests waiting, mail, a quest's reward to take); one the game clears stays cleared at the next start of the day
+		// (the marks kept on the device), the next day's start follows the list again; a quest's "Go" opens the screen the
+		// quest asks for
 		[Fact]
 		public void L6_RedDotsFollowTheNewMarkListAndAQuestGoesToItsScreen()
 		{
-			using (Lobby lobby = new Lobby(account => { account.State.new_mark_info.has_response_friend = true; account.MyInfo.has_event_quest_reward = true; }))
+			// the seed's friend requests wait and its event quest is done; its daily and guild quests not yet
+			using (Lobby lobby = new Lobby(account =>
+			{
+				account.State.quest_progress.ForEach(q => q.value = Math.Min(q.value, 0));
+				account.State.guild_quest_progress.ForEach(q => q.value = 0);
+			}))
 			{
 				string menu = Lobby.MainView + "/15_MenuBox/1_Buttons/";
 				Assert.True(Active(Lobby.Layout + "/2_TabView/60_Friends/99_NewIcon"));
@@ -404,7 +410,7 @@ namespace Creatures.Tests
 				// the requests are answered elsewhere: at the next day's start the dot is gone
 				lock (lobby.Server.Account)
 				{
-					lobby.Server.Account.State.new_mark_info.has_response_friend = false;
+					lobby.Server.Account.Set("friend_requests_received", new List<int>());
 					lobby.Server.Account.MyInfo.today_first_login = true;
 				}
 				lobby.Game.Restart();
@@ -604,7 +610,8 @@ namespace Creatures.Tests
 		[Fact]
 		public void NewMarksOfBothKindsAndTheirFile()
 		{
-			using (Lobby lobby = new Lobby(Lobby.Veteran))
+			// no friend requests waiting: the friends' mark starts off
+			using (Lobby lobby = new Lobby(account => { Lobby.Veteran(account); account.Set("friend_requests_received", new List<int>()); }))
 			{
 				NewMarkInfo marks = NewMarkInfo.instance;
 				marks.SetActiveEvent(NM_CATEGORY.MAINSHOP_BANNER, true);

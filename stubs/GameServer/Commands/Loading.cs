@@ -12,6 +12,11 @@ namespace GameServer
 			Response state = call.Account.State;
 			Response r = call.Response;
 			r.my_info = state.my_info;
+			// the quest button's red dots: a quest done whose reward is not taken (a guild's only in a guild)
+			r.my_info.has_quest_reward = state.quest_progress != null && state.quest_progress.Exists(q => Claimable(q.tier, q.value, "194_DailyQuest"));
+			r.my_info.has_guild_quest_reward = Guilds.Mine(call.Account) != null && state.guild_quest_progress != null
+				&& state.guild_quest_progress.Exists(q => Claimable(q.tier, q.value, "196_GuildQuest"));
+			r.my_info.has_event_quest_reward = state.event_quest_progress != null && state.event_quest_progress.Exists(q => Claimable(q.tier, q.value, "195_EventQuest"));
 			r.is_first_purchase_event = state.is_first_purchase_event;
 			r.first_purchase_index = state.first_purchase_index;
 			r.is_first_gacha = state.is_first_gacha;
@@ -22,6 +27,12 @@ namespace GameServer
 			r.has_purchased_adventure_package = state.has_purchased_adventure_package;
 			r.has_purchased_substance_package = state.has_purchased_substance_package;
 			r.substance_package_event_id = state.substance_package_event_id;
+		}
+
+		// a quest of that sheet (its row is the tier) done and its reward not taken (value -1), as QuestBoxPopup reads it
+		static bool Claimable(int tier, int value, string sheet)
+		{
+			return tier > 0 && value != -1 && value >= Tables.Int(sheet, tier, "functionValue");
 		}
 
 		[Command(ServerKind.Game, C2S_Command.GET_CREATURE_LIST)]
@@ -66,6 +77,7 @@ namespace GameServer
 			Response r = call.Response;
 			r.new_mark_info = state.new_mark_info ?? new Response.NewMarkInfo();
 			r.new_mark_info.mail_count = (state.mails != null) ? state.mails.Count : 0;
+			r.new_mark_info.has_response_friend = call.Account.Get("friend_requests_received", new System.Collections.Generic.List<int>()).Count > 0;
 			r.gem_free_gacha_remain_time = state.gem_free_gacha_remain_time;
 			r.gem_free_item_gacha_remain_time = state.gem_free_item_gacha_remain_time;
 			r.cp_free_gacha_remain_time = state.cp_free_gacha_remain_time;
