@@ -562,7 +562,7 @@ namespace Creatures.Tests
 			const string ticket = Popups + "24_SelectTicketPopup";
 			using (Game game = ToLobby(account => account.State.mails = new List<Response.Mail>
 			{
-				new Response.Mail { mail_id = 6001, type = 1, title = "운영자|장비 선택권", content = "원하는 장비 하나를 고르세요.", date = 60,
+				new Response.Mail { mail_id = 6001, type = 1, title = "운영자|장비 선택권", content = "원하는 장비 하나를 고르세요.", date = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60,
 					item_type = new List<int> { (int)ItemType.SelectTicketItem }, item_value = new List<int> { 521400002 } },
 			}))
 			{

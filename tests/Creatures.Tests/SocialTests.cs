@@ -390,7 +390,8 @@ namespace Creatures.Tests
 		public void Q1_MailIsListedNewestFirstAndReceivedOneByOneByTicketAndAll()
 		{
 			// the stand-in hands the mails oldest first; the list shows them by their id, newest first
-			using (Game game = ToLobby())
+			// the welcome mail's 4 days run from an hour ago
+			using (Game game = ToLobby(account => account.State.mails.Find(m => m.mail_id == 7001).date -= 3600))
 			{
 				const string Mail = View + "80_Mail/";
 				OpenMenu(game, "2_BtnMail");
@@ -400,8 +401,9 @@ namespace Creatures.Tests
 				{
 					Assert.True(list.IndexOf(titles[i - 1]) < list.IndexOf(titles[i]), list);
 				}
-				// a mail's date is the time it has left: the newest has the most
+				// the list shows the time a mail has left of its end: the newest has the most, the welcome mail 3 days
 				Assert.Contains("4_InputTime \"" + string.Format(Localization.Get("DaysLeft"), 6) + "\"", Show(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#1"));
+				Assert.Contains("4_InputTime \"" + string.Format(Localization.Get("DaysLeft"), 3) + "\"", Show(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#5"));
 
 				int creatures = game.Server.Account.State.creature_list.Count;
 				Click(game, Mail + "999_SimpleInfoParent/MailSimpleInfo(Clone)#3");

@@ -496,12 +496,12 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// a new mail for the account (newest id); its date is the time it has left, as the mail list shows it: the
-		/// days the client keeps a mail (MailData._maxKeepingDays)
+		/// a new mail for the account (newest id); its date is its end (Unix time), the days the client keeps a mail
+		/// (MailData._maxKeepingDays) from now: GET_MAIL sends what is left of it
 		/// </summary>
 		public static void SendMail(Account account, Response.Mail mail)
 		{
-			mail.date = (long)TimeSpan.FromDays(Creatures.MailData._maxKeepingDays).TotalSeconds;
+			mail.date = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (long)TimeSpan.FromDays(Creatures.MailData._maxKeepingDays).TotalSeconds;
 			if (account.State.mails == null)
 			{
 				account.State.mails = new List<Response.Mail>();

@@ -172,10 +172,16 @@ namespace GameServer
 
 		// ------------------------------------------------------------ mail
 
+		/// <summary> the mails, each with the time it has left (the list's "n days left"): a mail keeps its end as its date </summary>
 		[Command(ServerKind.Game, C2S_Command.GET_MAIL)]
 		static void GetMail(Call call)
 		{
-			call.Response.mails = Mails(call.Account);
+			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			call.Response.mails = Mails(call.Account).Select(m => new Response.Mail
+			{
+				mail_id = m.mail_id, type = m.type, title = m.title, content = m.content, date = m.date - now,
+				is_package_mail = m.is_package_mail, item_type = m.item_type, item_value = m.item_value,
+			}).ToList();
 		}
 
 		static List<Response.Mail> Mails(Account account)
