@@ -168,6 +168,14 @@ namespace Creatures.Tests
 				game.Do("click " + info + "/3_BuyBtn");
 				Assert.Equal("겨울 한정 패키지", Label(SystemPopup + "/1_Title"));
 				game.Do("click " + SystemPopup + "/99_Cancel");
+				// a package of the table: what its sheet row gives, or the case package's contents the server keeps
+				game.Do("click " + Rows + "/521100014/13_QuestionButton");
+				Assert.Equal("50,000", Label(info + "/5_Portrait/0_Slot/SlotSprite(Clone)/2_Value"));
+				game.Do("click " + info + "/99_Cancel");
+				game.Do("click " + Rows + "/521200013/13_QuestionButton");
+				Assert.True(game.WaitFor(info + "/5_Portrait/2_Slot/SlotSprite(Clone)/2_Value", 60f), game.Show(info));
+				Assert.Equal("ui_icon_1009", GameObject.Find(info + "/5_Portrait/1_Slot/Portrait(Clone)/1_SlotSprite").GetComponent<UISprite>().spriteName);
+				game.Do("click " + info + "/99_Cancel");
 				game.Do("click " + Shop + "/6_Tab3List/2_Tab");
 				Assert.True(game.WaitFor(Rows + "/521200001"));
 				Assert.Equal("1,200", Label(Rows + "/521200001/2_Price"));

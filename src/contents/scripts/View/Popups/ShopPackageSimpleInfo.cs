@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Creatures
 {
@@ -93,7 +94,8 @@ namespace Creatures
 			}
 		}
 
-		// 패키지 정보 : 이름(서버가 준 이름이 있으면 그것), 설명, 그림, 든 것(서버의 reward_list), 이 줄의 가격; 사기 버튼은 이 줄을 누른 것과 같다
+		// 패키지 정보 : 이름(서버가 준 이름이 있으면 그것), 설명, 그림, 든 것, 이 줄의 가격; 사기 버튼은 이 줄을 누른 것과 같다.
+		// 든 것은 서버의 reward_list; 표의 패키지(서버가 보내지 않은 줄)는 시트가 말하는 것 (ItemContents)
 		void OpenPackageInfo()
 		{
 			ShopItemData shopItemData = (ShopItemData)infoData;
@@ -102,9 +104,25 @@ namespace Creatures
 			popup.SetPopup(shopItemData._tableNo, string.IsNullOrEmpty(shopItemData._eventName) ? _firstTitle.text : shopItemData._eventName);
 			popup.SetCost(_price.text, _currency.text);
 			popup.SetTexture(null);
-			for (int i = 0; i < shopItemData._rewardList.Count; i++)
+			popup.SetConfirmationFunc(_infoFuncButton.onClick);
+			TableShopData tableShopData = TableShop.GetData(shopItemData._tableNo);
+			if (shopItemData._rewardList.Count == 0 && tableShopData.item == ItemType.SubstancePackageItem)
 			{
-				creatures.Response.EventReward reward = shopItemData._rewardList[i];
+				// 업무 케이스 패키지 : 서버의 업무 케이스 보상 (SubstancePackPopup 이 보이는 것)
+				creatures.Request request = new creatures.Request();
+				request.serial = 1;
+				NetSingleton<GameNetHandler_Clone>.instance.Send(creatures.C2S_Command.GET_SUBSTANCE_PACKAGE_INFO, request,
+					msg => SetContents(popup, msg.substance_package_info.rewards), true, NorreNor.EncryptionMode.kNone);
+				return;
+			}
+			SetContents(popup, shopItemData._rewardList.Count > 0 ? shopItemData._rewardList : ItemContents(tableShopData));
+		}
+
+		static void SetContents(PackageInfoPopup popup, List<creatures.Response.EventReward> contents)
+		{
+			for (int i = 0; i < contents.Count; i++)
+			{
+				creatures.Response.EventReward reward = contents[i];
 				switch ((ItemType)reward.item_type)
 				{
 					case ItemType.Creature:
@@ -120,7 +138,34 @@ namespace Creatures
 						break;
 				}
 			}
-			popup.SetConfirmationFunc(_infoFuncButton.onClick);
+		}
+
+		// 시트가 말하는 든 것 : 성장/모험 패키지(AchievePackageItem, itemIndex 가 그 종류)는 그 종류의 526_AchievePackage 단계
+		// 보상 모두 (AttainmentPackagePopup 이 보이는 것), 그 밖은 521_Shop 의 상품 (영웅, 장비는 그 번호, 그 밖은 양)
+		static List<creatures.Response.EventReward> ItemContents(TableShopData tableShopData)
+		{
+			List<creatures.Response.EventReward> contents = new List<creatures.Response.EventReward>();
+			if (tableShopData.item != ItemType.AchievePackageItem)
+			{
+				contents.Add(Content(tableShopData.item, tableShopData.itemIndex, tableShopData.itemValue));
+				return contents;
+			}
+			foreach (TableAchievePackageData step in TableAchievePackage.GetSheet().Values)
+			{
+				for (int i = 0; (int)step.packageType == tableShopData.itemIndex && i < step.packageItemTypeList.Count; i++)
+				{
+					contents.Add(Content(step.packageItemTypeList[i], step.packageItemIndexList[i], step.packageItemValueList[i]));
+				}
+			}
+			return contents;
+		}
+
+		static creatures.Response.EventReward Content(ItemType type, int index, int value)
+		{
+			creatures.Response.EventReward content = new creatures.Response.EventReward();
+			content.item_type = (int)type;
+			content.item_value = (type == ItemType.Creature || type == ItemType.CreatureItem) ? index : value;
+			return content;
 		}
 
 		// 현금 상품 : 가격대(TableStoreInfo)의 마켓 통화 가격
