@@ -3,6 +3,8 @@
 //                     "uniwebview://setlogininfo?accountId=..&username=..&token=.." (how the page tells the game)
 //  /sg/token.php      the token check: {"TOKEN":"SUCCESS"} for a token it gave, once; "EXPIRED" after; else "FAILED"
 //  /echo...           answers what it got (method, path, query, form) as JSON, for HTTPHandler.Get/Post
+//  /closegame         the close-game page (SERVER_LOGIN's end_popup_web_view_url): its form's answer quit or cancel sends
+//                     the web view to "uniwebview://quit" or "uniwebview://cancel"; anything else shows it again
 //  /.._payment/google_verify...php, apple_verify...php   the receipt check of a store purchase (UMGooglePurchase: seq,
 //                     orderId, productId, purchaseToken; UMIosPurchase: seq, receipt, the store's base64 JSON of its paid
 //                     transactions): like the store it answers unpaid unless a test marked the product's receipt paid
@@ -228,6 +230,10 @@ namespace GameServer
 			{
 				return Echo(request);
 			}
+			if (request.Path == "/closegame")
+			{
+				return CloseGamePage(request);
+			}
 			if (request.Path.EndsWith("/sg/login_api.php", StringComparison.Ordinal))
 			{
 				return LoginPage(request);
@@ -258,6 +264,22 @@ namespace GameServer
 			echo["form"] = JObject.FromObject(form);
 			echo["body"] = request.Body;
 			return Text(200, "application/json; charset=utf-8", echo.ToString(Formatting.None));
+		}
+
+		static HttpAnswer CloseGamePage(HttpRequest request)
+		{
+			string answer;
+			if (request.Query.TryGetValue("answer", out answer) && (answer == "quit" || answer == "cancel"))
+			{
+				HttpAnswer told = new HttpAnswer();
+				told.Status = 302;
+				told.Headers.Add("Location: uniwebview://" + answer);
+				return told;
+			}
+			return Text(200, "text/html; charset=utf-8", "<html><body><h1>게임 종료</h1><p>게임을 종료하시겠습니까?</p>"
+				+ "<form action=\"closegame\" method=\"get\">"
+				+ "<input type=\"submit\" name=\"answer\" value=\"quit\"/> quit: 종료 <input type=\"submit\" name=\"answer\" value=\"cancel\"/> cancel: 취소"
+				+ "</form></body></html>");
 		}
 
 		HttpAnswer LoginPage(HttpRequest request)

@@ -474,15 +474,16 @@ namespace Creatures.Tests
 		}
 
 		// L1: the lobby shows the player from the server (currency bar, name, VIP, deck leader), the tab menu opens its views,
-		// the back button walks the views back to the main view and goes dark there
+		// the back button walks the views back to the main view and goes dark there; there the phone's back key (KOR) opens
+		// the close-game page of SERVER_LOGIN: an answer it doesn't know shows it again, cancel closes it, quit ends the game
 		[Fact]
 		public void L1_LobbyShowsThePlayerAndTheMenusAndBackButtonSwitchViews()
 		{
-			using (Lobby lobby = new Lobby(account => account.MyInfo.gold = 1234567))
+			using (Lobby lobby = new Lobby(account => { Lobby.Veteran(account); account.MyInfo.gold = 1234567; }, AgreeTerms, "CREATURES_SERVICE_NATION", "KOR"))
 			{
 				Assert.Contains("3_Gold \"1,234,567\"", lobby.Show(Lobby.Layout + "/1_TopUserInfo"));
 				string main = lobby.Show(Lobby.MainView);
-				Assert.Contains("4_NickName \"Tester\"", main);
+				Assert.Contains("4_NickName \"Veteran\"", main);
 				Assert.Contains("0_VipLevel \"VIP 0\"", main);
 				Assert.Contains("99_BackButton (disabled)", lobby.Show(Lobby.Layout));
 
@@ -506,8 +507,35 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + Lobby.Layout + "/2_TabView/1_Home");
 				Assert.Equal(ViewNo.MainUIView, ContentsViewBase.currentView.viewNo);
 				Assert.Empty(ContentsViewBase.openViewList);
+
+				lobby.Game.Do("key Escape");     // the menu box, still open from the options, closes first
+				Assert.False(Active(Lobby.MainView + "/15_MenuBox"));
+				lobby.Game.Do("key Escape");
+				Assert.True(lobby.Game.WaitUntil(() => lobby.Show("UI Root/WebViewPopup").Contains("게임을 종료하시겠습니까?"), 60f), lobby.Game.Show());
+				Assert.Contains("1_Title \"" + Localization.Get("Title_CloseGame") + "\"", lobby.Show("UI Root/WebViewPopup"));
+				lobby.Game.Do("web UI Root/WebViewPopup answer=later");
+				Assert.True(lobby.Game.WaitUntil(() => lobby.Log.Split("GET /closegame -> 200").Length == 3, 60f), lobby.Log);
+				lobby.Game.Do("wait 0.5");
+				Assert.True(ContentsViewBase._webViewPopup.isOpenWebView);
+				lobby.Game.Do("web UI Root/WebViewPopup answer=cancel");
+				Assert.True(lobby.Game.WaitUntil(() => !ContentsViewBase._webViewPopup.isOpenWebView, 60f));
+				Assert.False(EngineLoop.QuitRequested);
+				lobby.Game.Do("key Escape");
+				Assert.True(ContentsViewBase._webViewPopup.isOpenWebView);
+				lobby.Game.Do("web UI Root/WebViewPopup answer=quit");
+				Assert.True(lobby.Game.WaitUntil(() => EngineLoop.QuitRequested, 60f));
+				Assert.DoesNotContain("MJ_Exit", lobby.Log);
 				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
+		}
+
+		// KOR's title: the terms agreed
+		static void AgreeTerms(Game game)
+		{
+			Assert.True(game.WaitFor("UI Root/TermsPopup/2_Agree", 8f), game.Show());
+			game.Do("click UI Root/TermsPopup/0_Service");
+			game.Do("click UI Root/TermsPopup/1_Personal");
+			game.Do("click UI Root/TermsPopup/2_Agree");
 		}
 	}
 }

@@ -128,8 +128,15 @@ namespace GameServer
 			}
 			Response state = call.Account.State;
 			call.Response.popup_list = state.popup_list;
-			call.Response.end_popup_more_game_url = state.end_popup_more_game_url;
-			call.Response.end_popup_web_view_url = state.end_popup_web_view_url;
+			// the close-game page that KOR's back key on the main view opens (BackButtonController): the seed's paths on the
+			// web side (the client reads the more-game address only as "the close page is on")
+			call.Response.end_popup_more_game_url = WebUrl(call, state.end_popup_more_game_url);
+			call.Response.end_popup_web_view_url = WebUrl(call, state.end_popup_web_view_url);
+		}
+
+		static string WebUrl(Call call, string path)
+		{
+			return string.IsNullOrEmpty(path) ? path : "http://127.0.0.1:" + call.Server.Ports.Http + "/" + path;
 		}
 
 		/// <summary> logout (option view): the game connection is no longer logged in; the client then leaves </summary>

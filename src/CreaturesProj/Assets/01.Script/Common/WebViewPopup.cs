@@ -17,6 +17,9 @@ namespace Creatures
 
 		// 로그인 페이지가 게임에 알리는 주소 "uniwebview://setlogininfo?accountId=..&username=..&token=.."
 		const string MESSAGE_SET_LOGIN_INFO = "setlogininfo";
+		// 게임 종료 페이지의 답 "uniwebview://quit" (게임을 끝낸다), "uniwebview://cancel" (페이지를 닫는다)
+		const string MESSAGE_QUIT = "quit";
+		const string MESSAGE_CANCEL = "cancel";
 
 		UniWebView _uniWebView;
 		UILabel _title;
@@ -124,6 +127,14 @@ namespace Creatures
 				message.args.TryGetValue("token", out token);
 
 				GodlikeLoginUI.Instance.SetLoginInfo(UI.ToInt(accountId ?? string.Empty), username, token);
+				CloseWebView();
+			}
+			else if (_webViewType == WebViewType.ClosePopup && message.path == MESSAGE_QUIT)
+			{
+				Application.Quit();
+			}
+			else if (_webViewType == WebViewType.ClosePopup && message.path == MESSAGE_CANCEL)
+			{
 				CloseWebView();
 			}
 		}
