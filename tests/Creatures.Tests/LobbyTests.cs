@@ -356,13 +356,19 @@ namespace Creatures.Tests
 			}
 		}
 
-		// L6: the red dots of the menus are the server's new-mark list (friend requests, mail) at the start; one the game
-		// clears stays cleared at the next start of the day (the marks kept on the device), the next day's start follows
-		// the list again; a quest's "Go" opens the screen the quest asks for
+		// L6: the red dots of the menus are the server's new-mark list at the start, worked out from the account (friend
+		// requests waiting, mail, a quest's reward to take); one the game clears stays cleared at the next start of the day
+		// (the marks kept on the device), the next day's start follows the list again; a quest's "Go" opens the screen the
+		// quest asks for
 		[Fact]
 		public void L6_RedDotsFollowTheNewMarkListAndAQuestGoesToItsScreen()
 		{
-			using (Lobby lobby = new Lobby(account => { account.State.new_mark_info.has_response_friend = true; account.MyInfo.has_event_quest_reward = true; }))
+			// the seed's friend requests wait and its event quest is done; its daily and guild quests not yet
+			using (Lobby lobby = new Lobby(account =>
+			{
+				account.State.quest_progress.ForEach(q => q.value = Math.Min(q.value, 0));
+				account.State.guild_quest_progress.ForEach(q => q.value = 0);
+			}))
 			{
 				string menu = Lobby.MainView + "/15_MenuBox/1_Buttons/";
 				Assert.True(Active(Lobby.Layout + "/2_TabView/60_Friends/99_NewIcon"));
@@ -405,7 +411,7 @@ namespace Creatures.Tests
 				// the requests are answered elsewhere: at the next day's start the dot is gone
 				lock (lobby.Server.Account)
 				{
-					lobby.Server.Account.State.new_mark_info.has_response_friend = false;
+					lobby.Server.Account.Set("friend_requests_received", new List<int>());
 					lobby.Server.Account.MyInfo.today_first_login = true;
 				}
 				lobby.Game.Restart();
@@ -469,15 +475,16 @@ namespace Creatures.Tests
 		}
 
 		// L1: the lobby shows the player from the server (currency bar, name, VIP, deck leader), the tab menu opens its views,
-		// the back button walks the views back to the main view and goes dark there
+		// the back button walks the views back to the main view and goes dark there; there the phone's back key (KOR) opens
+		// the close-game page of SERVER_LOGIN: an answer it doesn't know shows it again, cancel closes it, quit ends the game
 		[Fact]
 		public void L1_LobbyShowsThePlayerAndTheMenusAndBackButtonSwitchViews()
 		{
-			using (Lobby lobby = new Lobby(account => account.MyInfo.gold = 1234567))
+			using (Lobby lobby = new Lobby(account => { Lobby.Veteran(account); account.MyInfo.gold = 1234567; }, AgreeTerms, "CREATURES_SERVICE_NATION", "KOR"))
 			{
 				Assert.Contains("3_Gold \"1,234,567\"", lobby.Show(Lobby.Layout + "/1_TopUserInfo"));
 				string main = lobby.Show(Lobby.MainView);
-				Assert.Contains("4_NickName \"Tester\"", main);
+				Assert.Contains("4_NickName \"Veteran\"", main);
 				Assert.Contains("0_VipLevel \"VIP 0\"", main);
 				Assert.Contains("99_BackButton (disabled)", lobby.Show(Lobby.Layout));
 
@@ -501,8 +508,35 @@ namespace Creatures.Tests
 				lobby.Game.Do("click " + Lobby.Layout + "/2_TabView/1_Home");
 				Assert.Equal(ViewNo.MainUIView, ContentsViewBase.currentView.viewNo);
 				Assert.Empty(ContentsViewBase.openViewList);
+
+				lobby.Game.Do("key Escape");     // the menu box, still open from the options, closes first
+				Assert.False(Active(Lobby.MainView + "/15_MenuBox"));
+				lobby.Game.Do("key Escape");
+				Assert.True(lobby.Game.WaitUntil(() => lobby.Show("UI Root/WebViewPopup").Contains("게임을 종료하시겠습니까?"), 60f), lobby.Game.Show());
+				Assert.Contains("1_Title \"" + Localization.Get("Title_CloseGame") + "\"", lobby.Show("UI Root/WebViewPopup"));
+				lobby.Game.Do("web UI Root/WebViewPopup answer=later");
+				Assert.True(lobby.Game.WaitUntil(() => lobby.Log.Split("GET /closegame -> 200").Length == 3, 60f), lobby.Log);
+				lobby.Game.Do("wait 0.5");
+				Assert.True(ContentsViewBase._webViewPopup.isOpenWebView);
+				lobby.Game.Do("web UI Root/WebViewPopup answer=cancel");
+				Assert.True(lobby.Game.WaitUntil(() => !ContentsViewBase._webViewPopup.isOpenWebView, 60f));
+				Assert.False(EngineLoop.QuitRequested);
+				lobby.Game.Do("key Escape");
+				Assert.True(ContentsViewBase._webViewPopup.isOpenWebView);
+				lobby.Game.Do("web UI Root/WebViewPopup answer=quit");
+				Assert.True(lobby.Game.WaitUntil(() => EngineLoop.QuitRequested, 60f));
+				Assert.DoesNotContain("MJ_Exit", lobby.Log);
 				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
+		}
+
+		// KOR's title: the terms agreed
+		static void AgreeTerms(Game game)
+		{
+			Assert.True(game.WaitFor("UI Root/TermsPopup/2_Agree", 8f), game.Show());
+			game.Do("click UI Root/TermsPopup/0_Service");
+			game.Do("click UI Root/TermsPopup/1_Personal");
+			game.Do("click UI Root/TermsPopup/2_Agree");
 		}
 	}
 }
@@ -605,7 +639,8 @@ namespace Creatures.Tests
 		[Fact]
 		public void NewMarksOfBothKindsAndTheirFile()
 		{
-			using (Lobby lobby = new Lobby(Lobby.Veteran))
+			// no friend requests waiting: the friends' mark starts off
+			using (Lobby lobby = new Lobby(account => { Lobby.Veteran(account); account.Set("friend_requests_received", new List<int>()); }))
 			{
 				NewMarkInfo marks = NewMarkInfo.instance;
 				marks.SetActiveEvent(NM_CATEGORY.MAINSHOP_BANNER, true);
