@@ -283,6 +283,7 @@ namespace Creatures.Tests
 				lobby.Pick(Grid, 109);
 				lobby.Click(Popup + "/51_CreatureInfoLayout/7_SkillLevelUp");
 				Assert.Contains("98_CostValue \"1000\"", lobby.Show(Popups + "80_SkillLevelUpPopup"));
+				Assert.Contains("txt_ButtonLabel \"스킬 레벨업\"", lobby.Show(Popup + "/51_CreatureInfoLayout/7_SkillLevelUp"));
 				lobby.Click(Popups + "80_SkillLevelUpPopup/3_DoneButton", 1f);
 				Assert.Equal(2, lobby.Creature(109).skill_level);
 				Assert.Equal(4000, lobby.Server.Account.MyInfo.gold);

@@ -159,6 +159,7 @@ namespace Creatures.Tests
 				game.Do("click " + Left + "14_BtnEventDayReward");
 				Assert.True(game.WaitFor(EventRows), game.Show(Main.TrimEnd('/')));
 				Assert.Equal(Localization.Get("Title_AchieveEventAttendance"), Label(EventPopup + "/1_Label_Title"));
+				Assert.Equal(Label(EventPopup + "/1_Label_Title"), Label(Left + "14_BtnEventDayReward/Label_Title"));
 				Assert.NotNull(GameObject.Find(EventPopup + "/2_SimpleInfo/2_Texture_ItemBg"));
 				Assert.Equal("3 / 5", Label(EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount"));
 			}
