@@ -308,7 +308,7 @@ namespace GameServer
 			foreach (int id in userIds)
 			{
 				OtherUser user = Users.Find(account, id);
-				Response.UserInfo ranked = PvPCommands.RankedUserInfo(account, id);
+				Response.UserInfo ranked = (user == null) ? PvPCommands.RankedUserInfo(account, id) : null;
 				if (user != null)
 				{
 					infos.Add(Users.FriendInfo(account, user, 0));
