@@ -291,7 +291,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void TheLobbyPointsANewPlayerToHisFirstDungeon()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = Game.StartServer("CREATURES_SERVICE_NATION", "Global"))
 			{
 				game.Server.Account.MyInfo.clear_tutorial = Enumerable.Repeat(true, (int)TutorialNo.Count).ToList();
@@ -365,7 +365,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void StoryDungeonFromTheWorldMapWithAHelperAndBackToTheLobby()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = StartInTheLobby(log))
 			{
 				int ap = game.Server.Account.MyInfo.action_point;
@@ -434,7 +434,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void StoryBattleIsSavedOnFocusLossAndResumedAfterARestart()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = StartInTheLobby(log))
 			{
 				OpenFirstDungeon(game);
@@ -495,7 +495,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void ThreeStarDungeonIsSweptForATicket()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = StartInTheLobby(log, account =>
 			{
 				creatures.Response.MyInfo info = account.MyInfo;
@@ -556,7 +556,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void AdventEventDungeonIsListedFoughtAndCleared()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = StartInTheLobby(log, account =>
 			{
 				account.MyInfo.rank = 12;
@@ -634,7 +634,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void DefeatIsContinuedForGemsOrLeftForTheLobby()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = StartInTheLobby(log, account => account.MyInfo.rank = 12))
 			{
 				LoseAnAdventBattle(game);
@@ -763,7 +763,7 @@ namespace Creatures.Tests
 		[Fact]
 		public void TooFewGemsToContinueOpenTheBattleShop()
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			using (Game game = StartInTheLobby(log, account => { account.MyInfo.rank = 12; account.MyInfo.gem = 20; }))
 			{
 				LoseAnAdventBattle(game);

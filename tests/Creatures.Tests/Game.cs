@@ -265,4 +265,16 @@ namespace Creatures.Tests
 			}
 		}
 	}
+
+	/// <summary> the stand-in's log of commands: its threads write it under a lock on it, a test reads it under the same </summary>
+	public sealed class ServerLog : StringWriter
+	{
+		public override string ToString()
+		{
+			lock (this)
+			{
+				return base.ToString();
+			}
+		}
+	}
 }

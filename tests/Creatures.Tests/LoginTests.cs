@@ -16,7 +16,7 @@ namespace Creatures.Tests
 		// the stand-in's log of commands, for what the client sent
 		static StringWriter Log(Game game)
 		{
-			StringWriter log = new StringWriter();
+			StringWriter log = new ServerLog();
 			game.Server.Log = log;
 			return log;
 		}
