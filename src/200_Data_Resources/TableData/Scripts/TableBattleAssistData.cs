@@ -30,13 +30,13 @@ namespace Creatures
 			_no = System.Convert.ToInt32(splitData[0]);
 			_elemental = (ElementalType)System.Convert.ToInt32(splitData[1]);
 			_elementalIcon = splitData[2];
-			_vsFire = System.Convert.ToSingle(splitData[3]);
-			_vsWater = System.Convert.ToSingle(splitData[4]);
-			_vsForest = System.Convert.ToSingle(splitData[5]);
-			_vsLight = System.Convert.ToSingle(splitData[6]);
-			_vsDark = System.Convert.ToSingle(splitData[7]);
-			_vsNeutral = System.Convert.ToSingle(splitData[8]);
-			_comboRate = System.Convert.ToSingle(splitData[9]);
+			_vsFire = System.Convert.ToSingle(splitData[3], System.Globalization.CultureInfo.InvariantCulture);
+			_vsWater = System.Convert.ToSingle(splitData[4], System.Globalization.CultureInfo.InvariantCulture);
+			_vsForest = System.Convert.ToSingle(splitData[5], System.Globalization.CultureInfo.InvariantCulture);
+			_vsLight = System.Convert.ToSingle(splitData[6], System.Globalization.CultureInfo.InvariantCulture);
+			_vsDark = System.Convert.ToSingle(splitData[7], System.Globalization.CultureInfo.InvariantCulture);
+			_vsNeutral = System.Convert.ToSingle(splitData[8], System.Globalization.CultureInfo.InvariantCulture);
+			_comboRate = System.Convert.ToSingle(splitData[9], System.Globalization.CultureInfo.InvariantCulture);
 			_comboEnergyCharge = System.Convert.ToInt32(splitData[10]);
 			_attackEffect = splitData[11];
 			_criticalEffect = splitData[12];
@@ -46,7 +46,7 @@ namespace Creatures
 			_comboColorB = System.Convert.ToInt32(splitData[16]);
 			_attackColor = splitData[17];
 			_comboColor = splitData[18];
-			_comboBonusScore = System.Convert.ToSingle(splitData[19]);
+			_comboBonusScore = System.Convert.ToSingle(splitData[19], System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		public int no
