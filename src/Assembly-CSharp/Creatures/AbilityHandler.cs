@@ -451,8 +451,8 @@ namespace Creatures
 
 					if(isHpAbility)
 					{
-						UseAbilityResult = GameHandler.abilityhandler.UseAbility(GameHandler.data.blueTeamCreatures[i], null, AbilityType.HotValue);			//	hot
-						UseAbilityResult = GameHandler.abilityhandler.UseAbility(GameHandler.data.blueTeamCreatures[i], null, AbilityType.HotRatio);			//	hot
+						UseAbilityResult += GameHandler.abilityhandler.UseAbility(GameHandler.data.blueTeamCreatures[i], null, AbilityType.HotValue);			//	hot
+						UseAbilityResult += GameHandler.abilityhandler.UseAbility(GameHandler.data.blueTeamCreatures[i], null, AbilityType.HotRatio);			//	hot
 					}
 
 					GameHandler.data.blueTeamCreatures[i].GetCreatureGameData().recoverIncreaseDefense = 0;
@@ -467,8 +467,8 @@ namespace Creatures
 
 					if(isHpAbility)
 					{
-						UseAbilityResult = GameHandler.abilityhandler.UseAbility(GameHandler.data.redTeamCreatures[i], null, AbilityType.HotValue);			//	hot
-						UseAbilityResult = GameHandler.abilityhandler.UseAbility(GameHandler.data.redTeamCreatures[i], null, AbilityType.HotRatio);			//	hot
+						UseAbilityResult += GameHandler.abilityhandler.UseAbility(GameHandler.data.redTeamCreatures[i], null, AbilityType.HotValue);			//	hot
+						UseAbilityResult += GameHandler.abilityhandler.UseAbility(GameHandler.data.redTeamCreatures[i], null, AbilityType.HotRatio);			//	hot
 					}
 
 					GameHandler.data.redTeamCreatures[i].GetCreatureGameData().recoverIncreaseDefense = 0;
