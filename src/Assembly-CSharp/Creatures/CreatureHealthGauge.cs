@@ -123,13 +123,8 @@ namespace Creatures
 
             if (IsBigBoss())
             {
-                if (GameHandler.dungeonUI == null)
-                    return;
-
-                if (GameHandler.dungeonUI.bossPortrait == null)
-                    return;
-
-                GameHandler.dungeonUI.UpdateBigBossHPGauge(0);
+                if (GameHandler.dungeonUI != null && GameHandler.dungeonUI.bossPortrait != null)
+                    GameHandler.dungeonUI.UpdateBigBossHPGauge(0);
             }
 
             GetCreatureActivation().Die();
