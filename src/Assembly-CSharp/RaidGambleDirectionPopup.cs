@@ -132,7 +132,7 @@ namespace Creatures
 			this._directionParent = base.GetPart<GameObject>(RaidGambleDirectionPopup.ChildParts.Direction);
 			this._done = base.GetPart<UIButton>(RaidGambleDirectionPopup.ChildParts.Done);
 			this._done.onClick.Clear();
-			EventDelegate.Add(this._done.onClick, new EventDelegate.Callback(base.ClosePopup));
+			EventDelegate.Add(this._done.onClick, new EventDelegate.Callback(this.ClosePopup));
 			this._skipButton = base.GetPart<UIButton>(RaidGambleDirectionPopup.ChildParts.SkipButton);
 			this._skipButton.gameObject.SetActive(false);
 			EventDelegate.Add(this._skipButton.onClick, new EventDelegate.Callback(this.SkipDirection));
