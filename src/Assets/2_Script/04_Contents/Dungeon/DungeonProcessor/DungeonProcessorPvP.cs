@@ -495,7 +495,7 @@ public class DungeonProcessorPvP : DungeonProcessor
 		}
 		else
 		{
-			rq.simple_snapshot.red_troop_equip_item.AddRange(GSingleton<StorageArena>.instance.enemyItemList);
+			rq.simple_snapshot.red_troop_equip_item.AddRange(GSingleton<StorageArena>.instance.playerItemList);
 		}
 
 		NetSingleton<ArenaNetHandler_Clone>.instance.Send( 
