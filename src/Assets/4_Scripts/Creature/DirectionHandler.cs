@@ -1937,7 +1937,8 @@ namespace Creatures {
 			  && (animtexttype != AnimTextType.DrawPvP)
 			  && (animtexttype != AnimTextType.GiveUp)
 			  && (animtexttype != AnimTextType.LosePvP)
-			  && (animtexttype != AnimTextType.WinPvP)) {
+			  && (animtexttype != AnimTextType.WinPvP)
+			  && (animtexttype != AnimTextType.ChallengeArenaClear)) {
 				yield return new WaitForSeconds(waitTime);
 				this._animImageTextList[(int)animtexttype]._animTextGObject.SetActive(false);
 			}
