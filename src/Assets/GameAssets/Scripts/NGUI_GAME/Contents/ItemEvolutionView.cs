@@ -383,7 +383,7 @@ namespace Creatures
                                 continue;
                             }
 
-                            if (!tempDataStructDic.ContainsValue(component.creatureId))
+                            if (!exceptionCreatureSettingDic.ContainsValue(component.creatureId))
                             {
                                 if (addData == null)
                                 {
@@ -426,7 +426,7 @@ namespace Creatures
                                 continue;
                             }
 
-                            if (!tempDataStructDic.ContainsValue(component.itemId))
+                            if (!exceptionItemSettingDic.ContainsValue(component.itemId))
                             {
                                 if (addData == null)
                                 {
