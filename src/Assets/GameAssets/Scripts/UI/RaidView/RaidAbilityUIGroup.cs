@@ -60,6 +60,7 @@ namespace Creatures
                             string skillDescString = string.Format(TableCreatureSkill.GetDescription(abilityList[i]), Util.GameContents.GetSkillValue(abilityList[i], 1, 0), Util.GameContents.GetSkillMulti(abilityList[i], 1, 0), Util.GameContents.GetSkillRatio(abilityList[i], 1, 0));
                             skillDescString = Util.Text.StringFormat(TableCreatureSkill.GetName(abilityList[i]), " : ", skillDescString);
                             bombDescToolTipEventDelegate.parameters[0].value = skillDescString;
+                            _abilityBtnList[i].onClick.Clear();
                             EventDelegate.Add(_abilityBtnList[i].onClick, bombDescToolTipEventDelegate);
                         }
 
