@@ -353,7 +353,10 @@ namespace Creatures
                             _raidInfoWaitingState.CloseUI();
 
                         _raidInfoLockState.CloseUI();
-                        _raidInfoEndState.CloseUI();
+                        if (_raidview.curRaidData.state == RaidState.Successed)
+                            _raidInfoEndState.OpenUI(false);
+                        else
+                            _raidInfoEndState.CloseUI();
                         break;
 
                     case RaidState.Battle:
