@@ -14,7 +14,7 @@ namespace Creatures
 		public TableFomulaReferenceData(string[] splitData)
 		{
 			_no = Convert.ToInt32( splitData[0]);
-			_upgradeMulti = Convert.ToSingle( splitData[1]);
+			_upgradeMulti = Convert.ToSingle( splitData[1], System.Globalization.CultureInfo.InvariantCulture);
 			_upgradeMaterialNo = Convert.ToInt32( splitData[2]);
 		}
 
