@@ -33,6 +33,11 @@ namespace Creatures
             }
         }
 
+        private void OnDisable()
+        {
+            _isMoveCoroutine = false;
+        }
+
         public void StartMoveNotice()
         {
             if (!_isMoveCoroutine)
