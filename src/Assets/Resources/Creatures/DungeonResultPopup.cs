@@ -518,7 +518,7 @@ namespace Creatures {
             _acquireGoldLabel.text = _acquireGold.ToString();
 
             _loopCalcValue = ( ( double ) _acquireUserExp * ( double ) Time.fixedDeltaTime ) / GameHandler.direction.uiValue._resultPointAnimationTime;
-            if ( _loopCalcValue <= 0 ) {
+            if ( _loopCalcValue < 1 ) {
                 _loopCalcValue = 1;
             }
         }
@@ -777,7 +777,7 @@ namespace Creatures {
             while ( isLoop ) {
                 if ( tempAcquireRankExp < loopValue ) {
                     loopValue -= loopValue;
-                    loopValueCurrentRankExp = loopValue - tempAcquireRankExp;
+                    loopValueCurrentRankExp = tempAcquireRankExp;
 
                     tempAcquireRankExp = 0;
                 } else {
@@ -1049,7 +1049,7 @@ namespace Creatures {
         }
 
         IEnumerator CheckDirectionComplete() {
-            while ( _isCompleteExpDirection && _isCompleteCreatureLevelup && !_isCompleteRewardStone ) {
+            while ( !_isCompleteExpDirection || !_isCompleteCreatureLevelup || !_isCompleteRewardStone ) {
                 yield return null;
             }
 
