@@ -54,7 +54,11 @@ namespace Creatures
                         _defaultStoneName = raidStonePrefabName;
                         var raidStone_GameObject = ResourceLoader.CreatePrefab("RaidUI/", _defaultStoneName + ".prefab", this.transform);
                         if (raidStone_GameObject != null)
+                        {
+                            if (_raidStonUI != null)
+                                UnityEngine.Object.Destroy(_raidStonUI.gameObject);
                             _raidStonUI = raidStone_GameObject.AddComponent<RaidStoneUI>();
+                        }
                     }
 
                     string raidBackgroundPrefabName = TableRaidList.GetRaidBackgroundPrefabName(_raidview.curRaidData.raidTableID);
@@ -63,7 +67,11 @@ namespace Creatures
                         _defaultBgName = raidBackgroundPrefabName;
                         var raidBackground_GameObject = ResourceLoader.CreatePrefab("RaidUI/", _defaultBgName + ".prefab", this.transform);
                         if (raidBackground_GameObject != null)
+                        {
+                            if (_raidBgUI != null)
+                                UnityEngine.Object.Destroy(_raidBgUI.gameObject);
                             _raidBgUI = raidBackground_GameObject.AddComponent<RaidBackgroundUI>();
+                        }
                     }
 
                     _raidStonUI.OpenUI(isApplyOpenStyle);
