@@ -109,6 +109,7 @@ namespace Creatures {
                                 creaturePotrait.gameObject.SetActive(true);
 
                         } else if (_rewardItemType == ItemType.CreatureItem) {
+                                _completeLabel.gameObject.SetActive(false);
                                 var itemPotrait = ResourceLoader.CreatePrefab("UI/", "ItemPortrait.prefab", _portraitPos.transform).GetComponent<ItemPortrait>();
                                 itemPotrait.SetPortraitFromTableIndex(tableData.rewardAmount);
                                 itemPotrait.gameObject.SetActive(true);
