@@ -421,6 +421,7 @@ namespace creatures
                                     continue;
                             }
 
+                            SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
                             continue;
                     }
                     
