@@ -111,6 +111,7 @@ namespace Creatures
 				}
 
 				skillDelay = GameHandler.direction.GetSkillRunTime(_skillId, isChainSkill);
+				break;
 			}
 
 			return skillDelay;
