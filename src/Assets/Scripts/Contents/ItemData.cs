@@ -168,6 +168,8 @@ namespace Creatures
 
 			_isLock = false;
 
+			InitializeItem(_itemId, _tableIndex, _level, _curLevelExp, optionIndex, _plusLevel, _plusBonusRate, _isLock);
+
 			return this;
 		}
 
