@@ -141,7 +141,7 @@ namespace Creatures
 				_done.gameObject.SetActive(false);
 			}
 			
-			StartCoroutine(RunAni());
+			StartCoroutine("RunAni");
 		}
 
 		private IEnumerator RunAni()
