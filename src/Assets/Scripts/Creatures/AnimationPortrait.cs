@@ -167,6 +167,7 @@ namespace Creatures
 			}
 			_creatureAniObject = null;
 			_arrowObject = null;
+			_prevCreatureTableNo = -1;
 		}
 
 		public void UpdateCreatureSortingLayer( string layerName ) {
