@@ -782,14 +782,14 @@ namespace Creatures
 			{
 				GuildAbilitySkillData guildAbilitySkillData = this._equipGuildAbilitySkillDataList[i];
 				
-				GameHandler.skill.ReleaseBuffSkillValueForHPGauge(GetCreatureActivation(), this._skillID);
+				GameHandler.skill.ReleaseBuffSkillValueForHPGauge(GetCreatureActivation(), guildAbilitySkillData._skillId);
 			}
 
 			for(int i = 0; i < this._nonequipGuildAbilitySkillDataList.Count; ++i)
 			{
 				GuildAbilitySkillData guildAbilitySkillData = this._nonequipGuildAbilitySkillDataList[i];
 				
-				GameHandler.skill.ReleaseBuffSkillValueForHPGauge(GetCreatureActivation(), this._skillID);
+				GameHandler.skill.ReleaseBuffSkillValueForHPGauge(GetCreatureActivation(), guildAbilitySkillData._skillId);
 			}
 		}
 		
@@ -2036,10 +2036,15 @@ namespace Creatures
 			// Buff effect.
 			SkillPrimaryType skillPrimaryType = TableCreatureSkill.GetPrimaryType(skillId);
 			int use_skillId = skillId;
-			if (this.skillIdDuel > 0)
+			int buffSkillIdDuel = TableCreatureSkill.GetDuelSkillEffNo(skillId);
+			if (buffSkillIdDuel > 0)
 			{
-				skillPrimaryType = TableCreatureSkill.GetPrimaryType(this.skillIdDuel);
-				use_skillId = this.skillIdDuel;
+				skillPrimaryType = TableCreatureSkill.GetPrimaryType(buffSkillIdDuel);
+				use_skillId = buffSkillIdDuel;
+			}
+			else
+			{
+				buffSkillIdDuel = -1;
 			}
 			if (SkillPrimaryType.Buff == skillPrimaryType)
 			{
@@ -2152,7 +2157,7 @@ namespace Creatures
 				}
 			}
 
-			BuffSkill buffSkill = new BuffSkill(skillId, skillIdDuel, skillLevel, skillUpgradeLevel, GetCreatureActivation());
+			BuffSkill buffSkill = new BuffSkill(skillId, buffSkillIdDuel, skillLevel, skillUpgradeLevel, GetCreatureActivation());
 
 			if(SkillSecondaryType.DotValue == skillsecondarytype ||
 			   SkillSecondaryType.DamageMultiAndDotValueByTarget == skillsecondarytype)
@@ -2515,7 +2520,7 @@ namespace Creatures
 				skillPrimaryType = TableCreatureSkill.GetPrimaryType(this._buffSkills[i].skillId);
 				if (this._buffSkills[i].skillIdDuel > 0)
 				{
-					skillPrimaryType = TableCreatureSkill.GetPrimaryType(this._buffSkills[i].skillId);
+					skillPrimaryType = TableCreatureSkill.GetPrimaryType(this._buffSkills[i].skillIdDuel);
 				}
 				if(SkillPrimaryType.Debuff == skillPrimaryType && 0 < this._buffSkills[i].durationCount && 99 > this._buffSkills[i].durationCount)
 				{
