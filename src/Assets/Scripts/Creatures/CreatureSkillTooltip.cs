@@ -114,6 +114,7 @@ namespace Creatures
 			// Display Skill Level
 			_skillLevel.text = Text.StringFormat( "Lv ", skillLevel.ToString());
 			
+			GetComponent<UIButton>().onClick.Clear();
 			EventDelegate.Add(GetComponent<UIButton>().onClick, move);
 			EventDelegate.Add(GetComponent<UIButton>().onClick, CloseSkillToolTip);
 			
