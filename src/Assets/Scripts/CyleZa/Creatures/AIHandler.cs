@@ -315,7 +315,7 @@ namespace Creatures
 			int count = 0;
 			if (skillSecondaryType == SkillSecondaryType.HealRatio || skillSecondaryType == SkillSecondaryType.HealValue || skillSecondaryType == SkillSecondaryType.HotRatio || skillSecondaryType == SkillSecondaryType.HotValue)
 			{
-				List<CreatureActivatior> targetCreatureList = GameHandler.data.GetTeamList(selectCreature.GetCreatureGameData().teamSide);
+				List<CreatureActivatior> targetCreatureList = targetList;
 				for (int i = 0; i < targetCreatureList.Count; i++)
 				{
 					if (targetCreatureList[i].GetCreatureHp() == 0)
