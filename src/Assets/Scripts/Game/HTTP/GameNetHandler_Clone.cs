@@ -306,8 +306,9 @@ namespace Creatures
                     if (msg.chat_msg.deleted == true)
                     {
                         long chatId = msg.chat_msg.chat_id;
-                        ChatData chatData = StorageUser.instance.guildChatList[chatId];
-                        chatData.SetModifyChat(msg.chat_msg);
+                        ChatData chatData = null;
+                        if (StorageUser.instance.guildChatList.TryGetValue(chatId, out chatData))
+                            chatData.SetModifyChat(msg.chat_msg);
                     }
                     else
                     {
