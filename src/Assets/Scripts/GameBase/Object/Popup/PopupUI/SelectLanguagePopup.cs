@@ -154,7 +154,7 @@ namespace Creatures
 						// 국기이미지의 위치를 조정한다 (3줄 배치)
 						flagPositionX = startFlagPositionX + positionXOffset * (i % 3);
 						flagPositionY = startFlagPositionY + positionYOffset * (i / 3);
-						comLanguageFlag.transform.position = new Vector3(flagPositionX, flagPositionY, 1);
+						comLanguageFlag.transform.localPosition = new Vector3(flagPositionX, flagPositionY, 1);
 
 						comLanguageFlag.gameObject.SetActive(true);
 					}
