@@ -117,6 +117,10 @@ namespace Creatures
 			}
 			else
 			{
+				for( int i = 0 ; i < _tabButtonGObjectList.Count ; i++ )
+				{
+					_tabButtonGObjectList[i].SetActive( true );
+				}
 				var startTime					= Util.TimeChange.GetLocalDateTimeUNIX(GSingleton<StorageUser>.instance.rubyKingEvent_StartTime);
 				var endTime						= Util.TimeChange.GetLocalDateTimeUNIX(GSingleton<StorageUser>.instance.rubyKingEvent_EndTime);
 				_label_EventPeriod.text			= string.Format( "{0}. {1}. {2} ~ {3}. {4}. {5}", startTime.Year, startTime.Month, startTime.Day, endTime.Year, endTime.Month, endTime.Day );
