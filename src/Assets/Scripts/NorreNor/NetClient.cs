@@ -224,16 +224,16 @@ namespace NorreNor
                 case Internal.S2CCommand.JOIN_SERVER_COMPLETE:
                     {
                         Internal.JoinServerComplete result = Internal.JoinServerComplete.Deserialize(received.buffer);
-                        event_delegate_.OnJoinServerComplete((ErrorCode)result.ErrorCode);
                         if (result.ErrorCode==0)
                         {
                             this.client_info_.host_id = result.HostId;
 
                             IPAddress ipaddress = IPAddress.Parse(result.Address);
                             client_info_.remote_endpoint = new IPEndPoint(ipaddress, result.Port);
-                            
+                            event_delegate_.OnJoinServerComplete((ErrorCode)result.ErrorCode);
                         }
                         else { 
+                            event_delegate_.OnJoinServerComplete((ErrorCode)result.ErrorCode);
                             this.Disconnect();
                         }
                     }
@@ -498,7 +498,7 @@ namespace NorreNor
             while (received_msgs_.Count != 0)
             {
                 ReceivedMessage msg; if (received_msgs_.TryDequeue(out msg) == false) break;
-                var it = stubs_.GetEnumerator();
+                var it = new List<IRmiStub>(stubs_).GetEnumerator();
                 bool processed = false;
                 while (it.MoveNext())
                 {
