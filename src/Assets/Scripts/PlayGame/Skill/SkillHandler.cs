@@ -1025,6 +1025,7 @@ namespace Creatures
 				{
 					incrHP += TableCreatureSkill.GetResultByRatio(skillId, tempCGameData.baseMaxHp);
 					incrHP += tempCGameData.baseMaxHp * ((skillLevel - 1) * TableCreatureSkill.GetIncreaseRatio(skillId));
+					incrHP += skillUpgradeLevel * TableCreatureSkill.GetUpgradeRatio(skillId);
 				
 					incrAttack += TableCreatureSkill.GetResultByValue(skillId);
 					incrAttack += (skillLevel - 1) * TableCreatureSkill.GetIncreaseValue(skillId);
@@ -1036,6 +1037,7 @@ namespace Creatures
 				{
 					incrHP += TableCreatureSkill.GetResultByRatio(skillId, tempCGameData.baseMaxHp);
 					incrHP += tempCGameData.baseMaxHp * ((skillLevel - 1) * TableCreatureSkill.GetIncreaseRatio(skillId));
+					incrHP += skillUpgradeLevel * TableCreatureSkill.GetUpgradeRatio(skillId);
 					
 					incrDefence += TableCreatureSkill.GetResultByValue(skillId);
 					incrDefence += (skillLevel - 1) * TableCreatureSkill.GetIncreaseValue(skillId);
@@ -1088,7 +1090,7 @@ namespace Creatures
 					
 					incrDefence += TableCreatureSkill.GetResultByValue(skillId);
 					incrDefence += (skillLevel - 1) * TableCreatureSkill.GetIncreaseValue(skillId);
-					incrDefence += skillUpgradeLevel * TableCreatureSkill.GetIncreaseValue(skillId);
+					incrDefence += skillUpgradeLevel * TableCreatureSkill.GetUpgradeValue(skillId);
 					
 					break;
 				}
@@ -1096,7 +1098,7 @@ namespace Creatures
 				{
 					incrDamageReduceRatio = TableCreatureSkill.GetRatio(skillId);
 					incrDamageReduceRatio += (skillLevel - 1) * TableCreatureSkill.GetIncreaseRatio(skillId);
-					incrDamageReduceRatio += skillUpgradeLevel * TableCreatureSkill.GetIncreaseRatio(skillId);
+					incrDamageReduceRatio += skillUpgradeLevel * TableCreatureSkill.GetUpgradeRatio(skillId);
 					
 					incrAttack += TableCreatureSkill.GetResultByValue(skillId);
 					incrAttack += (skillLevel - 1) * TableCreatureSkill.GetIncreaseValue(skillId);
@@ -1464,6 +1466,7 @@ namespace Creatures
 						target.ReleaseSituation();
 					break;
 
+				case SkillSecondaryType.DamageIncreaseByGuild : goto case SkillSecondaryType.DamageIncrease;
 				case SkillSecondaryType.DamageIncrease:
 				{
 					decrDamageComboReference = TableCreatureSkill.GetMulti(skillId);
@@ -1760,6 +1763,7 @@ namespace Creatures
 
 			if (decrDamageComboReference > 1) decrDamageComboReference--;
 			if (decrCriticalDamageMulti > 1) decrCriticalDamageMulti--;
+			if (decrSkillDamageIncreaseMulti > 1) decrSkillDamageIncreaseMulti--;
 
 			if (secondaryType == SkillPrimaryType.Buff)
 			{
@@ -1805,7 +1809,7 @@ namespace Creatures
 						tempCGameData.buffDataGuild._skillDamageIncreaseMulti	-= decrSkillDamageIncreaseMulti * 2;
 						if (tempCGameData.buffDataGuild._skillDamageIncreaseMulti < 0)
 							tempCGameData.buffDataGuild._skillDamageIncreaseMulti = 0;
-						tempCGameData.buffDataGuild._resultCriticalDamageMulti	-= decrCriticalDamageMulti;
+						tempCGameData.buffDataGuild._resultCriticalDamageMulti	-= decrCriticalDamageMulti * 2;
 						if (tempCGameData.buffDataGuild._resultCriticalDamageMulti < 1)
 							tempCGameData.buffDataGuild._resultCriticalDamageMulti = 1;
 					}
@@ -1943,8 +1947,8 @@ namespace Creatures
 				case SkillSecondaryType.HealRatioAndHotValueByTarget :
 				{
 					incrHealInterruptRatio += TableCreatureSkill.GetResultHealRatio(skillId, tCGameData.baseMaxHp);
-					incrHealInterruptRatio += (skillLevel - 1) * TableCreatureSkill.GetIncreaseRatio(skillId);
-					incrHealInterruptRatio += skillUpgradeLevel * TableCreatureSkill.GetUpgradeValue(skillId);
+					incrHealInterruptRatio += tCGameData.baseMaxHp * ((skillLevel - 1) * TableCreatureSkill.GetIncreaseRatio(skillId));
+					incrHealInterruptRatio += skillUpgradeLevel * TableCreatureSkill.GetUpgradeRatio(skillId);
 
 					if (TableCreatureSkill.GetActivePoint(skillId) == ActiveType.GuildBuff)
 					{
