@@ -607,6 +607,9 @@ namespace Creatures {
 				if (_pierceDamageDataList[i].target == null) {
 					continue;
 				}
+				if (_pierceDamageDataList[i].target != target) {
+					continue;
+				}
 				allDamage += _pierceDamageDataList[i].CalcDamagePierce();
 			}
 			return allDamage;
@@ -909,7 +912,7 @@ namespace Creatures {
 					, squareNum));
 			}
 			GameHandler.direction.ProduceShake(gameObject, false);
-			attacker.GetCreatureskill().ChargingEnergyByAttack( squareNum, _comboPoint, IsHaveCriticalDamageByClone( this ) );
+			attacker.GetCreatureskill().ChargingEnergyByAttack( squareNum, _comboPoint, attacker.IsHaveCriticalDamageByClone( this ) );
 			GetCreatureskill().ChargingEnergyByUnderAttack( squareNum );
 		}
 
