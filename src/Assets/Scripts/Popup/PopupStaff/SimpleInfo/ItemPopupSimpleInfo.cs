@@ -225,12 +225,12 @@ namespace Creatures
 				List<int> optionIdList = TableItemAbilityRate.GetCreatureItemOptionList(nRandomItemAbilityIdx);
 				for(var i = 0; i < _weaponRandOptIconList.Count; ++i)
 				{
-					if(i == optionIdList.Count)	//! 옵션이 없는 칸을 처리
+					if(i >= optionIdList.Count)	//! 옵션이 없는 칸을 처리
 					{
 						_weaponRandOptIconList[i].gameObject.SetActive(false);
 						_weaponRandOptionButtonList[i].enabled = false;
 						_weaponRandOptGradeLabelList[i].enabled = false;
-						break;
+						continue;
 					}
 					if(i < _weaponRandOptIconList.Count)
 					{
