@@ -338,7 +338,10 @@ namespace Creatures
 			}
 			
 			//이동가능한 오브젝트가 놓여있는지 체크
-			bool isMoveableObject = tile._tileObjectInfo.IsMoveableObject();
+			bool isMoveableObject = tile._tileObjectInfo.IsMoveableObject()
+				&& GameHandler.data.GetTileInfo(targetTileId)._tileObjectInfo.IsMoveableObject()
+				&& GameHandler.data.GetTileInfo(targetTileId + 1)._tileObjectInfo.IsMoveableObject()
+				&& GameHandler.data.GetTileInfo(targetTileId + GameHandler.data.tileXCount)._tileObjectInfo.IsMoveableObject();
 			
 			return isMoveable && isMoveableObject;
 		}
@@ -390,7 +393,8 @@ namespace Creatures
 		/// <param name="moveCreature">Move creature.</param>
 		public static bool IsHaveMoveableTileList(CreatureActivatior moveCreature)
 		{
-			if(true == moveCreature.GetCreatureGameData().isOppositeElemental)
+			if(true == moveCreature.GetCreatureGameData().isOppositeElemental
+				|| Situation.MovePenalty == moveCreature.situation)
 			{
 				//속성패널티가 있는 크리쳐
 				int curTile = moveCreature.GetCreatureGameData().tileIndexArray[0];
