@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 namespace Creatures
 {
@@ -219,9 +220,9 @@ namespace Creatures
             _battleReadyTime = Convert.ToInt32(splitData[17]);
             _turnLimitTime = Convert.ToInt32(splitData[18]);
             _battleMaxListCount = Convert.ToInt32(splitData[19]);
-            _matchRangeDefaultRatio = Convert.ToSingle(splitData[20]);
-            _matchRangeAddRatio = Convert.ToSingle(splitData[21]);
-            _matchRangeMaximumRatio = Convert.ToSingle(splitData[22]);
+            _matchRangeDefaultRatio = Convert.ToSingle(splitData[20], CultureInfo.InvariantCulture);
+            _matchRangeAddRatio = Convert.ToSingle(splitData[21], CultureInfo.InvariantCulture);
+            _matchRangeMaximumRatio = Convert.ToSingle(splitData[22], CultureInfo.InvariantCulture);
             _matchWaitingTime = Convert.ToInt32(splitData[23]);
             _matchBotStandbyTime = Convert.ToInt32(splitData[24]);
             _pvpDefaultRegionNo = Convert.ToInt32(splitData[25]);
@@ -279,10 +280,10 @@ namespace Creatures
             _upgradeCreatureMaxCount = Convert.ToInt32(splitData[65]);
             _defaultEnergyChargeAmount = Convert.ToInt32(splitData[66]);
             _requestEnforceRateTableNo = Convert.ToInt32(splitData[67]);
-            _sameElementalBonusExpMulti = Convert.ToSingle(splitData[68]);
-            _requestUpgradeBonusExpMulti = Convert.ToSingle(splitData[69]);
+            _sameElementalBonusExpMulti = Convert.ToSingle(splitData[68], CultureInfo.InvariantCulture);
+            _requestUpgradeBonusExpMulti = Convert.ToSingle(splitData[69], CultureInfo.InvariantCulture);
             _startVipGrade = Convert.ToInt32(splitData[70]);
-            _defaultCriticalRate = Convert.ToSingle(splitData[71]);
+            _defaultCriticalRate = Convert.ToSingle(splitData[71], CultureInfo.InvariantCulture);
             _wholeChattingDefaultCount = Convert.ToInt32(splitData[72]);
             _inventoryIncreaseSize = Convert.ToInt32(splitData[73]);
             _monthlyRewardNo = Convert.ToInt32(splitData[74]);
