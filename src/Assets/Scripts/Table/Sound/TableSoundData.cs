@@ -17,9 +17,9 @@ namespace Creatures
 			_no = Convert.ToInt32(splitData[0]);
 			_type = splitData[1];
 			_loopable = Convert.ToInt32(splitData[2]);
-			_startDelay = Convert.ToSingle(splitData[3]);
-			_loopDelay = Convert.ToSingle(splitData[4]);
-			_volume = Convert.ToSingle(splitData[5]);
+			_startDelay = Convert.ToSingle(splitData[3], System.Globalization.CultureInfo.InvariantCulture);
+			_loopDelay = Convert.ToSingle(splitData[4], System.Globalization.CultureInfo.InvariantCulture);
+			_volume = Convert.ToSingle(splitData[5], System.Globalization.CultureInfo.InvariantCulture);
 			_resourceName = splitData[6];
 		}		
 		
