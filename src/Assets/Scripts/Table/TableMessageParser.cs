@@ -293,7 +293,7 @@ namespace Creatures
 
             string[] strArray = new string[4];
 
-			for(int i = 0; i < paresDataArray.Length; ++i)
+			for(int i = 0; i < paresDataArray.Length && i < parseInfo.Count; ++i)
 			{
 				// parsingData
 				string destWord = ParseWord(parseInfo[i], paresDataArray[i]);
