@@ -166,7 +166,7 @@ namespace Creatures
                 {
                     string tKey = TableUserRank.GetStartTutorial(i).ToString();
 
-                    if (ContentsViewBase.currentView.viewNo != ViewNo.MainUIView)
+                    if (ContentsViewBase.currentView != null && ContentsViewBase.currentView.viewNo != ViewNo.MainUIView)
                     {
                         tKey = Util.Text.StringFormat(new string[] { tKey, "01" });
                     }
@@ -188,13 +188,31 @@ namespace Creatures
                 }
 
                 //튜토리얼이 실행되었다면 MainUI가 MainUI에서 실행된게 아니라면 "01"을 붙여줌
-                TutorialHandler.instance.RunTutorial(tNo, tutorialKey);
+                TutorialHandler.instance.RunTutorial(GetRankUpTutorialNo(tutorialKey), tutorialKey);
 
                 return;
             }
             else if (ContentsViewBase.currentView != null)
             {
                 TutorialHandler.instance.CheckRunTutorial(ContentsViewBase.currentView.viewNo);
+            }
+        }
+
+        TutorialNo GetRankUpTutorialNo(string tutorialKey)
+        {
+            string name = tutorialKey.EndsWith("01") ? tutorialKey.Substring(0, tutorialKey.Length - 2) : tutorialKey;
+
+            switch ((GameTutorial)Enum.Parse(typeof(GameTutorial), name))
+            {
+                case GameTutorial.TutorialFirstGuild: return TutorialNo.FirstGuild;
+                case GameTutorial.TutorialItemGachaBegin: return TutorialNo.ItemTutorial;
+                case GameTutorial.TutorialFirstRuins: return TutorialNo.RuinsOpen;
+                case GameTutorial.TutorialFirstChTower: return TutorialNo.TowerOpen;
+                case GameTutorial.TutorialFirstAdvent: return TutorialNo.AdventOpen;
+                case GameTutorial.TutorialFirstPvP: return TutorialNo.FirstPvP;
+                case GameTutorial.TutorialFirstRaid: return TutorialNo.FirstRaid;
+                case GameTutorial.TutorialFirstChArena: return TutorialNo.ArenaOpen;
+                default: return TutorialNo.None;
             }
         }
 
@@ -785,12 +803,12 @@ namespace Creatures
 
         public void OpenAppReviewSystemPopup()
         {
+            _flagInstance.isAppRevewSystemPopup = false;
+
             if(!CreaturesConfig._isEnableAppReview) return;
             //튜토리얼 완료 후 안보여주기
 
             if(StorageScenario.instance.IsCompletedTutorial(TutorialNo.AppReview)) return;
-
-            _flagInstance.isAppRevewSystemPopup = false;
 
             //평가 시스템 팝업은 버튼값을 Localize로 처리해준다.
             string popupConentText = "Title_AppReview";
