@@ -122,7 +122,8 @@ namespace Creatures
                 }
             }
 
-            WaitCollider.Open();
+            if (_isConnecting == false)
+                WaitCollider.Open();
         }
 
         protected void Update()
