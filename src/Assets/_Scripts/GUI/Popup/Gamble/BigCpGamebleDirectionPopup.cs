@@ -264,7 +264,7 @@ namespace Creatures
 					string creature_portraitname = TableCreature.GetPortraitName (_gambleList[i].creature.creature_data_id);
 					string elemental = TableCreature.GetElemental (_gambleList[i].creature.creature_data_id).ToString().ToLower();
 
-					if(creatureList.Count > _gambleList.Count){	
+					if(i >= creatureList.Count){
 						continue;
 					}
 
@@ -349,7 +349,7 @@ namespace Creatures
 					string creatureitem_portraitname = TableCreatureItem.GetItemPotraitName (_gambleList[i].item.item_data_id);
 					string itemType = TableCreatureItem.GetItemType (_gambleList[i].item.item_data_id).ToString().ToLower();
 
-					if(creatureList.Count > _gambleList.Count){	
+					if(i >= creatureList.Count){
 						continue;
 					}
 
