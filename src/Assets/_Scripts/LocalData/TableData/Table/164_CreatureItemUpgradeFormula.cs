@@ -18,13 +18,13 @@ namespace Creatures
         public TableCreatureItemUpgradeFormulaData( string[] splitData )
         {
             _no = System.Convert.ToInt32(splitData[0]);
-            _weaponItemUpgradeMulti = System.Convert.ToSingle(splitData[1]);
+            _weaponItemUpgradeMulti = System.Convert.ToSingle(splitData[1], System.Globalization.CultureInfo.InvariantCulture);
             _weaponMaterialID = System.Convert.ToInt32(splitData[2]);
-            _protectionItemUpgradeMulti = System.Convert.ToSingle(splitData[3]);
+            _protectionItemUpgradeMulti = System.Convert.ToSingle(splitData[3], System.Globalization.CultureInfo.InvariantCulture);
             _protectionMaterialID = System.Convert.ToInt32(splitData[4]);
-            _accessoryItemUpgradeMulti = System.Convert.ToSingle(splitData[5]);
+            _accessoryItemUpgradeMulti = System.Convert.ToSingle(splitData[5], System.Globalization.CultureInfo.InvariantCulture);
             _accessoryMaterialID = System.Convert.ToInt32(splitData[6]);
-            _runeItemUpgradeMulti = System.Convert.ToSingle(splitData[7]);
+            _runeItemUpgradeMulti = System.Convert.ToSingle(splitData[7], System.Globalization.CultureInfo.InvariantCulture);
             _runeMaterialID = System.Convert.ToInt32(splitData[8]);
         }
 
