@@ -185,8 +185,8 @@ namespace Creatures
             _lockIcon.SetActive(false);
             _disabledSprite.gameObject.SetActive(false);
 
-            _deckLabel.text = string.Empty;
-            _stateLabel.text = string.Empty;
+            if (null != _deckLabel) _deckLabel.text = string.Empty;
+            if (null != _stateLabel) _stateLabel.text = string.Empty;
         }
 
         /// <summary>
@@ -293,8 +293,8 @@ namespace Creatures
 
             _stateLabelImage.gameObject.SetActive(false);
             _reinforce.gameObject.SetActive(false);
-            _stateLabel.gameObject.SetActive(false);
-            _deckLabel.gameObject.SetActive(false);
+            if (null != _stateLabel) _stateLabel.gameObject.SetActive(false);
+            if (null != _deckLabel) _deckLabel.gameObject.SetActive(false);
             _disabledSprite.gameObject.SetActive(false);
 
 
@@ -469,8 +469,8 @@ namespace Creatures
                     _stateLabelImage.gameObject.SetActive(false);
                     _selectedEffect.gameObject.SetActive(false);
                     _lockIcon.SetActive(false);
-                    _stateLabel.gameObject.SetActive(false);
-                    _deckLabel.gameObject.SetActive(false);
+                    if (null != _stateLabel) _stateLabel.gameObject.SetActive(false);
+                    if (null != _deckLabel) _deckLabel.gameObject.SetActive(false);
                     break;
                 case PortraitState.Normal:
                     break;
