@@ -719,7 +719,7 @@ namespace Creatures {
 
                 if (IsEnforceEvent())
                 {
-                    percentColor *= _plusEvent.upgrade_chance_bonus / 100;
+                    percentColor = (int)(percentColor * (_plusEvent.upgrade_chance_bonus / 100.0f));
                 }
 
                 // 동맹 어시스트 스킬
