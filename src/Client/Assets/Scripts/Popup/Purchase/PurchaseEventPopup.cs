@@ -404,7 +404,7 @@ namespace Creatures
 					{
 						return eventinfo01.reward_count.CompareTo(eventinfo02.reward_count);
 					});
-					_totalCount = _tempEventInfoList[_tempEventInfoList.Count - 1].reward_count;
+					_totalCount = _tempEventInfoList.Count > 0 ? _tempEventInfoList[_tempEventInfoList.Count - 1].reward_count : 0;
 					_totalAchieveCount = msg.event_achieve_count;
 					if (_totalAchieveCount > _totalCount)
 					{
@@ -959,7 +959,7 @@ namespace Creatures
 					{
 						return eventinfo01.reward_count.CompareTo(eventinfo02.reward_count);
 					});
-					_totalCount = _tempEventInfoList[_tempEventInfoList.Count - 1].reward_count;
+					_totalCount = _tempEventInfoList.Count > 0 ? _tempEventInfoList[_tempEventInfoList.Count - 1].reward_count : 0;
 					_totalAchieveCount = msg.event_achieve_count;
 					if (_totalAchieveCount > _totalCount)
 					{
