@@ -44,7 +44,7 @@ namespace Creatures
             if (splitData[15] != "-1") { _pattenRateList.Add(System.Convert.ToInt32(splitData[15])); }
             if (splitData[16] != "-1") { _patternMoveList.Add(System.Convert.ToInt32(splitData[16]));  }
             _phaseChange = (PatternChange)System.Convert.ToInt32(splitData[17]);
-            _phaseChangeValue = System.Convert.ToSingle(splitData[18]);
+            _phaseChangeValue = System.Convert.ToSingle(splitData[18], System.Globalization.CultureInfo.InvariantCulture);
             _phaseChangeNo = System.Convert.ToInt32(splitData[19]);
             _phaseRage = System.Convert.ToInt32(splitData[20]);
         }
