@@ -91,6 +91,7 @@ namespace Creatures
         private TutorialNo _checkTutorialNo = TutorialNo.None;  //튜토리얼 체크
         private bool _isWaitTutorialResult = false;             //결과창까지 대기
         private bool _isRunTutorial = false;                    //튜토리얼 실행 중
+        private int _tutorialRunId = 0;
         private TutorialState _tutorialState = TutorialState.None; //튜토리얼 상태별
         private TutorialMoveState _tutorialMoveState = TutorialMoveState.None; //튜토리얼 상태별
         private bool _isShowMoveableMark = true;
@@ -334,9 +335,10 @@ namespace Creatures
         IEnumerator RunTutorialSceneCoroutine()
         {
             _isRunTutorial = true;
+            int runId = ++_tutorialRunId;
             var wfs0_1 = new WaitForSeconds(0.1f);
 
-            while (_isRunTutorial)
+            while (_isRunTutorial && runId == _tutorialRunId)
             {
                 _curLineNum++;
                 if (_curLineNum >= _allLineTxt.Count)
@@ -520,6 +522,9 @@ namespace Creatures
                     }
                 }
             }
+
+            if (runId != _tutorialRunId)
+                yield break;
 
             _isRunTutorial = false;
             _currentTutorialNo = TutorialNo.None;
@@ -710,7 +715,7 @@ namespace Creatures
             }
             else if (strValues[0].Contains(_scenarioEnumTag))
             {
-                for (ScenarioNo i = ScenarioNo.Count; i <= ScenarioNo.Count; ++i)
+                for (ScenarioNo i = (ScenarioNo)0; i < ScenarioNo.Count; ++i)
                 {
                     if (strValues[1].Contains(i.ToString().ToLower()))
                     {
