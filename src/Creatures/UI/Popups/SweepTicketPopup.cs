@@ -666,7 +666,7 @@ namespace Creatures
 				{
 					tempCurrentRankExp = _currentRankExp + tempAcquireRankExp;
 
-					if (tempCurrentRankExp > TableUserRank.GetNextExp(tempCurrentRank))
+					if (tempCurrentRankExp >= TableUserRank.GetNextExp(tempCurrentRank))
 					{
 						_currentRankExp = tempCurrentRankExp - TableUserRank.GetNextExp(tempCurrentRank);
 
