@@ -116,6 +116,10 @@ namespace Creatures
 				totalCost -= TableCreature.GetCost(creatureData.tableIndex);
 				//진화 크리쳐도 추가될 코스트를 더한다
 				totalCost += TableCreature.GetCost(afterIndex);
+				if (totalCost > GSingleton<StorageUser>.instance.maxDeckCost)
+				{
+					retval = true;
+				}
 			}
 			
 			if (totalCost > GSingleton<StorageUser>.instance.maxDeckCost)
