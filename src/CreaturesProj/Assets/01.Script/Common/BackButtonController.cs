@@ -406,6 +406,12 @@ namespace Creatures
 				}
 			}
 
+			if (_backbuttonState == BACKKEY_STATE.TUTORIAL_ARROW_OPEN &&
+				MonoSingleton<TutorialHandler>.instance.IsOpenTutorialArrow() == false)
+			{
+				_backbuttonState = BACKKEY_STATE.WAIT;
+			}
+
 			switch (_backbuttonState)
 			{
 				case BACKKEY_STATE.ENABLE:
