@@ -3445,21 +3445,25 @@ namespace Creatures
 			if (creatureData.itemEquipWeapon > 0)
 			{
 				_itemEquipList.Remove(creatureData.itemEquipWeapon);
+				SortItemDataAsRemove(GetInvenItemDataAsNo(creatureData.itemEquipWeapon));
 				InvenItemDataAsRemove(creatureData.itemEquipWeapon);
 			}
 			if (creatureData.itemEquipProtection > 0)
 			{
 				_itemEquipList.Remove(creatureData.itemEquipProtection);
+				SortItemDataAsRemove(GetInvenItemDataAsNo(creatureData.itemEquipProtection));
 				InvenItemDataAsRemove(creatureData.itemEquipProtection);
 			}
 			if (creatureData.itemEquipAccessory > 0)
 			{
 				_itemEquipList.Remove(creatureData.itemEquipAccessory);
+				SortItemDataAsRemove(GetInvenItemDataAsNo(creatureData.itemEquipAccessory));
 				InvenItemDataAsRemove(creatureData.itemEquipAccessory);
 			}
 			if (creatureData.itemEquipRune > 0)
 			{
 				_itemEquipList.Remove(creatureData.itemEquipRune);
+				SortItemDataAsRemove(GetInvenItemDataAsNo(creatureData.itemEquipRune));
 				InvenItemDataAsRemove(creatureData.itemEquipRune);
 			}
 				
