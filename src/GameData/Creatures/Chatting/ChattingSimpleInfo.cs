@@ -762,6 +762,8 @@ namespace Creatures
 				case MessageParsingType.JoinRequest:
 					// 길드 가입요청
 					_partsGuildJoin.SetActive(true);
+					_guildOkButton.gameObject.SetActive(true);
+					_guildCancelButton.gameObject.SetActive(true);
 					_guildOkButton.isEnabled = false;
 					_guildCancelButton.isEnabled = false;
 					_guildFixedMessage.gameObject.SetActive(true);
@@ -1026,7 +1028,8 @@ namespace Creatures
 					if(string.Equals("]", inputText[index].ToString(), StringComparison.OrdinalIgnoreCase)) isInColor = false;
 					if(_limitLength == (checkCount + colorFormatLength))
 					{
-						inputText = inputText.Insert(index, "\n");
+						inputText = inputText.Insert(index - colorFormatLength - 1, "\n");
+						index++;
 						checkCount = 0;
 						colorFormatLength = 0;
 					}
@@ -1043,6 +1046,7 @@ namespace Creatures
 					if(checkColor.Contains("]"))
 					{
 						isInColor = true;
+						colorFormatLength = 0;
 					}
 				}
 				else
