@@ -376,12 +376,15 @@ namespace Creatures
 			if(isCostCheak)
 			{
 				int totalCost = GetDeckTotalCost();
-				int addcost = formationCreatureData.tableIndex;
+				int addcost = formationCreatureData != null ? formationCreatureData.tableIndex : 0;
 				if(_creaturesInDeck[(int)formation] != null)
 				{
 					totalCost -= TableCreature.GetCost(_creaturesInDeck[(int)formation].tableIndex); // 이 크리쳐의 코스트만큼 빼줌
 				}
-				totalCost += TableCreature.GetCost(addcost);
+				if(formationCreatureData != null)
+				{
+					totalCost += TableCreature.GetCost(addcost);
+				}
 				
 				if (totalCost > user.maxDeckCost)
 				{
