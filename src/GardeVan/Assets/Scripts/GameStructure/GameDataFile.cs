@@ -103,7 +103,7 @@ namespace Creatures
 						migrationResult = false;
 					}
 					
-					result = GameDataError.NotSameVersion;
+					result = migrationResult ? GameDataError.Mirgation : GameDataError.NotSameVersion;
 				}
 				else
 				{
@@ -159,8 +159,10 @@ namespace Creatures
 					// 마이그레이션...
 					if(_isMigration)
 					{
-						Migration(binReader);
-						result = GameDataError.Mirgation;
+						if(Migration(binReader))
+							result = GameDataError.Mirgation;
+						else
+							result = GameDataError.NotSameVersion;
 					}
 					else
 					{							
@@ -171,8 +173,10 @@ namespace Creatures
 				else
 				{
 					// 데이터 타입 별로 불러오기 
-					LoadData(binReader);
-					result = GameDataError.LoadSuccess;
+					if(LoadData(binReader))
+						result = GameDataError.LoadSuccess;
+					else
+						result = GameDataError.Exception;
 				}
 			}
 			catch(System.Exception e)
