@@ -76,6 +76,7 @@ namespace Creatures
 
         private IEnumerator _updateChatRoutine;
         private IEnumerator _updateAllChatRoutine;
+        private long _lastAllChatID = 0;
 
 
 
@@ -317,7 +318,7 @@ namespace Creatures
         /// <returns></returns>
         public IEnumerator UpdateAllChat()
         {
-            long lastAllChatID = 0;
+            long lastAllChatID = _lastAllChatID;
             while (true)
             {
                 if (lastAllChatID < ChatData.allChatLastOrder)
@@ -326,6 +327,7 @@ namespace Creatures
                     {
                         lastAllChatID++;
                     }
+                    _lastAllChatID = lastAllChatID;
 
                     ChatData lastData = GSingleton<StorageUser>.instance.allChatList[lastAllChatID];
                     AddLine(lastData, ChatType.AllChat);
@@ -387,6 +389,13 @@ namespace Creatures
                     // 갱신 체크.
                     if (lastGuildChatID < ChatData.guildChatLastOrder)
                     {
+                        foreach (ChatData data in GSingleton<StorageUser>.instance.guildChatList.Values)
+                        {
+                            if (data.chatId > lastGuildChatID)
+                            {
+                                AddLine(data, ChatType.GuildChat);
+                            }
+                        }
                         lastGuildChatID = ChatData.guildChatLastOrder;
 
                         ChatData lastData = GSingleton<StorageUser>.instance.guildChatList[lastGuildChatID];
