@@ -203,6 +203,7 @@ namespace Creatures
                 _redTotalHP = _redTotalHP + (_gaugeStepHP % GetConstValueK(nRaidBossLevel));
 
                 _stepCnt = value / _gaugeStepHP;
+                _redTotalHP = creaturegamedata.maxHP - (_stepCnt * _gaugeStepHP);
 
                 MainGaugeStep firstMainGauge = new MainGaugeStep(_redTotalHP, _redTotalHP);
                 BgGaugeStep firstBgGauge = new BgGaugeStep(_redTotalHP, _redTotalHP);
@@ -311,6 +312,10 @@ namespace Creatures
             int bgGaugeDmg = totalDmg;
             if( GameHandler.data.GetAreaType() == AreaType.RaidBoss)
              {
+                for (int i = _mainGaugeList.Count - 1; i >= _curMainGaugeIndex; i--)
+                    totalDmg -= _mainGaugeList[i].maxHP - _mainGaugeList[i].hp;
+                for (int i = _bgGaugeList.Count - 1; i >= _curBgGaugeIndex; i--)
+                    bgGaugeDmg -= _bgGaugeList[i].maxHP - _bgGaugeList[i].hp;
                 for (int i = _curMainGaugeIndex; i >= 0; i--)
                 {
                     if (_mainGaugeList[i].SetCurrentHP(ref totalDmg) > 0)
