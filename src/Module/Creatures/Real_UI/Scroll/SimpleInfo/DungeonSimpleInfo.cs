@@ -81,11 +81,11 @@ namespace Creatures
 			_stateImage.gameObject.SetActive (true);
 
 			for (int i = 0; i < _creatureParent.Count; i++) {
-				if (i >= _temp.dungeonData.areaNoList.Count) {
+				UI.RemoveAllChildObject (_creatureParent [i].gameObject);
+
+				if (useStartAreaIndex + i >= _temp.dungeonData.areaNoList.Count) {
 					continue;
 				}
-
-				UI.RemoveAllChildObject (_creatureParent [i].gameObject);
 
 				int areaNo = _temp.dungeonData.areaNoList [useStartAreaIndex + i];
 				int creatureNo = TableArea.GetCreatureNoByOrder (areaNo, 0);
