@@ -175,6 +175,7 @@ namespace Creatures
 			else if(_rewardItemType == ItemType.GachaTicket || _rewardItemType == ItemType.ItemGachaTicket)
 			{
 				_rewardIcon.spriteName = TableShop.GetProductImage(tableData.rewardNo);
+				_completeLabel.gameObject.SetActive(false);
 			} 
 			else
 			{
