@@ -75,7 +75,8 @@ namespace Creatures
 			WWW picture = new WWW(data._pictureURL);
 			yield return picture;
 
-			_picture.mainTexture = picture.texture;
+			if(data == _currentData)
+				_picture.mainTexture = picture.texture;
 		}
 
 		public void SelectFriend()
