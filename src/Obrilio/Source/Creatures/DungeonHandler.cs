@@ -743,6 +743,11 @@ namespace Creatures
         {
             while (true)
             {
+                if (HasRemainingTile(tileIndexes, isCheckEmpty) == false)
+                {
+                    break;
+                }
+
                 int randomTileIndex = Util.RANDOM.GetRandomInGame(0, 16);
                 if (tileIndexes.Exists(x => x == randomTileIndex))
                 {
@@ -766,6 +771,19 @@ namespace Creatures
                     break;
                 }
             }
+        }
+
+        private bool HasRemainingTile(List<int> tileIndexes, bool isCheckEmpty)
+        {
+            for (int tile = 0; tile < 16; ++tile)
+            {
+                if (!tileIndexes.Contains(tile) && (isCheckEmpty == false || IsEmptyTile(tile)))
+                {
+                    return true;
+                }
+            }
+
+            return false;
         }
 
         public int GetRandomEmptyTile()
