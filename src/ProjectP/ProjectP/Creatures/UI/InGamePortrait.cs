@@ -187,7 +187,7 @@ namespace Creatures
 			}
 
 			// 스킬 게이지
-			if( null != _creatureSkill )
+			if( null != _creatureSkill && null != _enegeryPointLabel )
 			{
 				_enegeryPointLabel.text = string.Format("{0}/[d3fd00]{1}", _creatureSkill.skillEnergy, (int)_creatureSkill.skillMaxEnergy);
 			}
@@ -332,7 +332,7 @@ namespace Creatures
 			// 스킬게이지 변경
 			
 			// 스킬게이지 숫자 변경
-			if( null != _creatureSkill )
+			if( null != _creatureSkill && null != _enegeryPointLabel )
 			{
 				_enegeryPointLabel.text = string.Format("{0}/[d3fd00]{1}", _creatureSkill.skillEnergy, (int)_creatureSkill.skillMaxEnergy);
 			}
