@@ -412,11 +412,9 @@ namespace Creatures
                     }
                     if (hideTypes.Contains(InvenHideType.NotMaxReinforce))
                     {
-                        if (TableCreatureUpgrade.GetMaxUpgradeTier(TableCreature.GetRarity(creatureData.tableIndex)) <= creatureData.plusLevel)
-                            continue;
-                        if (returnData.Contains(creatureData.creatureId))
-                            continue;
-                        returnData.Add(creatureData.creatureId);
+                        if (TableCreatureUpgrade.GetMaxUpgradeTier(TableCreature.GetRarity(creatureData.tableIndex)) > creatureData.plusLevel
+                            && returnData.Contains(creatureData.creatureId) == false)
+                            returnData.Add(creatureData.creatureId);
                     }
 
                     if (hideTypes.Contains(InvenHideType.Lock) && creatureData.isLock)
