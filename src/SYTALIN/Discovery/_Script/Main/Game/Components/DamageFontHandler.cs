@@ -44,7 +44,7 @@ namespace Creatures
 		{
 			get
 			{
-				return _isEnableComboDirectionBG = false;
+				return _isEnableComboDirectionBG;
 			}
 		}
 
