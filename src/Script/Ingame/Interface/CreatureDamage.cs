@@ -211,18 +211,18 @@ namespace Creatures {
 			}
 
 			//속성 반영
-			damage *= _elementalRate;
+			damage *= CreatureDamageBase.GetElementalRate(_attacker.GetCreatureGameData().elemental, _pierceTarget.GetCreatureGameData().elemental);
 
 			//버프 감소량 곱해주기
-			GameHandler.skillFunc.SKILLDAMAGE_FORMULA_BuffDamageReduce(_target , ref damage);
+			GameHandler.skillFunc.SKILLDAMAGE_FORMULA_BuffDamageReduce(_pierceTarget , ref damage);
 
 			//데미지 증감 어빌리티
-			damage = GameHandler.abilityhandler.UseAbility(_attacker, _target, AbilityType.IncreaseDamageByRace, damage);
-			damage = GameHandler.abilityhandler.UseAbility(_attacker, _target, AbilityType.IncreaseDamageByElemental, damage);
+			damage = GameHandler.abilityhandler.UseAbility(_attacker, _pierceTarget, AbilityType.IncreaseDamageByRace, damage);
+			damage = GameHandler.abilityhandler.UseAbility(_attacker, _pierceTarget, AbilityType.IncreaseDamageByElemental, damage);
 
 			//데미지 감소 어빌리티
-			damage = GameHandler.abilityhandler.UseAbility(_attacker, _target, AbilityType.ReduceByRace, damage);
-			damage = GameHandler.abilityhandler.UseAbility(_attacker, _target, AbilityType.ReduceByElemental, damage);
+			damage = GameHandler.abilityhandler.UseAbility(_attacker, _pierceTarget, AbilityType.ReduceByRace, damage);
+			damage = GameHandler.abilityhandler.UseAbility(_attacker, _pierceTarget, AbilityType.ReduceByElemental, damage);
 
 			//최종 데미지 1 이하면 1
 			if(damage <= 0)
