@@ -78,6 +78,7 @@ namespace Creatures
 			else if (_rewardItemType == ItemType.GachaTicket || _rewardItemType == ItemType.ItemGachaTicket)
 			{
 				_rewardIcon.spriteName = TableShop.GetProductImage(dailyQuestData.rewardNo);
+				_completeLabel.gameObject.SetActive(false);
 			}
 			else
 			{
