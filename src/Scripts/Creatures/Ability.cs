@@ -277,7 +277,7 @@ namespace Creatures
                 // 중복 어빌리티의 경우에는, AddData() 에서 어빌리티 종류별로 OverlappedAbility 객체를 생성해서 리스트에 끼워넣고
                 // 거기서 GetOverlappedAbilityValue() 에서 최대 값을 계산하도록 되어있음.
 
-                return item.GetOverlappedAbilityValue( abilitytype, targetRacetype, targetElemental );
+                resultValue += item.GetOverlappedAbilityValue( abilitytype, targetRacetype, targetElemental );
             }
             return resultValue;
         }
