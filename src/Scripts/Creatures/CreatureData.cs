@@ -392,7 +392,7 @@ namespace Creatures
             tempdata.itemEquipAccessory = this.itemEquipAccessory;
             tempdata.itemEquipRune = this.itemEquipRune;
 
-            tempdata._ability = this._ability;
+            tempdata._ability.AddAbility( tempdata );
             return tempdata;
         }
 
