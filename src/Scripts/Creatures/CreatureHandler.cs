@@ -693,7 +693,7 @@ namespace Creatures
             creatureActivator.creatureParticleController = creatureParticleController;
 
             CreatureGameData data = creatureGameObject.AddComponent<CreatureGameData>();
-            data.InitCreatureGameData(creaturesavedata._creatureId, creaturesavedata._tableIndex, creaturesavedata._tileIndex[ 0 ], creaturesavedata._level, creaturesavedata._skillLevel, 0, 0, creaturesavedata._creatureType, creaturesavedata._formation, creaturesavedata._team);
+            data.InitCreatureGameData(creaturesavedata._creatureId, creaturesavedata._tableIndex, creaturesavedata._tileIndex[ 0 ], creaturesavedata._level, creaturesavedata._skillLevel, creaturesavedata._reinforceLevel, creaturesavedata._transcedenceLevel, creaturesavedata._creatureType, creaturesavedata._formation, creaturesavedata._team);
             data.baseTileId = creaturesavedata._tileIndex[0];
 
             creatureActivator.CreateTalkBox();
@@ -946,7 +946,7 @@ namespace Creatures
 
             CreatureGameData data = creatureGameObject.AddComponent<CreatureGameData>();
             
-            data.InitCreatureGameData(creatureId, tableIndex, tileIndex, GameHandler.data.bigBossDivideSaveData._level, GameHandler.data.bigBossDivideSaveData._skillLevel, GameHandler.data.bigBossDivideSaveData._skillUpgradeLevel, GameHandler.data.bigBossDivideSaveData._transcedenceLevel, creatureType, formation, TeamEnum.RedTeam);
+            data.InitCreatureGameData(creatureId, tableIndex, tileIndex, GameHandler.data.bigBossDivideSaveData._level, GameHandler.data.bigBossDivideSaveData._skillLevel, GameHandler.data.bigBossDivideSaveData._upgradeLevel, GameHandler.data.bigBossDivideSaveData._transcedenceLevel, creatureType, formation, TeamEnum.RedTeam);
 
             data.baseTileId = tileIndex;
 
