@@ -36,8 +36,8 @@ namespace Creatures
 			_abilityGradeType = (GradeType)Convert.ToInt32(splitData[7]);
 			_nextGradeType = Convert.ToInt32(splitData[8]);
 			_baseValue = Convert.ToInt32(splitData[9]);
-			_baseRatio = Convert.ToSingle(splitData[10]);
-			_baseMulti = Convert.ToSingle(splitData[11]);
+			_baseRatio = Convert.ToSingle(splitData[10], System.Globalization.CultureInfo.InvariantCulture);
+			_baseMulti = Convert.ToSingle(splitData[11], System.Globalization.CultureInfo.InvariantCulture);
 			_description = splitData[12];
 			_durationIconName = splitData[13];
 			_activeEffect = splitData[14];
