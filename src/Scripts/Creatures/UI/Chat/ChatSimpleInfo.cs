@@ -436,14 +436,14 @@ namespace Creatures
                 }
             }
 
-            if (_chatData.league > 0)
+            if (_pvpIcon && _chatData.league > 0)
             {
                 _guildStatus.gameObject.SetActive(false);
                 _pvpIcon.gameObject.SetActive(true);
 
                 _pvpIcon.spriteName = TableLeague.GetIconName(_chatData.league);
             }
-            else
+            else if (_guildStatus)
             {
                 _pvpIcon.gameObject.SetActive(false);
                 _guildStatus.gameObject.SetActive(true);
