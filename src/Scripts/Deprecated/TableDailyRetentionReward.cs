@@ -172,7 +172,7 @@ namespace Creatures
 
         public void ReloadStringSheet(Language nation)
         {
-            if (nation == Language.Korean) return;
+            if (nation == Language.None) return;
             if (_localize == nation) return;
 
             _localize = nation;
