@@ -3224,8 +3224,11 @@ namespace Creatures
                                     }
                                 }
 
-                                GSingleton<StorageDungeon>.instance.currentWorldNo = _worldNo;
-                                GSingleton<StorageDungeon>.instance.currentRegionNo = _regionNo;
+                                if (_isexistDungeon == true)
+                                {
+                                    GSingleton<StorageDungeon>.instance.currentWorldNo = _worldNo;
+                                    GSingleton<StorageDungeon>.instance.currentRegionNo = _regionNo;
+                                }
                                 GSingleton<StorageDungeon>.instance.currentDungeonNo = nextDungeonNo;
                                 GSingleton<StorageUser>.instance.isWorldMapButtonLock = true;
                                 _worldMapView.SetWorldMap(GSingleton<StorageDungeon>.instance.currentWorldNo
