@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Creatures;
 
@@ -24,16 +25,16 @@ namespace Creatures
         {
             _no = Convert.ToInt32(splitData[0]);
             _tier = splitData[1];
-            _currencyUSD = Convert.ToSingle(splitData[2]);
-            _currencyHKD = Convert.ToSingle(splitData[3]);
-            _currencyTWD = Convert.ToSingle(splitData[4]);
-            _currencyKRW = Convert.ToSingle(splitData[5]);
-            _currencyVND = Convert.ToSingle(splitData[6]);
-            _currencyTHB = Convert.ToSingle(splitData[7]);
-            _currencyMYR = Convert.ToSingle(splitData[8]);
-            _currencyIDR = Convert.ToSingle(splitData[9]);
-            _currencyKORIOS = Convert.ToSingle(splitData[10]);
-            _currencyCNY = Convert.ToSingle(splitData[11]);
+            _currencyUSD = Convert.ToSingle(splitData[2], CultureInfo.InvariantCulture);
+            _currencyHKD = Convert.ToSingle(splitData[3], CultureInfo.InvariantCulture);
+            _currencyTWD = Convert.ToSingle(splitData[4], CultureInfo.InvariantCulture);
+            _currencyKRW = Convert.ToSingle(splitData[5], CultureInfo.InvariantCulture);
+            _currencyVND = Convert.ToSingle(splitData[6], CultureInfo.InvariantCulture);
+            _currencyTHB = Convert.ToSingle(splitData[7], CultureInfo.InvariantCulture);
+            _currencyMYR = Convert.ToSingle(splitData[8], CultureInfo.InvariantCulture);
+            _currencyIDR = Convert.ToSingle(splitData[9], CultureInfo.InvariantCulture);
+            _currencyKORIOS = Convert.ToSingle(splitData[10], CultureInfo.InvariantCulture);
+            _currencyCNY = Convert.ToSingle(splitData[11], CultureInfo.InvariantCulture);
         }
 
         
