@@ -874,7 +874,7 @@ namespace Creatures
                     }
 
                     EventDelegate dele = new EventDelegate(this, "OpenPopup");
-                    dele.parameters[0].value = showIndex % _showCreatureCount;
+                    dele.parameters[0].value = listIndex;
                     _portraitList[listIndex].SetSlotCallFunc(dele);
                 }
                 else
