@@ -103,28 +103,31 @@ namespace Creatures
 			// 던지전 UI를 비활성화
 			GameHandler.direction.EnableDungeonTextRoot(false);
 
-			CreatureActivatior bossCreature = GameHandler.data.redTeamCreatures[0];
+			CreatureActivatior bossCreature = GameHandler.data.redTeamCreatures.Count > 0 ? GameHandler.data.redTeamCreatures[0] : null;
 
 
-			if(bossCreature.GetCreatureHp() >0)
+			if(bossCreature != null && bossCreature.GetCreatureHp() >0)
 				_eliminateSprite.gameObject.SetActive(false);
 			else
 				_eliminateSprite.gameObject.SetActive(true);
 			
 
 			//보스 포트레이트 이미지 데이터에 따라 변경
-			string atlasName = TableCreature.GetIngamePotraitAtlasName(bossCreature.GetCreatureGameData().tableIndex);
-			string imageName = TableCreature.GetInGamePortraitName(bossCreature.GetCreatureGameData().tableIndex);
-
-			//IF IMAGE NAME IS NULL, SEARCH FOR NONE IMAGE
-			if(string.IsNullOrEmpty(imageName) == true)
+			if(bossCreature != null)
 			{
-				imageName = "ui_portrait_none";
+				string atlasName = TableCreature.GetIngamePotraitAtlasName(bossCreature.GetCreatureGameData().tableIndex);
+				string imageName = TableCreature.GetInGamePortraitName(bossCreature.GetCreatureGameData().tableIndex);
+
+				//IF IMAGE NAME IS NULL, SEARCH FOR NONE IMAGE
+				if(string.IsNullOrEmpty(imageName) == true)
+				{
+					imageName = "ui_portrait_none";
+				}
+
+
+				//변경
+				Util.ATLAS.ChangeAtlasWithSprite(_bossPortraitImage, atlasName, imageName);
 			}
-
-
-			//변경
-			Util.ATLAS.ChangeAtlasWithSprite(_bossPortraitImage, atlasName, imageName);
 
 			//dealing
 			_totalDamageLabel.text = string.Format("{0:#,###0}",_totalDamage);
