@@ -84,6 +84,10 @@ namespace Creatures
             {
                 OpenLimited();
             }
+            if (_tempSeason >= _simpleInfoList.Count)
+            {
+                return;
+            }
             var simpleInfoBase = (SpecialMixBannerSimpleInfo) _simpleInfoList[_tempSeason];
             var data = (SpecialMixBannerSimpleData) simpleInfoBase.infoData;
             OnBanner(data, _tempSeason);
