@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Creatures
 {
@@ -89,14 +90,14 @@ namespace Creatures
 			_maxSkillLevel = Convert.ToInt32(splitData[10]);								// Max Level
 			_duration = Convert.ToInt32(splitData[11]);										// Duration
 			_value = Convert.ToInt32(splitData[12]);
-			_multi = Convert.ToSingle(splitData[13]);
-			_ratio = Convert.ToSingle(splitData[14]);
+			_multi = Convert.ToSingle(splitData[13], CultureInfo.InvariantCulture);
+			_ratio = Convert.ToSingle(splitData[14], CultureInfo.InvariantCulture);
 			_increaseValue = Convert.ToInt32(splitData[15]);
-			_increaseMulti = Convert.ToSingle(splitData[16]);
-			_increaseRatio = Convert.ToSingle(splitData[17]);
+			_increaseMulti = Convert.ToSingle(splitData[16], CultureInfo.InvariantCulture);
+			_increaseRatio = Convert.ToSingle(splitData[17], CultureInfo.InvariantCulture);
 			_upgradeValue = Convert.ToInt32(splitData[18]);									// Upgrade Value
-			_upgradeMulti = Convert.ToSingle(splitData[19]);								// Upgrade Multi
-			_upgradeRatio = Convert.ToSingle(splitData[20]);								// Upgrade Ratio
+			_upgradeMulti = Convert.ToSingle(splitData[19], CultureInfo.InvariantCulture);								// Upgrade Multi
+			_upgradeRatio = Convert.ToSingle(splitData[20], CultureInfo.InvariantCulture);								// Upgrade Ratio
 			_chainedSkillNo = Convert.ToInt32(splitData[21]);								// Chained Skill Num
 			_chainSkillActiveProb = Convert.ToInt32(splitData[22]);							// Chain Skill Active Probability
 			_duelSkillEffNo = Convert.ToInt32(splitData[23]);								// Duel Skill Effect Num
@@ -109,22 +110,22 @@ namespace Creatures
 			_targetClass = (CreatureStatType)Convert.ToInt32(splitData[30]);				// Target Class
 			_activeCombo = Convert.ToInt32(splitData[31]);									// ActiveCombo
 			_interval = Convert.ToInt32(splitData[32]);										// Interval		
-			_targetHpRatioAbove = Convert.ToSingle(splitData[33]);							// Target In HP Ratio Above Area
-			_targetHpRatioBelow = Convert.ToSingle(splitData[34]);  						// Targer In HP Ratio Below Area
+			_targetHpRatioAbove = Convert.ToSingle(splitData[33], CultureInfo.InvariantCulture);							// Target In HP Ratio Above Area
+			_targetHpRatioBelow = Convert.ToSingle(splitData[34], CultureInfo.InvariantCulture);  						// Targer In HP Ratio Below Area
 			_creatureAbilityGrade = (GradeType)Convert.ToInt32(splitData[35]);				// Creature Ability Grade
 			_description = splitData[36];													// Description
 
 			_castingEffect = splitData[37];													// Casting Effect
 			_activeEffectTarget = (EffectTargetType)Convert.ToInt32(splitData[38]);			// Active Effect Target
 			_activeEffectAction = (EffectActionType)Convert.ToInt32(splitData[39]);			// Active Effect Action Type
-			_activeEffectTime = Convert.ToSingle(splitData[40]);							// Active Effect Time
-			_activeEffectDestroyTime = Convert.ToSingle(splitData[41]);						// Active Effect Destroy Time
+			_activeEffectTime = Convert.ToSingle(splitData[40], CultureInfo.InvariantCulture);							// Active Effect Time
+			_activeEffectDestroyTime = Convert.ToSingle(splitData[41], CultureInfo.InvariantCulture);						// Active Effect Destroy Time
 			_activeEffectSpray = (EffectSprayType)Convert.ToInt32(splitData[42]);			// Active Effect Spray Type
 			_activeEffect = splitData[43];													// Active Effect
 			
 			_afterEffectTarget = (EffectTargetType)Convert.ToInt32(splitData[44]);			// After Effect Target
-			_afterEffectTime = Convert.ToSingle(splitData[45]);								// After Effect Time
-			_afterEffectDestroyTime = Convert.ToSingle(splitData[46]);						// After Effect Destroy Time
+			_afterEffectTime = Convert.ToSingle(splitData[45], CultureInfo.InvariantCulture);								// After Effect Time
+			_afterEffectDestroyTime = Convert.ToSingle(splitData[46], CultureInfo.InvariantCulture);						// After Effect Destroy Time
 			_afterEffect = splitData[47];													// After Effect
 
 			_durationEffect = splitData[48];												// Duration Effect
@@ -133,7 +134,7 @@ namespace Creatures
 
 			_durationIconName = splitData[50];												// Dutarion Icon Name
 			
-			_addEffectTime = Convert.ToSingle(splitData[51]);								// Additional Effect Time
+			_addEffectTime = Convert.ToSingle(splitData[51], CultureInfo.InvariantCulture);								// Additional Effect Time
 			_addEffectName = splitData[52];													// Additional Effect Name
 			
 			_deactiveEffect = splitData[53];												// Deactive Effect
