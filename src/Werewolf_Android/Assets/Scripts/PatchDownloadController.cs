@@ -230,6 +230,7 @@ namespace Creatures
                     break;
                 case PatchState.ShowPatchInfoPopup:
                     ShowPatchInfoPopup();
+                    _patchState = PatchState.None;
                     break;
                 case PatchState.ShowGameClosePopup:
                     _patchErrorPopup.OpenPatchErrorPopup(SystemTextLocalize.instance.GetText("Title_CloseGame"), SystemTextLocalize.instance.GetText("Cont_CloseGame"), true);
