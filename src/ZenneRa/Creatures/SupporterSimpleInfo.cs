@@ -142,7 +142,7 @@ namespace Creatures
 			}
 			else
 			{
-				if(user.userID == selectUser.userID)
+				if(user != null && user.userID == selectUser.userID)
 				{
 					SelectedSimpleInfo(true);
 				}
@@ -203,13 +203,16 @@ namespace Creatures
 		{
 			WaitForSeconds wfs = new WaitForSeconds(1);
 			
-			while (coolTime > 0)
+			while (coolTime < TableInitData.GetFriendAccompanyCooldown(1))
 			{
 				_coolTime = coolTime;
 				System.TimeSpan ts = System.TimeSpan.FromSeconds(coolTime);
 				yield return wfs;
-				coolTime--;
+				coolTime++;
 			}
+			_isCoolTime = false;
+			_costIcon.spriteName = "icon_gold";
+			_costLabel.text = Localization.Get("Free");
 		}
 
 		public IEnumerator UpdateHireLeftTime()
@@ -223,12 +226,13 @@ namespace Creatures
 			while(true)
 			{
 				System.TimeSpan ts = _endTime.Subtract(System.DateTime.Now);
-				if(ts.Seconds <= 0)
+				if(ts.TotalSeconds <= 0)
 				{
 					_buttonLabel.text = Localization.Get("Ready");
 					break;
 				}
 				
+				hoursAgo = 0;
 				if(ts.Days > 0)
 				{
 					hoursAgo += (ts.Days * 24);
