@@ -169,6 +169,10 @@ namespace Creatures
 
 		public void HideTalkBox()
 		{
+			CancelInvoke("CloseBox");
+			iTween.Stop(gameObject);
+			_type = TalkBoxType.None;
+			_state = TaklBoxState.CloseEnd;
 			gameObject.SetActive(false);
 		}
 
