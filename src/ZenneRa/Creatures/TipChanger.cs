@@ -29,7 +29,7 @@ namespace Creatures
 			{
 				int random = Random.Range(1, _tipCount+1);
 
-				if(_randomNum == random)
+				if(_randomNum == random && _tipCount > 1)
 				{
 					continue;
 				}
