@@ -656,6 +656,7 @@ namespace Creatures
 						_eventContent.text = Util.Localize.GetLocalizeText("Pvp_BpBonus", GSingleton<StorageDungeon>.instance.pvpHotTimeEventList[i].bpBonus);
 						int bp = (TableInitCost.GetBattleCostBp(1) - (GSingleton<StorageDungeon>.instance.pvpHotTimeEventList[i].bpBonus / 100)) < 0 ? 0 : (TableInitCost.GetBattleCostBp(1) - (GSingleton<StorageDungeon>.instance.pvpHotTimeEventList[i].bpBonus / 100));
 						_battleCost.text = Util.Text.StringFormat("x",bp.ToString());
+						_oneCostBP.text = Util.Text.StringFormat("x",bp.ToString());
 					}
 
 					GSingleton<StorageDungeon>.instance.isPvpEvent = true;
