@@ -203,7 +203,8 @@ namespace Creatures //DailyRewardPopup
 					_popup.SetPortraitFromTable(_tableDailyReward.dailyRewardIndexList[_checkDay], i, false);
 				else if (_tableDailyReward.dailyRewardList[_checkDay] == ItemType.CreatureItem)
 					_popup.SetPortraitFromTableItem(_tableDailyReward.dailyRewardIndexList[_checkDay], i, false);
-				else if (_tableDailyReward.dailyRewardList[_checkDay] == ItemType.GachaTicket || _tableDailyReward.dailyRewardList[_checkDay] == ItemType.ItemGachaTicket)
+				else if (_tableDailyReward.dailyRewardList[_checkDay] == ItemType.GachaTicket || _tableDailyReward.dailyRewardList[_checkDay] == ItemType.ItemGachaTicket
+					|| _tableDailyReward.dailyRewardList[_checkDay] == ItemType.SelectTicketCreature || _tableDailyReward.dailyRewardList[_checkDay] == ItemType.SelectTicketItem)
 					_popup.SetSlotFromSprite(_tableDailyReward.dailyRewardList[_checkDay], _tableDailyReward.dailyRewardIndexList[_checkDay], i, false);
 				else
 					_popup.SetSlotFromSprite(_tableDailyReward.dailyRewardList[_checkDay], _tableDailyReward.dailyRewardAmountList[_checkDay], i, false);
