@@ -260,7 +260,7 @@ namespace Creatures
 
                 ++index;
             }
-            if (0 < _data._crystalBonus)
+            if (0 < _data._crystalBonus && index < maxBounsCount)
             {
                 _bonusList[index].SetActive(true);
                 UI.GetUIChildList<UILabel>(_bonusList[index])[0].text = Localization.Get("EventDC");
