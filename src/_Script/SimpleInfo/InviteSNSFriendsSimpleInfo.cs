@@ -47,6 +47,7 @@ namespace Creatures
         protected override void OnSetSimpleInfo(DataStructBase data)
         {
             InviteSNSFriendsSimpleInfoData inviteSNSFriendsData = (InviteSNSFriendsSimpleInfoData)data;
+            _labelUserName.text = inviteSNSFriendsData._friendName;
             
             WWW www = new WWW(inviteSNSFriendsData._thumbNailPath);
             _uiTexThumbnail.mainTexture = www.texture;
