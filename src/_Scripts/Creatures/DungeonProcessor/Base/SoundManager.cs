@@ -65,7 +65,7 @@ namespace Creatures
 				for (int i = 0; i < list.Count; i++)
 				{
 					if (null != list[i] && null != list[i]._audioSource && !list[i]._isEffectSound)
-						list[i]._audioSource.mute = isMute;
+						list[i]._audioSource.mute = isMute || !GSingleton<StorageGameOption>.instance.isBgmOn;
 				}
 			}
 		}
