@@ -142,7 +142,7 @@ namespace Creatures
             if (_infoViewType == SortButtonType.RequestJoinGuild)
             {
                 _currentSortType = _currentSortType + 1;
-                if (_currentSortType == RequestType.JoinRequestTypeCount)
+                if (_currentSortType >= RequestType.GuildNameSearch)
                 {
                     _currentSortType = RequestType.Recommand;
                 }
