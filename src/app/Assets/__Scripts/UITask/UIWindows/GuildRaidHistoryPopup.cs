@@ -70,6 +70,9 @@ namespace Creatures
 			}
 			else
 			{
+				_raidCreatureName.gameObject.SetActive(true);
+				_raidHpGage.gameObject.SetActive(true);
+				_raidHp.gameObject.SetActive(true);
 				_noData.SetActive(false);
 			}
 		}
