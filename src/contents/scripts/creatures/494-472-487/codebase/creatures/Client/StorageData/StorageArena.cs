@@ -135,6 +135,7 @@ namespace Creatures
 
 			if (_duelSnapshot.field_skill_position == null)
 				_duelSnapshot.field_skill_position	= new List<int>();
+			_duelSnapshot.field_skill_position.Clear();
 			_duelSnapshot.field_skill_position.AddRange(in_duelSnapShot.field_skill_position);
 
 			_duelSnapshot.random_seed			= in_duelSnapShot.random_seed;
