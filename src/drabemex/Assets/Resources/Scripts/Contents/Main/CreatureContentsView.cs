@@ -163,7 +163,7 @@ namespace Creatures
             }
             else
             {
-                if (PortraitBase.current.creatureData == null || PortraitBase.current.creatureData.creatureId == creatureId)
+                if (PortraitBase.current.creatureData == null || creatureId < 0 || PortraitBase.current.creatureData.creatureId == creatureId)
                 {
                     _selectedFormationPortrait = PortraitBase.current; // 선택된 포메이션 기준
                 }
@@ -200,7 +200,7 @@ namespace Creatures
                 else
                 {
                     _selectedFormationPortrait.SelectSlot(true);
-                    Formation formation = FormationDeck.current.GetCreatureFormationById(_selectedFormationPortrait.creatureData.creatureId);
+                    Formation formation = _selectedFormationPortrait.creatureData == null ? Formation.None : FormationDeck.current.GetCreatureFormationById(_selectedFormationPortrait.creatureData.creatureId);
                     _deck.EnableEmptySlotArrow(true, formation);
                 }
             }
