@@ -153,7 +153,7 @@ namespace Creatures
 			_description = splitData[ 1 ];
 			_rankingType = (RakingType)System.Convert.ToInt32( splitData[ 2 ] );
 			_rankValue = System.Convert.ToInt32( splitData[ 3 ] );
-			_rubyBackRate = System.Convert.ToSingle( splitData[ 4 ] );
+			_rubyBackRate = System.Convert.ToSingle( splitData[ 4 ], System.Globalization.CultureInfo.InvariantCulture );
 			_linkReward = System.Convert.ToInt32( splitData[ 5 ] );
 		}
 		// Variables for accessing table columns
