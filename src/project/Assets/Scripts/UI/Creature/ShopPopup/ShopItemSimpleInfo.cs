@@ -377,7 +377,7 @@ namespace Creatures
 
                 if (shopItemData._isSoldOut)
                 {
-                    _questionButton.onClick = null;
+                    _questionButton.onClick.Clear();
                     _questionButton.gameObject.SetActive(false);
                     if (null != _creaturePortrait)
                     {
@@ -410,7 +410,7 @@ namespace Creatures
 
                 if (shopItemData._isSoldOut)
                 {
-                    _questionButton.onClick = null;
+                    _questionButton.onClick.Clear();
                     _questionButton.gameObject.SetActive(false);
                     if (null != _itemPortrait)
                     {
