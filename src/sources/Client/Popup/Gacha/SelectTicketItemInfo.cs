@@ -140,12 +140,12 @@ namespace Creatures
 
 			for (int loop = 0; loop < _itemOptIconList.Count; ++loop)
 			{
-				if (loop == abilityProbTable.Count)
+				if (loop >= abilityProbTable.Count)
 				{
 					_itemOptIconList[loop].gameObject.SetActive(false);
 					_itemButtonList[loop].enabled = false;
 					_itemGradeLabelList[loop].enabled = false;
-					break;
+					continue;
 				}
 
 				string normalSpriteName = null;
