@@ -36,6 +36,7 @@ namespace Creatures
         private void OnDisable()
         {
             _isMoveCoroutine = false;
+            _isAddTipCoroutine = false;
         }
 
         public void StartMoveNotice()
