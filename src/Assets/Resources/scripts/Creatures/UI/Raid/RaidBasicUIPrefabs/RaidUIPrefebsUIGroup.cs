@@ -86,7 +86,11 @@ namespace Creatures
                         _defaultBgName = raidBackgroundPrefabName2;
                         var raidBackground_GameObject = ResourceLoader.CreatePrefab("RaidUI/", _defaultBgName + ".prefab", this.transform);
                         if (raidBackground_GameObject != null)
+                        {
+                            if (_raidBgUI != null)
+                                UnityEngine.Object.Destroy(_raidBgUI.gameObject);
                             _raidBgUI = raidBackground_GameObject.AddComponent<RaidBackgroundUI>();
+                        }
                     }
                     _raidStonUI.CloseUI();
                     _raidBgUI.OpenUI(isApplyOpenStyle);
@@ -119,7 +123,11 @@ namespace Creatures
                 _defaultBgName = raidBackgroundPrefabName;
                 var raidBackground_GameObject = ResourceLoader.CreatePrefab("RaidUI/", _defaultBgName + ".prefab", this.transform);
                 if (raidBackground_GameObject != null)
+                {
+                    if (_raidBgUI != null)
+                        UnityEngine.Object.Destroy(_raidBgUI.gameObject);
                     _raidBgUI = raidBackground_GameObject.AddComponent<RaidBackgroundUI>();
+                }
             }
             _raidBgUI.OpenUI();
         }
