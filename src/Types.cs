@@ -403,10 +403,8 @@ namespace creatures
 										break;
 									instance.ruin_progress_index.Add((int)global::SilentOrbit.ProtocolBuffers.ProtocolParser.ReadUInt64(stream));
 									continue;
-								default:
-									global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
-									break;
 							}
+							global::SilentOrbit.ProtocolBuffers.ProtocolParser.SkipKey(stream, key);
 							continue;
 					}
 				}
