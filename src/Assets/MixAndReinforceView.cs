@@ -572,7 +572,7 @@ namespace Creatures
 				int upgradeBonus = _baseCreatureData.plusBonusRate > 0 ? (_baseCreatureData.plusBonusRate / 100) : 0;
 				if (IsEnforceEvent())
 				{
-					successPercentage *= (_plusEvent.upgrade_chance_bonus / 100);
+					successPercentage = (int)(successPercentage * (_plusEvent.upgrade_chance_bonus / 100.0f));
 				}
 
 				//강화 성공 보너스
