@@ -183,7 +183,7 @@ namespace Creatures
                     exp.text = string.Format("{0}/{1}", (int)curExp, (int)nextExp);
                 }
 
-                if (curGatherExp < 0.0f)
+                if (curGatherExp < 1.0f)
                 {
                     break;
                 }
