@@ -446,6 +446,25 @@ namespace Creatures.Tests
 			}
 		}
 
+		// L7: on a device whose regional format writes a decimal comma, the tables' dot decimals keep their value
+		[Fact]
+		public void L7_TablesReadTheirDecimalsOnACommaDevice()
+		{
+			System.Globalization.CultureInfo device = System.Globalization.CultureInfo.CurrentCulture;
+			System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+			try
+			{
+				using (Lobby lobby = new Lobby())
+				{
+					Assert.Equal(6.5f, Table("TableCreature", "GetUpgradeAtk", 1001));
+				}
+			}
+			finally
+			{
+				System.Globalization.CultureInfo.CurrentCulture = device;
+			}
+		}
+
 		// a table's getter (the tables are the game's own internal classes)
 		static object Table(string table, string getter, params object[] args)
 		{
