@@ -217,6 +217,22 @@ namespace Creatures.Tests
 			}
 		}
 
+		// E4: a gacha event whose steps are not out yet opens with no progress
+		[Fact]
+		public void E4_AnEventWithNoStepsOpensWithNoProgress()
+		{
+			using (Game game = ToLobby(account => account.Set("gacha_event", null)))
+			{
+				game.Do("click " + Main + "13_BtnEvent");
+				string banner = Views + "82_PurchaseEventListViewer/999_SimpleInfoParent/PurchaseEventSimpleInfo(Clone)#6";
+				Assert.True(game.WaitUntil(() => Program.Find(banner) != null));
+				game.Do("click " + banner);
+				string count = EventPopup + "/11_BaseEventGroup/3_Label_GaugeCount";
+				Assert.True(game.WaitUntil(() => Program.Find(count) != null && Label(count) == "0 / 0"), game.Show(EventPopup));
+				Assert.Equal(Localization.Get("Title_AchieveEventGacha"), Label(EventPopup + "/1_Label_Title"));
+			}
+		}
+
 		// the rank achievement rewards (198_AchieveRank) follow the player's rank: a rank 15 player may take the rank 10
 		// reward, once, and not the rank 20 and 30 ones (GODLIKE's event popup too)
 		[Theory]
