@@ -91,6 +91,23 @@ namespace Creatures.Tests
 			}
 		}
 
+		// a Pierce hit (0.5 x attack, 30% of the defense ignored) takes the element of the creature behind, not of the one in front
+		[Fact]
+		public void PierceDamageFollowsTheCreatureBehind()
+		{
+			using (Game game = new Game())
+			{
+				StartTestBattle(game, new[] { 1005 }, new[] { 1003, 1004 });
+				CreatureActivatior dark = Creature(GameHandler.data.blueTeamCreatures, 1005);
+				CreatureActivatior forest = Creature(GameHandler.data.redTeamCreatures, 1003);
+				CreatureActivatior light = Creature(GameHandler.data.redTeamCreatures, 1004);
+
+				// dark beats light (1.2), not forest
+				int pierce = new NormalDamage(dark, forest, light, AttackDir.Top, false, 0).CalcDamagePierce();
+				Assert.Equal(Mathf.FloorToInt((Attack(dark) * 0.5f - Defense(light) * 0.7f) * 1.2f), pierce);
+			}
+		}
+
 		static float Attack(CreatureActivatior c)
 		{
 			return c.GetCreatureGameData().attack;
