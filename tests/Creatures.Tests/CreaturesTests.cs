@@ -258,6 +258,28 @@ namespace Creatures.Tests
 			}
 		}
 
+		// C1: in deck mode a deck place touched before any creature is chosen: an empty one is chosen and let go again; the
+		// leader keeps its creature, and the first's place touched next swaps the two
+		[Fact]
+		public void C1_TwoDeckPlacesTouchedInTurnSwapTheirCreatures()
+		{
+			using (CreaturesLobby lobby = new CreaturesLobby())
+			{
+				string mode = CreaturesLobby.CreatureView + "/5_DeckSettingMode";
+				string places = CreaturesLobby.CreatureView + "/4_DeckPos/CreatureDeck(Clone)/1_DeckList/";
+				lobby.Click(CreaturesLobby.Layout + "/2_TabView/10_Inventory");
+				lobby.Click(mode);
+				lobby.Click(places + "2_Second/AnimationPortrait(Clone)");
+				lobby.Click(places + "2_Second/AnimationPortrait(Clone)");
+				lobby.Click(mode);
+				lobby.Click(places + "0_Leader/AnimationPortrait(Clone)");
+				Assert.Contains("004_creature(Clone)", lobby.Show(places + "0_Leader"));
+				lobby.Click(places + "1_First/AnimationPortrait(Clone)", 1f);
+				Assert.Equal(new[] { 110, 109 }, new[] { lobby.Server.Account.MyInfo.decks[0].creature1_id, lobby.Server.Account.MyInfo.decks[0].creature2_id });
+				Assert.DoesNotContain("[Exception]", lobby.Log);
+			}
+		}
+
 		[Fact]
 		public void C2_TheCreaturePopupShowsItsCreatureLocksItAndRaisesItsSkill()
 		{
