@@ -33,6 +33,12 @@ namespace Creatures
             }
         }
 
+        private void OnDisable()
+        {
+            _isMoveCoroutine = false;
+            _isAddTipCoroutine = false;
+        }
+
         public void StartMoveNotice()
         {
             if (!_isMoveCoroutine)
