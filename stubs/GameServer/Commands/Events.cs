@@ -136,7 +136,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region event banners and the purchase events (E4)
+		#region event banners and the purchase events
 		/// <summary> the banners of the events on now: the paths of the server data "event_banners" on the web side </summary>
 		[Command(ServerKind.Game, C2S_Command.GET_PURCHASE_EVENT_BANNER)]
 		static void GetPurchaseEventBanner(Call call)
@@ -440,7 +440,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region achievement packages (E4)
+		#region achievement packages
 		/// <summary>
 		/// a step of 526_AchievePackage (achieve_package_index) of a package the account bought (package_type), once the
 		/// package's count (rank, stars) reaches it
@@ -477,7 +477,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region bonus roulette (E6)
+		#region bonus roulette
 		// a piece of a wheel: its kind and its row (creature, item) or amount
 		static void GivePiece(Call call, int type, int no, int amount)
 		{
@@ -625,7 +625,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region star rewards (Q4)
+		#region star rewards
 		/// <summary>
 		/// a world's next star reward: the chain of 509_StarReward from the world's gainStarRewardNo (209_World) whose
 		/// questFunction is star_func, after the tier received (my_info.star_progress), once the world's dungeons hold its

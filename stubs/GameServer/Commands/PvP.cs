@@ -1,4 +1,4 @@
-// Stand-in servers, commands of PvP, rankings, the challenge modes and the guild raid (jobs P1-P6): the league screen
+// Stand-in servers, commands of PvP, rankings, the challenge modes and the guild raid: the league screen
 // (daily win rewards), the league and ranking lists, the battle record, the arena duel (the opponent of the seed plays
 // against the client: a move of its own after each of the client's turns, game over when one side's troop is down),
 // the challenge arena and tower (enter, clear, sweep, rankings) and the guild raid (donation, try, result, history,
@@ -180,7 +180,7 @@ namespace GameServer
 			return user;
 		}
 
-		// ------------------------------------------------------------------ P2, P3: league and ranking lists
+		// ------------------------------------------------------------------ league and ranking lists
 
 		/// <summary> the league lists: top_ranking = the best of all leagues, else the account's own league </summary>
 		[Command(ServerKind.Game, C2S_Command.GET_RANKING_LIST)]
@@ -258,7 +258,7 @@ namespace GameServer
 			ArenaInfo(call.Account).my_rank = myRanking;
 		}
 
-		// ------------------------------------------------------------------ P1, P2: the league screen
+		// ------------------------------------------------------------------ the league screen
 
 		/// <summary> today's duels against the win counts of 410_LeagueDailyReward (tier = row number) </summary>
 		[Command(ServerKind.Game, C2S_Command.GET_PVP_QUEST_PROGRESS)]
@@ -398,7 +398,7 @@ namespace GameServer
 			return account.State.duel_records;
 		}
 
-		// ------------------------------------------------------------------ P1: the duel on the arena server
+		// ------------------------------------------------------------------ the duel on the arena server
 
 		/// <summary> one duel: the two troops on the 4x4 board (tile = position), whose turn it is, its end </summary>
 		sealed class Duel
@@ -826,7 +826,7 @@ namespace GameServer
 		{
 		}
 
-		// ------------------------------------------------------------------ P4: the challenge arena
+		// ------------------------------------------------------------------ the challenge arena
 
 		static Response.ChallengeArena ArenaInfo(Account account)
 		{
@@ -1021,7 +1021,7 @@ namespace GameServer
 			Currencies(call);
 		}
 
-		// ------------------------------------------------------------------ P5: the challenge tower
+		// ------------------------------------------------------------------ the challenge tower
 
 		static List<Response.ChallengeTowerInfo> TowerInfos(Account account)
 		{
@@ -1246,7 +1246,7 @@ namespace GameServer
 			Currencies(call);
 		}
 
-		// ------------------------------------------------------------------ P6: the guild raid
+		// ------------------------------------------------------------------ the guild raid
 
 		static List<Response.RaidInfo> Raids(Account account)
 		{

@@ -1,4 +1,4 @@
-// Stand-in servers, commands of the shop, the purchases and the events (jobs E1-E8): the shop lists (rows of
+// Stand-in servers, commands of the shop, the purchases and the events: the shop lists (rows of
 // 520_ShopMain / 521_Shop, the account's own lists in Data/shop.json), BUY_SHOP_ITEM (the price of 521_Shop taken from
 // the account, the product given; a master shop's guild gift paid from the guild's gold and mailed), GET_PURCHASE_INFO and
 // GET_ZALO_PURCHASE_INFO (the cash products: a transaction id; the store decides the rest),
@@ -540,7 +540,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region attendance rewards (E7)
+		#region attendance rewards
 		// 527_DailyRetentionReward: the reward of that time of day, once it is open (the account's enable list)
 		[Command(ServerKind.Game, C2S_Command.RECEIVE_DAILY_RETENTION_REWARD)]
 		static void ReceiveDailyRetentionReward(Call call)
@@ -619,7 +619,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region Ruby King (E5)
+		#region Ruby King
 		// the ranking of the event: the seed's other buyers and the account by the rubies it bought in the event
 		static List<Response.RubyKingRankInfo> RubyKingRanking(Call call)
 		{
@@ -666,7 +666,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region recommend a friend (E6)
+		#region recommend a friend
 		// the nickname must be another user's (the seed's "users", shared with the social commands); the player is recommended once and gets the basic
 		// reward of 510_RecommendReward (its first row)
 		[Command(ServerKind.Game, C2S_Command.RECOMMEND_USER)]
@@ -706,7 +706,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region event popups (E4)
+		#region event popups
 		[Command(ServerKind.Game, C2S_Command.GET_SUBSTANCE_PACKAGE_INFO)]
 		static void GetSubstancePackageInfo(Call call)
 		{
@@ -720,7 +720,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region VIP rewards (E6)
+		#region VIP rewards
 		// for each VIP grade from 1 (504_VipBenefit): -1 no reward or not reached, 0 received, 1 to receive
 		static List<int> VipCreatureReceive(Call call)
 		{
@@ -767,7 +767,7 @@ namespace GameServer
 		}
 		#endregion
 
-		#region lucky ruby festival (E6)
+		#region lucky ruby festival
 		[Command(ServerKind.Game, C2S_Command.GET_LUCKY_RUBY_INFO)]
 		static void GetLuckyRubyInfo(Call call)
 		{
