@@ -114,7 +114,7 @@ namespace Creatures
 			}
 
 			Util.Layer.ChangeLayersRecursively(this.transform, this.transform.parent.gameObject.layer);
-			// #1622 아이템 옵션에 'N/A' 표시가 되지 않고 비어있도록 수정
+			// 아이템 옵션에 'N/A' 표시가 되지 않고 비어있도록 수정
 			_noOptionGObject = GetPart<GameObject>(Parts.NoOption);
 			_noOptionGObject.SetActive(false);
 		}
@@ -218,7 +218,7 @@ namespace Creatures
 					return;
 				}
 				
-				// #1622 아이템 옵션에 'N/A' 표시가 되지 않도록 수정
+				// 아이템 옵션에 'N/A' 표시가 되지 않도록 수정
 				_WaponOption2IconParent.SetActive(true);
 				_noOptionGObject.SetActive(false);
 

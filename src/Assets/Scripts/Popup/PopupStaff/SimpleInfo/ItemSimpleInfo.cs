@@ -59,7 +59,7 @@ namespace Creatures
 		
 		private UILabel _jobLabel			= null;
 
-		// #1486 [컨텐츠/데이터] 각성 프리뷰 시 미리보기 정보 추가 표시
+		// [컨텐츠/데이터] 각성 프리뷰 시 미리보기 정보 추가 표시
 		private UISprite _option1Arrow 		= null;
 		private UISprite _option2Arrow 		= null;
 		private UILabel _curOption1ValueLabel 	= null;
@@ -87,7 +87,7 @@ namespace Creatures
 			
 			_option1TypeLabel = GetPart<UILabel>(Parts.Option1TypeLabel);
 			_option1ValueLabel = GetPart<UILabel>(Parts.Option1ValueLabel);
-			// #1486 [컨텐츠/데이터] 각성 프리뷰 시 미리보기 정보 추가 표시
+			// [컨텐츠/데이터] 각성 프리뷰 시 미리보기 정보 추가 표시
 			if (composition.ContainsKey((int)Parts.Option1Arrow))
 				_option1Arrow = GetPart<UISprite>(Parts.Option1Arrow);
 			if (composition.ContainsKey((int)Parts.CurOption1ValueLabel))
@@ -201,7 +201,7 @@ namespace Creatures
 
 			_jobLabel.text			= null;
 
-			// #1486 [컨텐츠/데이터] 각성 프리뷰 시 미리보기 정보 추가 표시
+			// [컨텐츠/데이터] 각성 프리뷰 시 미리보기 정보 추가 표시
 			if (_option1Arrow != null)
 				_option1Arrow.gameObject.SetActive(false);
 			if (_option2Arrow != null)
