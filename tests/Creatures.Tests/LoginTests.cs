@@ -172,9 +172,9 @@ namespace Creatures.Tests
 			Assert.False(Util.Text.IsStringCheckToByte(ChatType.UserNickNameInput, "A"));
 			Assert.False(Util.Text.IsRegexMatch(string.Empty));
 			// (the name says the opposite: true is a clean name)
-			Assert.True(Util.Text.IsContainForbiddenWords("Tester"));
-			Assert.False(Util.Text.IsContainForbiddenWords("xFUCKx"));
-			Assert.False(Util.Text.IsContainForbiddenWords("나는바보"));
+			Assert.True(Util.Text.IsFreeOfForbiddenWords("Tester"));
+			Assert.False(Util.Text.IsFreeOfForbiddenWords("xFUCKx"));
+			Assert.False(Util.Text.IsFreeOfForbiddenWords("나는바보"));
 		}
 
 		[Fact]

@@ -497,7 +497,7 @@ namespace Creatures
                 return false;
             }
 
-            if (Util.Text.IsContainForbiddenWords(chatMent) == false)
+            if (Util.Text.IsFreeOfForbiddenWords(chatMent) == false)
             {
                 _chattingInput.value = string.Empty;
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord", true, 3f);

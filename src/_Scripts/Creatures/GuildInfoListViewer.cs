@@ -93,7 +93,7 @@ namespace Creatures
                 InstancePopup.OpenAndSetPopup("Cont_UnableTextInput");
                 return;
             }
-            if (!Util.Text.IsContainForbiddenWords(input))
+            if (!Util.Text.IsFreeOfForbiddenWords(input))
             {
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord");
                 return;
@@ -172,7 +172,7 @@ namespace Creatures
                 return;
             }
 
-            if (!Util.Text.IsContainForbiddenWords(_searchInput.value))
+            if (!Util.Text.IsFreeOfForbiddenWords(_searchInput.value))
             {
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord");
                 _searchInput.value = string.Empty;
@@ -294,7 +294,7 @@ namespace Creatures
                 InstancePopup.OpenAndSetPopup("Cont_OverText");
                 return;
             }
-            if (!Util.Text.IsContainForbiddenWords(input))
+            if (!Util.Text.IsFreeOfForbiddenWords(input))
             {
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord");
                 return;

@@ -1549,7 +1549,7 @@ public static class Util
 		static System.Text.StringBuilder _sbTemp = new System.Text.StringBuilder();
 		
 		// 금지어 체크
-		public static bool IsContainForbiddenWords(string str)
+		public static bool IsFreeOfForbiddenWords(string str)
 		{
 			if (Creatures.TableForbiddenWords.IsContainForbiddenWords(str.ToLower()) == true)
 			{

@@ -187,7 +187,7 @@ namespace Creatures
             if(0 >= chatMent.Length)
                 chatMent = Localization.Get("Input_RequestCreature");
 
-            if (Util.Text.IsContainForbiddenWords(chatMent) == false)
+            if (Util.Text.IsFreeOfForbiddenWords(chatMent) == false)
             {
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord", true, 3f);
                 return;

@@ -301,7 +301,7 @@ namespace Creatures
                 inputMessage = Localization.Get("Input_RequestCreature");
             }
 
-            if (!Text.IsContainForbiddenWords(inputMessage))
+            if (!Text.IsFreeOfForbiddenWords(inputMessage))
             {
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord", true);
                 return;

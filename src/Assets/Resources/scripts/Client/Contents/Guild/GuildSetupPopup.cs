@@ -359,7 +359,7 @@ namespace Creatures
                 return;
             }       
 
-            if (!Util.Text.IsContainForbiddenWords(InputPopup.GetValue(0)))
+            if (!Util.Text.IsFreeOfForbiddenWords(InputPopup.GetValue(0)))
             {                
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord", true, 3);
                 return;

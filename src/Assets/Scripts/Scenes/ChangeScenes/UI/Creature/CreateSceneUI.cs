@@ -180,7 +180,7 @@ namespace Creatures
 				return;
 			}
 
-			if (Util.Text.IsContainForbiddenWords(_nickName))
+			if (Util.Text.IsFreeOfForbiddenWords(_nickName))
 			{
 				Request msg = new Request();
 

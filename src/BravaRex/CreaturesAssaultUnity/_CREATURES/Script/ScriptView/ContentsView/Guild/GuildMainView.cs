@@ -420,7 +420,7 @@ namespace Creatures
             {
                 notice = Localization.Get("Input_GuildNotice");
             }
-            if (!Util.Text.IsContainForbiddenWords(notice))
+            if (!Util.Text.IsFreeOfForbiddenWords(notice))
             {
                 InstancePopup.OpenAndSetPopup("Cont_ForbiddenWord", true, 3f);
                 return;
