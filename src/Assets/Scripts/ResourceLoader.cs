@@ -66,7 +66,7 @@ namespace Creatures
 				return null;
 			}
 
-			GameObject go = Object.Instantiate(template) as GameObject;
+			GameObject go = Object.Instantiate(template);
 			if (parent != null)
 			{
 				go.transform.parent = parent;

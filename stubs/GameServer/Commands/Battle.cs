@@ -185,7 +185,7 @@ namespace GameServer
 			r.sweep_dungeon_result.gain_creature_exp = gains.creatureExp;
 			r.levelup_creature_info = Pay(account, gains);
 			r.sweep_dungeon_result.rank = info.rank;
-			r.sweep_dungeon_result.exp = (int)info.exp;
+			r.sweep_dungeon_result.exp = info.exp;
 			SocialCommands.ServerValues(account, r);
 		}
 

@@ -203,7 +203,7 @@ namespace GameServer
 		static void GetTop100UserRanking(Call call)
 		{
 			int myRanking;
-			List<Player> ranked = Ranked(call.Account, p => (long)p.rank * 1000000000L + p.exp, false, out myRanking);
+			List<Player> ranked = Ranked(call.Account, p => p.rank * 1000000000L + p.exp, false, out myRanking);
 			call.Response.user_rank_list = new List<Response.UserRankInfo>();
 			for (int i = 0; i < ranked.Count && i < 100; i++)
 			{
@@ -1241,7 +1241,7 @@ namespace GameServer
 			account.MyInfo.gold += gold;
 			account.State.challenge_tower_sweep_count++;
 
-			call.Response.sweep_dungeon_result = new Response.SweepDungeonResult { gain_gold = gold, rank = account.MyInfo.rank, exp = (int)account.MyInfo.exp };
+			call.Response.sweep_dungeon_result = new Response.SweepDungeonResult { gain_gold = gold, rank = account.MyInfo.rank, exp = account.MyInfo.exp };
 			call.Response.server_guild_exp = (account.State.my_guild_info != null) ? account.State.my_guild_info.exp : 0;
 			Currencies(call);
 		}

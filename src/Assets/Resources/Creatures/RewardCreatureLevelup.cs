@@ -200,7 +200,7 @@ namespace Creatures
 			if (null != gauge)
 			{
 				int nextExp = TableCreature.GetExpFromExpTable(_creatureData.tableIndex, level, _creatureData.transcendenceLevel);
-				gauge.fillAmount = (nextExp <= 0) ? 1f : Mathf.Clamp01((float)exp / (float)nextExp);
+				gauge.fillAmount = (nextExp <= 0) ? 1f : Mathf.Clamp01((float)exp / nextExp);
 			}
 		}
 	}

@@ -679,7 +679,7 @@ namespace Creatures
 						GSingleton<DirectionFlags>.instance.ChageRankDirectionInfo((int)tempCurrentRank);
 					}
 
-					expRate = (float)((double)tempCurrentRankExp / (double)TableUserRank.GetNextExp(tempCurrentRank));
+					expRate = (float)((double)tempCurrentRankExp / TableUserRank.GetNextExp(tempCurrentRank));
 
 					if (expRate >= 1f)
 					{

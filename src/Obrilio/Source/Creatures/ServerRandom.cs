@@ -27,7 +27,7 @@ namespace Creatures
 				return minValue;
 
 			ulong range = (ulong)((long)maxValue - minValue);
-			return (int)((long)minValue + (long)(value % range));
+			return (int)(minValue + (long)(value % range));
 		}
 
 		/// <summary>
