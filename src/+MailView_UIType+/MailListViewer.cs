@@ -36,7 +36,7 @@ namespace Creatures
 
             SetSimpleInfoGap(94, 1);
 
-            _allReceiveButton = GetPart<UIButton>((System.Enum)Parts.AllReceiveButton);
+            _allReceiveButton = GetPart<UIButton>(Parts.AllReceiveButton);
             EventDelegate.Add(_allReceiveButton.onClick, GetMailAllItem);
         }
 

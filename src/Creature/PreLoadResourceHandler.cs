@@ -631,7 +631,7 @@ namespace Creatures
 
         private void LoadWorldMap(int startworldIndex)
         {
-            int worldIndex = (int)startworldIndex;
+            int worldIndex = startworldIndex;
 
             string prefabname = string.Empty;
 

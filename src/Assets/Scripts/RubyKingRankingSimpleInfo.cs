@@ -179,7 +179,7 @@ namespace Creatures
 			RemoveSlot( slotIndex );
 			
 			GameObject uiResource = ResourceLoader.CreatePrefab( "UI/", "SlotSprite.prefab", _slotParents[slotIndex].transform );
-			_slots.Add( slotIndex, uiResource.GetComponent<SlotSprite>() as SlotBase );
+			_slots.Add( slotIndex, uiResource.GetComponent<SlotSprite>() );
 		}
 		
 		private void MakePortrait( int slotIndex, bool isItem = false )
@@ -189,12 +189,12 @@ namespace Creatures
 			if( isItem )
 			{
 				GameObject uiResource = ResourceLoader.CreatePrefab( "UI/", "ItemPortrait.prefab", _slotParents[slotIndex].transform );
-				_slots.Add( slotIndex, uiResource.GetComponent<ItemPortrait>() as SlotBase );
+				_slots.Add( slotIndex, uiResource.GetComponent<ItemPortrait>() );
 			}
 			else
 			{
 				GameObject uiResource = ResourceLoader.CreatePrefab( "UI/", "Portrait.prefab", _slotParents[slotIndex].transform );
-				_slots.Add( slotIndex, uiResource.GetComponent<IconPortrait>() as SlotBase );
+				_slots.Add( slotIndex, uiResource.GetComponent<IconPortrait>() );
 			}
 		}
 		

@@ -38,15 +38,15 @@ namespace Creatures
 		{
 			UI.GetUIChildList(_parts, gameObject);
 
-			_title = this.GetPart<UILabel>((System.Enum)Parts.Title);
+			_title = this.GetPart<UILabel>(Parts.Title);
 			
 			_inputGroup = parts[(int)Parts.InputGroup].GetComponentsInChildren<UIInput>(true);
 			
-			_doneButton = this.GetPart<UIButton>((System.Enum)Parts.DoneButton);
+			_doneButton = this.GetPart<UIButton>(Parts.DoneButton);
 
 			if (_parts.ContainsKey((int)Parts.DescLabel) == true)
 			{
-				_descLabel = this.GetPart<UILabel>((System.Enum)Parts.DescLabel);
+				_descLabel = this.GetPart<UILabel>(Parts.DescLabel);
 			}
 		}
 

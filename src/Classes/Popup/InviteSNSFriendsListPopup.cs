@@ -19,10 +19,10 @@ namespace Creatures
 
 		public override void OnInitialize()
 		{
-			_buttonFacebook = this.GetPart<UIButton>((System.Enum)Parts.Btn_Facebook);
+			_buttonFacebook = this.GetPart<UIButton>(Parts.Btn_Facebook);
 			EventDelegate.Add(_buttonFacebook.onClick, OnClickFacebook);
 
-			_buttonZalo = this.GetPart<UIButton>((System.Enum)Parts.Btn_Zalo);
+			_buttonZalo = this.GetPart<UIButton>(Parts.Btn_Zalo);
 			EventDelegate.Add(_buttonZalo.onClick, OnClickZalo);
 
 			if( CreaturesConfig.serviceNation!=ServiceNations.VNM ) {

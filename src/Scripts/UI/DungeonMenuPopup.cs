@@ -158,7 +158,7 @@ namespace Creatures
 
 			if(GameHandler.data.regionType == RegionType.BattleField)
 			{
-				_pvpCurrentTeam = (TeamEnum)GameHandler.data.currentTeam;
+				_pvpCurrentTeam = GameHandler.data.currentTeam;
 
 				if(GameHandler.data.currentTeam != GameHandler.data.playerTeam)
 				{

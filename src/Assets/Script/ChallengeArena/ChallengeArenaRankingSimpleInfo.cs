@@ -76,7 +76,7 @@ namespace Creatures
             _userKill.text = data.userKill.ToString();
             if (data.userWave > TableInitData.GetChallengeArenaMaxWaveCount(1))
             {
-                int maxResult = data.userWave - (int)TableInitData.GetChallengeArenaMaxWaveCount(1);
+                int maxResult = data.userWave - TableInitData.GetChallengeArenaMaxWaveCount(1);
                 System.Text.StringBuilder plusResult = new System.Text.StringBuilder();
                 plusResult.Append(TableInitData.GetChallengeArenaMaxWaveCount(1));
                 plusResult.Append("(+");

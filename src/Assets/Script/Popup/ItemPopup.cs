@@ -158,8 +158,8 @@ namespace Creatures
 
             _lockToolTip = GetPart<GameObject>(Parts.LockToolTip);
             Dictionary<int, GameObject> lockToolTipChilds = UI.GetUIChildList<GameObject>(_lockToolTip);
-            _lockText = lockToolTipChilds[(int)1].GetComponent<UILabel>();
-            _lockBackground = lockToolTipChilds[(int)2].GetComponent<UISprite>();
+            _lockText = lockToolTipChilds[1].GetComponent<UILabel>();
+            _lockBackground = lockToolTipChilds[2].GetComponent<UISprite>();
 
             _maxLevel = GetPart<GameObject>(Parts.MaxLevel);
 

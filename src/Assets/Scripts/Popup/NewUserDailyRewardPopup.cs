@@ -362,7 +362,7 @@ namespace Creatures
 
 		private void ReceiveGetWelcomeRewardInfo(creatures.Response msg)
 		{
-			GSingleton<StorageUser>.instance.welcome_reward_days = (int)msg.welcome_reward_days;
+			GSingleton<StorageUser>.instance.welcome_reward_days = msg.welcome_reward_days;
 			GSingleton<StorageUser>.instance.welcome_reward_receiveFlagList.Clear();
 			GSingleton<StorageUser>.instance.welcome_reward_receiveFlagList.AddRange( msg.received_welcome_rewards);
 

@@ -56,12 +56,12 @@ namespace Creatures
 
 			SetSimpleInfoGap(73, 1);
 
-			_doneButton         = GetPart<UIButton>((System.Enum)Parts.DoneButton);
+			_doneButton         = GetPart<UIButton>(Parts.DoneButton);
             EventDelegate.Add(_doneButton.onClick, ClosePopup);
 
-			_noData				= GetPart<GameObject>((System.Enum)Parts.NoData);
+			_noData				= GetPart<GameObject>(Parts.NoData);
 
-            _myInfo = GetPart<GameObject>((System.Enum)Parts.MyRankingInfo);
+            _myInfo = GetPart<GameObject>(Parts.MyRankingInfo);
             _ranking = UI.GetUIChildList<UILabel>(_myInfo)[0];
 			_mark = UI.GetUIChildList<UISprite>(_myInfo)[1];
             _level = UI.GetUIChildList<UILabel>(_myInfo)[2];

@@ -19,9 +19,9 @@ namespace Creatures
          * 초기화
          */
 		public override void OnInitialize() {
-			_labelTitle = GetPart<UILabel>((System.Enum)Parts.LabelTitle);
-			_labelDesc = GetPart<UILabel>((System.Enum)Parts.LabelDesc);
-			_btnDone = GetPart<UIButton>((System.Enum)Parts.BtnDone);
+			_labelTitle = GetPart<UILabel>(Parts.LabelTitle);
+			_labelDesc = GetPart<UILabel>(Parts.LabelDesc);
+			_btnDone = GetPart<UIButton>(Parts.BtnDone);
 			EventDelegate.Add(_btnDone.onClick, new EventDelegate.Callback(ClosePopup));
 		}
 

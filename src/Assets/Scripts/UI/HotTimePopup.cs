@@ -59,13 +59,13 @@ namespace Creatures
 			base.OnInitialize();
 
 			// Tab UI
-			_regionEvent = GetPart<GameObject>((System.Enum)Parts.RegionEvent);
-			_creatureEvent = GetPart<GameObject>((System.Enum)Parts.CreatureEvent);
-			_itemEvent = GetPart<GameObject>((System.Enum)Parts.ItemEvent);
+			_regionEvent = GetPart<GameObject>(Parts.RegionEvent);
+			_creatureEvent = GetPart<GameObject>(Parts.CreatureEvent);
+			_itemEvent = GetPart<GameObject>(Parts.ItemEvent);
 
-			_regionBtn = GetPart<UIButton>((System.Enum)Parts.RegionBtn);
-			_creatureBtn = GetPart<UIButton>((System.Enum)Parts.CreatureBtn);
-			_itemBtn = GetPart<UIButton>((System.Enum)Parts.ItemBtn);
+			_regionBtn = GetPart<UIButton>(Parts.RegionBtn);
+			_creatureBtn = GetPart<UIButton>(Parts.CreatureBtn);
+			_itemBtn = GetPart<UIButton>(Parts.ItemBtn);
 
 			EventDelegate.Add(_regionBtn.onClick, OpenRegionEvnet);
 			EventDelegate.Add(_creatureBtn.onClick, OpenCreatureEvent);

@@ -199,7 +199,7 @@ namespace Creatures
             
             for (int i = 0; i < _inventory.selectedIds.Count; ++i)
             {
-                _senddatalist.Add((int)_inventory.selectedIds[i]);
+                _senddatalist.Add(_inventory.selectedIds[i]);
             }
             
             if(type == InventoryType.CreatureInv)

@@ -310,11 +310,11 @@ namespace Creatures
             UILabel creatureTypeName = illust.transform.GetChild(2).gameObject.transform.GetComponent<UILabel>();
             UISprite creatureElemental = illust.transform.GetChild(3).gameObject.transform.GetComponent<UISprite>();
 
-            string creature_name = Util.GameContents.GetCreatureGradeColorName(_creatureData.tableIndex) as string;
+            string creature_name = Util.GameContents.GetCreatureGradeColorName(_creatureData.tableIndex);
             string creature_type_name = TableCreature.GetRace(_creatureData.tableIndex).ToString();
 
-            string atlasName = TableCreature.GetIllustAtlasName(_creatureData.tableIndex) as string;
-            string illustName = TableCreature.GetIllustName(_creatureData.tableIndex) as string;
+            string atlasName = TableCreature.GetIllustAtlasName(_creatureData.tableIndex);
+            string illustName = TableCreature.GetIllustName(_creatureData.tableIndex);
 
             GameObject portraitIcon = creature_01.transform.GetChild(1).gameObject;
             UISprite portraitStar = portraitIcon.transform.GetChild(3).transform.GetComponent<UISprite>();
@@ -351,8 +351,8 @@ namespace Creatures
             _done.gameObject.SetActive(false);
 
             // port
-            string portraitAtlasName = TableCreature.GetIngamePotraitAtlasName(_creatureData.tableIndex) as string;
-            string portraitName = TableCreature.GetInGamePortraitName(_creatureData.tableIndex) as string;
+            string portraitAtlasName = TableCreature.GetIngamePotraitAtlasName(_creatureData.tableIndex);
+            string portraitName = TableCreature.GetInGamePortraitName(_creatureData.tableIndex);
 
             System.Text.StringBuilder sbLvText = new System.Text.StringBuilder(Localization.Get("Lv"));
             sbLvText.Append(". ");

@@ -38,7 +38,7 @@ namespace Creatures
 			
 			_title = data.title;
 			_content = data.content;
-			_parsingMsgTableNo = (int)data.type;
+			_parsingMsgTableNo = data.type;
 			if (data.date == -1)
 				_isInfinifyMail = true;
 			else

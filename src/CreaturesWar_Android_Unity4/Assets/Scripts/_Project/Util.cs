@@ -444,7 +444,7 @@ public static class Util
                 _seed += 1;
             }
             UnityEngine.Random.seed = (int)_seed;
-            return (int)UnityEngine.Random.Range(minValue, maxValue);
+            return UnityEngine.Random.Range(minValue, maxValue);
         }
 
 		public static float GetRandom(float minValue, float maxValue)
@@ -1729,8 +1729,8 @@ public static class Util
 			if( _hour && _time >= 0 )
 			{
 				string itemTimerTemp = "{0:D2}:{1:D2}";
-				int h = (int)(_time / 3600);
-				int m = (int)((_time % 3600) / 60);
+				int h = _time / 3600;
+				int m = (_time % 3600) / 60;
 				_label.text = string.Format(itemTimerTemp, h, m);
 			}
 		}

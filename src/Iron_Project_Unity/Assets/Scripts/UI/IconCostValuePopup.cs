@@ -34,15 +34,15 @@ namespace Creatures
 
 		public override void OnInitialize()
 		{
-			_title = GetPart<UILabel>((System.Enum)Parts.Title);
-			_icon = GetPart<UISprite>((System.Enum)Parts.Icon);
-			_iconValue = GetPart<UILabel>((System.Enum)Parts.IconValue);
+			_title = GetPart<UILabel>(Parts.Title);
+			_icon = GetPart<UISprite>(Parts.Icon);
+			_iconValue = GetPart<UILabel>(Parts.IconValue);
 
-			_message01 = GetPart<UILabel>((System.Enum)Parts.Message01);
-			_message02 = GetPart<UILabel>((System.Enum)Parts.Message02);
-			_message03 = GetPart<UILabel>((System.Enum)Parts.Message03);
+			_message01 = GetPart<UILabel>(Parts.Message01);
+			_message02 = GetPart<UILabel>(Parts.Message02);
+			_message03 = GetPart<UILabel>(Parts.Message03);
 
-			_btnDone = GetPart<UIButton>((System.Enum)Parts.DoneButton);
+			_btnDone = GetPart<UIButton>(Parts.DoneButton);
 
 			SetConfirmationFunc(ClosePopup);
 		}

@@ -91,7 +91,7 @@ namespace Creatures
 
             _rewardItemData = rewardItemData;
 
-            _bonusPercent = (int)(bonusPercent / 100);
+            _bonusPercent = bonusPercent / 100;
 
             if (MonoSingleton<TutorialHandler>.instance.isRunTutorial == true)
                 _done.gameObject.SetActive(false);

@@ -335,7 +335,7 @@ namespace Creatures
             _creatureContentsView = ContentsViewBase.GetView(ViewNo.Creature) as CreatureContentsView;
 
             _infoLayout = GetPart<GameObject>((int)Parts.InfoLayout);
-            _infoLayoutBg = UI.GetUIChildList<UISprite>(_infoLayout.gameObject)[(int)0];
+            _infoLayoutBg = UI.GetUIChildList<UISprite>(_infoLayout.gameObject)[0];
             _infoLayoutDescLabel = UI.GetUIChildList<UILabel>(_infoLayout)[(int)CreatureBookPart.Contents];
             _infoLayoutGetInfoButton = UI.GetUIChildList<UIButton>(_infoLayout)[(int)CreatureBookPart.GetInfo];
             EventDelegate.Add(_infoLayoutGetInfoButton.onClick, OpenGetInfoPopup);
@@ -828,7 +828,7 @@ namespace Creatures
                 string backgroundText = Util.GameContents.GetAbilityDescription(overlapAbility.tableabilityData.no);
                 backgroundText = Util.Text.StringFormat(colorCode, TableAbility.GetName(overlapAbility.tableabilityData.no), " : ", backgroundText);
                 clickEvent.parameters[0].value = backgroundText;
-                clickEvent.parameters[1].value = (int)(40);
+                clickEvent.parameters[1].value = 40;
                 EventDelegate.Add(_optionIconButtonList[idx].onClick, clickEvent);
                 ++idx;
             }

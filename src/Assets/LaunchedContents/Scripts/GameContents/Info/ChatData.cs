@@ -15,7 +15,7 @@ namespace Creatures
 		
 		public static int _maxMsgCount = 100;
 		public static long modifiedChatDataId = -1;
-		public long typeChatId = (long)-1;
+		public long typeChatId = -1;
 		public static long guildChatLastOrder;
 		public static long allChatLastOrder;
 

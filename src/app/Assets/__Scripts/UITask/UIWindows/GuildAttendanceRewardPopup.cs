@@ -45,7 +45,7 @@ namespace Creatures
 			{
 				ArenaRewardData data = new ArenaRewardData();
 
-				data.rank = (int)TableGuildAttendance.GetAttendanceCount(i + 1);
+				data.rank = TableGuildAttendance.GetAttendanceCount(i + 1);
 				data.rewardType = TableGuildAttendance.GetRewardTypeList((i + 1));
 				data.rewardAmount = TableGuildAttendance.GetRewardAmountList((i + 1));
 				data.rewardNoList = TableGuildAttendance.GetRewardIncreaseList((i + 1));

@@ -189,7 +189,7 @@ namespace Creatures
                     regionInfoChild[(int)RegionInfoParts.RegionName].SetActive(true);
 
                     EventDelegate eventDelegate = new EventDelegate(this, "RegionZoomIn");
-                    eventDelegate.parameters[0].value = (int)index;
+                    eventDelegate.parameters[0].value = index;
 
                     if (regionType == RegionType.Advent)
                     {
@@ -197,13 +197,13 @@ namespace Creatures
                         {
                             if (regionIndex == _regionIndexList[j])
                             {
-                                eventDelegate.parameters[1].value = (int)j;
+                                eventDelegate.parameters[1].value = j;
                             }
                         }
                     }
 
                     else
-                        eventDelegate.parameters[1].value = (int)-1;
+                        eventDelegate.parameters[1].value = -1;
 
                     EventDelegate.Add(_regionGroup[index].GetComponent<UIButton>().onClick, eventDelegate);
 
@@ -304,7 +304,7 @@ namespace Creatures
                         regionInfoChild[(int)RegionInfoParts.RegionReward].SetActive(true);
                         UI.GetUIChildList<UILabel>(regionInfoChild[(int)RegionInfoParts.RegionReward].gameObject)[0].text = Util.Text.StringFormat(new string[] { "x", TableRegion.GetClearRewardGem(regionIndex).ToString() });
                         EventDelegate rewardEventDelegate = new EventDelegate(this, "RewardClearRegionPopup");
-                        rewardEventDelegate.parameters[0].value = (int)regionIndex;
+                        rewardEventDelegate.parameters[0].value = regionIndex;
 
                         EventDelegate.Add(regionInfoChild[(int)RegionInfoParts.RegionReward].GetComponent<UIButton>().onClick, rewardEventDelegate);
                     }
@@ -452,7 +452,7 @@ namespace Creatures
                                 Util.ATLAS.ChangeAtlasGrayscale(dungeonList[i].GetComponent<UISprite>(), TableWorld.GetWorldPrefabFolderName(worldIndex) + "/", false);
 
                                 EventDelegate tempEventDelegate = new EventDelegate(this, "EnterDungeon");
-                                tempEventDelegate.parameters[0].value = (int)dungeonIndex;
+                                tempEventDelegate.parameters[0].value = dungeonIndex;
                                 EventDelegate.Add(dungeonList[i].GetComponent<UIButton>().onClick, tempEventDelegate);
 
                                 if (regionType == RegionType.Ruins)

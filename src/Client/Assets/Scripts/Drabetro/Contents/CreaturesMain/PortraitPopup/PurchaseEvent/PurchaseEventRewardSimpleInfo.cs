@@ -251,42 +251,42 @@ namespace Creatures
             switch (eventData._eventType)
             {
                 case NM_CATEGORY.EVENT_RANK_ACHIEVE_SYSTEM:
-                    req.receive_reward_index = (int)eventData._rewardNo;
+                    req.receive_reward_index = eventData._rewardNo;
                     NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_USER_RANK_ACHIEVE_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.EVENT_ACCUMULATE_PURCHASE:
-                    req.purchase_event_reward_no = (int)eventData._rewardNo;
+                    req.purchase_event_reward_no = eventData._rewardNo;
                     NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_ACCUMULATE_PURCHASE_EVENT_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.EVENT_ACCUMULATE_USE:
-                    req.purchase_event_reward_no = (int)eventData._rewardNo;
+                    req.purchase_event_reward_no = eventData._rewardNo;
                     NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_ACCUMULATE_USE_EVENT_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.EVENT_RANK_ACHIEVE:
-                    req.receive_event_reward_count = (int)eventData._rewardNo;
+                    req.receive_event_reward_count = eventData._rewardNo;
                      NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_USER_RANK_ACHIEVE_EVENT_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.EVENT_ATTANDANCE:
-                    req.receive_event_reward_count = (int)eventData._rewardNo;
+                    req.receive_event_reward_count = eventData._rewardNo;
                     NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_ATTENDANCE_EVENT_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.EVENT_GACHA:
-                    req.receive_event_reward_count = (int)eventData._rewardNo;
+                    req.receive_event_reward_count = eventData._rewardNo;
                     NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_EVENT_GACHA_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.CARENA_REWARD:
-                    req.receive_reward_index = (int)eventData._rewardNo;
+                    req.receive_reward_index = eventData._rewardNo;
                     NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_CHALLENGE_WAVE_REWARD, req, ResponseReward);
                     break;
                 case NM_CATEGORY.EVENT_DAILY_PURCHASE:
                     {
-                        req.purchase_event_reward_no = (int)eventData._rewardNo;
+                        req.purchase_event_reward_no = eventData._rewardNo;
                         NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_DAILY_PURCHASE_EVENT_REWARD, req, ResponseReward);
                     }
                     break;
                 case NM_CATEGORY.EVENT_DAILY_USE:
                     {
-                        req.purchase_event_reward_no = (int)eventData._rewardNo;
+                        req.purchase_event_reward_no = eventData._rewardNo;
                         NetSingleton<GameNetHandler_Clone>.instance.Send(C2S_Command.RECEIVE_DAILY_USE_EVENT_REWARD, req, ResponseReward);
                     }
                     break;
