@@ -875,5 +875,23 @@ namespace Creatures.Tests
 			duel.dueler = new List<creatures.Response.DuelSnapshot.DuelerInfo> { Dueler(userId, tableIndex, 1), Dueler(userId + 1, tableIndex, 1) };
 			return duel;
 		}
+
+		// a tile counts as surrounded by empty tiles only while none of its 8 neighbours holds a creature
+		[Fact]
+		public void SurroundEmptyTileSeesACreatureBesideIt()
+		{
+			using (Game game = new Game())
+			{
+				StartTestBattle(game, new[] { 1001, 1002 }, new[] { 1007 });
+				CreatureActivatior fire = Creature(GameHandler.data.blueTeamCreatures, 1001);
+				Creature(GameHandler.data.blueTeamCreatures, 1002).Move(14, false);
+				GameHandler.data.redTeamCreatures[0].Move(13, false);
+				fire.Move(15, false);
+				Assert.True(TileHandler.IsSurroundEmptyTile(5));
+
+				fire.Move(10, false);
+				Assert.False(TileHandler.IsSurroundEmptyTile(5));
+			}
+		}
 	}
 }

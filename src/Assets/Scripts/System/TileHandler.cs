@@ -2012,35 +2012,35 @@ namespace Creatures
 			{
 				//1
 				tmp = targetTile - GameHandler.data.tileXCount;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//2
 				tmp = targetTile - GameHandler.data.tileXCount + 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//5			
 				tmp = targetTile + 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//7
 				tmp = targetTile + GameHandler.data.tileXCount;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//8
 				tmp = targetTile + GameHandler.data.tileXCount + 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
@@ -2050,35 +2050,35 @@ namespace Creatures
 			{
 				//0
 				tmp = targetTile - GameHandler.data.tileXCount - 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//1
 				tmp = targetTile - GameHandler.data.tileXCount;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//3
 				tmp = targetTile - 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//6
 				tmp = targetTile + GameHandler.data.tileXCount - 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//7
 				tmp = targetTile + GameHandler.data.tileXCount;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
@@ -2087,56 +2087,56 @@ namespace Creatures
 			{	
 				//0
 				tmp = targetTile - GameHandler.data.tileXCount - 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//1
 				tmp = targetTile - GameHandler.data.tileXCount;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//2
 				tmp = targetTile - GameHandler.data.tileXCount + 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//3			
 				tmp = targetTile - 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//5			
 				tmp = targetTile + 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//6
 				tmp = targetTile + GameHandler.data.tileXCount - 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//7
 				tmp = targetTile + GameHandler.data.tileXCount;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
 				
 				//8
 				tmp = targetTile + GameHandler.data.tileXCount + 1;
-				if(false == VerifyTileInMaxTile(tmp))
+				if(false == VerifyTileInMaxTile(tmp) || false == IsMoveableTile(tmp))
 				{
 					return false;
 				}
