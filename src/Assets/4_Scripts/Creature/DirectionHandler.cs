@@ -155,6 +155,7 @@ namespace Creatures {
 			if (null != parentObject) {
 				this._tutorialPoint = parentObject.transform.FindChild("TutorialPoint0").gameObject;
 				this._tutorialPoint.AddComponent<TutorialFingerAnimation>();
+				this._tutorialHand = this._tutorialPoint;
 			}
 			this._audioSource = GetComponent<AudioSource>();
 		}
