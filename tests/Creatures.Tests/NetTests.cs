@@ -679,5 +679,88 @@ namespace Creatures.Tests
 				Assert.False(File.Exists(Path.Combine(game.DataPath, "accountdata.data")));
 			}
 		}
+
+		[Fact]
+		public void AJoinThatTheServerRefusesIsRetriedThenOffersARestart()
+		{
+			// a login server that answers each connect with a join that failed (an error code, as a full server's), and
+			// leaves the connection open
+			TcpListener refusing = new TcpListener(IPAddress.Loopback, 0);
+			refusing.Start();
+			MemoryStream body = new MemoryStream();
+			Internal.JoinServerComplete refused = new Internal.JoinServerComplete();
+			refused.ErrorCode = 1;
+			refused.Address = "127.0.0.1";
+			Internal.JoinServerComplete.Serialize(body, refused);
+			MemoryStream frame = new MemoryStream();
+			foreach (int value in new int[] { 20 + (int)body.Length, 0, (int)Internal.S2CCommand.JOIN_SERVER_COMPLETE, 0, 1 })
+			{
+				frame.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(value)), 0, 4);
+			}
+			body.WriteTo(frame);
+			List<Socket> joins = new List<Socket>();
+			System.Threading.Thread accept = new System.Threading.Thread(() =>
+			{
+				while (true)
+				{
+					Socket socket;
+					try
+					{
+						socket = refusing.AcceptSocket();
+					}
+					catch (Exception)
+					{
+						return;     // the test is over
+					}
+					try
+					{
+						NetworkStream stream = new NetworkStream(socket);
+						byte[] header = new byte[20];
+						stream.ReadExactly(header);
+						stream.ReadExactly(new byte[IPAddress.NetworkToHostOrder(BitConverter.ToInt32(header, 0)) - 20]);     // Internal.Connect
+						stream.Write(frame.ToArray(), 0, (int)frame.Length);
+						lock (joins)
+						{
+							joins.Add(socket);
+						}
+					}
+					catch (IOException)
+					{
+						socket.Close();     // a connection that the client dropped before its join
+					}
+				}
+			});
+			accept.IsBackground = true;
+			accept.Start();
+			try
+			{
+				using (Game game = new Game("CREATURES_SERVICE_NATION", "Global", "CREATURES_LOGIN_SERVER_PORT", ((IPEndPoint)refusing.LocalEndpoint).Port.ToString()))
+				{
+					Assert.True(game.WaitFor(Game.LoginBox + "/1_GuestLogin", 30f), game.Show());
+					game.Do("click " + Game.LoginBox + "/1_GuestLogin");
+
+					// the player is told, and the client tries again while the server keeps refusing
+					Assert.True(game.WaitUntil(() => game.Show("InstancePopup").Contains("\"" + Localization.Get("Cont_CloseServer01") + "\"")), game.Show());
+					Assert.True(game.WaitUntil(() => { lock (joins) { return joins.Count >= 2; } }, 15f));
+					Assert.DoesNotContain(Localization.Get("Cont_ConnectError_Restart"), game.Show());
+
+					// after 20 s the player is offered a restart, which goes back to the start
+					Assert.True(game.WaitUntil(() => game.Show().Contains("\"" + Localization.Get("Cont_ConnectError_Restart") + "\""), 20f), game.Show());
+					game.Do("click GlobalSystemPopup/00_SystemSmallPopup(Clone)/3_DoneButton");
+					Assert.True(game.WaitFor(Game.LoginBox + "/1_GuestLogin", 15f), game.Show());
+				}
+			}
+			finally
+			{
+				refusing.Stop();
+				lock (joins)
+				{
+					foreach (Socket socket in joins)
+					{
+						socket.Close();
+					}
+				}
+			}
+		}
 	}
 }

@@ -184,6 +184,12 @@ namespace Creatures
         public void OnJoinServerComplete(NorreNor.ErrorCode error_code)
         {
             WaitCollider.Close();
+            if (error_code != NorreNor.ErrorCode.kOk)
+            {
+                OnLeaveServer(error_code.ToString());
+                return;
+            }
+
             _isConnecting = true;
             netClient.AttachStub(this);
             OnLoginServer(_serverLoginResponse);
