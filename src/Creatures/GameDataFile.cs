@@ -210,8 +210,8 @@ namespace Creatures
 			
 			try
 			{
-				/// 스트림 열고,
-				fileStream = new FileStream(fileFullPath, 
+				/// 스트림 열고, (임시 파일에 다 쓴 뒤에 기존 파일과 바꾼다)
+				fileStream = new FileStream(fileFullPath + ".tmp", 
 											FileMode.Create, FileAccess.Write);
 				
 				/// 바이너리 라이터 연결하고 내용 쓰고,
@@ -226,6 +226,8 @@ namespace Creatures
 				/// 다 사용했으면 해제함.
 				binWriter.Close();
 				fileStream.Close();
+
+				File.Move(fileFullPath + ".tmp", fileFullPath, true);
 			}
 			catch(System.Exception e)
 			{
@@ -236,6 +238,10 @@ namespace Creatures
 					
 				if(fileStream != null)
 					fileStream.Close();
+
+				// 쓰다 만 임시 파일만 지우고 기존 파일은 그대로 둔다.
+				if(File.Exists(fileFullPath + ".tmp"))
+					File.Delete(fileFullPath + ".tmp");
 			}			
 		}
 			

@@ -230,5 +230,66 @@ namespace Creatures.Tests
 				Assert.Equal(SystemInfo.deviceUniqueIdentifier, GSingleton<AccountInfo>.instance.email);
 			}
 		}
+
+		[Fact]
+		public void ASaveThatFailsPartwayLeavesTheLastSaveReadable()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "creatures-save-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			try
+			{
+				string path = Path.Combine(folder, "notes.data");
+				NotesData notes = new NotesData();
+				notes.lines = new[] { "first", "second" };
+				notes.SaveFile(path);
+
+				// the writer throws at the second line, after the first is written
+				notes.lines = new[] { "third", null };
+				notes.SaveFile(path);
+
+				NotesData read = new NotesData();
+				Assert.Equal(GameDataError.LoadSuccess, read.LoadFile(path));
+				Assert.Equal(new[] { "first", "second" }, read.lines);
+				Assert.Equal(new[] { path }, Directory.GetFiles(folder));
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+		}
+
+		// a save file of the game's format whose data is a list of lines
+		sealed class NotesData : GAMEDATA_FILE
+		{
+			public string[] lines;
+
+			public NotesData() : base(GameDataType.UserData)
+			{
+			}
+
+			protected override string GetFileFullPath()
+			{
+				return null;
+			}
+
+			protected override void SaveData(BinaryWriter binWriter)
+			{
+				binWriter.Write(lines.Length);
+				foreach (string line in lines)
+				{
+					binWriter.Write(line);
+				}
+			}
+
+			protected override bool LoadData(BinaryReader binReader)
+			{
+				lines = new string[binReader.ReadInt32()];
+				for (int i = 0; i < lines.Length; i++)
+				{
+					lines[i] = binReader.ReadString();
+				}
+				return true;
+			}
+		}
 	}
 }
