@@ -714,5 +714,34 @@ namespace Creatures.Tests
 				Assert.Contains("\"[b4ddff]100% [71f348](+0%)\"", lobby.Show(reinforce + "/11_Rainforce_B/3_SuccessProBability_B"));
 			}
 		}
+
+		// an item mix: the lobby's item view is set up for reinforcing, so the test opens a fresh one from its view file in
+		// the mix form; two runes (rarity 3: 116_CreatureMix's product of 521_Shop) leave the item inventory and the item
+		// the server made comes in
+		[Fact]
+		public void AnItemMixTakesItsTwoItemsOutAndPutsTheNewOneIn()
+		{
+			using (CreaturesLobby lobby = new CreaturesLobby())
+			{
+				lobby.Server.Account.State.item_list.Add(new creatures.Item { item_id = 300, item_data_id = 4006, level = 1 });
+				GSingleton<StorageUser>.instance.AddItem(new creatures.Item { item_id = 300, item_data_id = 4006, level = 1 });
+				string view = Views + "25_ItemReinforce(Clone)";
+				ItemMixAndReinforceView mix = ResourceLoader.CreatePrefab("UI/View/", "25_ItemReinforce.prefab",
+					GameObject.Find(CreaturesLobby.Layout + "/3_ContentView").transform).GetComponent<ItemMixAndReinforceView>();
+				mix.OpenViewByItemData(GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(208), ItemMixAndReinforceView.ViewType.Mix);
+				lobby.Do("wait 0.5");
+				lobby.Pick(view + "/3_InventoryPos/ItemRuneInventory(Clone)/3_BagGrid", 300);
+				Assert.Contains("\"3,000\"", lobby.Show(view + "/4_NeedGold"));
+				lobby.Click(view + "/5_DoneButton");
+				lobby.Click(Large + "/4_DoneButton", 2f);
+				Assert.Null(lobby.Item(208));
+				Assert.Null(lobby.Item(300));
+				Assert.Equal(2000, lobby.Server.Account.MyInfo.gold);
+				creatures.Item made = lobby.Server.Account.State.item_list[lobby.Server.Account.State.item_list.Count - 1];
+				Assert.Null(GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(208));
+				Assert.Null(GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(300));
+				Assert.Equal(made.item_data_id, GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(made.item_id).tableIndex);
+			}
+		}
 	}
 }

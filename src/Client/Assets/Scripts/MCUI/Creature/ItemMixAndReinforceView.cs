@@ -1126,22 +1126,13 @@ namespace Creatures {
                 return;
             }
 
-            GSingleton<StorageUser>.instance.creatureSort.Remove(GSingleton<StorageUser>.instance.GetCreatureDataAsNo(_baseItemData.itemId));
-            GSingleton<StorageUser>.instance.creatureSort.Remove(GSingleton<StorageUser>.instance.GetCreatureDataAsNo(_selectPortraitId));
+            GSingleton<StorageUser>.instance.SortItemDataAsRemove(GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(_baseItemData.itemId));
+            GSingleton<StorageUser>.instance.SortItemDataAsRemove(GSingleton<StorageUser>.instance.GetInvenItemDataAsNo(_selectPortraitId));
 
-            GSingleton<StorageUser>.instance.invenCreatures.Remove(_baseItemData.itemId);
-            GSingleton<StorageUser>.instance.invenCreatures.Remove(_selectPortraitId);
+            GSingleton<StorageUser>.instance.InvenItemDataAsRemove(_baseItemData.itemId);
+            GSingleton<StorageUser>.instance.InvenItemDataAsRemove(_selectPortraitId);
 
-            GSingleton<StorageUser>.instance.AddCreature(_resultMsg.rewards[0].creature.creature_id, 
-                                                         _resultMsg.rewards[0].creature.creature_data_id, 
-                                                         _resultMsg.rewards[0].creature.level, 
-                                                         _resultMsg.rewards[0].creature.exp, 
-                                                         _resultMsg.rewards[0].creature.skill_level, 
-                                                         _resultMsg.rewards[0].creature.plus_level, 
-                                                         _resultMsg.rewards[0].creature.plus_bonus_rate,
-                                                         false,
-                                                         _resultMsg.rewards[0].creature.transcendence_level, 
-                                                         _resultMsg.rewards[0].creature.transcendence_exp);
+            GSingleton<StorageUser>.instance.AddItem(_resultMsg.rewards[0].item);
 
             _inventory.RefreshAllDeckWithCheckState();
             _inventory.EquipSort();
