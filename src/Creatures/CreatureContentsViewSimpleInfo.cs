@@ -188,10 +188,10 @@ namespace Creatures
 			if (null != _infoButton)
 			{
 				grownUpType = TableCreature.GetGrownUpType(_creatureData.tableIndex);
+				_infoButton.onClick.Clear();
 				if (grownUpType != -1)
 				{
 					infoString = TableCratureGrownUp.GetDescription(grownUpType);
-					_infoButton.onClick.Clear();
 					var onClick = new EventDelegate(MonoSingleton<GlobalTooltip>.instance, "OpenTooltipGrownUp");
 					onClick.parameters[0].value = infoString;
 					EventDelegate.Add(_infoButton.onClick, onClick);
