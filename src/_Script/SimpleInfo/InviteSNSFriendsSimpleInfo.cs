@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 using static Util;
@@ -48,9 +49,18 @@ namespace Creatures
         {
             InviteSNSFriendsSimpleInfoData inviteSNSFriendsData = (InviteSNSFriendsSimpleInfoData)data;
             _labelUserName.text = inviteSNSFriendsData._friendName;
+            _uiTexThumbnail.mainTexture = null;
             
-            WWW www = new WWW(inviteSNSFriendsData._thumbNailPath);
-            _uiTexThumbnail.mainTexture = www.texture;
+            StartCoroutine(GetThumbnail(inviteSNSFriendsData));
+        }
+
+        IEnumerator GetThumbnail(InviteSNSFriendsSimpleInfoData data)
+        {
+            WWW www = new WWW(data._thumbNailPath);
+            yield return www;
+
+            if (data == infoData)
+                _uiTexThumbnail.mainTexture = www.texture;
         }
 
         void OnCheckInvite()
