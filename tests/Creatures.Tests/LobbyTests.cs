@@ -557,6 +557,28 @@ namespace Creatures.Tests
 			game.Do("click UI Root/TermsPopup/1_Personal");
 			game.Do("click UI Root/TermsPopup/2_Agree");
 		}
+
+		// L5: the quality toggles show the stored mode (a new player's option file is in low mode), and the mode tapped and
+		// confirmed is the one stored
+		[Fact]
+		public void L5_TheQualityTogglesShowTheStoredModeAndStoreTheOneChosen()
+		{
+			using (Lobby lobby = new Lobby(Lobby.Veteran))
+			{
+				string options = Lobby.Views + "84_OptionSettingView";
+				Assert.Equal(GameOptionState.ON, StorageGameOption.instance.stateLowEnd);
+				OpenOptions(lobby);
+				string shown = lobby.Show(options);
+				Assert.Contains("7_HighModeButton (off)", shown);
+				Assert.Contains("8_LowModeButton (on)", shown);
+
+				lobby.Game.Do("click " + options + "/7_HighModeButton");
+				Assert.Contains("2_Message \"" + Localization.Get("Cont_QualitySwitch") + "\"", lobby.Show(SystemBox));
+				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
+				Assert.Equal(GameOptionState.OFF, StorageGameOption.instance.stateLowEnd);
+				Assert.DoesNotContain("[Exception]", lobby.Log);
+			}
+		}
 	}
 }
 namespace Creatures.Tests

@@ -476,13 +476,13 @@ namespace Creatures
 
             if (StorageGameOption.instance.stateLowEnd == GameOptionState.ON)
             {
-                _lowModeButton.startsActive = false;
-                _highModeButton.startsActive = true;
+                _lowModeButton.startsActive = true;
+                _highModeButton.startsActive = false;
             }
             else
             {
-                _lowModeButton.startsActive = true;
-                _highModeButton.startsActive = false;
+                _lowModeButton.startsActive = false;
+                _highModeButton.startsActive = true;
             }
         }
 
