@@ -558,8 +558,8 @@ namespace Creatures.Tests
 			game.Do("click UI Root/TermsPopup/2_Agree");
 		}
 
-		// L5: the quality toggles show the stored mode (a new player's option file is in low mode), and the mode tapped and
-		// confirmed is the one stored
+		// L5: the quality toggles show the stored mode (a new player's option file is in low mode); the mode tapped and
+		// confirmed is the one stored and stays shown, a tap cancelled is put back
 		[Fact]
 		public void L5_TheQualityTogglesShowTheStoredModeAndStoreTheOneChosen()
 		{
@@ -576,6 +576,15 @@ namespace Creatures.Tests
 				Assert.Contains("2_Message \"" + Localization.Get("Cont_QualitySwitch") + "\"", lobby.Show(SystemBox));
 				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
 				Assert.Equal(GameOptionState.OFF, StorageGameOption.instance.stateLowEnd);
+				shown = lobby.Show(options);
+				Assert.Contains("7_HighModeButton (on)", shown);
+				Assert.Contains("8_LowModeButton (off)", shown);
+
+				// a tap cancelled puts the toggles back
+				lobby.Game.Do("click " + options + "/8_LowModeButton");
+				lobby.Game.Do("click " + SystemBox + "/99_Cancel");
+				Assert.Equal(GameOptionState.OFF, StorageGameOption.instance.stateLowEnd);
+				Assert.Contains("7_HighModeButton (on)", lobby.Show(options));
 				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
 		}

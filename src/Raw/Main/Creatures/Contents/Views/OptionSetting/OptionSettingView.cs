@@ -634,6 +634,8 @@ namespace Creatures
             }
             StorageGameOption.instance.Save();
             Debug.Log("StorageGameOption.instance.stateLowEnd = " + StorageGameOption.instance.stateLowEnd);
+            // 확인했으니 누른 토글을 그대로 둔다 (ResetModeToggle 은 취소로 닫을 때만)
+            GlobalSystemPopup.SetCloseAfterFunc(null);
 
             GSingleton<FpsManager>.instance.RefreshGame();
         }
