@@ -588,6 +588,21 @@ namespace Creatures.Tests
 				Assert.DoesNotContain("[Exception]", lobby.Log);
 			}
 		}
+
+		// L5: a guest where the options show the game center button (an iPhone out of KOR and Global) taps it: the link
+		// starts, and without a game center login the game says so
+		[Fact]
+		public void L5_AGuestsGameCenterButtonStartsTheLink()
+		{
+			using (Lobby lobby = new Lobby(Lobby.Veteran, null, "CREATURES_SERVICE_NATION", "TWN", "CREATURES_MARKET_PLATFORM", "IOS"))
+			{
+				string options = Lobby.Views + "84_OptionSettingView";
+				OpenOptions(lobby);
+				lobby.Game.Do("click " + options + "/10_AccountBtnGrid/0_GamecenterBtn");
+				Assert.Contains("2_Message \"" + Localization.Get("kNeedSnsLogin") + "\"", lobby.Show(SystemBox));
+				Assert.DoesNotContain("[Exception]", lobby.Log);
+			}
+		}
 	}
 }
 namespace Creatures.Tests

@@ -317,7 +317,7 @@ namespace Creatures
 
         void OnOpenGameCenterPopup()
         {
-            if (CreaturesConfig.serviceNation == ServiceNations.KOR || CreaturesConfig.serviceNation == ServiceNations.Global)
+            if (CreaturesConfig.serviceNation != ServiceNations.KOR && CreaturesConfig.serviceNation != ServiceNations.Global)
             {
                 if (CreaturesConfig.MarketPlatform == MarketPlatform.IOS)
                 {
