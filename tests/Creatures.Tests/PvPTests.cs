@@ -623,5 +623,35 @@ namespace Creatures.Tests
 			}
 			return string.Join(" ", troop);
 		}
+
+		// the raid's boss portrait follows the raid the view shows: the guild's next raid, with another boss, shows that boss
+		[Fact]
+		public void TheRaidPortraitShowsTheBossOfTheRaidShown()
+		{
+			using (Game game = ToLobby(account =>
+			{
+				account.State.raid_list[0].donation_count = 5;
+				account.State.raid_list[0].state = Response.RaidInfo.RaidState.Battle;
+				account.State.raid_list[0].boss_hp = 9500;
+			}))
+			{
+				string portrait = Raid + "/2_RaidInfo_Parent/4_RaidInfoAssault_Parent/1_AnimationPortraitParent/AnimationPortrait(Clone)/2_Parent/";
+				Click(game, "UI Root/LayoutRoot/2_TabView/50_Guild", 2f);
+				Click(game, Tabs + "/5_Tab5ButtonGroup/3_Tab", 2f);
+				At(game, portrait + "009_creature(Clone)");
+
+				lock (game.Server.Account)
+				{
+					Response.RaidInfo raid = game.Server.Account.State.raid_list[0];
+					raid.raid_id = 32;
+					raid.boss_data_id = 1008;
+				}
+				Click(game, Tabs + "/5_Tab5ButtonGroup/1_Tab", 2f);
+				Click(game, Tabs + "/5_Tab5ButtonGroup/3_Tab", 2f);
+				Assert.EndsWith("늪지 트롤", Label(Raid + "/2_RaidInfo_Parent/2_RaidInfoBasic_Parent/1_NameAndLevel"));
+				At(game, portrait + "008_creature(Clone)");
+				Assert.Null(Find(portrait + "009_creature(Clone)"));
+			}
+		}
 	}
 }

@@ -58,9 +58,9 @@ namespace Creatures
                         if (_animationPortraitParent.childCount == 0)
                         {
                             _animationPortrait = ResourceLoader.CreatePrefab("UI/", "AnimationPortrait.prefab", _animationPortraitParent).GetComponent<AnimationPortrait>();
-                            CreatureData animationCharacterPortraitCreatureData = new CreatureData(-1, _raidview.curRaidData.creatureTableID, _raidview.curRaidData.creatureLevel, 1, 0, 0, 0, false, 0, 0, 0, 0, 0, 0, 0, 0);
-                            _animationPortrait.SetPortrait(animationCharacterPortraitCreatureData);
                         }
+                        CreatureData animationCharacterPortraitCreatureData = new CreatureData(-1, _raidview.curRaidData.creatureTableID, _raidview.curRaidData.creatureLevel, 1, 0, 0, 0, false, 0, 0, 0, 0, 0, 0, 0, 0);
+                        _animationPortrait.SetPortrait(animationCharacterPortraitCreatureData);
                     }
 
                     // 보스 행동 패턴
