@@ -557,6 +557,52 @@ namespace Creatures.Tests
 			game.Do("click UI Root/TermsPopup/1_Personal");
 			game.Do("click UI Root/TermsPopup/2_Agree");
 		}
+
+		// L5: the quality toggles show the stored mode (a new player's option file is in low mode); the mode tapped and
+		// confirmed is the one stored and stays shown, a tap cancelled is put back
+		[Fact]
+		public void L5_TheQualityTogglesShowTheStoredModeAndStoreTheOneChosen()
+		{
+			using (Lobby lobby = new Lobby(Lobby.Veteran))
+			{
+				string options = Lobby.Views + "84_OptionSettingView";
+				Assert.Equal(GameOptionState.ON, StorageGameOption.instance.stateLowEnd);
+				OpenOptions(lobby);
+				string shown = lobby.Show(options);
+				Assert.Contains("7_HighModeButton (off)", shown);
+				Assert.Contains("8_LowModeButton (on)", shown);
+
+				lobby.Game.Do("click " + options + "/7_HighModeButton");
+				Assert.Contains("2_Message \"" + Localization.Get("Cont_QualitySwitch") + "\"", lobby.Show(SystemBox));
+				lobby.Game.Do("click " + SystemBox + "/3_DoneButton");
+				Assert.Equal(GameOptionState.OFF, StorageGameOption.instance.stateLowEnd);
+				shown = lobby.Show(options);
+				Assert.Contains("7_HighModeButton (on)", shown);
+				Assert.Contains("8_LowModeButton (off)", shown);
+
+				// a tap cancelled puts the toggles back
+				lobby.Game.Do("click " + options + "/8_LowModeButton");
+				lobby.Game.Do("click " + SystemBox + "/99_Cancel");
+				Assert.Equal(GameOptionState.OFF, StorageGameOption.instance.stateLowEnd);
+				Assert.Contains("7_HighModeButton (on)", lobby.Show(options));
+				Assert.DoesNotContain("[Exception]", lobby.Log);
+			}
+		}
+
+		// L5: a guest where the options show the game center button (an iPhone out of KOR and Global) taps it: the link
+		// starts, and without a game center login the game says so
+		[Fact]
+		public void L5_AGuestsGameCenterButtonStartsTheLink()
+		{
+			using (Lobby lobby = new Lobby(Lobby.Veteran, null, "CREATURES_SERVICE_NATION", "TWN", "CREATURES_MARKET_PLATFORM", "IOS"))
+			{
+				string options = Lobby.Views + "84_OptionSettingView";
+				OpenOptions(lobby);
+				lobby.Game.Do("click " + options + "/10_AccountBtnGrid/0_GamecenterBtn");
+				Assert.Contains("2_Message \"" + Localization.Get("kNeedSnsLogin") + "\"", lobby.Show(SystemBox));
+				Assert.DoesNotContain("[Exception]", lobby.Log);
+			}
+		}
 	}
 }
 namespace Creatures.Tests

@@ -317,7 +317,7 @@ namespace Creatures
 
         void OnOpenGameCenterPopup()
         {
-            if (CreaturesConfig.serviceNation == ServiceNations.KOR || CreaturesConfig.serviceNation == ServiceNations.Global)
+            if (CreaturesConfig.serviceNation != ServiceNations.KOR && CreaturesConfig.serviceNation != ServiceNations.Global)
             {
                 if (CreaturesConfig.MarketPlatform == MarketPlatform.IOS)
                 {
@@ -476,13 +476,13 @@ namespace Creatures
 
             if (StorageGameOption.instance.stateLowEnd == GameOptionState.ON)
             {
-                _lowModeButton.startsActive = false;
-                _highModeButton.startsActive = true;
+                _lowModeButton.startsActive = true;
+                _highModeButton.startsActive = false;
             }
             else
             {
-                _lowModeButton.startsActive = true;
-                _highModeButton.startsActive = false;
+                _lowModeButton.startsActive = false;
+                _highModeButton.startsActive = true;
             }
         }
 
@@ -634,6 +634,8 @@ namespace Creatures
             }
             StorageGameOption.instance.Save();
             Debug.Log("StorageGameOption.instance.stateLowEnd = " + StorageGameOption.instance.stateLowEnd);
+            // 확인했으니 누른 토글을 그대로 둔다 (ResetModeToggle 은 취소로 닫을 때만)
+            GlobalSystemPopup.SetCloseAfterFunc(null);
 
             GSingleton<FpsManager>.instance.RefreshGame();
         }
