@@ -875,5 +875,19 @@ namespace Creatures.Tests
 			duel.dueler = new List<creatures.Response.DuelSnapshot.DuelerInfo> { Dueler(userId, tableIndex, 1), Dueler(userId + 1, tableIndex, 1) };
 			return duel;
 		}
+
+		// the ray cast by layer name picks the board's tile (layer "Tile") under the screen point
+		[Fact]
+		public void RayCastByLayerNamePicksTheTileUnderThePoint()
+		{
+			using (Game game = new Game())
+			{
+				StartTestBattle(game, new[] { 1001 }, new[] { 1007 });
+				GameObject tile = GameHandler.data.GetTileInfo(5).gameObject;
+				GameObject picked = null;
+				Assert.True(Util.Raycast.RayCastLayerObject(Camera.main, "Tile", 1000f, Camera.main.WorldToScreenPoint(tile.transform.position), ref picked));
+				Assert.Same(tile, picked);
+			}
+		}
 	}
 }

@@ -403,7 +403,7 @@ public static class Util
 			Ray ray = camera.ScreenPointToRay(mousePos);
 			RaycastHit hit;
 			
-			if (Physics.Raycast (ray, out hit, rayLength, LayerMask.NameToLayer(LayerName))) 
+			if (Physics.Raycast (ray, out hit, rayLength, 1 << LayerMask.NameToLayer(LayerName))) 
 			{
 				pickedObject = hit.collider.gameObject;
 				return true;
