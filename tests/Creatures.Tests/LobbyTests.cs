@@ -557,6 +557,31 @@ namespace Creatures.Tests
 			game.Do("click UI Root/TermsPopup/1_Personal");
 			game.Do("click UI Root/TermsPopup/2_Agree");
 		}
+
+		// L3: a package popup with a first period, shown on entry, keeps when it was shown as Unix seconds (UTC), the time
+		// that its period is counted from
+		[Fact]
+		public void L3_APackagePopupKeepsWhenItWasShownInUnixSeconds()
+		{
+			using (Lobby lobby = new Lobby(account =>
+			{
+				Lobby.Veteran(account);
+				account.State.popup_list = new List<creatures.Response.PopupItemList>
+				{
+					new creatures.Response.PopupItemList
+					{
+						event_id = 77, url = "http://127.0.0.1/package", popup_type = (int)PackagePopupType.Force, first_period = 86400,
+						popup_item_list = new List<creatures.Response.PopupReward>()
+					}
+				};
+			}, Lobby.LoginToTheLobby))
+			{
+				string key = "MainPackagePopup_" + StorageUser.instance.userId + "_77";
+				Assert.True(lobby.Game.WaitUntil(() => PlayerPrefs.GetInt(key, -1) != -1, 10f), lobby.Log);
+				long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+				Assert.InRange(PlayerPrefs.GetInt(key, -1), now - 60, now);
+			}
+		}
 	}
 }
 namespace Creatures.Tests

@@ -1702,8 +1702,8 @@ public static class Util
 
 		public static int GetDateTimeNowSecond()
 	    {
-			System.DateTime nowTime = System.DateTime.Now;
-			System.DateTime startTime = System.DateTime.ParseExact("1970-01-01 09:00:00", "yyyy-MM-dd HH:mm:ss", null);
+			System.DateTime nowTime = System.DateTime.UtcNow;
+			System.DateTime startTime = System.DateTime.ParseExact("1970-01-01 00:00:00", "yyyy-MM-dd HH:mm:ss", null);
 			System.TimeSpan ts = nowTime - startTime;
 			double tm = ts.TotalSeconds;
 			return (int)tm;
