@@ -173,7 +173,7 @@ namespace Creatures.Tests
 			return condition();
 		}
 
-		static byte[] Frame(int rmiId, byte[] body)
+		internal static byte[] Frame(int rmiId, byte[] body)
 		{
 			MemoryStream frame = new MemoryStream();
 			foreach (int value in new int[] { 20 + body.Length, 0, rmiId, 0, 1 })
@@ -692,12 +692,7 @@ namespace Creatures.Tests
 			refused.ErrorCode = 1;
 			refused.Address = "127.0.0.1";
 			Internal.JoinServerComplete.Serialize(body, refused);
-			MemoryStream frame = new MemoryStream();
-			foreach (int value in new int[] { 20 + (int)body.Length, 0, (int)Internal.S2CCommand.JOIN_SERVER_COMPLETE, 0, 1 })
-			{
-				frame.Write(BitConverter.GetBytes(IPAddress.HostToNetworkOrder(value)), 0, 4);
-			}
-			body.WriteTo(frame);
+			byte[] frame = TransportTests.Frame((int)Internal.S2CCommand.JOIN_SERVER_COMPLETE, body.ToArray());
 			List<Socket> joins = new List<Socket>();
 			System.Threading.Thread accept = new System.Threading.Thread(() =>
 			{
@@ -718,7 +713,7 @@ namespace Creatures.Tests
 						byte[] header = new byte[20];
 						stream.ReadExactly(header);
 						stream.ReadExactly(new byte[IPAddress.NetworkToHostOrder(BitConverter.ToInt32(header, 0)) - 20]);     // Internal.Connect
-						stream.Write(frame.ToArray(), 0, (int)frame.Length);
+						stream.Write(frame, 0, frame.Length);
 						lock (joins)
 						{
 							joins.Add(socket);

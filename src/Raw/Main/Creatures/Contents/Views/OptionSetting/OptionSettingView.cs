@@ -474,15 +474,15 @@ namespace Creatures
                 _pushNotifyToggleOff.startsActive = true;
             }
 
-            if (StorageGameOption.instance.stateLowEnd == GameOptionState.ON)
-            {
-                _lowModeButton.startsActive = true;
-                _highModeButton.startsActive = false;
-            }
-            else
+            if (StorageGameOption.instance.stateLowEnd == GameOptionState.OFF)
             {
                 _lowModeButton.startsActive = false;
                 _highModeButton.startsActive = true;
+            }
+            else
+            {
+                _lowModeButton.startsActive = true;
+                _highModeButton.startsActive = false;
             }
         }
 
